@@ -1,0 +1,20 @@
+using System.Resources;
+using System.Windows.Forms;
+using System.Security.Cryptography;
+using Microsoft.Win32;
+using dravalio.schoolmaster;
+using dravalio.schoolmaster.xip;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.edjindo2_form3;
+
+namespace dravalio.schoolmaster.edjindo2_form
+{
+	public sealed partial class edjindo : System.Windows.Forms.Form
+	{
+        /// <summary>
+        /// Ways a new progress entry can be added: drawn from the textbook, from material outside
+        /// it, or entered freely.
+        /// </summary>
+        public enum jindo_expand_joung { jindo_insert_inbook, jindo_insert_outbook, indo_insert_any };
+    }
+}

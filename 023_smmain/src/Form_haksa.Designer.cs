@@ -1,0 +1,6 @@
+namespace sm_main
+{
+    partial class Form_haksa
+    {
+    }
+}
