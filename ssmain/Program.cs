@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace ssmain
+{
+    // The start of every program that the code starts by file name (ssmain.dll, sm_main_hak.dll, ...):
+    // all are this one assembly, and each opens the form of the name it was started as.
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Form form = FormFor(Path.GetFileNameWithoutExtension(Environment.GetCommandLineArgs()[0]).ToLowerInvariant());
+            if (form != null)
+                Application.Run(form);
+        }
+
+        internal static Form FormFor(string name)
+        {
+            switch (name)
+            {
+                default:
+                    return new Form_main(name == "ssmain_adm");
+            }
+        }
+    }
+}
