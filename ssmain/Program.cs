@@ -6,7 +6,7 @@ namespace ssmain
 {
     // The start of every program that the code starts by file name (ssmain.dll, sm_main_hak.dll, ...):
     // all are this one assembly, and each opens the form of the name it was started as.
-    static class Program
+    public static class Program
     {
         [STAThread]
         static void Main()
@@ -18,7 +18,7 @@ namespace ssmain
                 Application.Run(form);
         }
 
-        internal static Form FormFor(string name)
+        public static Form FormFor(string name)
         {
             switch (name)
             {

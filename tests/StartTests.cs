@@ -1,0 +1,13 @@
+using Xunit;
+
+namespace ssmain.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainProgramOpensTheMainWindow()
+        {
+            Assert.IsType<Form_main>(Program.FormFor("ssmain"));
+        }
+    }
+}

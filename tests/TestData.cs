@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ssmain.Tests
+{
+    // Each test runs in a data folder of its own, made from data/ (the databases are made from db/ when first opened).
+    static class TestData
+    {
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ssmain-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "data");
+            if (Directory.Exists(data))
+                foreach (string f in Directory.GetFiles(data))
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            Environment.CurrentDirectory = dir;
+            return dir;
+        }
+    }
+}
