@@ -1,0 +1,27 @@
+// The wait window (loading_form.Form1) shown while a module opens; callers show it on a worker thread and close it from theirs.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace dravalio.schoolmaster.loading_form
+{
+    public class Form1 : Form
+    {
+        public Form1()
+        {
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            ControlBox = ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            TopMost = true;
+            ClientSize = new Size(260, 70);
+            Controls.Add(new Label { Text = "잠시만 기다려 주세요...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+        }
+
+        /// <summary>Closes the window from any thread.</summary>
+        public new void Close()
+        {
+            if (InvokeRequired) BeginInvoke(new Action(base.Close));
+            else base.Close();
+        }
+    }
+}
