@@ -12,7 +12,6 @@ namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form
     {
-        string ayear;
 
         //수행평가 계획-------------------------------------------------------->
         //3학년과 4학년은 단(a-b-c-d)까지 사용, 5,6,7학년은 단(a-b-c)까지 사용

@@ -8,7 +8,6 @@ namespace dravalio.schoolmaster.sm_hml_maker
     public partial class Form1 : Form
     {
 
-        string ayear;
 
         public void hml_preview_damin_jundam(List<string> dblist, string jj)
         {

@@ -12,9 +12,6 @@ namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form
     {
-        private bool ee_hwpopen = false;
-        private string ayear = "";
-        private string dbpath_hml = "";
 
    
         /// <summary>

@@ -11,9 +11,6 @@ namespace dravalio.schoolmaster.sm_hml_maker {
 
         string sj_dbpath;
 
-        bool ee_hwpopen = false;
-        string ayear;
-        string dbpath_hml;
 
         #region c_hml_maker
 

@@ -6,9 +6,6 @@ namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form
     {
-        private bool ee_hwpopen = false; //문서는 작업창 띄움
-        string ayear = ""; //학년도
-        string dbpath_hml = ""; //hml경로
 
         /// <summary>
         /// Builds one document from template fragments read from the folder dbpath_hml + pjj (or
