@@ -366,7 +366,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 hul_hnaelist.Add(hnaet_txt);
             }
             folder_name+=idx_sul.ToString();
-            hml_maker_subj_sisu_jd(folder_name, dbnaelist, null, null, null, hul_txtlist, hul_hnaelist, savefilename, is_total_is0or1, true, false, true, "010", 0, "11111111", 3, jd_myone, "t3a", null, null, null, true, null, 0,0,null,false,1,"", "", "","","", "5_4",null,null,null,0,true,null, null);
+            hml_maker(folder_name, dbnaelist, null, null, null, hul_txtlist, hul_hnaelist, savefilename, is_total_is0or1, true, false, true, "010", 0, "11111111", 3, jd_myone, "t3a", null, null, null, true, null, 0,0,null,false,1,"", "", "","","", "5_4",null,null,null,0,true,null, null);
         }
         /// <summary>
         /// Collects, for one semester of a subject-specialist teacher, the weekly rows and

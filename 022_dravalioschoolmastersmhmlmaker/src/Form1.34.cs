@@ -880,7 +880,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             int table_max_height = get_table_max_height(0x1E20, 0xAAC, false); // 7744 2732
 
 
-            hml_maker_ssiy(pjj, nae, null, null, nae_replace, nae_tablehead, nae_tabletail, savename, hapcolum_idx_list, true, garo, true, "010",
+            hml_maker(pjj, nae, null, null, nae_replace, nae_tablehead, nae_tabletail, savename, hapcolum_idx_list, true, garo, true, "010",
                 0, "11111111", rowaddr_st_idx, table_tail_line, "t31", cellborderfill_list, charshape_list, null, true, null, 0, table_max_height, extra_lines, t2is, onerow_num, hakgi, hakyun, hakyundo, aban, dataload_path, linechangeb, null, null, null);
 
         }

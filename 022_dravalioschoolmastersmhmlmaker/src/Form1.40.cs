@@ -963,7 +963,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     string[] tt3 = zipfile.Split('_');
                     if (tt3[0] != "0")
                     {
-                        int ban1 = conv_isnum_string(tt3[1]);
+                        string ban1 = conv_isnum_string(tt3[1]);
                         if (tt3.Length >= 2)
                         {
                             // Each archive that unpacks successfully gets its own numbered folder

@@ -390,7 +390,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 hang_by_sp = true;
             }
 
-            List<List<string>> yunchalist = null;
+            List<string>[] yunchalist = null;
             // When yunchasifix is on, the distinct subject ids of the week are gathered once.
             // Their period-conversion table is then loaded in one call instead of once per lesson.
             if (hang_by_sp)

@@ -386,7 +386,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 set_sjname_conv = true;
             }
-            List<string[]> _yc_setts = null;
+            List<string>[] _yc_setts = null;
             if (set_sjname_conv)
             {
                 String yc_all = "";

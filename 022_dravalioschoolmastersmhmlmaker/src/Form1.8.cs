@@ -958,7 +958,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     string[] bans = s.Split('_');
                     if (bans[0] != "0")
                     {
-                        int bankan = conv_isnum_string(bans[1]);
+                        string bankan = conv_isnum_string(bans[1]);
                         if (bans.Length >= 2)
                         {
                             // Each successfully unpacked archive gets its own numbered folder, so

@@ -28,8 +28,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
             List<List<string>> cellborderfill_list, List<List<string>> charshape_list, List<string> replace_pagehead,
             bool cellmust, List<string> cellfile_list, int line_height, int table_max_height, int[] extra_lines, bool t2is,
             int onerow_num, string hakgi, string hakyun, string hakyundo, string aban, string dataload_path, string linechangeb,
-            List<List<string>> rownae_replace, List<string> endCol_Addr, List<List<string>> parashape_list, int maxlineheight,
-            bool apply_userfont, List<string> linechange_list, List<string> replace_pagetail)
+            List<List<string>> rownae_replace, List<string> endCol_Addr, List<List<string>> parashape_list = null, int maxlineheight = 0,
+            bool apply_userfont = false, List<string> linechange_list = null, List<string> replace_pagetail = null)
         {
             Cursor.Current = Cursors.WaitCursor;
             // "a" or an empty value means the value is read from the login section of usd.ini, in

@@ -331,7 +331,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 yuncFix_chk = true;
             }
 
-            List<List<string>> yunc_sets = null;
+            List<string>[] yunc_sets = null;
 
             if (yuncFix_chk)
             {
