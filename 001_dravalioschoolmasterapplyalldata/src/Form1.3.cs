@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using smhamsu;
+using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.subj_tong;
 
 namespace dravalio.schoolmaster.apply_alldata

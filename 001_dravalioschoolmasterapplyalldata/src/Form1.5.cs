@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using smhamsu;
+using dravalio.schoolmaster.smhamsu;
 using System.Data.OleDb; 
 
 namespace dravalio.schoolmaster.apply_alldata

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.apply_alldata 
 {

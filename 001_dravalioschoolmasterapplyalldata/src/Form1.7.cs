@@ -6,7 +6,7 @@ using System.Data.OleDb;
 using System.Collections.Generic;
 
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 using dravalio.schoolmaster.smhamsu;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.apply_alldata
 {

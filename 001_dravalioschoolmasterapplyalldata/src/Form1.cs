@@ -5,13 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using dravalio.schoolmaster.smhamsu;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.subj_tong;
 using dravalio.schoolmaster.save_2st;
 using System.Data.OleDb;
 using dravalio.schoolmaster.apply_changche_jindo_fill;
-using set_jucha_aweekt;
-using set_jucha_aweekt_jindo;
+using dravalio.schoolmaster.set_jucha_aweekt;
+using dravalio.schoolmaster.set_jucha_aweekt_jindo;
 
 namespace dravalio.schoolmaster.apply_alldata
 {
@@ -1045,7 +1045,7 @@ namespace dravalio.schoolmaster.apply_alldata
             }
 
             progressBar1.Value = 10;
-            yeti.schoolmaster.login_com.popup2 pop = new yeti.schoolmaster.login_com.popup2(1);
+            dravalio.schoolmaster.login_com.popup2 pop = new dravalio.schoolmaster.login_com.popup2(1);
             pop.copy_jundam_young_table("", yes, Conn_dch, Conn_smmd);
             pop.Dispose();
 

@@ -1,4 +1,4 @@
-using inicls;
+using dravalio.schoolmaster.inicls;
 using sm_main;
 using System;
 using System.Collections.Generic;
@@ -6,9 +6,9 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using dravalio.kju_zip_class;
+using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.edjindo2_form;
-using Form1 = kjuclass.Form1;
+using Form1 = dravalio.schoolmaster.kjuclass.Form1;
 using Class1 = dravalio.schoolmaster.smhamsu.Class1;
 
 namespace dravalio.schoolmaster.cloud_sisuhak_form

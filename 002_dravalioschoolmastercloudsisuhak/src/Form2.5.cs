@@ -10,7 +10,7 @@ using dravalio.schoolmaster.db_out_in;
 using Microsoft.Win32;
 using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.kju_zip_class;
+using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.g_siilsu_get;
 using System.Data;
 
@@ -80,7 +80,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             string[] aa = { "zip", "PLACEHOLDER", "key", "_" };
             string contorl = aa[0] + aa[2] + aa[1] + aa[3] + aa[2] + aa[1] + aa[3];
 
-            kju_zip k_zip = new dravalio.kju_zip_class.kju_zip();
+            kju_zip k_zip = new dravalio.schoolmaster.kju_zip_class.kju_zip();
             k_zip.zip_files(dbf, userdir + @"\" + zipname, contorl);
 
             string[] aa1 = { user, datetxt };
@@ -348,7 +348,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             string[] aa = { "zip", "PLACEHOLDER", "key", "_" };
             string contorl = aa[0] + aa[2] + aa[1] + aa[3] + aa[2] + aa[1] + aa[3];
 
-            kju_zip k_zip = new dravalio.kju_zip_class.kju_zip();
+            kju_zip k_zip = new dravalio.schoolmaster.kju_zip_class.kju_zip();
             k_zip.zip_files(dbfile, userdir + @"\" + zipname, contorl);
         }
 
@@ -552,7 +552,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             string[] aaa = { "zip", "PLACEHOLDER", "key", "_" };
             string contorl = aaa[0] + aaa[2] + aaa[1] + aaa[3] + aaa[2] + aaa[1] + aaa[3];
 
-            kju_zip k_zip = new dravalio.kju_zip_class.kju_zip();
+            kju_zip k_zip = new dravalio.schoolmaster.kju_zip_class.kju_zip();
 
             if (k_zip.unzip_files(userdir + @"\" + sel_text, @".\bin", contorl))
             {
@@ -1010,7 +1010,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             // "0" requests the school-wide file. The grade preview passes the year instead.
             List<string> up_load_cloudfile0 = new List<string>(); up_load_cloudfile0.Add("0");
 
-            Form1 ff1 = new Form1(1);
+            db_out_in.Form1 ff1 = new db_out_in.Form1(1);
             bool ok = ff1.download_cloud_gdb(up_load_cloudfile0, false, "");
 
             if (!ok) { show_popup_message("클라우드 자료를 내려받는 데 실패했습니다.", kjuclass.Form1.image_selection.Warning); return; }
@@ -1034,7 +1034,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
 
             List<string> up_load_cloudfile0 = new List<string>(); up_load_cloudfile0.Add(ayear);
 
-            Form1 ff1 = new Form1(1);
+            db_out_in.Form1 ff1 = new db_out_in.Form1(1);
             bool ok = ff1.download_cloud_gdb(up_load_cloudfile0, false, "");
 
             if (!ok) { show_popup_message("클라우드 자료를 내려받는 데 실패했습니다.", kjuclass.Form1.image_selection.Warning); return; }

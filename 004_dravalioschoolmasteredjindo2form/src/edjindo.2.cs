@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using System.Data.OleDb;
 
 namespace dravalio.schoolmaster.edjindo2_form

@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using sm_main;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.subj_tong;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 /// <summary>
 /// 수업 진도 집계

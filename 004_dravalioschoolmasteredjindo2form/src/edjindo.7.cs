@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using Microsoft.Win32;
 using dravalio.schoolmaster;
-using dravalio.schoolmaster.xip;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.edjindo2_form3;
 

@@ -5,12 +5,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.Runtime.InteropServices;
-using clipboardnhtml;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.exc_jindo;
-using dravalio.schoolmaster.get_clipboard; 
 using dravalio.schoolmaster.apply_alldata;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.edjindo2_form

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Data.OleDb;
 using System.Runtime.InteropServices;
-using kjuclass;
-using sj_jaegusung;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.sj_jaegusung;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {
@@ -83,7 +83,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             // 창에서는 이중으로 검사한다.
             if (outcall_hapnul && outcall_changche && (sgs1 != sgs2))
             {
-                if (showmessage) show_popup_message2("합칠 진도의 영역이 다르기 때문에 합칠 수가 없습니다.", Form1.image_selection.anne_g);
+                if (showmessage) show_popup_message2("합칠 진도의 영역이 다르기 때문에 합칠 수가 없습니다.", kjuclass.Form1.image_selection.anne_g);
 
                 return "";
             }
@@ -96,11 +96,11 @@ namespace dravalio.schoolmaster.edjindo2_form
             {
                 if (subjj == "통")
                 {
-                    Form1 ff1 = new Form1(2, true, "합칠 진도의 영역이 다른데 두 진도를 합치겠습니까?", "예", "아니오", "취소", Form1.poptext_aligion.popup_left);
+                    kjuclass.Form1 ff1 = new kjuclass.Form1(2, true, "합칠 진도의 영역이 다른데 두 진도를 합치겠습니까?", "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.popup_left);
                     ff1.kju_margin_x = 20;
                     ff1.kju_image_view = true;
                     ff1.kju_image_size = new Size(40, 40);
-                    ff1.kju_image = Form1.image_selection.question1;
+                    ff1.kju_image = kjuclass.Form1.image_selection.question1;
                     if (setsize)
                     {
                         ff1.kju_Parent_location = this.pr_point;
@@ -128,7 +128,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 }
                 else
                 {
-                    if (showmessage) show_popup_message2("합칠 진도의 영역이 다르기 때문에 합칠 수가 없습니다.", Form1.image_selection.anne_g);
+                    if (showmessage) show_popup_message2("합칠 진도의 영역이 다르기 때문에 합칠 수가 없습니다.", kjuclass.Form1.image_selection.anne_g);
 
                     return "";
                 }
@@ -138,11 +138,11 @@ namespace dravalio.schoolmaster.edjindo2_form
             if (nn11 != nn12)
             {
                 string msgg = "합칠 진도의 단원이 다른데 두 진도를 합치겠습니까?";
-                Form1 ff1 = new Form1(2, true, msgg, "예", "아니오", "취소", Form1.poptext_aligion.popup_left);
+                kjuclass.Form1 ff1 = new kjuclass.Form1(2, true, msgg, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.popup_left);
                 ff1.kju_margin_x = 20;
                 ff1.kju_image_view = true;
                 ff1.kju_image_size = new Size(40, 40);
-                ff1.kju_image = Form1.image_selection.question1;
+                ff1.kju_image = kjuclass.Form1.image_selection.question1;
                 if (setsize)
                 {
                     ff1.kju_Parent_location = this.pr_point;
@@ -235,7 +235,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 string make1 = make_one_naeyoung(dan1, dan2, 80, subjj, ayear, true, true);
                 if (make1 == "ロ")
                 {
-                    if (showmessage) show_popup_message2("연속된 차시와는 합칠 수가 없습니다. 연속된 차시끼리 합치기를 해 보세요.", Form1.image_selection.anne_g);
+                    if (showmessage) show_popup_message2("연속된 차시와는 합칠 수가 없습니다. 연속된 차시끼리 합치기를 해 보세요.", kjuclass.Form1.image_selection.anne_g);
                     ccon2dbn.Close();
                     return "";
                 }

@@ -2,12 +2,11 @@ using System;
 using System.Windows.Forms;
 using dravalio.schoolmaster;
 using System.Data.OleDb;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Drawing;
-using dravalio.get_clipboard_html;
-using dravalio.loading_form;
+using dravalio.schoolmaster.loading_form;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {
@@ -22,7 +21,7 @@ namespace dravalio.schoolmaster.edjindo2_form
         {
             if (dataGridView1.SelectedCells.Count == 0)
             {
-                show_popup_message("이동시킬 셀을 먼저 선택해 주세요.", Form1.image_selection.경고);
+                show_popup_message("이동시킬 셀을 먼저 선택해 주세요.", kjuclass.Form1.image_selection.경고);
                 return;
             }
             List<int> rowi = new List<int>();
@@ -201,11 +200,11 @@ namespace dravalio.schoolmaster.edjindo2_form
                 if (dgsc.Count > 0)
                 {
                     string s = "주제통합, 고정시간, 행사적용시간은 이동할 수가 없습니다.";
-                    show_popup_message(s.TrimStart(','), Form1.image_selection.경고);
+                    show_popup_message(s.TrimStart(','), kjuclass.Form1.image_selection.경고);
                 }
                 else
                 {
-                    show_popup_message("이동시킬 셀을 먼저 선택해 주세요.", Form1.image_selection.경고);
+                    show_popup_message("이동시킬 셀을 먼저 선택해 주세요.", kjuclass.Form1.image_selection.경고);
                 }
                 return false;
             }
@@ -221,7 +220,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 }
                 if (act_upnum < 0)
                 {
-                    show_popup_message("더이상 위로 옮길 곳이 없습니다.", Form1.image_selection.경고);
+                    show_popup_message("더이상 위로 옮길 곳이 없습니다.", kjuclass.Form1.image_selection.경고);
                     return false;
                 }
                 List<string> mov_selected = new List<string>(i_defcolumrow.Count);
@@ -285,7 +284,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             }
             if (no_exceptnotpop < 0)
             {
-                show_popup_message("더이상 위로 옮길 곳이 없습니다....", Form1.image_selection.경고);
+                show_popup_message("더이상 위로 옮길 곳이 없습니다....", kjuclass.Form1.image_selection.경고);
                 return false;
             }
 
@@ -348,11 +347,11 @@ namespace dravalio.schoolmaster.edjindo2_form
                 if (dgsc.Count > 0)
                 {
                     string s = "주제통합, 고정진도, 행사적용시간은 이동할 수가 없습니다.";
-                    show_popup_message(s, Form1.image_selection.경고);
+                    show_popup_message(s, kjuclass.Form1.image_selection.경고);
                 }
                 else
                 {
-                    show_popup_message("이동시킬 셀을 먼저 선택해 주세요.", Form1.image_selection.경고);
+                    show_popup_message("이동시킬 셀을 먼저 선택해 주세요.", kjuclass.Form1.image_selection.경고);
                 }
                 return false;
             }
@@ -376,7 +375,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 // is already at the bottom.
                 if (act_upnum > maxi - 1)
                 {
-                    show_popup_message("더이상 아래로 옮길 곳이 없습니다.", Form1.image_selection.경고);
+                    show_popup_message("더이상 아래로 옮길 곳이 없습니다.", kjuclass.Form1.image_selection.경고);
                     return false;
                 }
                 List<string> mov_selected = new List<string>(i_defcolumrow.Count);
@@ -433,7 +432,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             }
             if (no_exceptnotpop < 0)
             {
-                show_popup_message("더이상 아래로 옮길 곳이 없습니다.", Form1.image_selection.경고);
+                show_popup_message("더이상 아래로 옮길 곳이 없습니다.", kjuclass.Form1.image_selection.경고);
                 return false;
             }
 

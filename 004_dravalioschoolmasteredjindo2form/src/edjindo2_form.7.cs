@@ -5,7 +5,7 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.subj_tong;
 
 namespace dravalio.schoolmaster.edjindo2_form

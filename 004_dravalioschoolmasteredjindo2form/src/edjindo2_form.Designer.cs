@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using dravalio.schoolmaster;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.edjindo2_form {
 

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using kjuclass;
-using inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.inicls;
 
 using System.Data.OleDb;
 using System.Diagnostics;

@@ -8,9 +8,9 @@ using sm_main;
 using dravalio.schoolmaster.edjindo2_form2;
 using dravalio.schoolmaster.setting_enb;
 using dravalio.schoolmaster.smhamsu;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using haksa_com1;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {

@@ -1,5 +1,5 @@
-using kjuclass;
-using loading_form;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.loading_form;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,12 +8,10 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using dravalio.cloud_sisuhak_form;
-using dravalio.get_clipboard_html;
-using dravalio.loading_form;
-using dravalio.apply_alldata;
+using dravalio.schoolmaster.cloud_sisuhak_form;
+using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.exc_jindo;
-using image_selection = kjuclass.Form1.image_selection;
+using image_selection = dravalio.schoolmaster.kjuclass.Form1.image_selection;
 
 namespace dravalio.schoolmaster.edjindo2_form2
 {

@@ -6,14 +6,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using dravalio.schoolmaster.apply_alldata;
-using dravalio.schoolmaster.changche_nuga;
 using dravalio.schoolmaster.edit_hangsasubjform;
-using dravalio.schoolmaster.edjindo2_form_changche;
 using dravalio.schoolmaster.exc_jindo;
-using dravalio.schoolmaster.get_clipboard_html;
-using dravalio.schoolmaster.hf_save_sisucheck_jindo_nal;
 using dravalio.schoolmaster.inicls;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.prt_jujaea;
 using dravalio.schoolmaster.set_jucha_aweekt2;
 using dravalio.schoolmaster.smhamsu;
@@ -25,8 +21,7 @@ using dravalio.schoolmaster.cloud_sisuhak_form;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.hf_save_subjyearplan;
 using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.hmake_simple;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.edjindo2_form2
 {

@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using Microsoft.Win32;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.sm_hml_maker;

@@ -17,14 +17,11 @@ using dravalio.schoolmaster.loading_form;
 using dravalio.schoolmaster.subj_tong;
 using dravalio.schoolmaster.prt_jujaea;
 using dravalio.schoolmaster.edjindo2_form3;
-using dravalio.schoolmaster.changche_nuga;
 using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.get_clipboard_html;
 using dravalio.schoolmaster.g_siilsu_get;
 using System.Data.SqlClient;
 using dravalio.schoolmaster.cloud_sisuhak_form;
-using dravalio.schoolmaster.web_hamsu;
-using dravalio.schoolmaster.hf_save_sisucheck_jindo_nal;
+using dravalio.web_hamsu;
 using dravalio.schoolmaster.edit_hangsasubjform;
 using System.Runtime.Versioning;
 

@@ -4,12 +4,12 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using inicls;
-using dravalio.kju_zip_class;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kju_zip_class;
 using dravalio.kju_datagridview;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.web_hamsu;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.edjindo2_form3
 {

@@ -13,10 +13,10 @@ using dravalio.schoolmaster.sm_hml_maker;
 using dravalio.schoolmaster.setting_enb;
 using dravalio.schoolmaster.simple_hy;
 using dravalio.kju_datagridview;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.web_hamsu;
 using System.Linq;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 namespace dravalio.schoolmaster.edjindo2_form3
 {
     public partial class edjindo : Form

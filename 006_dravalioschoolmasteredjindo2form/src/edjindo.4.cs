@@ -5,10 +5,10 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.smhamsu;
-using sm_hml_maker;
+using dravalio.schoolmaster.sm_hml_maker;
 
 namespace dravalio.schoolmaster.edjindo2_form3
 {

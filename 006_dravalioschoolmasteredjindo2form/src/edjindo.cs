@@ -6,7 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
-using kju_datagridview;
+using dravalio.kju_datagridview;
 
 namespace dravalio.schoolmaster.edjindo2_form3
 {
@@ -15,7 +15,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
         loading_form.Form1 loadform;                    // 로딩폼....
         private bool ee_goga;                           // 고교이면 true, 중학교이면 false...
         private string ee_ayear = "0";                  // 지난 기록...기본은 0으로 취급한다..
-        private Form1 kjudg;                            // kju_datagrid클래스 Form1을 상속받은 클래스 개체 변수..
+        private kju_datagridview.Form1 kjudg;                            // kju_datagrid클래스 Form1을 상속받은 클래스 개체 변수..
         private string ConStrc = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=changche_h.mdb";       //연결문자열..
         private string ConStr1 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb";			// 진도표 보강용...(조회만)
         private string ConStr2 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=changche.mdb";			// 대일기 프로그램 동료장학용(조회만)

@@ -8,16 +8,8 @@ using System.Data;
 using Microsoft.Win32;
 using System.Drawing;
 using System.Media;
-using kju;
-using dravalio.DB;
-using dravalio.Phone;
 
-using web99 = hamsu.Web.webhamsu;
-using sm = hamsu.smaker.smhamsu;
-using data66 = dravalio.schoolmaster.Phone.inicls;
 
-using dravalio.OleDB;
-using dravalio.Zip;
 using System.Data.SqlClient;
 using System.Resources;
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using dravalio.schoolmaster.smhamsu;
-using dravalio.kju_zip_class;
+using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.g_siilsu_get;
 using System.Diagnostics;
 

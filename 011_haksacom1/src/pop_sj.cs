@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Drawing;
 using Microsoft.Win32;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace haksa_com1
 {
@@ -370,7 +370,7 @@ namespace haksa_com1
             {
                 if(ayear == "")
                 {
-                    ayear = inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
+                    ayear = dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
                 }
 
                 if (ayear == "1" || ayear == "2" || ayear == "3" || ayear == "4")

@@ -8,8 +8,8 @@ using System.Data.OleDb;
 using System.Text;
 
 using dravalio.schoolmaster.smhamsu;
-using dravalio.kju_zip_class;
-using inicls;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.schoolmaster.inicls;
 using Form1_get = dravalio.schoolmaster.g_siilsu_get.Form1;
 
 namespace dravalio.schoolmaster.hf_save_jundam {

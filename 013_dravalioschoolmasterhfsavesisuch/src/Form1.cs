@@ -7,7 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
 
 namespace dravalio.schoolmaster.hf_save_sisucheck12

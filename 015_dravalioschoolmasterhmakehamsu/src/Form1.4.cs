@@ -10,7 +10,7 @@ using System.Xml.XPath;
 using dravalio.schoolmaster.kjuclass;
 
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.hmake_hamsu
 {

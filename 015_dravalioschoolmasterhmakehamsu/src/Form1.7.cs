@@ -10,15 +10,12 @@ using System.Runtime.InteropServices;
 using dravalio.schoolmaster;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.kjuclass;
-using dravalio.schoolmaster.smyangsic;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.hmake_simple;
-using dravalio.schoolmaster.zip;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.edit_smyangsic;
 using dravalio.schoolmaster.cloud_sisuhak_form;
 using dravalio.schoolmaster.apply_alldata;
-using dravalio.schoolmaster.sm_main;
+using sm_main;
 
 namespace dravalio.schoolmaster.hmake_hamsu
 {

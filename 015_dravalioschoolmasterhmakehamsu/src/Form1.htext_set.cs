@@ -8,9 +8,9 @@ using System.Data.SqlClient;
 using System.Security.Cryptography.X509Certificates;
 using HWPCONTROLLib;
 using AxHWPCONTROLLib;
-using kjuclass;
-using kju_zip_class;
-using inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.schoolmaster.inicls;
 
 
 namespace dravalio.schoolmaster.hmake_hamsu

@@ -9,9 +9,9 @@ using System.Drawing;
 using System.Security.Cryptography.X509Certificates;
 using HWPCONTROLLib;
 using AxHWPCONTROLLib;
-using kjuclass;
-using kju_zip_class;
-using inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.schoolmaster.inicls;
 
 
 namespace dravalio.schoolmaster.hmake_hamsu

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 
 
 
-using kjuclass;
-using db_out_in;
-using inicls;
-using smhamsu;
-using load_autodb;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.db_out_in;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.load_autodb;
 
 using System.Media;
 

@@ -5,8 +5,8 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Win32;
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
 using year_main;
 using System.Data;
 using dravalio.schoolmaster.smhamsu;
@@ -1749,10 +1749,10 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
         {
             if (hml_prt)
             {
-                sm_hml_maker.Form1 f1 = new sm_hml_maker.Form1(1);
+                sm_hml_maker.Form1 fh = new sm_hml_maker.Form1(1);
 
                 //학기
-                f1.hml_hangsa2_allyear(0);
+                fh.hml_hangsa2_allyear(0);
                 return;
             }
 
@@ -1768,10 +1768,10 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
         {
             if (hml_prt)
             {
-                sm_hml_maker.Form1 f1 = new sm_hml_maker.Form1(1);
+                sm_hml_maker.Form1 fh = new sm_hml_maker.Form1(1);
 
                 //학기
-                f1.hml_hangsa3_allyear("0", 0);
+                fh.hml_hangsa3_allyear("0", 0);
                 return;
             }
 
@@ -1802,10 +1802,10 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
 
             if (hml_prt)
             {
-                sm_hml_maker.Form1 f1 = new sm_hml_maker.Form1(1);
+                sm_hml_maker.Form1 fh = new sm_hml_maker.Form1(1);
 
                 //학기
-                f1.hml_hangsa4(yearr, 0);
+                fh.hml_hangsa4(yearr, 0);
                 return;
             }
 
@@ -1845,9 +1845,9 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
             //시도교육청 양식
             if (hml_prt)
             {
-                sm_hml_maker.Form1 f1 = new sm_hml_maker.Form1(this.Size, this.Location);
+                sm_hml_maker.Form1 fh = new sm_hml_maker.Form1(this.Size, this.Location);
 
-                f1.hml_year_time(yearr, hakgi);
+                fh.hml_year_time(yearr, hakgi);
                 return;
             }
 
@@ -2044,9 +2044,9 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
             //시도교육청 양식
             if (hml_prt)
             {
-                sm_hml_maker.Form1 f1 = new sm_hml_maker.Form1(this.Size, this.Location);
+                sm_hml_maker.Form1 fh = new sm_hml_maker.Form1(this.Size, this.Location);
 
-                f1.print_year_time_table(yearr, hakgi);
+                fh.print_year_time_table(yearr, hakgi);
                 return;
             }
 

@@ -6,15 +6,11 @@ using System.Text;
 using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
 using System.IO.Ports;
-using 외부dll2;
-using dravalio.kjuclass;
-using dravalio.hp;
-using WebProgram;
+using dravalio.schoolmaster.kjuclass;
 using System.IO;
 using System.Net.Sockets;
-using 개별실;
 using System.Security.Cryptography;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 
 

@@ -10,7 +10,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.monthp;
 
 namespace dravalio.schoolmaster.school_schedule

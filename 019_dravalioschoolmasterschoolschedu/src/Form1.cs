@@ -1,5 +1,4 @@
-using custom_calendar;
-using kju_zip_class;
+using dravalio.schoolmaster.kju_zip_class;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -16,7 +15,6 @@ using System.Threading;
 using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
 using dravalio.schoolmaster.school_schedule.Properties;
-using dravalio.schoolmaster.set_printyangsic_monp;
 using dravalio.schoolmaster.ss_mhangsa;
 
 namespace dravalio.schoolmaster.school_schedule

@@ -11,7 +11,7 @@ using System.Xml.XPath;
 using System.Net;
 using System.Net.Sockets;
 using TenTec.Windows.iGridLib;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.school_schedule
 {

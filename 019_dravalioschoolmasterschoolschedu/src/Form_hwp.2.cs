@@ -6,16 +6,12 @@ using System.Windows.Forms;
 
 using HWPCONTROLLib;
 
-using login_com_ss;
-using web_hamsu_ss;
+using dravalio.web_hamsu_ss;
 
-using inicls;
-using ss_mhangsa;
-using hf_save_monthp;
-using set_printyangsic_monp;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.ss_mhangsa;
 
-using kjuclass;
-using web_hamsu_sschool;
+using dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.school_schedule {
     public partial class Form_hwp : Form {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using TenTec.Windows.iGridLib;
 using dravalio.schoolmaster.school_schedule;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 
 namespace dravalio.schoolmaster.school_schedule

@@ -7,12 +7,10 @@ using System.Linq;
 using System.Windows.Forms;
 using AxHWPCONTROLLib;
 using HWPCONTROLLib;
-using kjuclass;
-using web_hamsu_ss;
-using inicls;
-using web_hamsu_sschool;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.web_hamsu_ss;
+using dravalio.schoolmaster.inicls;
 
-using set_printyangsic_monp;
 using TenTec.Windows.iGridLib;
 using System.Security.Cryptography;
 

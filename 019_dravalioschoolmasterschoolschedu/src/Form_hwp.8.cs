@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using System.IO; // FileStream 을 사용하려면 필요
 
 using AxHWPCONTROLLib;
-using kju_zip_class;
-using web_hamsu_ss;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.web_hamsu_ss;
 using web_hamsu_sschool;
 using dravalio.Class_web_yeti;
 using dravalio.Code;

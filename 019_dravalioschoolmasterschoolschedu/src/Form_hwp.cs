@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
-using kjulib;
 using System.Linq;
 using System.IO.Ports;
-using kju_zip_class;
-using login_com_ss;
-using inicls;
-using hwp_error;
-using hf_save_monthp;
-using ss_mhangsa;
-using set_printyangsic_monp;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.ss_mhangsa;
 
-using web_hamsu_ss;
-using web_hamsu_sschool;
+using dravalio.web_hamsu_ss;
 
 using System.IO;
 

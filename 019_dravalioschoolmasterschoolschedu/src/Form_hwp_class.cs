@@ -5,7 +5,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using AxHWPCONTROLLib;
 using HWPCONTROLLib;
 using System.Xml;
@@ -684,7 +684,7 @@ namespace dravalio.schoolmaster.school_schedule
 				bb = axHwpCtrl1.SaveAs(sfn1, "PDF", "lock:FALES;export");
 				if (bb == false)
 				{
-					show_popup_message("파일로 저장하는 데 실패했습니다", Form1.image_selection.error);
+					show_popup_message("파일로 저장하는 데 실패했습니다", kjuclass.Form1.image_selection.error);
 				}
 			}
 			axHwpCtrl1.Focus();
@@ -722,9 +722,9 @@ namespace dravalio.schoolmaster.school_schedule
 			// dialog as it is.
 			return nn.Replace("<", "").Replace(">", "").Replace(":", "").Replace("?", "").Replace("/", "").Replace("|", "");
 		}
-		private void show_popup_message(string aa, Form1.image_selection icon)
+		private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)
 		{
-			Form1 form1 = new Form1(1, true, aa, "확 인", "아니오", "취소", Form1.poptext_aligion.Center);
+			kjuclass.Form1 form1 = new kjuclass.Form1(1, true, aa, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion.Center);
 			form1.kju_margin_x = 20;
 			form1.kju_image_view = true;
 			form1.kju_image_size = new Size(40, 40);

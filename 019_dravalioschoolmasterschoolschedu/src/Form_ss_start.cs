@@ -1,5 +1,5 @@
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using yeti.schoolmaster.login_com;
+using dravalio.schoolmaster.login_com;
 
 namespace dravalio.schoolmaster.school_schedule
 {

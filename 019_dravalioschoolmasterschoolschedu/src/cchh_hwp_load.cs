@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.Xml;
 
 
@@ -116,7 +116,7 @@ namespace dravalio.schoolmaster.school_schedule
         {
             if (ccfile == "")
             {
-                show_popup_message("hwp 파일 불러오기를 해서 취합용 파일을 선택하세요.", Form1.image_selection.Erroes);
+                show_popup_message("hwp 파일 불러오기를 해서 취합용 파일을 선택하세요.", kjuclass.Form1.image_selection.Erroes);
                 return;
             }
 
@@ -214,7 +214,7 @@ namespace dravalio.schoolmaster.school_schedule
 
                     // Puts the editor back on the plain copy instead of the XML one.
                     axHwpCtrl1.Open(ccfile);
-                    show_popup_message("선택한 파일은 취합용으로 내용을 입력할 수 있는 셀이 존재하지 않는 파일입니다.", Form1.image_selection.warning_red);
+                    show_popup_message("선택한 파일은 취합용으로 내용을 입력할 수 있는 셀이 존재하지 않는 파일입니다.", kjuclass.Form1.image_selection.warning_red);
                     return false;
                 }
             }
@@ -223,7 +223,7 @@ namespace dravalio.schoolmaster.school_schedule
                 // Any failure in naming, reading or saving ends here. The editor is reset to
                 // ccfile and false is returned.
                 axHwpCtrl1.Open(ccfile);
-                show_popup_message("선택한 파일은 취합용으로 올릴 수 없는 파일입니다.", Form1.image_selection.warning_red);
+                show_popup_message("선택한 파일은 취합용으로 올릴 수 없는 파일입니다.", kjuclass.Form1.image_selection.warning_red);
                 return false;
             }
         }
@@ -261,9 +261,9 @@ namespace dravalio.schoolmaster.school_schedule
         }
 
 
-        private void show_popup_message(string aa, Form1.image_selection icon)
+        private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)
         {
-            kjuclass.Form1 AA = new kjuclass.Form1(1, true, aa, "확 인", "아니오", "취소", Form1.poptext_aligion.center)
+            kjuclass.Form1 AA = new kjuclass.Form1(1, true, aa, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion.center)
             {
                 kju_margin_x = 20,
                 kju_image_view = true,

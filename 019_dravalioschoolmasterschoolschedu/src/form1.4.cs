@@ -14,7 +14,7 @@ namespace dravalio.schoolmaster.school_schedule
         // 클릭시 새로고침 기능
         private void load_ww_iljung_fromweb()
         {
-            if (this.IsConnectedToInternet() == false)
+            if (Form1.IsConnectedToInternet() == false)
             {
                 this.show_popup_message("컴퓨터가 인터넷에 연결되지 않아서 데이터를 불러오지 못했습니다.", kjuclass.Form1.image_selection.Cancel);
                 return;
@@ -74,7 +74,7 @@ namespace dravalio.schoolmaster.school_schedule
         //  복무
         private void load_ww_bokmu_fromweb()
         {
-            if (this.IsConnectedToInternet() == false)
+            if (Form1.IsConnectedToInternet() == false)
             {
                 this.show_popup_message("컴퓨터가 인터넷에 연결되지 않아서 데이터를 불러오지 못했습니다.", kjuclass.Form1.image_selection.Cancel);
                 return;
@@ -120,7 +120,7 @@ namespace dravalio.schoolmaster.school_schedule
         //  검색 - 1년동안의 것에 대하여 가져온다
         private void load_ww_search_fromweb()
         {
-            if (this.IsConnectedToInternet() == false)
+            if (Form1.IsConnectedToInternet() == false)
             {
                 this.show_popup_message("컴퓨터가 인터넷에 연결되지 않아서 데이터를 불러오지 못했습니다.", kjuclass.Form1.image_selection.Cancel);
                 return;

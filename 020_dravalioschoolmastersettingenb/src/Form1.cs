@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using Microsoft.Win32;
 using System.IO;
-using inicls;
+using dravalio.schoolmaster.inicls;
 namespace dravalio.schoolmaster.setting_enb
 {
     public partial class Form1 : Form

@@ -71,7 +71,7 @@ namespace sisucom
         {
             InitializeComponent();
 
-            ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+            ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
 
             //배열의 갯수를 조정.
             set_changche_arr();
@@ -634,7 +634,7 @@ namespace sisucom
 
             if (ayear == "")
             {
-                ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+                ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
             }
 
 
@@ -642,7 +642,7 @@ namespace sisucom
             // once, so later loads keep the same columns.
             if (!stok)
             {
-                subjlist = inicls.IniControl.getIni(@".\orid.ini", "subjlong", ayear).Split(new char[] { ',' });
+                subjlist = dravalio.schoolmaster.inicls.IniControl.getIni(@".\orid.ini", "subjlong", ayear).Split(new char[] { ',' });
                 subjnum = subjlist.Length;
                 
             }
@@ -1155,7 +1155,7 @@ namespace sisucom
         {
             if (ayear == "")
             {
-                ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+                ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
             }
 
             int arr_num = 4;

@@ -6,11 +6,10 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.IO;
 using System.Text;
-using inicls;
-using kjuclass;
-using hmake_simple;
-using print_goyukgajung;
-using hmake_hamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.schoolmaster.hmake_hamsu;
 namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form

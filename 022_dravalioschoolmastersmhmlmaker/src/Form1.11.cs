@@ -4,17 +4,14 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using inicls;
-using kjuclass;
-using smhamsu;
-using smhamsu.dravalio_web;
-using sj_jaegusung;
-using smhamsu.maker;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.sj_jaegusung;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.setting_ban;
 using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.hmake_hamsu.yeti77maker;
 using dravalio.schoolmaster.print_goyukgajung;
 
 namespace dravalio.schoolmaster.sm_hml_maker

@@ -38,7 +38,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             String pass = "ZIP_PASSWORD_PLACEHOLDER";
 
-            dravalio.kju_zip_class.kju_zip zipcl = new dravalio.kju_zip_class.kju_zip();
+            dravalio.schoolmaster.kju_zip_class.kju_zip zipcl = new dravalio.schoolmaster.kju_zip_class.kju_zip();
             foreach (String r in combanlist)
             {
                 cnt++;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using System.Text;
 
 namespace dravalio.schoolmaster.sm_hml_maker

@@ -11,10 +11,9 @@ using dravalio.schoolmaster.print_goyukgajung;
 using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.sj_jaegusung;
 using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 using dravalio.schoolmaster.setting_ban;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.hmake_simple;
 using dravalio.schoolmaster.kju_zip_class;
 
 namespace dravalio.schoolmaster.sm_hml_maker

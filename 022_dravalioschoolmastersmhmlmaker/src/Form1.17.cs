@@ -1,4 +1,4 @@
-using print_goyukgajung;
+using dravalio.schoolmaster.print_goyukgajung;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
@@ -7,7 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using tukbulsil;
+using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.sj_jaegusung;
 using dravalio.schoolmaster.smhamsu;

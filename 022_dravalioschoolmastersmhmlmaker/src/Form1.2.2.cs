@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using kjuclass;
-using inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -8,16 +8,10 @@ using System.IO;
 using System.Diagnostics.Contracts;
 using System.Linq;
 
-using kju_txt_magager;
 
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
 using System.Drawing.Printing;
-using zipload;
-using dravalio.schoolmaster.edu.print_goyukgajung;
-using dravalio.schoolmaster.edu.student;
-using dravalio.schoolmaster.edu.goyukgajung;
-using dravalio.schoolmaster.sm_hml_maker.print;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -3,18 +3,17 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using smhamsu;
-using kjuclass;
-using kju_zip_class;
-using web_hamsu;
-using inicls;
-using g_siilsu_get;
-using hmake_simple;
-using tukbulsil;
-using hmake_hamsu;
-using print_goyukgajung;
-using setting_ban;
-using sj_jaegusung;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.tukbulsil;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.schoolmaster.setting_ban;
+using dravalio.schoolmaster.sj_jaegusung;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

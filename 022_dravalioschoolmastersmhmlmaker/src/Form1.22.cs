@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using dravalio.schoolmaster.hamsu;
 using dravalio.schoolmaster.kju_zip_class;
 using System.Text;
 

@@ -5,11 +5,11 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Text;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio;
 using dravalio.schoolmaster.print_goyukgajung;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.smhamsu;
 

@@ -9,9 +9,9 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.IO;
 
-using print_goyukgajung;
-using setting_ban;
-using sj_jaegusung;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.schoolmaster.setting_ban;
+using dravalio.schoolmaster.sj_jaegusung;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -6,15 +6,11 @@ using System.Drawing;
 using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.kju_zip_class;
 using System.Windows.Forms;
-using myCls;
-using inicls;
-using dravalio.schoolmaster.ksi_s_S_database_access;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.setting_ban;
-using sj_jaegusung;
+using dravalio.schoolmaster.sj_jaegusung;
 using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.hmake_simple;
 using dravalio.schoolmaster.print_goyukgajung;
-using us.dravalio.suitwebsite;
 
 
 

@@ -4,8 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
-using inicls;
-using web_hamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

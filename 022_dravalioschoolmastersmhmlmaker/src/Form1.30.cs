@@ -5,16 +5,16 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using inicls;
-using smhamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster;
-using web_hamsu;
+using dravalio.web_hamsu;
 using System.Diagnostics;
-using setting_ban;
-using tukbulsil;
-using g_siilsu_get;
-using sj_jaegusung;
-using kju_zip_class;
+using dravalio.schoolmaster.setting_ban;
+using dravalio.schoolmaster.tukbulsil;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.sj_jaegusung;
+using dravalio.schoolmaster.kju_zip_class;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -6,8 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.inicls;
-using dravalio.zip;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.setting_ban;
 
 namespace dravalio.schoolmaster.sm_hml_maker

@@ -7,7 +7,7 @@ using System.Data.OleDb;
 using System.IO;
 using System.Windows.Forms;
 using dravalio.schoolmaster.g_siilsu_get;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 
 namespace dravalio.schoolmaster.sm_hml_maker

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Data.OleDb;
 using System.IO;
-using inicls;
-using web_hamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using dravalio.schoolmaster.smhamsu;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.sj_jaegusung;
 

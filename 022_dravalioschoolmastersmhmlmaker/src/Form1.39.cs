@@ -10,9 +10,8 @@ using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 using dravalio.schoolmaster.print_goyukgajung;
-using dravalio.schoolmaster.hmake_simple;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

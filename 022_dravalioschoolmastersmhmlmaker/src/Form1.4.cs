@@ -5,18 +5,16 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using Microsoft.Win32;
 using System.IO;
-using sj_jaegusung;
-using tukbulsil;
-using web_hamsu;
-using setting_ban;
-using g_siilsu_get;
-using print_goyukgajung;
-using smhamsu;
-using inicls;
-using kjuclass;
-using hmake_simple;
-using hmake_hamsu;
-using kju_zip_cs;
+using dravalio.schoolmaster.sj_jaegusung;
+using dravalio.schoolmaster.tukbulsil;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.setting_ban;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.hmake_hamsu;
 
 namespace dravalio.schoolmaster.sm_hml_maker {
  public partial class Form1 : Form {

@@ -2,22 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using dravalio.schoolmaster.print_goyukgajung_d;
-using dravalio.schoolmaster.hmake;
-using dravalio.schoolmaster.hmake_simple;
 using System.Data.OleDb;
 using dravalio.schoolmaster.hmake_hamsu;
-using inicls;
-using dravalio.schoolmaster.sj_jaegusung_2010;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.print_goyukgajung;
-using dravalio.schoolmaster.setting_ban_1;
 using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 using System.IO.Compression;
 using dravalio.schoolmaster.kju_zip_class;
-using dravalio.schoolmaster.kju;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

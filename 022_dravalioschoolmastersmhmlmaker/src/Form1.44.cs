@@ -5,11 +5,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using web_hamsu;
-using inicls;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.inicls;
 using System.Data.OleDb;
-using hmake_hamsu;
-using tukbulsil;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.print_goyukgajung;
 
 namespace dravalio.schoolmaster.sm_hml_maker {

@@ -4,7 +4,7 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {
@@ -663,7 +663,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 				string text6 = "ZIP_PASSWORD_PART3";
 				string zipname = "allban\\" + tofilename;
 				string[] files = list.ToArray();
-				new dravalio.kju_zip_class.kju_zip().zip_files(files, zipname, text4 + text5 + text6);
+				new dravalio.schoolmaster.kju_zip_class.kju_zip().zip_files(files, zipname, text4 + text5 + text6);
 				Directory.Delete(text, true);
 			}
 			catch

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.web_hamsu;
-using inicls;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.inicls;
 using System.Data.OleDb;
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 namespace dravalio.schoolmaster.sm_hml_maker
 {
 	public partial class Form1 : Form

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 
 namespace dravalio.schoolmaster.sm_hml_maker

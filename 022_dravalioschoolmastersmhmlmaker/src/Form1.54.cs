@@ -1,4 +1,4 @@
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.sm_hml_maker

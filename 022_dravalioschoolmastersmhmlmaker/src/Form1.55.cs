@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 
 

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using dravalio.schoolmaster.smhamsu;
-using inicls;
-using print_goyukgajung;
-using dravalio.schoolmaster.hmake_simple;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.print_goyukgajung;
 using dravalio.schoolmaster.hmake_hamsu;
 using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.sj_jaegusung;
 using dravalio.schoolmaster.tukbulsil;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 using dravalio.schoolmaster.g_siilsu_get;
 
 namespace dravalio.schoolmaster.sm_hml_maker

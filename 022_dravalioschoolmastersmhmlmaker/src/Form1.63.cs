@@ -2,9 +2,8 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 
 using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.kju_class;
 using dravalio.schoolmaster.setting_ban;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 using dravalio.schoolmaster.sj_jaegusung;
 namespace dravalio.schoolmaster.sm_hml_maker
 {

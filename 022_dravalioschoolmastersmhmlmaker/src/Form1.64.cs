@@ -7,13 +7,12 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Data.OleDb;
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.setting_ban;
 using dravalio.schoolmaster.simple_hy;
 using dravalio.schoolmaster.print_goyukgajung;
-using dravalio.schoolmaster.hmake_simple;
 using dravalio.schoolmaster.hmake_hamsu;
 using dravalio.schoolmaster.tukbulsil;
 using dravalio.schoolmaster.sj_jaegusung;

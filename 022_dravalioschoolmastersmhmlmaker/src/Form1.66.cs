@@ -7,7 +7,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio;
 
 namespace dravalio.schoolmaster.sm_hml_maker

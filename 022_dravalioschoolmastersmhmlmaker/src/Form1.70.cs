@@ -3,18 +3,17 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data.OleDb;
 
-using kjuclass;
-using inicls;
-using web_hamsu;
-using hmake_simple;
-using tukbulsil;
-using smhamsu;
-using kju_zip_class;
-using hmake_hamsu;
-using print_goyukgajung;
-using g_siilsu_get;
-using sj_jaegusung;
-using setting_ban;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.tukbulsil;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.kju_zip_class;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.sj_jaegusung;
+using dravalio.schoolmaster.setting_ban;
 
 
 namespace dravalio.schoolmaster.sm_hml_maker

@@ -8,9 +8,8 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Diagnostics;
 
-using dravalio.schoolmaster.hamsu;
-using dravalio.schoolmaster.web_hamsu;
-using inicls;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
 using System.Runtime.InteropServices;
 

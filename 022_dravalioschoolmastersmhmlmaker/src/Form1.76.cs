@@ -4,15 +4,10 @@ using System.Data.OleDb;
 
 
 using dravalio.web_hamsu;
-using dravalio.hmake_hamsu;
-using dravalio.inicls;
-using dravalio.hmake_simple;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.inicls;
 
-using kju_zip = dravalio.kju_zip_class.zip_class;
-using g_css = dravalio.hmake_simple.global_style;
-using dravalio.hmake_simple;
-using dravalio.g_siilsu_get.siilsu;
-using dravalio.smhamsu;
+using dravalio.schoolmaster.smhamsu;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -8,7 +8,6 @@ using System.IO.Compression;
 using System.Timers;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using dravalio.schoolmaster.sm_hml_maker.Properties;
 namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form

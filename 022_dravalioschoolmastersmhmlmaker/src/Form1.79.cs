@@ -1,16 +1,13 @@
 using System.IO;
 using System.Windows.Forms;
 
-using hmake_simple;
-using hmake_hamsu;
-using sm_pcset;
-using inicls;
-using setting_ban;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.setting_ban;
 
-using myOraDB;
 
 using System.Data.OleDb;
-using g_siilsu_get;
+using dravalio.schoolmaster.g_siilsu_get;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -8,7 +8,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Data.Odbc;
 using System.Diagnostics;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -1,16 +1,16 @@
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
-using g_siilsu_get;
-using hmake_hamsu;
-using print_goyukgajung;
-using setting_ban;
-using tukbulsil;
-using sj_jaegusung;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.schoolmaster.setting_ban;
+using dravalio.schoolmaster.tukbulsil;
+using dravalio.schoolmaster.sj_jaegusung;
 using System.Data.OleDb;
-using smhamsu;
-using web_hamsu;
-using inicls;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.sm_hml_maker {
     public partial class Form1 : Form {

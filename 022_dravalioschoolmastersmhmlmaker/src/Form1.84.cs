@@ -7,13 +7,13 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.print_goyukgajung;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

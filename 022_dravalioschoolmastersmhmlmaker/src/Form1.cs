@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using inicls;
-using print_goyukgajung;
-using web_hamsu;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.print_goyukgajung;
+using dravalio.web_hamsu;
 namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form

@@ -4,7 +4,7 @@ using System.Drawing;
 using dravalio.schoolmaster.hmake_hamsu;
 using System.Data.OleDb;
 using dravalio.schoolmaster.g_siilsu_get;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using System.IO;
 using dravalio.schoolmaster.kju_zip_class;
 

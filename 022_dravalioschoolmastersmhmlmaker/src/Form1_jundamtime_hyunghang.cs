@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using dravalio.kju_zip_class;
+using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.smhamsu;
 namespace dravalio.schoolmaster.sm_hml_maker

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
 namespace dravalio.schoolmaster.sm_hml_maker
 {

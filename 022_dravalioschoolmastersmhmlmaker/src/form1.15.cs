@@ -1,22 +1,21 @@
 using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using g_siilsu_get;
-using hmake_simple;
-using inicls;
-using kjuclass;
-using hmake_hamsu;
-using smhamsu;
-using sj_jaegusung;
-using web_hamsu;
-using print_goyukgajung;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.hmake_hamsu;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.sj_jaegusung;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.print_goyukgajung;
 using Microsoft.Win32;
 using System.IO;
 using System.Diagnostics;
-using tukbulsil;
+using dravalio.schoolmaster.tukbulsil;
 using System.Collections.Generic;
-using setting_ban;
-using kju_zip_class;
+using dravalio.schoolmaster.setting_ban;
+using dravalio.schoolmaster.kju_zip_class;
 
 namespace dravalio.schoolmaster.sm_hml_maker
 {

@@ -4,8 +4,8 @@ using System.Data;
 using System.Data.OleDb;
 using System.IO;
 using System.Windows.Forms;
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.web_hamsu;
@@ -48,7 +48,7 @@ namespace sm_main
 			{
 				if (show_message)
 				{
-					this.show_popup_message2("일시적인 오류가 발생했습니다. 행사폼을 닫은 후에 다시 시도해 보시기 바랍니다.", kjuclass.Form1.image_selection.error);
+					this.show_popup_message2("일시적인 오류가 발생했습니다. 행사폼을 닫은 후에 다시 시도해 보시기 바랍니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.error);
 				}
 				return false;
 			}
@@ -73,11 +73,11 @@ namespace sm_main
 				{
 					if (!form.file_exist(this.g_server + arg))
 					{
-						this.show_popup_message2("클라우드에 올려진 교육과정 공유파일이 없습니다.", kjuclass.Form1.image_selection.notice);
+						this.show_popup_message2("클라우드에 올려진 교육과정 공유파일이 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.notice);
 					}
 					else
 					{
-						this.show_popup_message2("클라우드로 부터 행사정보를 받아오는 데 실패했습니다. 인터넷 연결을 확인하시고 다시 시도해 보세요.", kjuclass.Form1.image_selection.error);
+						this.show_popup_message2("클라우드로 부터 행사정보를 받아오는 데 실패했습니다. 인터넷 연결을 확인하시고 다시 시도해 보세요.", dravalio.schoolmaster.kjuclass.Form1.image_selection.error);
 					}
 				}
 				return false;
@@ -176,7 +176,7 @@ namespace sm_main
 			}
 			if (show_message)
 			{
-				this.show_popup_message2("행사 적용 과목의 학습주제를 성공적으로 불러왔습니다.", kjuclass.Form1.image_selection.notice);
+				this.show_popup_message2("행사 적용 과목의 학습주제를 성공적으로 불러왔습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.notice);
 			}
 			return true;
 		}
@@ -217,7 +217,7 @@ namespace sm_main
 			{
 				if (show_message)
 				{
-					this.show_popup_message2("일시적인 오류가 발생했습니다. 행사폼을 닫은 후에 다시 시도해 보시기 바랍니다.", kjuclass.Form1.image_selection.error);
+					this.show_popup_message2("일시적인 오류가 발생했습니다. 행사폼을 닫은 후에 다시 시도해 보시기 바랍니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.error);
 				}
 				return false;
 			}
@@ -242,11 +242,11 @@ namespace sm_main
 				{
 					if (!form.file_exist(this.g_server + arg))
 					{
-						this.show_popup_message2("클라우드에 올려진 교육과정 공유파일이 없습니다.", kjuclass.Form1.image_selection.notice);
+						this.show_popup_message2("클라우드에 올려진 교육과정 공유파일이 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.notice);
 					}
 					else
 					{
-						this.show_popup_message2("클라우드로 부터 행사정보를 받아오는 데 실패했습니다. 인터넷 연결을 확인하시고 다시 시도해 보세요.", kjuclass.Form1.image_selection.error);
+						this.show_popup_message2("클라우드로 부터 행사정보를 받아오는 데 실패했습니다. 인터넷 연결을 확인하시고 다시 시도해 보세요.", dravalio.schoolmaster.kjuclass.Form1.image_selection.error);
 					}
 				}
 				return false;
@@ -287,7 +287,7 @@ namespace sm_main
 			Cursor.Current = Cursors.Default;
 			if (show_message)
 			{
-				this.show_popup_message2("행사 적용 과목의 학습주제를 성공적으로 불러왔습니다.", kjuclass.Form1.image_selection.notice);
+				this.show_popup_message2("행사 적용 과목의 학습주제를 성공적으로 불러왔습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.notice);
 			}
 			return true;
 		}
@@ -516,7 +516,7 @@ namespace sm_main
 							}
 							else if (showmessage)
 							{
-								this.show_popup_message("반별 행사에 해당되는 행사가 존재하지 않습니다.", kjuclass.Form1.image_selection.warning);
+								this.show_popup_message("반별 행사에 해당되는 행사가 존재하지 않습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning);
 							}
 						}
 					}
@@ -562,7 +562,7 @@ namespace sm_main
 			{
 				if (showmessage)
 				{
-					this.show_popup_message("옮길려는 행사의 내용을 찾지 못했습니다.", kjuclass.Form1.image_selection.warning);
+					this.show_popup_message("옮길려는 행사의 내용을 찾지 못했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning);
 				}
 				return false;
 			}
@@ -571,7 +571,7 @@ namespace sm_main
 				this.reset_my_banh_gibon(myear, value3, value2, Conn);
 				if (showmessage)
 				{
-					this.show_popup_message("행사를 옮길려는 날이 공휴일이나 방학입니다.", kjuclass.Form1.image_selection.warning);
+					this.show_popup_message("행사를 옮길려는 날이 공휴일이나 방학입니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning);
 				}
 				return false;
 			}
@@ -580,7 +580,7 @@ namespace sm_main
 				this.reset_my_banh_gibon(myear, value3, value2, Conn);
 				if (showmessage)
 				{
-					this.show_popup_message("옮길려는 날에 해당 행사의 시간이 단축수업으로 지정되어 있습니다.", kjuclass.Form1.image_selection.warning);
+					this.show_popup_message("옮길려는 날에 해당 행사의 시간이 단축수업으로 지정되어 있습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning);
 				}
 				return false;
 			}
@@ -600,7 +600,7 @@ namespace sm_main
 			{
 				if (showmessage)
 				{
-					this.show_popup_message("옮길려는 행사의 내용을 찾지 못했습니다.", kjuclass.Form1.image_selection.warning);
+					this.show_popup_message("옮길려는 행사의 내용을 찾지 못했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning);
 				}
 				return false;
 			}
@@ -675,7 +675,7 @@ namespace sm_main
 				{
 					if (showmessage)
 					{
-						this.show_popup_message("옮길려는 행사의 시간의 일치하지 않습니다.", kjuclass.Form1.image_selection.warning);
+						this.show_popup_message("옮길려는 행사의 시간의 일치하지 않습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning);
 					}
 					return false;
 				}

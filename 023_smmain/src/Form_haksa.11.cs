@@ -5,8 +5,8 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.IO.Compression;
 using dravalio.schoolmaster.smhamsu;
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kjuclass;
 
 namespace sm_main
 {

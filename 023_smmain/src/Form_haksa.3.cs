@@ -843,7 +843,7 @@ namespace sm_main
             {
                 if (label_wst.Text == "")
                 {
-                    string han = inicls.IniControl.getIni(".\\inis.ini", "ayear", "yun2");
+                    string han = dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "ayear", "yun2");
                     label_wla.Text = "2." + han;
                     if (label_jong.Text == label_wla.Text)
                     {
@@ -851,7 +851,7 @@ namespace sm_main
                     }
                     else
                     {
-                        int w1 = int.Parse(inicls.IniControl.getIni(".\\inis.ini", "ayear", "ayear"));
+                        int w1 = int.Parse(dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "ayear", "ayear"));
                         string[] asus = label_jong.Text.Split(new char[] { '.' });
                         if (asus[0] == "1" || asus[0] == "2")
                         {
@@ -920,11 +920,11 @@ namespace sm_main
             string[] jjd = listView2.SelectedItems[0].Text.Split(new char[] { '.' });
             string qwe1 = jjd[0] + "월 " + jjd[1] + "일 《 " + listView2.SelectedItems[0].SubItems[1].Text + " 》을 정말로 삭제하시겠습니까?";
 
-            kjuclass.Form1 sisufm = new kjuclass.Form1(2, true, qwe1, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.가운데);
+            dravalio.schoolmaster.kjuclass.Form1 sisufm = new dravalio.schoolmaster.kjuclass.Form1(2, true, qwe1, "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.가운데);
             sisufm.quavavex_margin_x = 20;
             sisufm.quavavex_image_view = true;
             sisufm.quavavex_image_size = new Size(40, 40);
-            sisufm.quavavex_image = kjuclass.Form1.image_selection.warning;
+            sisufm.quavavex_image = dravalio.schoolmaster.kjuclass.Form1.image_selection.warning;
             sisufm.quavavex_Parent_location = Location;
             sisufm.quavavex_Parent_size = Size;
             sisufm.quavavex_X_move = -10;

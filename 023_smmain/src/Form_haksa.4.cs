@@ -1,7 +1,7 @@
 namespace sm_main
 {
     using haksa_com1;
-    using inicls;
+    using dravalio.schoolmaster.inicls;
     using System;
     using System.Collections.Generic;
     using System.Data.OleDb;
@@ -529,7 +529,7 @@ namespace sm_main
 
         private void set_yeartable_ilsu(string aa)
         {
-            set_yeartable_subilsu.set_yeartable.sub_ilsu = aa;
+            dravalio.schoolmaster.set_yeartable_subilsu.set_yeartable.sub_ilsu = aa;
         }
 
         private void Form_haksa_Load(object sender, EventArgs e)
@@ -602,15 +602,15 @@ namespace sm_main
             // FormClosed, No restores the user copies, and Cancel keeps the form open.
             if (this.is_notsaved)
             {
-                kjuclass.Form1 quavavex_form;
+                dravalio.schoolmaster.kjuclass.Form1 quavavex_form;
                 DialogResult result;
 
-                quavavex_form = new kjuclass.Form1(3, true, " 변경된 내용을 저장하시겠습니까?  ", "예", "아니오", "취소", kjuclass.Form1.poptext_aligion._왼쪽그림오른쪽글씨)
+                quavavex_form = new dravalio.schoolmaster.kjuclass.Form1(3, true, " 변경된 내용을 저장하시겠습니까?  ", "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion._왼쪽그림오른쪽글씨)
                 {
                     quavavex_margin_x = 20,
                     quavavex_image_view = true,
                     quavavex_image_size = new Size(0x28, 0x28),
-                    quavavex_image = kjuclass.Form1.image_selection._질문,
+                    quavavex_image = dravalio.schoolmaster.kjuclass.Form1.image_selection._질문,
                     quavavex_Parent_location = base.Location,
                     quavavex_Parent_size = base.Size,
                     quavavex_X_move = -10

@@ -7,10 +7,10 @@ using System.Data.OleDb;
 using System.IO;
 using System.Security.Cryptography;
 using System.Drawing.Drawing2D;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster;
-using set_yeartable_subilsu;
-using inicls;
+using dravalio.schoolmaster.set_yeartable_subilsu;
+using dravalio.schoolmaster.inicls;
 
 
 

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using System.Media;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.smhamsu;
 
 namespace sm_main
@@ -272,7 +272,7 @@ namespace sm_main
             string web_smmd_timestr = load_web_smmdtext_time();
             if (web_smmd_timestr == "ロ")
             {
-                show_popup_message("클라우드에서 정보를 읽어오는 데 실패했습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.문제);
+                show_popup_message("클라우드에서 정보를 읽어오는 데 실패했습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                 return;
             }
             string[] smmd = web_smmd_timestr.Split('^');
@@ -289,7 +289,7 @@ namespace sm_main
                 // users' newer entries.
                 if (smmd.Length != 3)
                 {
-                    show_popup_message("클라우드에서 정보를 읽어오는 데 실패했습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", kjuclass.Form1.image_selection.문제);
+                    show_popup_message("클라우드에서 정보를 읽어오는 데 실패했습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                     return;
                 }
                 if (smmd[2].Contains("ノ"))
@@ -317,11 +317,11 @@ namespace sm_main
                 }
                 else { proc_str = "클라우드에 새로 올라온 다른 선생님들이 올린 자료가 존재합니다.\r\n먼저 클라우드에 올라온 학사-행사 자료를 다운받은 후에 편집해서 올리기를 권장합니다.\r\n\r\n" + proc_str + "\r\n계속하시면 위의 선생님들이 변경한 자료가 덮어쓰기 됩니다. 선생님의 자료를 업로드하시겠습니까?"; }
             }
-            kjuclass.Form1 f = new kjuclass.Form1(2, true, proc_str, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.left);
+            dravalio.schoolmaster.kjuclass.Form1 f = new dravalio.schoolmaster.kjuclass.Form1(2, true, proc_str, "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.left);
             f.quavavex_margin_x = 20;
             f.quavavex_image_view = true;
             f.quavavex_image_size = new Size(40, 40);
-            f.quavavex_image = kjuclass.Form1.image_selection.보안;
+            f.quavavex_image = dravalio.schoolmaster.kjuclass.Form1.image_selection.보안;
             f.quavavex_Parent_location = this.Location;
             f.quavavex_Parent_size = this.Size;
             f.quavavex_X_move = -10;
@@ -482,13 +482,13 @@ namespace sm_main
             // non-empty value is the password the upload dialog checks.
             if (str_001 == "ヲ")
             {
-                show_popup_message("클라우드에 접속하는데 실패했습니다. 인터넷 연결을 확인 후 다시 시도해보세요.", kjuclass.Form1.image_selection.문제);
+                show_popup_message("클라우드에 접속하는데 실패했습니다. 인터넷 연결을 확인 후 다시 시도해보세요.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                 this.Cursor = Cursors.Default;
                 return;
             }
             if (str_001 != "ロ" && str_001 != "")
             {
-                dravalio.pw_sisuhak.Form1 check = new dravalio.pw_sisuhak.Form1(str_001);
+                dravalio.schoolmaster.pw_sisuhak.Form1 check = new dravalio.schoolmaster.pw_sisuhak.Form1(str_001);
                 if (check.ShowDialog() != DialogResult.Yes)
                 {
                     this.Cursor = Cursors.Default;
@@ -514,11 +514,11 @@ namespace sm_main
                 IniControl.setIni(".\\usd.ini", "webupdown", "sm_md", up_numtime);
                 set_toolstatuslabel_after_updown("");
                 IniControl.setIni(".\\usd.ini", "main", "mainload", "1");
-                show_popup_message("전학년 행사를 학교 공유 클라우드에 성공적으로 올렸습니다.", kjuclass.Form1.image_selection.성공);
+                show_popup_message("전학년 행사를 학교 공유 클라우드에 성공적으로 올렸습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.성공);
             }
             else
             {
-                show_popup_message("전학년 행사를 학교 공유 클라우드에 올리는데 실패했습니다.", kjuclass.Form1.image_selection.문제);
+                show_popup_message("전학년 행사를 학교 공유 클라우드에 올리는데 실패했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
             }
             this.Cursor = Cursors.Default;
         }
@@ -642,12 +642,12 @@ namespace sm_main
             {
                 if (!wk.file_exist(g_server + db_info))
                 {
-                    show_popup_message("클라우드에 올려진 학사-행사 파일이 없습니다.", kjuclass.Form1.image_selection.info);
+                    show_popup_message("클라우드에 올려진 학사-행사 파일이 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.info);
                     return;
                 }
                 else
                 {
-                    show_popup_message("인터넷 연결을 확인하신 후 다시 시도해 보세요.", kjuclass.Form1.image_selection.문제);
+                    show_popup_message("인터넷 연결을 확인하신 후 다시 시도해 보세요.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                     return;
                 }
             }
@@ -685,11 +685,11 @@ namespace sm_main
                     proc_str = " 클라우드의 학교공유방에 있는 학사-행사 자료를 다운받으시겠습니까?  \r\n◈올린이: " + proc_str_nae + "  ◈올린시각: " + conv_time_from_num(proc_str_time, false);
                 }
             }
-            kjuclass.Form1 f = new kjuclass.Form1(2, true, proc_str, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.left);
+            dravalio.schoolmaster.kjuclass.Form1 f = new dravalio.schoolmaster.kjuclass.Form1(2, true, proc_str, "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.left);
             f.quavavex_margin_x = 20;
             f.quavavex_image_view = true;
             f.quavavex_image_size = new Size(40, 40);
-            f.quavavex_image = kjuclass.Form1.image_selection.보안;
+            f.quavavex_image = dravalio.schoolmaster.kjuclass.Form1.image_selection.보안;
             f.quavavex_Parent_location = this.Location;
             f.quavavex_Parent_size = this.Size;
             f.quavavex_X_move = -10;
@@ -721,14 +721,14 @@ namespace sm_main
                         // When setsize is set, the screen is not reloaded. Only the ini and the
                         // message are updated.
                         if (!setsize) { set_toolstatuslabel_after_updown(""); backup_db(); hangsa_changed = true; button4.Enabled = true; db_down = true; load_all(); }
-                        show_popup_message(worknae + " 다운받는데 성공했습니다.", kjuclass.Form1.image_selection.성공);
+                        show_popup_message(worknae + " 다운받는데 성공했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.성공);
                         IniControl.setIni(".\\usd.ini", "main", "mainload", "1");
                     }
 
                 }
                 else
                 {
-                    show_popup_message("행사-학사 자료를 다운받는 데 실패했습니다.", kjuclass.Form1.image_selection.문제);
+                    show_popup_message("행사-학사 자료를 다운받는 데 실패했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                 }
             }
             else
@@ -737,11 +737,11 @@ namespace sm_main
                 // having nothing uploaded.
                 if (wk.file_exist(g_server + upfilename))
                 {
-                    show_popup_message("행사-학사 자료를 다운받는 데 실패했습니다.", kjuclass.Form1.image_selection.문제);
+                    show_popup_message("행사-학사 자료를 다운받는 데 실패했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                 }
                 else
                 {
-                    show_popup_message("학교 공유 클라우드에 올라온 행사-학사 자료가 존재하지 않습니다.", kjuclass.Form1.image_selection.문제);
+                    show_popup_message("학교 공유 클라우드에 올라온 행사-학사 자료가 존재하지 않습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.문제);
                 }
             }
             this.Cursor = Cursors.Default;

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using inicls;
-using dravalio.kju_zip_class;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.kju_zip_class;
 using System.Drawing;
-using kjuclass;
-using applytime_com;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.applytime_com;
 using dravalio.schoolmaster.smhamsu;
 using System.Data.OleDb;
-using Form1 = kjuclass.Form1;
+using Form1 = dravalio.schoolmaster.kjuclass.Form1;
 
 namespace sm_main
 {
@@ -253,7 +253,7 @@ namespace sm_main
                 }
                 else if (sisu_pwtime != "ロ" && sisu_pwtime != "")
                 {
-                    dravalio.pw_sisuhak.Form1 fm = new dravalio.pw_sisuhak.Form1(sisu_pwtime);
+                    dravalio.schoolmaster.pw_sisuhak.Form1 fm = new dravalio.schoolmaster.pw_sisuhak.Form1(sisu_pwtime);
                     DialogResult dss = fm.ShowDialog();
                     if (dss != DialogResult.Yes)
                     {
@@ -485,7 +485,7 @@ namespace sm_main
                 }
                 else if (sisu_pwtime != "ロ" && sisu_pwtime != "")
                 {
-                    dravalio.pw_sisuhak.Form1 fm = new dravalio.pw_sisuhak.Form1(sisu_pwtime);
+                    dravalio.schoolmaster.pw_sisuhak.Form1 fm = new dravalio.schoolmaster.pw_sisuhak.Form1(sisu_pwtime);
                     DialogResult dss2 = fm.ShowDialog();
                     if (dss2 != DialogResult.Yes)
                     {

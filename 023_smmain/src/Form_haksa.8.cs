@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using Microsoft.Win32;
 using System.Net.Cache;
 using System.Net.NetworkInformation;
@@ -95,7 +95,7 @@ namespace sm_main
                     {
                         if (smessage)
                         {
-                            show_popup_message(mmdd + "일은 졸업식보다 뒤에 있는 날이여서 6학년의 행사일로 지정할 수 없습니다.", kjuclass.Form1.image_selection.Warning);
+                            show_popup_message(mmdd + "일은 졸업식보다 뒤에 있는 날이여서 6학년의 행사일로 지정할 수 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.Warning);
                         }
                         return true;
                     }
@@ -107,7 +107,7 @@ namespace sm_main
                     {
                         if (smessage)
                         {
-                            show_popup_message(mmdd + "일은 입학일보다 앞에 있는 날이여서 1학년의 행사일로 지정할 수 없습니다.", kjuclass.Form1.image_selection.Warning);
+                            show_popup_message(mmdd + "일은 입학일보다 앞에 있는 날이여서 1학년의 행사일로 지정할 수 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.Warning);
                         }
                         return true;
                     }
@@ -119,7 +119,7 @@ namespace sm_main
                     {
                         if (smessage)
                         {
-                            show_popup_message(mmdd + "일은 종업일보다 뒤에 있는 날이여서 (1,2,3,4,5학년) 행사일로 지정할 수 없습니다.", kjuclass.Form1.image_selection.Warning);
+                            show_popup_message(mmdd + "일은 종업일보다 뒤에 있는 날이여서 (1,2,3,4,5학년) 행사일로 지정할 수 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.Warning);
                         }
                         return true;
                     }
@@ -207,7 +207,7 @@ namespace sm_main
             // inis.ini.
             if (yundo == 0)
             {
-                yundo = int.Parse(inicls.IniControl.getIni(".\\inis.ini", "ayear", "ayear"));
+                yundo = int.Parse(dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "ayear", "ayear"));
             }
 
             pop_daycalender pp1 = new pop_daycalender();
@@ -272,7 +272,7 @@ namespace sm_main
                     totalnaop = totalnaop.TrimEnd('\n').TrimEnd('\r');
                 }
 
-                show_popup_message("선택하신 날짜에는 행사일정이 맞지 않아서 모든 행사를 복사할 수가 없습니다.\r\n\r\n" + totalnaop, kjuclass.Form1.image_selection.Stop);
+                show_popup_message("선택하신 날짜에는 행사일정이 맞지 않아서 모든 행사를 복사할 수가 없습니다.\r\n\r\n" + totalnaop, dravalio.schoolmaster.kjuclass.Form1.image_selection.Stop);
 
                 return;
             }
@@ -303,11 +303,11 @@ namespace sm_main
                     totalnaop = totalnaop.TrimEnd('\n').TrimEnd('\r');
                 }
 
-                show_popup_message("아래의 날짜는 선택한 행사와 일정이 맞지 않아 행사를 복사하지 못했습니다.\r\n\r\n" + totalnaop, kjuclass.Form1.image_selection.Warning);
+                show_popup_message("아래의 날짜는 선택한 행사와 일정이 맞지 않아 행사를 복사하지 못했습니다.\r\n\r\n" + totalnaop, dravalio.schoolmaster.kjuclass.Form1.image_selection.Warning);
             }
             if (error_nammal.Count == 0)
             {
-                show_popup_message("선택한 날짜로 행사를 모두 복사했습니다." + totalnaop, kjuclass.Form1.image_selection.Information);
+                show_popup_message("선택한 날짜로 행사를 모두 복사했습니다." + totalnaop, dravalio.schoolmaster.kjuclass.Form1.image_selection.Information);
             }
             Conn.Close();
 

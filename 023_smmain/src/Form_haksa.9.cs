@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace sm_main
 {
@@ -134,7 +134,7 @@ namespace sm_main
                     notes += "▶ " + serrmsg + "\r\n";
                 }
 
-                show_popup_message2(notes, kjuclass.Form1.image_selection.warning_3);
+                show_popup_message2(notes, dravalio.schoolmaster.kjuclass.Form1.image_selection.warning_3);
             }
 
             return Note_message_error;
@@ -958,7 +958,7 @@ namespace sm_main
             string Conn_string_f = @".\lastyear\sm_md.mdb";
             if (!File.Exists(Conn_string_f))
             {
-                show_popup_message("작년도 파일을 가져오는 데 실패했습니다.", kjuclass.Form1.image_selection.warning_2);
+                show_popup_message("작년도 파일을 가져오는 데 실패했습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.warning_2);
                 return false;
             }
 

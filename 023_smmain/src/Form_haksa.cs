@@ -19,9 +19,6 @@ using dravalio.schoolmaster.pw_sisuhak;
 using dravalio.schoolmaster.applytime_com;
 using dravalio.schoolmaster.gsisumain;
 using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.hmake_simple;
-using dravalio.schoolmaster.danchuck_grid;
-using dravalio.schoolmaster.gy_jumgum;
 
 namespace sm_main
 {

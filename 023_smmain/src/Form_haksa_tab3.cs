@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.IO;
 using System.Data.OleDb;
 using System.Drawing;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace sm_main
 {
@@ -639,12 +639,12 @@ namespace sm_main
             if (g_server == "")
             {
                 // Settings are read from the ini files only when not already loaded.
-                g_server = inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
+                g_server = dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
             }
 
             if (ayear == "")
             {
-                ayear = inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
+                ayear = dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
             }
 
 
@@ -661,7 +661,7 @@ namespace sm_main
 
             Cursor = Cursors.WaitCursor;
             
-            dravalio.web_hamsu_as.Form1 cls_web_as = new dravalio.web_hamsu_as.Form1(1);
+            dravalio.schoolmaster.web_hamsu_as.Form1 cls_web_as = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
             string server_file = upfilename;
             if (ayear != "0")
             {
@@ -715,7 +715,7 @@ namespace sm_main
 
             if (g_server == "")
             {
-                g_server = inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
+                g_server = dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
             }
 
             dravalio.schoolmaster.smhamsu.Class1 cl_s1 = new dravalio.schoolmaster.smhamsu.Class1();
@@ -784,7 +784,7 @@ namespace sm_main
             }
 
             Cursor = Cursors.WaitCursor;
-            dravalio.web_hamsu_as.Form1 cls_web_as = new dravalio.web_hamsu_as.Form1(1);
+            dravalio.schoolmaster.web_hamsu_as.Form1 cls_web_as = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
             if (!cls_web_as.down_one_file_fromweb_lastyear(gongname, ".\\lastyear\\", server_file, db_name, true, ejj))
             {
                 show_popup_message("작년 자료를 다운받는데 실패했습니다. 인터넷 연결을 확인하시고 다시 시도해 보세요.", Form1.image_selection.warning);

@@ -162,7 +162,7 @@ namespace sm_main
             set_yunyear();
             // The server directory is read from inis.ini only in the constructors that take a
             // position and size.
-            this.g_server = inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
+            this.g_server = dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
 
             this.chasiarr.Add("0");
             this.chasiarr.Add("1");
@@ -209,7 +209,7 @@ namespace sm_main
             this.pr_size = p_size;
             this.setsize = true;
             set_yunyear();
-            this.g_server = inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
+            this.g_server = dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
 
             this.chasiarr.Add("0");
             this.chasiarr.Add("1");
@@ -252,7 +252,7 @@ namespace sm_main
         private void set_yunyear()
         {
             // The department comes from usd.ini under login/aban.
-            this.userban = inicls.IniControl.getIni(".\\usd.ini", "login", "aban");
+            this.userban = dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "aban");
             // isadmin is only ever set to true here, never back to false. The match is an exact
             // string comparison with the curriculum-manager title.
             if (this.userban == "교육과정담당자")
@@ -262,16 +262,16 @@ namespace sm_main
 
             // Only the exact value "1" selects a leap year of 366 days. Any other value, including
             // an empty or missing entry, leaves the default of 365.
-            if (inicls.IniControl.getIni(".\\inis.ini", "ayear", "yun") == "1")
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "ayear", "yun") == "1")
             {
                 this.yeardays = 366;
             }
 
             // The title year is read from inis.ini, but the ayear field is read from usd.ini. The
             // two can differ.
-            this.Text = inicls.IniControl.getIni(".\\inis.ini", "ayear", "ayear") + "학년도 행사 편성";
+            this.Text = dravalio.schoolmaster.inicls.IniControl.getIni(".\\inis.ini", "ayear", "ayear") + "학년도 행사 편성";
             // ayear stays as the string from the settings file, with no check on its format.
-            this.ayear = inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
+            this.ayear = dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
         }
 
         /// <summary>

@@ -420,7 +420,7 @@ namespace dravalio.schoolmaster.smhamsu
                 bool hasDown1 = false;
                 bool hasDown2 = false;
 
-                dravalio.web_hamsu_as.Form1 web_hamsu_as = new dravalio.web_hamsu_as.Form1(1);
+                dravalio.schoolmaster.web_hamsu_as.Form1 web_hamsu_as = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
                 string ver = web_hamsu_as.load_sjall_times();
 
                 string sj1 = inicls.IniControl.getIni(".\\sj1.ini", "sj", "sj1");
@@ -681,7 +681,7 @@ namespace dravalio.schoolmaster.smhamsu
                 bool hasDown1 = false;
                 bool hasDown2 = false;
 
-                dravalio.web_hamsu_as.Form1 web_hamsu_as = new dravalio.web_hamsu_as.Form1(1);
+                dravalio.schoolmaster.web_hamsu_as.Form1 web_hamsu_as = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
                 string ver = web_hamsu_as.load_sjall_times();
 
                 string sj1 = inicls.IniControl.getIni(".\\sj1.ini", "sj", "sj1");
@@ -854,7 +854,7 @@ namespace dravalio.schoolmaster.smhamsu
                 return false;
             }
 
-            dravalio.web_hamsu_as.Form1 web_hamsu_as = new dravalio.web_hamsu_as.Form1(1);
+            dravalio.schoolmaster.web_hamsu_as.Form1 web_hamsu_as = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
             string[] uptime_read = web_hamsu_as.load_update_uptime("ssi").Split(new char[] { 'ヲ' });
             web_hamsu_as.Dispose();
 
@@ -1837,7 +1837,7 @@ namespace dravalio.schoolmaster.smhamsu
 
         public string gaedb_amho_search()
         {
-            yeti.schoolmaster.login_com.popup2 pop = new yeti.schoolmaster.login_com.popup2(1);
+            dravalio.schoolmaster.login_com.popup2 pop = new dravalio.schoolmaster.login_com.popup2(1);
             string amho = pop.gaedb_amho_search_new(false);
             pop.Dispose();
             return amho;
@@ -2019,7 +2019,7 @@ namespace dravalio.schoolmaster.smhamsu
 
 
             string db_name = ".\\" + todir + "\\" + down_dbname;
-            dravalio.web_hamsu_as.Form1 web;
+            dravalio.schoolmaster.web_hamsu_as.Form1 web;
 
             if (File.Exists(db_name))
             {
@@ -2056,7 +2056,7 @@ namespace dravalio.schoolmaster.smhamsu
                 return false;
             }
             this.Cursor = Cursors.WaitCursor;
-            web = new dravalio.web_hamsu_as.Form1(1);
+            web = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
             if (!web.file_exist_lastyear(dir_fromschool + up_filename))
             {
                 show_popup_message2("작년에 클라우드에 올린 파일이 존재하지 않습니다.", kjuclass.Form1.image_selection.error);
@@ -2111,7 +2111,7 @@ namespace dravalio.schoolmaster.smhamsu
             }
 
             this.Cursor = Cursors.WaitCursor;
-            dravalio.web_hamsu_as.Form1 web = new dravalio.web_hamsu_as.Form1(1);
+            dravalio.schoolmaster.web_hamsu_as.Form1 web = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
             if (!web.file_exist_lastyear(dir_fromschool + up_filename))
             {
                 if (show_failmessage)
@@ -2148,7 +2148,7 @@ namespace dravalio.schoolmaster.smhamsu
                 return ret_list;
             }
 
-            dravalio.web_hamsu_as.Form1 web = new dravalio.web_hamsu_as.Form1(1);
+            dravalio.schoolmaster.web_hamsu_as.Form1 web = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
             string web_dir = "ban/" + syear + "/";
             List<string> file_list = web.load_filename_from_web_lastyear(web_dir);
             foreach (string f in file_list)
@@ -2186,7 +2186,7 @@ namespace dravalio.schoolmaster.smhamsu
                 return ret_list;
             }
 
-            dravalio.web_hamsu_as.Form1 web = new dravalio.web_hamsu_as.Form1(1);
+            dravalio.schoolmaster.web_hamsu_as.Form1 web = new dravalio.schoolmaster.web_hamsu_as.Form1(1);
 
             string web_dir_sisu = inicls.IniControl.getIni(".\\inis.ini", "server", "gong_gsisup");
 
@@ -2720,7 +2720,7 @@ namespace dravalio.schoolmaster.smhamsu
             }
             if (copy_filelist.Count > 0)
             {
-                var unzip = new dravalio.kju_zip_class.kju_zip();
+                var unzip = new dravalio.schoolmaster.kju_zip_class.kju_zip();
                 unzip.unzip_files("sdb\\gdb\\gdb", @"bin\");
                 foreach (string fname2 in copy_filelist)
                 {
@@ -2730,7 +2730,7 @@ namespace dravalio.schoolmaster.smhamsu
 
             if (checkall)
             {
-                var pp = new yeti.schoolmaster.login_com.popup2(1);
+                var pp = new dravalio.schoolmaster.login_com.popup2(1);
                 System.Collections.Generic.List<string> r2 = pp.mdb_test_repair_login(false);
                 if (r2.Count != 0)
                 {

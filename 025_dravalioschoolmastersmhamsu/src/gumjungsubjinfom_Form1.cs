@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 using dravalio.schoolmaster.g_siilsu_get;
 using Microsoft.Win32;
 using System.Management;
-using kju_zip_class;
+using dravalio.schoolmaster.kju_zip_class;
 
 using dravalio.schoolmaster.sm_gong_hamsu;
 

@@ -1,7 +1,6 @@
 namespace dravalio.schoolmaster.subj_tong
 {
     using AxHWPCONTROLLib;
-    using hmake_simple;
     using kjuclass;
     using loading_form;
     using sm_hml_maker;
@@ -17,11 +16,10 @@ namespace dravalio.schoolmaster.subj_tong
     using dravalio.schoolmaster.db_out_in;
     using dravalio.schoolmaster.edjindo2_form;
     using dravalio.schoolmaster.g_siilsu_get;
-    using dravalio.schoolmaster.hf_save_sisucheck_jindo_nal;
     using dravalio.schoolmaster.setting_enb;
     using dravalio.schoolmaster.smhamsu;
     using dravalio.schoolmaster.tonghap_grid;
-    using dravalio.schoolmaster.web_hamsu;
+    using dravalio.web_hamsu;
 
     public partial class popup_subj_edit : Form
     {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 
 using System.Collections.Generic;

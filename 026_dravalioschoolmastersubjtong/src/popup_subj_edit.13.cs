@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using dravalio.schoolmaster.apply_alldata;
-using loading_form = dravalio.schoolmaster.loading_form.loading_form;
 
 namespace dravalio.schoolmaster.subj_tong
 {

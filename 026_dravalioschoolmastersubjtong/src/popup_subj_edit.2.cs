@@ -2,7 +2,7 @@ using System.Data.OleDb;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 
 namespace dravalio.schoolmaster.subj_tong

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.smhamsu;
 using System.Data.OleDb;
 using dravalio.schoolmaster;

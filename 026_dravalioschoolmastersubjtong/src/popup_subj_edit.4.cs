@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using dravalio.schoolmaster.subj_tong.Properties;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.subj_tong;
 

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using kjuclass;
-using loading_form;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.loading_form;
 
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.edjindo2_form;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.hf_save_sisucheck_jindo_nal;
-using dravalio.schoolmaster.web_hamsu;
+using dravalio.web_hamsu;
 
 
 using dravalio.schoolmaster.edjindo2_form2;
@@ -21,7 +20,6 @@ using dravalio.schoolmaster.db_out_in;
 using dravalio.schoolmaster.tonghap_grid;
 using dravalio.schoolmaster.setting_enb;
 using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.hmake_simple;
 
 
 namespace dravalio.schoolmaster.subj_tong
@@ -846,7 +844,7 @@ namespace dravalio.schoolmaster.subj_tong
         {
             backup_db_undoredo();
 
-            Form1 popup = new Form1();
+            tonghap_grid.Form1 popup = new tonghap_grid.Form1();
             popup.ShowDialog();
 
             bool dbchanged = popup.Dbchanged;

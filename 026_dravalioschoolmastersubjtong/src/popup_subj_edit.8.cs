@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.Linq;
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.db_out_in;

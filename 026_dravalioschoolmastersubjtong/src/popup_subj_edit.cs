@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
-using kjucls = kjuclass;
+using kjucls = dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.subj_tong {
 	public partial class popup_subj_edit : Form {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Data.OleDb;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.input_sub_suh;
 using dravalio.schoolmaster.db_out_in;
 using dravalio.schoolmaster.smhamsu;

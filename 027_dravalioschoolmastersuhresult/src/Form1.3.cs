@@ -8,14 +8,14 @@ using System.IO;
 using System.Media;
 using System.Windows.Forms;
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.input_sub_suh;
 using dravalio.schoolmaster.input_sub_jnuu;
 using dravalio.schoolmaster.db_out_in;
-using image_selection = kjuclass.Form1.image_selection;
-using poptext_aligion = kjuclass.Form1.poptext_aligion;
+using image_selection = dravalio.schoolmaster.kjuclass.Form1.image_selection;
+using poptext_aligion = dravalio.schoolmaster.kjuclass.Form1.poptext_aligion;
 
 
 namespace dravalio.schoolmaster.suh_result

@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 using System.Data.OleDb;
 using dravalio.schoolmaster.sm_hml_maker;
 using dravalio.schoolmaster.db_out_in;

@@ -456,7 +456,7 @@ namespace time_table
 
             // Replaces the default "1" with the grade stored under login/ayear in usd.ini next to
             // the program.
-            ayear = inicls.IniControl.getIni( ".\\usd.ini", "login", "ayear" );
+            ayear = dravalio.schoolmaster.inicls.IniControl.getIni( ".\\usd.ini", "login", "ayear" );
             set_contextmenu_item( ayear );
 
 

@@ -9,7 +9,7 @@ using System.Web;           //web에 접근해서 내용을 읽어올수 있도�
 
 using System.Net;           //http접속 성공실패 체크
 
-using dravalio.inicls;        //실행과 동시에 ini파일읽어옴
+using dravalio.schoolmaster.inicls;        //실행과 동시에 ini파일읽어옴
 using System.Text;
 
 

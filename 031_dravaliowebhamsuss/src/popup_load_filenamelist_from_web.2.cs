@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using Ionic.Zip;
 using System.Web;
 using System.Security.Cryptography;

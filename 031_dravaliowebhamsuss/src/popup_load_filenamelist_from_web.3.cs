@@ -1,6 +1,6 @@
 #pragma warning disable 8618 // unassigned field warning disable
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;

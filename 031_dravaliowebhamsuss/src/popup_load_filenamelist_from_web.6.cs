@@ -6,7 +6,7 @@ using System.Net;
 using System.Windows.Forms;
 using Ionic.Zip;
 using System.Web;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.web_hamsu_ss
 {

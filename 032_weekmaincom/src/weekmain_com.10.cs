@@ -480,7 +480,7 @@ namespace weekmain_com
 
             if (!checkBox1.Checked && weekprint_set[1] == "1")
             {
-                string xya = inicls.IniControl.getIni(@".\usd.ini", "login", "user") + @"\wbg";
+                string xya = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "user") + @"\wbg";
                 sb.Replace("レ로고", "5");
                 sb.Replace("レ그림소스로고", dd.get_base64_from_image(xya, ref fb));
                 sb.Replace("レ그림로고크기",fb);
@@ -711,11 +711,11 @@ namespace weekmain_com
 
         private void fix_yunchasi(OleDbConnection Connsj)
         {
-            string dd = inicls.IniControl.getIni(@".\printhml.ini", "set", "yunchasifix");
+            string dd = dravalio.schoolmaster.inicls.IniControl.getIni(@".\printhml.ini", "set", "yunchasifix");
             if (dd == "1") { yunchasi_fix = true; } else { yunchasi_fix = false; }
             if ( yunchasi_fix )
             { 
-                string dd1 = inicls.IniControl.getIni(@".\orid.ini", "subj", ayear);
+                string dd1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\orid.ini", "subj", ayear);
                 // The expanded codes map back through fixsj_subj, so 창 ends up once beside A and
                 // B. Example for grade 3: "국,창" becomes "국,창,A,B".
                 if (ayear == "1" || ayear == "2" || ayear == "3" || ayear == "4")

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System;
 using System.Drawing;
 using weektable_com;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace weekmain_com
 {

@@ -54,7 +54,7 @@ namespace weekmain_com
 				// The first period has nothing before it to lengthen.
 				if (select_arr_index == 1)
 				{
-					show_popup_message("진도표의 맨 처음 차시기 때문에 이전차시를 늘릴 수 없습니다.", kjuclass.Form1.image_selection.오류);
+					show_popup_message("진도표의 맨 처음 차시기 때문에 이전차시를 늘릴 수 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.오류);
 					Cursor = Cursors.Default;
 					return;
 				}
@@ -126,12 +126,12 @@ namespace weekmain_com
 			{
 				if (masterReader2[0].ToString() != "")
 				{
-					show_popup_message("주제통합적용 차시는 여기서 증배할 수 없습니다.\r\n수정하시려면 <교과주제통합>메뉴에서 하시기 바랍니다.", kjuclass.Form1.image_selection.오류);
+					show_popup_message("주제통합적용 차시는 여기서 증배할 수 없습니다.\r\n수정하시려면 <교과주제통합>메뉴에서 하시기 바랍니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.오류);
 					selectable = false;
 				}
 				if (masterReader2[1].ToString() != "")
 				{
-					show_popup_message("고정진도로 설정된 차시는 여기서 증배할 수 없습니다.\r\n수정하시려면 먼저 고정진도를 해제 하시기 바랍니다.", kjuclass.Form1.image_selection.오류);
+					show_popup_message("고정진도로 설정된 차시는 여기서 증배할 수 없습니다.\r\n수정하시려면 먼저 고정진도를 해제 하시기 바랍니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.오류);
 					selectable = false;
 				}
 				selected_sno2 = masterReader2[2].ToString();
@@ -257,7 +257,7 @@ namespace weekmain_com
 			if (selected_sno == "" || selected_sno2 == "" || selected_sno22 == "")
 			{
 				Connsj.Close();
-				show_popup_message("합치기가 가능한 진도가 존재하지 않습니다.", kjuclass.Form1.image_selection.관리자님);
+				show_popup_message("합치기가 가능한 진도가 존재하지 않습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.관리자님);
 				return;
 			}
 
@@ -267,7 +267,7 @@ namespace weekmain_com
 			Connsj.Close();
 			if (selected_sno2 == "" || selected_sno22 == "")
 			{
-				show_popup_message("합치기가 가능한 진도가 존재하지 않습니다.", kjuclass.Form1.image_selection.관리자님);
+				show_popup_message("합치기가 가능한 진도가 존재하지 않습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.관리자님);
 				return;
 			}
 
@@ -467,7 +467,7 @@ namespace weekmain_com
 			string is_tongsub_ss = fix_subjsave(sub);
 			// A "통" table holds several subjects only when the tongbun ini value is "1". In that
 			// case the rotation is limited to rows whose ayoung matches the clicked subject.
-			if (is_tongsub_ss == "통" && inicls.IniControl.getIni(".\\smm.ini", "subjindo", "tongbun") == "1")
+			if (is_tongsub_ss == "통" && dravalio.schoolmaster.inicls.IniControl.getIni(".\\smm.ini", "subjindo", "tongbun") == "1")
 			{
 				is_tongsub = true;
 			}
@@ -737,7 +737,7 @@ namespace weekmain_com
 				if (dell_idx == 99999)
 				{
 					Connsj.Close();
-					show_popup_message("진도표의 가장 앞이여서 더 이상 이전 차시로 옮길 수가 없습니다.", kjuclass.Form1.image_selection.오류);
+					show_popup_message("진도표의 가장 앞이여서 더 이상 이전 차시로 옮길 수가 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.오류);
 					return false;
 				}
 			}

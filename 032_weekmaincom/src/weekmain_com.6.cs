@@ -4,7 +4,7 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 
 using dravalio.schoolmaster.edjindo2_form;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace weekmain_com
 {

@@ -7,7 +7,7 @@ using System.Media;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.week_allprint;
 using dravalio.schoolmaster.hmake_week;
@@ -32,8 +32,8 @@ namespace weekmain_com
                 if (checkBox2.Checked) setjjs = "6";
                 else setjjs = "5";
             }
-            inicls.IniControl.setIni(".\\smm.ini", "jugan", "tab2", setjjs);
-            inicls.IniControl.setIni(".\\smm.ini", "jugan", "jj", hjj.ToString());
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\smm.ini", "jugan", "tab2", setjjs);
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\smm.ini", "jugan", "jj", hjj.ToString());
             // Save first, so the dialog opened below sees the current letter text.
             save_junbimul_gajungtongsin(false);
             dravalio.schoolmaster.hmake_week.Form1 hm_week = new dravalio.schoolmaster.hmake_week.Form1();
@@ -90,7 +90,7 @@ namespace weekmain_com
         private void button46_Click(object sender, EventArgs e)
         {
             if (SmHelper.reg_user_not()) {
-                show_popup_message("본메뉴는 정식 사용자만 가능합니다.", kjuclass.Form1.image_selection.Warning);
+                show_popup_message("본메뉴는 정식 사용자만 가능합니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.Warning);
                 return;
             }
             dravalio.schoolmaster.week_allprint.Form1 tempform =
@@ -514,9 +514,9 @@ namespace weekmain_com
                 textBox23.Location = new Point(459, 22);
             }
         }
-        private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)
+        private void show_popup_message(string aa, dravalio.schoolmaster.kjuclass.Form1.image_selection icon)
         {
-            var fm2 = new kjuclass.Form1(1, true, aa, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion.Left)
+            var fm2 = new dravalio.schoolmaster.kjuclass.Form1(1, true, aa, "확 인", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.Left)
             {
                 kju_margin_x = 20,
                 kju_image_view = true,
@@ -532,10 +532,10 @@ namespace weekmain_com
         /// <summary>
         /// Returns 1 for Yes, 2 for No and 3 for Cancel. Any other dialog result also returns 2.
         /// </summary>
-        private int show_select_message(int button_num, string aa, kjuclass.Form1.image_selection icon)
+        private int show_select_message(int button_num, string aa, dravalio.schoolmaster.kjuclass.Form1.image_selection icon)
         {
             int retnum = 2;
-            var fm2 = new kjuclass.Form1(button_num, true, aa, "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.Left);
+            var fm2 = new dravalio.schoolmaster.kjuclass.Form1(button_num, true, aa, "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.Left);
             fm2.kju_margin_x = 20;
             fm2.kju_image_view = true;
             fm2.kju_image_size = new Size(40, 40);

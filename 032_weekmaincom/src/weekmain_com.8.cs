@@ -6,7 +6,7 @@ using System.Data.OleDb;
 using System.IO;
 using System.Runtime.InteropServices; //Dll
 
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace weekmain_com
 {
@@ -402,9 +402,9 @@ namespace weekmain_com
             copy_db_to_user("gat"); //강화유리공간창 폴더(스케치, 미디어등)
             db_changed = false;
             db_saved = true;
-            inicls.IniControl.setIni(".\\setschool.ini", "school", "gydbchanged", "1");
-            inicls.IniControl.setIni(".\\setschool.ini", "school", "gydbchanged2", "1");
-            inicls.IniControl.setIni(".\\tempset.ini", "set", "timem", "주간학습안내 작업 후");
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\setschool.ini", "school", "gydbchanged", "1");
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\setschool.ini", "school", "gydbchanged2", "1");
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\tempset.ini", "set", "timem", "주간학습안내 작업 후");
         }
 
         private void checkBox_name_CheckStateChanged(object sender, EventArgs e)
@@ -540,7 +540,7 @@ namespace weekmain_com
                 string bb = "0";
                 if (checkBox_bsj.Checked)
                     bb = "1";
-                inicls.IniControl.setIni(".\\smm.ini", "jugan", "bsj", bb);
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\smm.ini", "jugan", "bsj", bb);
                 load_weekdata();
             }
         }
@@ -560,7 +560,7 @@ namespace weekmain_com
         private void comboBox_maxgysi_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The selected index is stored, not the item text.
-            inicls.IniControl.setIni(".\\smm.ini", "jugan", "maxgysi", comboBox_maxgysi.SelectedIndex.ToString());
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\smm.ini", "jugan", "maxgysi", comboBox_maxgysi.SelectedIndex.ToString());
             set_max_pgysi(comboBox_maxgysi.SelectedIndex); //max_pgyosi 재조정
         }
 
@@ -711,7 +711,7 @@ namespace weekmain_com
                 string bb = "0";                
                 if (checkBox_hangsa.Checked)
                     bb = "1";
-                inicls.IniControl.setIni(".\\smm.ini", "jugan", "viewhangsa", bb);
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\smm.ini", "jugan", "viewhangsa", bb);
             }
         }
 
@@ -722,7 +722,7 @@ namespace weekmain_com
                 string bb = "0";
                 if (checkBox_sungchi.Checked)
                     bb = "1";
-                inicls.IniControl.setIni(".\\smm.ini", "jugan", "viewsungchi", bb);
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\smm.ini", "jugan", "viewsungchi", bb);
                 load_weekdata();
             }
         }
@@ -796,7 +796,7 @@ namespace weekmain_com
             if (checkBox_jundam_color.Checked) //정담우영역
             {
                 jundam_color_nn.Clear();
-                string[] aa = inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(',');
+                string[] aa = dravalio.schoolmaster.inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(',');
                 foreach (string s1 in aa)
                 {
                     if (s1 != "")

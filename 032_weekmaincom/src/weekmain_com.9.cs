@@ -9,7 +9,7 @@ using weektable2_com;
 using dravalio.schoolmaster.g_siilsu_get;
 
 using System.Data.SqlClient;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace weekmain_com
 {

@@ -154,7 +154,7 @@ namespace weekmain_com
         /// </summary>
         public weekmain_com(int anyok)
         {
-            ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+            ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
             set_dgiho();
         }
         public bool Db_changed
@@ -169,7 +169,7 @@ namespace weekmain_com
         }
         void set_dgiho()
         {
-            WeekSymbol = inicls.IniControl.getIni(@".\weektable.ini", "weektable", "dgiho");
+            WeekSymbol = dravalio.schoolmaster.inicls.IniControl.getIni(@".\weektable.ini", "weektable", "dgiho");
             // getIni reports a missing key as the string "error", so this falls back to the
             // default symbol ☞.
             if (WeekSymbol == "error") WeekSymbol = "☞";
@@ -753,20 +753,20 @@ namespace weekmain_com
         }
         private void load_smm_ini()
         {
-            String aa1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check1");
-            String bb1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check2");
-            String cc1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check4");
-            String dd1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check5");
-            String ee1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check6");
-            String ff1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check6a");
-            String gg1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check6b");
-            String hh1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check7");
-            String ii1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check8");
-            String jj1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check9");
-            String kk1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check10");
-            String ll1 = inicls.IniControl.getIni(@".\smm.ini", "jugan", "check_name");
-            String hsisu = inicls.IniControl.getIni(@".\smm.ini", "jugan", "hsisu");
-            String bsj = inicls.IniControl.getIni(@".\smm.ini", "jugan", "bsj");
+            String aa1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check1");
+            String bb1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check2");
+            String cc1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check4");
+            String dd1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check5");
+            String ee1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check6");
+            String ff1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check6a");
+            String gg1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check6b");
+            String hh1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check7");
+            String ii1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check8");
+            String jj1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check9");
+            String kk1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check10");
+            String ll1 = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "check_name");
+            String hsisu = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "hsisu");
+            String bsj = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "bsj");
             // The bsj setting is read only for grades 1 and 2. For other grades the check box
             // keeps its designer state and, per load_usd_ini, stays hidden unless made visible
             // elsewhere.
@@ -804,27 +804,27 @@ namespace weekmain_com
             if (ll1 == "1") checkBox_name.Checked = true;
             else checkBox_name.Checked = false;
 
-            String abcde = inicls.IniControl.getIni(@".\smm.ini", "jugan", "jujaetong");
+            String abcde = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "jujaetong");
             if (abcde == "1") checkBox_jujaetong.Checked = true;
             else checkBox_jujaetong.Checked = false;
             // The jundam colour list is built only when the option is stored as on. When the
             // option is off, jundam_color_nn is left as it was.
-            abcde = inicls.IniControl.getIni(@".\smm.ini", "jugan", "jundam_color");
+            abcde = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "jundam_color");
             if (abcde == "1")
             {
                 checkBox_jundam_color.Checked = true;
                 set_jundam_color_nn();
             }
             else checkBox_jundam_color.Checked = false;
-            abcde = inicls.IniControl.getIni(@".\smm.ini", "jugan", "hangsa_color");
+            abcde = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "hangsa_color");
             if (abcde == "1") checkBox_hangsa_color.Checked = true;
             else checkBox_hangsa_color.Checked = false;
-            abcde = inicls.IniControl.getIni(@".\smm.ini", "jugan", "suhview");
+            abcde = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "suhview");
             if (abcde == "1") checkBox_suh.Checked = true;
             else checkBox_suh.Checked = false;
 
             // Any hakgi value other than "1", including a missing key, selects the second term.
-            if (inicls.IniControl.getIni(@".\usd.ini", "login", "hakgi") == "1")
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "hakgi") == "1")
                 comboBox2.Text = "1학기";
             else comboBox2.Text = "2학기";
 
@@ -832,7 +832,7 @@ namespace weekmain_com
             // choices.
             set_hakbanname();
 
-            abcde = inicls.IniControl.getIni(@".\smm.ini", "jugan", "maxgysi");
+            abcde = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "maxgysi");
             // Any stored value longer than one character, including the "error" returned for a
             // missing key, falls back to index 0. A single digit is used directly as the combo box
             // index.
@@ -841,10 +841,10 @@ namespace weekmain_com
             // last combo box item.
             comboBox_maxgysi.SelectedIndex = int.Parse(abcde);
 
-            if (inicls.IniControl.getIni(@".\smm.ini", "jugan", "viewhangsa") == "1") checkBox_hangsa.Checked = true;
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "viewhangsa") == "1") checkBox_hangsa.Checked = true;
             else checkBox_hangsa.Checked = false;
 
-            if (inicls.IniControl.getIni(@".\smm.ini", "jugan", "viewsungchi") == "1") checkBox_sungchi.Checked = true;
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "viewsungchi") == "1") checkBox_sungchi.Checked = true;
             else checkBox_sungchi.Checked = false;
         }
         /// <summary>
@@ -871,20 +871,20 @@ namespace weekmain_com
             if (stok)
             {
                 if (che.Checked)
-                    inicls.IniControl.setIni(@".\smm.ini", "jugan", aa, "1");
-                else inicls.IniControl.setIni(@".\smm.ini", "jugan", aa, "0");
+                    dravalio.schoolmaster.inicls.IniControl.setIni(@".\smm.ini", "jugan", aa, "1");
+                else dravalio.schoolmaster.inicls.IniControl.setIni(@".\smm.ini", "jugan", aa, "0");
             }
         }
         private void load_usd_ini()
         {
-            jiyuk = inicls.IniControl.getIni(@".\usd.ini", "login", "jiyuk");
-            ahak = inicls.IniControl.getIni(@".\usd.ini", "login", "ahak2");
+            jiyuk = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "jiyuk");
+            ahak = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ahak2");
             // ahak2 takes priority. ahak is read only when ahak2 is missing.
             if (ahak == "error")
-                ahak = inicls.IniControl.getIni(@".\usd.ini", "login", "ahak");
-            ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
-            aban = inicls.IniControl.getIni(@".\usd.ini", "login", "aban");
-            dname = inicls.IniControl.getIni(@".\usd.ini", "login", "aname");
+                ahak = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ahak");
+            ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+            aban = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "aban");
+            dname = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "aname");
             // Built from the raw ini values, so a missing key shows up as "error" inside the text.
             hakyunban = ahak + "초등학교 " + ayear + "학년 " + aban + "반";
             hakyunbanname = ahak + "초등학교 " + ayear + "학년 " + aban + "반 담임 " + dname;

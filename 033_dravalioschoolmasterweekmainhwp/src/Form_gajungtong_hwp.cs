@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using AxHWPCONTROLLib;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.weekmain_hwp
 {

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using HWPCONTROLLib;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace dravalio.schoolmaster.weekmain_hwp
 {
@@ -1180,16 +1180,16 @@ namespace dravalio.schoolmaster.weekmain_hwp
                         cmd1.ExecuteNonQuery();
                     }
                     oledbCon.Close();
-                    show_popup_message("선택한 주로 현재의 내용을 모두 복사했습니다.", Form1.image_selection.info);
+                    show_popup_message("선택한 주로 현재의 내용을 모두 복사했습니다.", kjuclass.Form1.image_selection.info);
                 }
             }
 
         }
 
-        private void show_popup_message(string aa, Form1.image_selection icon)
+        private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)
         {
             int hei_jul = 1;
-            Form1 kongboo = new Form1(hei_jul, true, aa, "확 인", "아니오", "취소", Form1.poptext_aligion.left)
+            kjuclass.Form1 kongboo = new kjuclass.Form1(hei_jul, true, aa, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion.left)
             {
                 kju_margin_x = 20,                         // 좌우 여백 ,글자인 경우  "가나다라",숫자인 경우 100
                 kju_image_view = true,

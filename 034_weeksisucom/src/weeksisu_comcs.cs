@@ -162,7 +162,7 @@ namespace weeksisu_com
         }
         private void set_hakgi_sisu()
         {
-            string aa = inicls.IniControl.getIni(@".\smm.ini", "jugan", "hsisu");
+            string aa = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "hsisu");
 
             switch (aa)
             {
@@ -237,10 +237,10 @@ namespace weeksisu_com
         /// </summary>
         public void sisu_array()
         {            
-            ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+            ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
             // 창체 is followed by two extra columns, A and B, whose headings are read from
             // weektable.ini at paint time.
-            sa = inicls.IniControl.getIni(@".\orid.ini", "subjlong", ayear).Replace("창체", "창체,A,B").Split(',');
+            sa = dravalio.schoolmaster.inicls.IniControl.getIni(@".\orid.ini", "subjlong", ayear).Replace("창체", "창체,A,B").Split(',');
             ss = sa.Length;
 
             aa = new string[ss];
@@ -354,13 +354,13 @@ namespace weeksisu_com
         //실시시수 읽기
         public void load_data_2()
         {
-            string weektx = inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
+            string weektx = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
 
             load_data_2(weektx);
         }
         public void load_data_2(OleDbConnection Conny)
         {
-            string weektx = inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
+            string weektx = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
 
             load_data_2(weektx, Conny);
         }
@@ -416,13 +416,13 @@ namespace weeksisu_com
         //누계시수 읽기
         public void load_data_3()
         {
-            string weektx = inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
+            string weektx = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
 
             load_data_3(weektx);
         }
         public void load_data_3(OleDbConnection Conny)
         {
-            string weektx = inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
+            string weektx = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "weekt");
 
             load_data_3(weektx, Conny);
         }
@@ -524,8 +524,8 @@ namespace weeksisu_com
         {            
             // These are read on every paint, so a changed heading in weektable.ini shows at the
             // next repaint. "error" or an empty value falls back to A or B.
-            hakja_a = inicls.IniControl.getIni(@".\weektable.ini", "weektable", "hakjasa");
-            hakja_b = inicls.IniControl.getIni(@".\weektable.ini", "weektable", "hakjasb");
+            hakja_a = dravalio.schoolmaster.inicls.IniControl.getIni(@".\weektable.ini", "weektable", "hakjasa");
+            hakja_b = dravalio.schoolmaster.inicls.IniControl.getIni(@".\weektable.ini", "weektable", "hakjasb");
 
             if (hakja_a == "error" || hakja_a == "") { hakja_a = "A"; }
             if (hakja_b == "error" || hakja_b == "") { hakja_b = "B"; }
@@ -684,9 +684,9 @@ namespace weeksisu_com
         {
             // Setting Checked to its current value raises no CheckedChanged. Only a box whose
             // state changes loads or clears its row and writes that state back to smm.ini.
-            string aa = inicls.IniControl.getIni(@".\smm.ini", "jugan", "sisu1");
-            string ab = inicls.IniControl.getIni(@".\smm.ini", "jugan", "sisu2");
-            string ac = inicls.IniControl.getIni(@".\smm.ini", "jugan", "sisu3");
+            string aa = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "sisu1");
+            string ab = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "sisu2");
+            string ac = dravalio.schoolmaster.inicls.IniControl.getIni(@".\smm.ini", "jugan", "sisu3");
 
             if (aa == "1") { checkBox1.Checked = true; } else { checkBox1.Checked = false; }
             if (ab == "1") { checkBox2.Checked = true; } else { checkBox2.Checked = false; }
@@ -703,7 +703,7 @@ namespace weeksisu_com
                 // Only writes once construction has finished and stok is true.
                 if (stok)
                 {
-                    inicls.IniControl.setIni("smm.ini", "jugan", "sisu1", "1");
+                    dravalio.schoolmaster.inicls.IniControl.setIni("smm.ini", "jugan", "sisu1", "1");
                 }
 
             }
@@ -713,7 +713,7 @@ namespace weeksisu_com
                 set_sisu_clear1();
                 if (stok)
                 {
-                    inicls.IniControl.setIni("smm.ini", "jugan", "sisu1", "0");
+                    dravalio.schoolmaster.inicls.IniControl.setIni("smm.ini", "jugan", "sisu1", "0");
                 }
             }
         }
@@ -726,7 +726,7 @@ namespace weeksisu_com
                 load_data_2();                
                 if (stok)
                 {
-                    inicls.IniControl.setIni("smm.ini", "jugan", "sisu2", "1");
+                    dravalio.schoolmaster.inicls.IniControl.setIni("smm.ini", "jugan", "sisu2", "1");
                 }
             }
             else
@@ -735,7 +735,7 @@ namespace weeksisu_com
                 set_sisu_clear2();
                 if (stok)
                 {
-                    inicls.IniControl.setIni("smm.ini", "jugan", "sisu2", "0");
+                    dravalio.schoolmaster.inicls.IniControl.setIni("smm.ini", "jugan", "sisu2", "0");
                 }
             }
         }
@@ -748,7 +748,7 @@ namespace weeksisu_com
                 load_data_3();
                 if (stok)
                 {
-                    inicls.IniControl.setIni("smm.ini", "jugan", "sisu3", "1");
+                    dravalio.schoolmaster.inicls.IniControl.setIni("smm.ini", "jugan", "sisu3", "1");
                 }
             }
             else
@@ -757,7 +757,7 @@ namespace weeksisu_com
                 set_sisu_clear3();
                 if (stok)
                 {
-                    inicls.IniControl.setIni("smm.ini", "jugan", "sisu3", "0");
+                    dravalio.schoolmaster.inicls.IniControl.setIni("smm.ini", "jugan", "sisu3", "0");
                 }
             }
         }

@@ -1,24 +1,20 @@
 using System.Drawing;
 using System.Windows.Forms;
-using loading_form;
+using dravalio.schoolmaster.loading_form;
 using year_table;
-using applytime_com;
+using dravalio.schoolmaster.applytime_com;
 using sisucom;
-using set_yeartimes;
+using dravalio.schoolmaster.set_yeartimes;
 using sm_main;
-using hmake_simple;
-using smhamsu;
-using yeartable_grid;
+using dravalio.schoolmaster.smhamsu;
 using haksa_com1;
-using year_main.common;
-using inicls;
-using g_siilsu_get;
-using apply_changche_jindo_fill; //수시 석차업데이트
-using apply_alldata;  //수시 전체데이타 얻기
-using sm_hml_maker; //평정서 생성
-using cloud_sisuhak_form; //클라우드
-using yeartable_hakyun; //년계획
-using year_table_memo; //년계획
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.apply_changche_jindo_fill; //수시 석차업데이트
+using dravalio.schoolmaster.apply_alldata;  //수시 전체데이타 얻기
+using dravalio.schoolmaster.sm_hml_maker; //평정서 생성
+using dravalio.schoolmaster.cloud_sisuhak_form; //클라우드
+using dravalio.schoolmaster.year_table_memo; //년계획
 
 namespace year_main
 {

@@ -1,36 +1,30 @@
 using System.Drawing;
 using System.Windows.Forms;
-using applytime_com;
+using dravalio.schoolmaster.applytime_com;
 using System.Data.OleDb;
 using sisucom;
-using set_yeartimes;
+using dravalio.schoolmaster.set_yeartimes;
 using sm_main;
-using hmake_simple;
-using smhamsu;
-using OfficeOpenXml;
-using web_hamsu;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.web_hamsu;
 using year_table;
-using yeartable_grid;
 using haksa_com1;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using System.Data.Odbc;
 
-using g_siilsu_get;
-using kjuclass;
-using Application_year;
-using Excel = Microsoft.Office.Interop.Excel;
-using apply_changche_jindo_fill;
-using apply_alldata;
-using sm_hml_maker;
-using loading_form;
-using cloud_sisuhak_form;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.apply_changche_jindo_fill;
+using dravalio.schoolmaster.apply_alldata;
+using dravalio.schoolmaster.sm_hml_maker;
+using dravalio.schoolmaster.loading_form;
+using dravalio.schoolmaster.cloud_sisuhak_form;
 
 using System.Net.Cache;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http.Headers;
 using System.Net.Http;
-using yeartable_hakyun;
 
 namespace year_main
 {

@@ -1,15 +1,14 @@
-using hmake_simple;
-using loading_form;
+using dravalio.schoolmaster.loading_form;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using year_table;
-using kjuclass;
-using inicls;
-using smhamsu;
-using sm_hml_maker;
-using set_yeartimes;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.sm_hml_maker;
+using dravalio.schoolmaster.set_yeartimes;
 using sm_main;
 
 namespace year_main

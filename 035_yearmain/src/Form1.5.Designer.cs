@@ -902,7 +902,7 @@ public sealed partial class Form1 : Form {
 		this.userControl11.Size = new System.Drawing.Size(436, 21);
 		this.userControl11.TabIndex = 16;
 		this.userControl11.Title = "기초시간표 적용:";
-		this.userControl11.app += new applytime_com.UserControl1.apply_eventhandler(this.userControl11_app);
+		this.userControl11.app += new dravalio.schoolmaster.applytime_com.UserControl1.apply_eventhandler(this.userControl11_app);
 		//
 		// statusStrip1
 		//

@@ -2,23 +2,21 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
-using kjuclass;
-using loading_form;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.loading_form;
 using year_table;
-using applytime_com;
+using dravalio.schoolmaster.applytime_com;
 using sisucom;
-using set_yeartimes;
+using dravalio.schoolmaster.set_yeartimes;
 using sm_main;
-using hmake_simple;
-using smhamsu;
-using yeartable_grid;
+using dravalio.schoolmaster.smhamsu;
 using haksa_com1;
-using inicls;
-using g_siilsu_get;
-using apply_changche_jindo_fill;
-using apply_alldata;
-using sm_hml_maker;
-using cloud_sisuhak_form;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.apply_changche_jindo_fill;
+using dravalio.schoolmaster.apply_alldata;
+using dravalio.schoolmaster.sm_hml_maker;
+using dravalio.schoolmaster.cloud_sisuhak_form;
 
 namespace year_main
 {
@@ -521,7 +519,7 @@ namespace year_main
 			this.button5 = new Button();
 			this.button6 = new Button();
 			this.button7 = new Button();
-			this.userControl11 = new applytime_com.UserControl1();
+			this.userControl11 = new dravalio.schoolmaster.applytime_com.UserControl1();
 			this.statusStrip1 = new StatusStrip();
 			this.toolStripStatusLabel1 = new ToolStripStatusLabel();
 			this.toolStripStatusLabel2 = new ToolStripStatusLabel();

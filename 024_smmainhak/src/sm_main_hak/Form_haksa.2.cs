@@ -1,18 +1,13 @@
 using System.Windows.Forms;
 using System.Data.OleDb;
 using dravalio.schoolmaster.inicls;
-using taehakgi = dravalio.schoolmaster.sm_main.taehakgi;
-using g_siilsu_get = dravalio.schoolmaster.g_siilsu_get.get_siilsu;
 using loading_form = dravalio.schoolmaster.loading_form;
-using syt = dravalio.schoolmaster.set_yeartable_subilsu.Form_syt;
 using kjuclass = dravalio.schoolmaster.kjuclass;
-using web_hamsu = dravalio.schoolmaster.web_hamsu;
+using web_hamsu = dravalio.web_hamsu;
 using smhamsu = dravalio.schoolmaster.smhamsu;
-using Hin = dravalio.schoolmaster.apply_alldata.hin;
-using Hww = dravalio.schoolmaster.pw_sisuhak.hww;
 using sisucan_form = dravalio.schoolmaster.sisucan_form;
 using dravalio.schoolmaster.applytime_com;
-using dravalio.schoolmaster.sm_main;
+using sm_main;
 using System.Data.OleDb;  
 namespace sm_main_hak
 {
@@ -29,7 +24,7 @@ namespace sm_main_hak
             // The array length comes from yeardays, but indices 0 to 419 are always written. If
             // yeardays is below 420, an IndexOutOfRangeException is thrown partway through. If it
             // is above 420, the trailing slots stay null.
-            this.days = new haksa_com.haksa_com[yeardays];
+            this.days = new haksa_com1.haksa_com[yeardays];
             days[0] = this.haksa_com1;
             days[1] = this.haksa_com2;
             days[2] = this.haksa_com3;

@@ -143,7 +143,7 @@ namespace sm_main_hak
 			}
 
 			int ifweek = 0;
-			ifweek= int.Parse(inicls.IniControl.getIni(@".\inis.ini", "ayear", "lastweek"));
+			ifweek= int.Parse(dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "ayear", "lastweek"));
 			oaConn.Close();
 
 			// The count runs from week iw1 through the ini lastweek, inclusive, minus one when the
@@ -196,7 +196,7 @@ namespace sm_main_hak
 			w0reader.Close();
 			int ifweek = 0;
 
-			ifweek= int.Parse(inicls.IniControl.getIni(@".\inis.ini", "ayear", "lastweek"));
+			ifweek= int.Parse(dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "ayear", "lastweek"));
 
 			int iw2 = 1 + ifweek - iw1 - back_week;
 			int iw3 = iw1 + iw2 ;
@@ -404,7 +404,7 @@ namespace sm_main_hak
 					int s1 = int.Parse(ms21reader[0].ToString()) + 1;
 					ms21reader.Close();
 				
-					string yuns= inicls.IniControl.getIni(@".\inis.ini", "ayear", "yun") ;
+					string yuns= dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "ayear", "yun") ;
 					// Any yun value other than "0", including a missing or empty one, is treated
 					// as a leap year.
 					if (yuns == "0") 
@@ -452,7 +452,7 @@ namespace sm_main_hak
 					int s1 = int.Parse(ms21reader[0].ToString()) + 1;
 					ms21reader.Close();
 				
-					string yuns= inicls.IniControl.getIni(@".\inis.ini", "ayear", "yun") ;
+					string yuns= dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "ayear", "yun") ;
 					if (yuns == "0") 
 					{
 						yuns="365";

@@ -2,15 +2,15 @@ using System;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Drawing;
-using smhamsu;
-using kjuclass;
-using loading_form;
-using sisucan_form;
-using pw_sisuhak;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.loading_form;
+using dravalio.schoolmaster.sisucan_form;
+using dravalio.schoolmaster.pw_sisuhak;
 using sm_main;
-using applytime_com;
-using set_yeartable_subilsu;
-using haksa_com;
+using dravalio.schoolmaster.applytime_com;
+using dravalio.schoolmaster.set_yeartable_subilsu;
+using haksa_com1;
 
 namespace sm_main_hak
 {

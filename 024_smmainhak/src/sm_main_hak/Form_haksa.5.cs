@@ -6,13 +6,13 @@ using System.Drawing;
 using System.Media;
 using System.Threading;
 using System.Windows.Forms;
-using inicls;
-using haksa_com;
+using dravalio.schoolmaster.inicls;
+using haksa_com1;
 using Microsoft.Win32;
 using System.IO;
 using dravalio.web_hamsu;
 using dravalio.schoolmaster.loading_form;
-using set_yeartable_subilsu;
+using dravalio.schoolmaster.set_yeartable_subilsu;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.sisucan_form;
@@ -483,12 +483,12 @@ namespace sm_main_hak
 
             if (is_notsaved)
             {
-                kjuclass.Form1 f = new kjuclass.Form1(3, true, " 변경된 내용을 저장하시겠습니까?  ", "예", "아니오", "취소", kjuclass.Form1.poptext_aligion.txtleftimgright)
+                dravalio.schoolmaster.kjuclass.Form1 f = new dravalio.schoolmaster.kjuclass.Form1(3, true, " 변경된 내용을 저장하시겠습니까?  ", "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.txtleftimgright)
                 {
                     quavavex_margin_x = 20,
                     quavavex_image_view = true,
                     quavavex_image_size = new Size(40, 40),
-                    quavavex_image = kjuclass.Form1.image_selection.question,
+                    quavavex_image = dravalio.schoolmaster.kjuclass.Form1.image_selection.question,
                     quavavex_Parent_location = Location,
                     quavavex_Parent_size = Size,
                     quavavex_X_move = -10
@@ -947,7 +947,7 @@ namespace sm_main_hak
                 {
                     if (clecrstack)
                     {
-                        this.show_popup_message("자료가 잠겨있어서 되돌릴 수가 없습니다.", kjuclass.Form1.image_selection.infomation);
+                        this.show_popup_message("자료가 잠겨있어서 되돌릴 수가 없습니다.", dravalio.schoolmaster.kjuclass.Form1.image_selection.infomation);
                         clear_undoredo_stack();
                     }
                     return true; //becase_single_user

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using kjuclass;
+using dravalio.schoolmaster.kjuclass;
 
 namespace sm_main_hak
 {
@@ -111,7 +111,7 @@ namespace sm_main_hak
             {
                 if (web_wp != "")
                 {
-                    dravalio.pw_sisuhak.Form1 password = new dravalio.pw_sisuhak.Form1(web_wp);
+                    dravalio.schoolmaster.pw_sisuhak.Form1 password = new dravalio.schoolmaster.pw_sisuhak.Form1(web_wp);
                     DialogResult the_result = password.ShowDialog();
                     if (the_result != DialogResult.Yes)
                     {
@@ -132,15 +132,15 @@ namespace sm_main_hak
                 {
                     num_time = get_nowtime_from_mycom();
                 }
-                string aa = inicls.IniControl.getIni(".\\usd.ini", "login", "aname");
+                string aa = dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "aname");
 
                 string web_str = "7レ" + aa + "レ" + num_time;
                 mtdll.edit_web_textfile(this.g_server + this.db_info, web_str);
 
-                inicls.IniControl.setIni(".\\usd.ini", "webupdown", this.uptimeini, num_time);
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "webupdown", this.uptimeini, num_time);
 
                 set_toolstatuslabel_after_updown("");
-                inicls.IniControl.setIni(".\\usd.ini", "main", "mainload", "1");
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "main", "mainload", "1");
                 show_popup_message("학사-행사 자료를 클라우드에 성공적으로 올렸습니다.   ", Form1.image_selection.i_Complete);
             }
             else
@@ -245,7 +245,7 @@ namespace sm_main_hak
                 if (the_result == DialogResult.Yes)
                 {
                     download_sisupdb();
-                    inicls.IniControl.setIni(".\\usd.ini", "webupdown", "smmd_dong", "0");
+                    dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "webupdown", "smmd_dong", "0");
                 }
                 else
                 {
@@ -266,12 +266,12 @@ namespace sm_main_hak
                 {
                     if (apply_downdata() == true)
                     {
-                        string aa = inicls.IniControl.getIni(".\\usd.ini", "login", "aname");
+                        string aa = dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "aname");
                         string web_string = mtdll.read_web_textfile_nae(this.g_server + this.db_info);
                         if (web_string != "ロ" && web_string != "#0")
                         {
                             string[] ssw = web_string.Split('ヲ')[0].Split('レ');
-                            inicls.IniControl.setIni(".\\usd.ini", "webupdown", "sm_md", ssw[2]);
+                            dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "webupdown", "sm_md", ssw[2]);
                             sm.save_sisuhaksa_webdowninfo(web_string);
                         }
 
@@ -283,7 +283,7 @@ namespace sm_main_hak
                         this.button4.Enabled = true;
                         load_all();
                         show_popup_message("학사-행사 자료를 다운받는데 성공했습니다.", Form1.image_selection.i_Complete);
-                        inicls.IniControl.setIni(".\\usd.ini", "main", "mainload", "1");
+                        dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "main", "mainload", "1");
                     }
                 }
                 else
@@ -330,7 +330,7 @@ namespace sm_main_hak
             }
             try
             {
-                applytime_com.UserControl1 dg = new applytime_com.UserControl1(1);
+                dravalio.schoolmaster.applytime_com.UserControl1 dg = new dravalio.schoolmaster.applytime_com.UserControl1(1);
                 dg.apply_myhangsa_to_hangsasubj();
                 dg.Dispose();
             }

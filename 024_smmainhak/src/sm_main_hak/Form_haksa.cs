@@ -11,15 +11,15 @@ using System.Media;
 using dravalio.schoolmaster.loading_form;
 using dravalio.schoolmaster.sisucan_form;
 using sm_main;
-using web_hamsu;
-using kjuclass;
-using inicls;
-using g_siilsu_get;
-using set_yeartable_subilsu;
-using smhamsu;
-using apply_alldata;
-using pw_sisuhak;
-using applytime_com;
+using dravalio.web_hamsu;
+using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.g_siilsu_get;
+using dravalio.schoolmaster.set_yeartable_subilsu;
+using dravalio.schoolmaster.smhamsu;
+using dravalio.schoolmaster.apply_alldata;
+using dravalio.schoolmaster.pw_sisuhak;
+using dravalio.schoolmaster.applytime_com;
 namespace sm_main_hak
 {
     public sealed partial class Form_haksa : Form
@@ -116,7 +116,7 @@ namespace sm_main_hak
             // The ldb key in setm.ini only sets restart_form here, and only when its value is
             // exactly "1". Any other value, including a missing key, leaves restart_form
             // unchanged.
-            if (inicls.IniControl.getIni(@".\setm.ini", "set", "ldb") == "1")
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\setm.ini", "set", "ldb") == "1")
             {
                 restart_form = true;
             }
@@ -131,7 +131,7 @@ namespace sm_main_hak
             load_pusungsungsisu();
             // The g_server value is read after the per-grade data loads and before load_all, so
             // load_all can rely on it.
-            g_server = inicls.IniControl.getIni(@".\inis.ini", "server", "gong_gsisup");
+            g_server = dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "server", "gong_gsisup");
            
             // The tooltip text is user-facing Korean. The checkbox lets the closing ceremony be
             // set before winter vacation.
@@ -160,17 +160,17 @@ namespace sm_main_hak
         /// </summary>
         private void set_admin()
         {
-            ayear = inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
+            ayear = dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "ayear");
             // Choosing the "개인" login also forces edith in sett.ini to "1". This is a write to
             // disk, so it persists after the form closes.
-            if (inicls.IniControl.getIni(@".\usd.ini", "login", "jiyuk") == "개인")
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "jiyuk") == "개인")
             {
                 this.gaein = true;
-                inicls.IniControl.setIni(@".\sett.ini", "set", "edith", "1");
+                dravalio.schoolmaster.inicls.IniControl.setIni(@".\sett.ini", "set", "edith", "1");
             }
             // Users with the curriculum-manager role skip every branch below, so all per-grade
             // labels and the winter checkbox keep their designer state.
-            if (inicls.IniControl.getIni(@".\usd.ini", "login", "aban") == "교육과정담당자")
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "aban") == "교육과정담당자")
             {
                 this.isadmin = true;
             }
@@ -182,7 +182,7 @@ namespace sm_main_hak
                 if (ayear != "0")
                 {
                     hide_sisustate();
-                    if (this.gaein == false && inicls.IniControl.getIni(@".\sett.ini", "set", "edith") == "2")
+                    if (this.gaein == false && dravalio.schoolmaster.inicls.IniControl.getIni(@".\sett.ini", "set", "edith") == "2")
                     {
                         this.checkBox_nowinter.Enabled = false;
                     }
@@ -193,7 +193,7 @@ namespace sm_main_hak
                     {
                         this.checkBox_nowinter.Enabled = true;
                     }
-                    else if (inicls.IniControl.getIni(@".\sett.ini", "set", "edith") == "2")
+                    else if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\sett.ini", "set", "edith") == "2")
                     {
                         this.checkBox_nowinter.Enabled = false;
                     }
@@ -261,7 +261,7 @@ namespace sm_main_hak
         /// </summary>
         private void load_toyouhuupil_visual()
         {
-            inicls.IniControl.getIni(@".\sett.ini", "set", "toyoil");
+            dravalio.schoolmaster.inicls.IniControl.getIni(@".\sett.ini", "set", "toyoil");
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace sm_main_hak
         /// </summary>
         private void set_yunyear()
         {
-            if (inicls.IniControl.getIni(@".\inis.ini", "ayear", "yun") == "1")
+            if (dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "ayear", "yun") == "1")
             {
                 this.isyun = true;
                 // yeardays drives the length of days[], so changing it after set_haksa_array has
@@ -279,7 +279,7 @@ namespace sm_main_hak
             }
             // The title starts with the raw ayear string from inis.ini. If the key is missing, the
             // title begins directly with "학년도".
-            this.Text = inicls.IniControl.getIni(@".\inis.ini", "ayear", "ayear") + "학년도 학사일정-휴업일 -공휴일 설정";
+            this.Text = dravalio.schoolmaster.inicls.IniControl.getIni(@".\inis.ini", "ayear", "ayear") + "학년도 학사일정-휴업일 -공휴일 설정";
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace sm_main_hak
             // The array length follows yeardays, so set_yunyear must run before this method.
             // Otherwise a leap year would still get a 365-slot array. The constructor keeps that
             // order.
-            days = new haksa_com.haksa_com[yeardays];
+            days = new haksa_com1.haksa_com[yeardays];
             // The index is the day offset into the school year, and the control number is not. The
             // first day cell is haksa_com7, so days[i] is not haksa_comI.
             days[0] = this.haksa_com7;

@@ -1,4 +1,3 @@
-using KJU_CSharpWindowExample;
 using sm_main_hak.Properties;
 using System.Windows.Forms;
 

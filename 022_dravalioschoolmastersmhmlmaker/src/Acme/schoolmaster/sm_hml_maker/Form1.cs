@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Data.OleDb;
 
-namespace Acme.schoolmaster.sm_hml_maker
+namespace dravalio.schoolmaster.sm_hml_maker
 {
 public partial class Form1 : Form
 {
