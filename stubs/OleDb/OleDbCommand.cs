@@ -51,14 +51,15 @@ namespace System.Data.OleDb
         }
 
         // Outside string literals only: `t IN 'file.mdb'` -> alias.t on the attached file, names starting with a
-        // digit (5국_2) bracketed, Jet DDL types memo/counter, and `SELECT … INTO t FROM` -> CREATE TABLE t AS SELECT.
+        // digit (5국_2, 3cc) bracketed, Jet DDL types memo/counter, `SELECT … INTO t FROM` -> CREATE TABLE t AS SELECT,
+        // and `INSERT INTO t SELECT a, b FROM` given its column list (Jet matches the columns by name).
         string Translate(SqliteConnection db, List<string> attached)
         {
             string[] parts = Regex.Split(sql, "('(?:[^']|'')*')");
             bool ddl = Regex.IsMatch(sql, @"^\s*(create|alter)\s", I);
             for (int i = 0; i < parts.Length; i += 2)
             {
-                string p = Regex.Replace(parts[i], @"(?<![\w\[.])\d+[\uAC00-\uD7A3]\w*", "[$0]");
+                string p = Regex.Replace(parts[i], @"(?<![\w\[.])\d+[^\W\d]\w*", "[$0]");
                 if (ddl) p = Regex.Replace(Regex.Replace(p, @"\bmemo\b", "text", I), @"\bcounter\b", "integer", I);
                 Match m = Regex.Match(p, @"(\S+)\s+in\s*$", I);
                 if (m.Success && i + 1 < parts.Length)
@@ -74,6 +75,7 @@ namespace System.Data.OleDb
                 parts[i] = p;
             }
             parts[0] = Regex.Replace(parts[0], @"^\s*select\s+(.*?)\s+into\s+(\S+)\s+from\b", "create table $2 as select $1 from", I);
+            parts[0] = Regex.Replace(parts[0], @"^\s*insert\s+into\s+(\S+)\s+select\s+(?!\*)(.*?)\s+from\b", "insert into $1 ($2) select $2 from", I);
             return string.Concat(parts);
         }
 
