@@ -86,7 +86,7 @@ namespace System.Data.OleDb
         // and a file still to be made is named in lower case like its script.
         internal static string Resolve(string source)
         {
-            string f = Find(Path.GetFullPath(source.Trim().Trim('"').Replace('\\', '/')));
+            string f = Find(Path.GetFullPath(Regex.Replace(source.Trim().Trim('"'), @"[\\/]+", "/")));
             return File.Exists(f) ? f : Path.Combine(Path.GetDirectoryName(f), Path.GetFileName(f).ToLowerInvariant());
         }
 
