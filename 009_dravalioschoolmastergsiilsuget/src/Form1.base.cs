@@ -44,17 +44,18 @@ namespace dravalio.schoolmaster.g_siilsu_get
             return c;
         }
 
-        /// <summary>All rows as text; p fills the '?' parameters in order.</summary>
+        /// <summary>All rows as text; p fills the '?' parameters in order. sql names its columns ("Select a, b From …").</summary>
         static List<string[]> rd(OleDbConnection c, string sql, params object[] p)
         {
             List<string[]> l = new List<string[]>();
             OleDbCommand cmd = new OleDbCommand(sql, c);
             foreach (object v in p) cmd.Parameters.AddWithValue("?", v);
+            int n = sql.Substring(7, sql.IndexOf(" From ", StringComparison.OrdinalIgnoreCase) - 7).Split(',').Length;
             using (OleDbDataReader r = cmd.ExecuteReader())
             {
                 while (r.Read())
                 {
-                    string[] a = new string[r.FieldCount];
+                    string[] a = new string[n];
                     for (int i = 0; i < a.Length; i++) a[i] = r[i].ToString();
                     l.Add(a);
                 }

@@ -1,14 +1,10 @@
 using dravalio.schoolmaster.inicls;
-using sm_main;
-using dravalio.schoolmaster.smhamsu;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using dravalio.schoolmaster.edjindo2_form;
-using dravalio.schoolmaster.setting_enb;
 
 namespace dravalio.schoolmaster.g_siilsu_get
 {

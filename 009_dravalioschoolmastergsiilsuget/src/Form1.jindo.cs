@@ -110,21 +110,13 @@ namespace dravalio.schoolmaster.g_siilsu_get
             return r.OrderBy(s => ni(s.Split('も')[1])).ToList();
         }
 
-        /// <summary>Every row of a table by column name ("" for a missing table).</summary>
-        static List<Dictionary<string, string>> rows_by_name(OleDbConnection c, string table)
+        /// <summary>The students of a result table (bno, bname) with their columns cols; a missing column stays "".</summary>
+        static List<Dictionary<string, string>> rows_by_name(OleDbConnection c, string table, IEnumerable<string> cols)
         {
-            List<Dictionary<string, string>> l = new List<Dictionary<string, string>>();
-            try
-            {
-                using (OleDbDataReader r = new OleDbCommand("Select * From " + table, c).ExecuteReader())
-                    while (r.Read())
-                    {
-                        Dictionary<string, string> d = new Dictionary<string, string>();
-                        for (int i = 0; i < r.FieldCount; i++) d[r.GetName(i)] = r[i].ToString();
-                        l.Add(d);
-                    }
-            }
-            catch (OleDbException) { }
+            List<Dictionary<string, string>> l = rdt(c, "Select bno, bname From " + table + " order by bno").Select(x => new Dictionary<string, string> { { "bno", x[0] }, { "bname", x[1] } }).ToList();
+            foreach (string k in cols)
+                foreach (string[] x in rdt(c, "Select bno, " + k + " From " + table))
+                    foreach (Dictionary<string, string> d in l.Where(d => d["bno"] == x[0])) d[k] = x[1];
             return l;
         }
 
@@ -146,7 +138,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
             string[] t = suh_tables(subj);
             List<string[]> it = rdt(Conn_suhs, "Select prim, sdan, anae, ayung From " + t[0] + " Where ahak = ? order by sgno, sdan", hakgi);
             suh_list = it.Select(x => "【" + x[3] + "】" + x[1] + "レ" + x[2]).ToList();
-            return rows_by_name(Conn_ban, t[1]).Select(d => val(d, "bno") + "も" + val(d, "bname") + string.Concat(it.Select(x => "も" + val(d, "r" + x[0])))).ToList();
+            return rows_by_name(Conn_ban, t[1], it.Select(x => "r" + x[0])).Select(d => val(d, "bno") + "も" + val(d, "bname") + string.Concat(it.Select(x => "も" + val(d, "r" + x[0])))).ToList();
         }
 
         /// <summary>
@@ -162,10 +154,11 @@ namespace dravalio.schoolmaster.g_siilsu_get
             foreach (string s in ppnn)
             {
                 string[] t = suh_tables(s);
-                List<Dictionary<string, string>> st = rows_by_name(Conn_ban, t[1]);
+                List<string[]> it = rdt(Conn_suhs, "Select prim, sdan, anae, sungchi, ayu, ayung, asigim From " + t[0] + " Where ahak = ? order by sgno, sdan", hakgi);
+                List<Dictionary<string, string>> st = rows_by_name(Conn_ban, t[1], it.Select(x => "r" + x[0]));
                 Dictionary<string, string> me = st.FirstOrDefault(d => val(d, "bno") == bno);
                 if (me != null) name = val(me, "bname");
-                foreach (string[] x in rdt(Conn_suhs, "Select prim, sdan, anae, sungchi, ayu, ayung, asigim From " + t[0] + " Where ahak = ? order by sgno, sdan", hakgi))
+                foreach (string[] x in it)
                 {
                     string v = val(me, "r" + x[0]);
                     if (v != "") pdic[v] = (pdic.ContainsKey(v) ? pdic[v] : 0) + 1;
