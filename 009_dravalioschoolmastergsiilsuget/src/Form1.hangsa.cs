@@ -46,7 +46,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
         {
             Dictionary<string, string> r = new Dictionary<string, string>();
             banhak_nola = new List<string>();
-            foreach (string[] x in banh_class(Conn, syear))
+            foreach (string[] x in banh_class(Conn, syear).Where(x => x[7] != ""))
             {
                 banhak_nola.Add(x[0] + "レ" + x[1] + "ヲ" + x[3] + "ヲ" + x[2]);
                 string rec = x[7] + "ロ" + x[3] + "ロ" + x[4] + "ロ" + x[8] + "ロ" + x[0] + "ロ" + x[6];
@@ -296,7 +296,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
 
         public void get_weekilsu_sisu_info(string syear, out List<string>[][][] d, out int[][][] sum, out List<string>[][] c2, out int[] week_holiday, OleDbConnection Conn)
         {
-            get_weekilsu_sisu_info(syear, false, true, false, false, out d, out sum, out c2, out week_holiday, Conn);
+            get_weekilsu_sisu_info(syear, true, false, false, false, out d, out sum, out c2, out week_holiday, Conn);
         }
 
         /// <summary>
