@@ -1,14 +1,10 @@
-using inicls;
-using sm_main;
-using smhamsu;
+using dravalio.schoolmaster.inicls;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using dravalio.edjindo2_form;
-using dravalio.setting_enb;
 
 namespace dravalio.schoolmaster.g_siilsu_get
 {

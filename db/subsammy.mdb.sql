@@ -1,0 +1,2 @@
+-- Own sample phrases (016): the template ex of the tables A and B.
+create table ex (sno number, sco number);
