@@ -13,7 +13,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 {
     public partial class Form1 : Form
     {
-        hml_prt hp = new hml_prt(1);
+        hml_prt h;
+        hml_prt hp { get { return h ?? (h = new hml_prt(1)); } }
         bool parentsize = false;
         Size ppsize = new Size(0, 0);
         Point pplocation = new Point(0, 0);
