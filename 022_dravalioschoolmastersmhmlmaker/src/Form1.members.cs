@@ -184,8 +184,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
         /// <summary>
         /// The class's base timetable of term hakgi: time_table's row u1 = hakgi, columns a..f
-        /// (월..토) by period 1..8, through the btimetj templates. Saturday comes only when it has a
-        /// lesson; empty periods 8 and 7 are left out.
+        /// (월..토) by period index 0..7 (1교시..8교시), through the btimetj templates. Saturday
+        /// comes only when it has a lesson; empty periods 8 and 7 are left out.
         /// </summary>
         void hml_btime(string syear, string hakgi, OleDbConnection conn)
         {
@@ -193,10 +193,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
             cmd.Parameters.AddWithValue("@u1", hakgi);
             OleDbDataReader rd = cmd.ExecuteReader();
             bool ok = rd.Read();
-            string[] days = { "월", "화", "수", "목", "금", "토" };
-            string[,] cell = new string[9, 6];
+            string[,] cell = new string[8, 6];
             bool sat = false;
-            for (int p = 1; p <= 8; p++)
+            for (int p = 0; p < 8; p++)
                 for (int d = 0; d < 6; d++)
                 {
                     cell[p, d] = ok ? rd["abcdef"[d].ToString() + p].ToString() : "";
@@ -205,16 +204,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
             rd.Close();
             int nd = sat ? 6 : 5;
             List<string> rows = new List<string> { "시간" };
-            for (int d = 0; d < nd; d++) rows[0] += "も" + days[d] + "요일";
-            for (int p = 1; p <= 8; p++)
+            for (int d = 0; d < nd; d++) rows[0] += "も" + "월화수목금토"[d] + "요일";
+            for (int p = 0; p < 8; p++)
             {
-                string r = p + "교시";
+                string r = (p + 1) + "교시";
                 for (int d = 0; d < nd; d++) r += "も" + cell[p, d];
                 rows.Add(r);
             }
             for (int p = 8; p >= 7 && rows[p].Replace(p + "교시", "").Replace("も", "") == ""; p--) rows.RemoveAt(p);
             hml_btimetj(hakgi + "학기 " + IniControl.getIni(".\\usd.ini", "login", "ayear") + "학년 " + IniControl.getIni(".\\usd.ini", "login", "aban") + "반 시간표",
-                rows, fix_hwpfilename(hakgi + "학기_학급시간표"));
+                rows, hakgi + "학기_학급시간표");
         }
 
         /// <summary>The term's plan of one subject (sj), for nn in term hakgi.</summary>
@@ -274,7 +273,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
         /// <summary>
         /// Lessons a weekday in each week of term hakgi, from year_table (ailsu 1, 5 and 4 are
         /// lessons; term 2 starts at time_table's st2): rows "N주も월…토も계"; the head gives the
-        /// term, the tail the term's totals as "レ0"…"レ6".
+        /// term, the tail the term's totals as "レ0"…"レ6" and the year's as "ヤ0"…"ヤ6".
         /// </summary>
         void hml_yuil_sisu(string syear, string hakgi, string bname, OleDbConnection Conn_smmd, OleDbConnection Conn_y,
             out List<string> nae, out List<string> nae_tablehead, out List<string> nae_tabletail)
@@ -284,27 +283,28 @@ namespace dravalio.schoolmaster.sm_hml_maker
             nae_tabletail = new List<string>();
             OleDbCommand cmd = new OleDbCommand("Select st2 From time_table Where u1 = '2'", Conn_y);
             int st2 = int.Parse(cmd.ExecuteScalar().ToString());
-            cmd = new OleDbCommand("Select aweekt, aday From year_table Where ailsu in ('1','5','4') and ano " + (hakgi == "2" ? ">=" : "<") + " ? order by ano", Conn_y);
-            cmd.Parameters.AddWithValue("@ano", st2);
+            cmd = new OleDbCommand("Select ano, aweekt, aday From year_table Where ailsu in ('1','5','4') order by ano", Conn_y);
             SortedDictionary<int, int[]> weeks = new SortedDictionary<int, int[]>();
+            int[] tot = new int[7], year = new int[7];
             OleDbDataReader rd = cmd.ExecuteReader();
             while (rd.Read())
             {
-                int w = int.Parse(rd[0].ToString()), d = "월화수목금토".IndexOf(rd[1].ToString());
+                int d = "월화수목금토".IndexOf(rd[2].ToString());
                 if (d < 0) continue;
+                year[d]++; year[6]++;
+                if ((int.Parse(rd[0].ToString()) >= st2) != (hakgi == "2")) continue;
+                int w = int.Parse(rd[1].ToString());
                 if (!weeks.ContainsKey(w)) weeks[w] = new int[7];
-                weeks[w][d]++;
-                weeks[w][6]++;
+                weeks[w][d]++; weeks[w][6]++;
             }
             rd.Close();
-            int[] tot = new int[7];
             foreach (KeyValuePair<int, int[]> w in weeks)
             {
                 string r = w.Key + "주";
                 for (int d = 0; d < 7; d++) { r += "も" + w.Value[d]; tot[d] += w.Value[d]; }
                 nae.Add(r);
             }
-            for (int d = 0; d < 7; d++) nae_tabletail.Add("レ" + d + "ヲ" + tot[d]);
+            for (int d = 0; d < 7; d++) { nae_tabletail.Add("レ" + d + "ヲ" + tot[d]); nae_tabletail.Add("ヤ" + d + "ヲ" + year[d]); }
         }
     }
 }
