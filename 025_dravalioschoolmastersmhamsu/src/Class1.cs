@@ -183,10 +183,10 @@ namespace dravalio.schoolmaster.smhamsu
             copy_jindo_table(pre, subjs, hakgi, ayear, gumjung());
         }
 
-        /// <summary>Resets the progress tables of a homeroom teacher's subjects (e.g. 국) from the example tables (e.g. 3국, 3체A) of sjall«semester».mdb; hakgi "0" is both semesters.</summary>
+        /// <summary>Resets the progress tables of a homeroom teacher's subjects (e.g. 국) from the example tables (e.g. 3국, 3체a) of sjall«semester».mdb; 통 takes «grade»바, 슬 and 즐, each row marked with its subject in ayoung; hakgi "0" is both semesters.</summary>
         public void copy_jindo_table(string pre, List<string> subjs, string hakgi, string ayear, string[] gums)
         {
-            copy_tables(pre, hakgi, "", subjs.Select(s => new[] { ayear + get_gumsubj_a_subj1(ayear, s, gums), s }), true);
+            copy_tables(pre, hakgi, "", subjs.SelectMany(s => s == "통" ? "바슬즐".Select(t => new[] { ayear + t, s, t.ToString() }) : new[] { new[] { ayear + get_gumsubj_a_subj1(ayear, s, gums), s, null } }), true);
         }
 
         public void copy_jindo_table_j(string pre, List<string> bans, string hakgi)
@@ -202,17 +202,19 @@ namespace dravalio.schoolmaster.smhamsu
         /// <summary>Specialist tables: key "grade_subject_class" (5_국_2) gets table 5국_2 from sjall«semester»_j.mdb; without overwrite only missing tables are made.</summary>
         public void copy_jindo_table_j(string pre, List<string> bans, string hakgi, string[] gums, bool overwrite)
         {
-            copy_tables(pre, hakgi, "_j", bans.Select(b => b.Split('_')).Select(a => new[] { a[0] + get_gumsubj_a_subj1(a[0], a[1], gums), a[0] + a[1] + "_" + a[2] }), overwrite);
+            copy_tables(pre, hakgi, "_j", bans.Select(b => b.Split('_')).Select(a => new[] { a[0] + get_gumsubj_a_subj1(a[0], a[1], gums), a[0] + a[1] + "_" + a[2], null }), overwrite);
         }
 
         /// <summary>Copies one example table of sjall«hakgi».mdb over a progress table of sj«hakgi».mdb.</summary>
         public bool copy_directly_jindo_table(string pre, string fromtable, string totable, string hakgi)
         {
-            return copy_tables(pre, hakgi, "", new[] { new[] { fromtable, totable } }, true);
+            return copy_tables(pre, hakgi, "", new[] { new[] { fromtable, totable, null } }, true);
         }
 
+        // Each pair is {example table, progress table, ayoung or null}; a missing progress table is made, an existing one emptied (once) or kept.
         bool copy_tables(string pre, string hakgi, string j, IEnumerable<string[]> pairs, bool overwrite)
         {
+            const string cols = "sno, sgs, sdan, ssub, sjun, stjun, sgt, sp_t, sp1, sp3, ayoung";
             bool ok = true;
             foreach (string h in hakgi == "0" ? new[] { "1", "2" } : new[] { hakgi })
             {
@@ -222,19 +224,23 @@ namespace dravalio.schoolmaster.smhamsu
                 {
                     sc.Open();
                     c.Open();
-                    List<string> have = tables(sc), mine = tables(c);
+                    List<string> have = tables(sc), mine = tables(c), done = new List<string>();
                     foreach (string[] p in pairs)
                     {
                         if (!have.Contains(p[0])) { ok = false; continue; }
-                        if (mine.Contains(p[1]))
+                        if (!mine.Contains(p[1]))
+                            new OleDbCommand("create table [" + p[1] + "] (sno2 counter primary key, sno int, sgno text, sdan text, ssub text, sgs text, sgt text, sjun text, stjun text, scs text, sct text, sil text, sp_t memo, sp1 text, sp2 memo, sp3 text, sp_i int, ayoung text, aweekt text, h text)", c).ExecuteNonQuery();
+                        else if (!done.Contains(p[1]))
                         {
                             if (!overwrite) continue;
-                            new OleDbCommand("drop table " + p[1], c).ExecuteNonQuery();
+                            new OleDbCommand("delete from [" + p[1] + "]", c).ExecuteNonQuery();
                         }
-                        new OleDbCommand("select * into " + p[1] + " from " + p[0] + " in '" + src + "'", c).ExecuteNonQuery();
+                        mine.Add(p[1]);
+                        done.Add(p[1]);
+                        new OleDbCommand("insert into [" + p[1] + "] (" + cols + ") select " + (p[2] == null ? cols : cols.Replace("ayoung", "'" + p[2] + "'")) + " from [" + p[0] + "] in '" + src + "' order by sno", c).ExecuteNonQuery();
                         if (Ee_dell_jindo_mmcc)
                             foreach (string t in new[] { "mm", "cc" })
-                                try { new OleDbCommand("delete from " + p[1] + t, c).ExecuteNonQuery(); } catch { }
+                                try { new OleDbCommand("delete from [" + p[1] + t + "]", c).ExecuteNonQuery(); } catch { }
                     }
                 }
             }
