@@ -727,7 +727,7 @@ namespace dravalio.schoolmaster.school_schedule
         /// <summary>
         /// Pads a one-character string with a leading "0"; longer strings are returned as they are.
         /// </summary>
-        private string conv_2num(string a)
+        public string conv_2num(string a)
         {
             if (a.Length == 1)
             {
@@ -740,7 +740,7 @@ namespace dravalio.schoolmaster.school_schedule
         /// Two-digit form for 0–9, e.g. 7 becomes "07", while 12 stays "12". Builds the two-digit
         /// cell markers such as "レ07".
         /// </summary>
-        private string conv_2num(int a)
+        public string conv_2num(int a)
         {
             if (a < 10)
             {
@@ -753,7 +753,7 @@ namespace dravalio.schoolmaster.school_schedule
         /// Cuts one table row of markup into single cells, each ending in "&lt;/CELL&gt;", with the
         /// &lt;ROW&gt; tags removed.
         /// </summary>
-        private List<string> get_celllist(string nn)// <CELL>을 이용한 조각나눔
+        public List<string> get_celllist(string nn)// <CELL>을 이용한 조각나눔
         {
             List<string> val = new List<string>();
             // "へ" serves as a temporary separator, so any "へ" already in the row text is also
@@ -777,7 +777,7 @@ namespace dravalio.schoolmaster.school_schedule
         /// including the closing quote. Example: nn RowCount=" in text …RowCount="6"… gives
         /// RowCount="6". Returns "" when nn is not found or no quote follows.
         /// </summary>
-        private string find_xmlxx_stringbuilder(StringBuilder sb, string nn)
+        public string find_xmlxx_stringbuilder(StringBuilder sb, string nn)
         {
             int same = 0;
             int iii = 0;
@@ -859,7 +859,7 @@ namespace dravalio.schoolmaster.school_schedule
             return false;
         }
 
-        private string fix_hwpfilename(string nn)
+        public string fix_hwpfilename(string nn)
         {//파일제목에 <>:?/|등의 파일명에 사용할 수 없는 문자열을 뺌
             return nn.Replace("<", "").Replace(">", "").Replace(":", "").Replace("?", "").Replace("/", "").Replace("|", "");
         }
@@ -867,7 +867,7 @@ namespace dravalio.schoolmaster.school_schedule
         /// <summary>
         /// Zero and negative numbers get no added sign.
         /// </summary>
-        private string fix_plus_giho(int n)
+        public string fix_plus_giho(int n)
         {//점수세팅시 +를 붙인다
             if (n > 0)
             {return "+" + n.ToString();}
@@ -881,7 +881,7 @@ namespace dravalio.schoolmaster.school_schedule
         /// and margin1 plus margin2 for each line beyond two. Example: 4 lines with margin1 100 and
         /// margin2 60 give 220.
         /// </summary>
-        private int get_linenummargin(int linenum, int margin1, int margin2)//margin계산
+        public int get_linenummargin(int linenum, int margin1, int margin2)//margin계산
         {
             if (linenum <= 1)
             {

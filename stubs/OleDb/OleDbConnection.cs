@@ -16,6 +16,8 @@ namespace System.Data.OleDb
         Shared shared;
         string file;
 
+        public OleDbConnection() { }
+
         public OleDbConnection(string connectionString) { ConnectionString = connectionString; }
 
         public string ConnectionString { get; set; }
