@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using dravalio.schoolmaster.kjuclass;
+using dravalio.schoolmaster.smhamsu;
 
 /// <summary>
 /// 수업 진도 집계

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using Microsoft.Win32;
 using dravalio.schoolmaster;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.edjindo2_form3;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {

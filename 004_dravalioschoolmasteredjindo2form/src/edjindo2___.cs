@@ -819,6 +819,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 }
             }
 
+            copy_to_bin();
             pop_edit_nae P1 = new pop_edit_nae();
 
             if (isjundam)

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Drawing;
 using dravalio.schoolmaster.loading_form;
+using dravalio.schoolmaster.get_clipboard_html;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {

@@ -650,7 +650,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 			int rowIndex = dataGridView1.SelectedCells[0].RowIndex;
 			if (twomake_selected_jindo(selected_subj, rowIndex, true, hakgi) == "1")
 			{
-				re_select_cells(just_verify: true);
+				re_select_cells(true);
 				backup_db_undoredo2();
 				do_setchasi = true;
 			}
@@ -689,7 +689,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 				}
 				if (hapchigi_selected_jindo(selected_subj, rows[0], rows[1], show_messagebox, max_char, get_hakgi()) == "1")
 				{
-					re_select_cells(just_verify: true);
+					re_select_cells(true);
 					backup_db_undoredo2();
 				}
 			}
@@ -723,7 +723,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 			if (hapchigi_selected_jindo(selected_subj, prev_index, cur_index, true, 200, hakgi) == "1")
 			{
 				do_setchasi = true;
-				re_select_cells(just_verify: true);
+				re_select_cells(true);
 				backup_db_undoredo2();
 			}
 		}
@@ -750,7 +750,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 				if (hapchigi_selected_jindo(selected_subj, rowIndex, next_index, true, 200, hakgi) == "1")
 				{
 					do_setchasi = true;
-					re_select_cells(just_verify: true);
+					re_select_cells(true);
 					backup_db_undoredo2();
 				}
 			}

@@ -35,7 +35,7 @@ namespace dravalio.schoolmaster.edjindo2_form {
                 // When jjoung is neither of the two named values, rows with joung 1 and joung 2
                 // are both fetched.
                 string betweenu = "joung in (1, 2)";
-                if(jjoung == jindo_expand_joung.jindo_inside) {
+                if(jjoung == jindo_expand_joung.jindo_insert_inbook) {
                     betweenu = "joung = 1";
                 }
                 else if(jjoung == jindo_expand_joung.jindo_insert_outbook) {

@@ -844,7 +844,7 @@ namespace dravalio.schoolmaster.edjindo2_form
         void 복사한내용적용하기ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int subj_cnt = 0;
-            List<string> cliphtmllist = get_html_clipboard(false, out subj_cnt);
+            List<string> cliphtmllist = get_html_clipboard(false, ref subj_cnt);
             if (cliphtmllist.Count == 0)
             {
                 show_popup_message("복사한 내용이 없습니다. 한글 문서에서 입력한 내용을 복사한 후에 클릭하세요.", kjuclass.Form1.image_selection.Information);

@@ -329,7 +329,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 label15.Text = "◆ 활 동:";
                 comboBox_sungchi.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                edjindo k = new edjindo(1);
+                edjindo2_form2.edjindo k = new edjindo2_form2.edjindo(1);
                 List<string> ll = k.get_haldonglist(ee_ayear, true);
                 k.Dispose();
 
