@@ -13,15 +13,16 @@ namespace dravalio.schoolmaster.edjindo2_form {
         {
             components = new System.ComponentModel.Container();
             toolTip1 = new ToolTip(components);
+            ClientSize = new Size(1200, 622);
             int x = 4, y = 4;
             Func<string, Button> B = t => { Button b = new Button { Text = t, AutoSize = true, Location = new Point(x, y) }; Controls.Add(b); x += b.PreferredSize.Width + 2; if (x > 1100) { x = 4; y += 28; } return b; };
             Func<ToolStripItem[], ContextMenuStrip> M = its => { ContextMenuStrip m = new ContextMenuStrip(components); m.Items.AddRange(its); return m; };
             Func<string, EventHandler, ToolStripMenuItem> I = (t, h) => { ToolStripMenuItem i = new ToolStripMenuItem(t); if (h != null) i.Click += h; return i; };
 
-            radioButton_hak1 = new RadioButton { Text = "1학기", Location = new Point(6, 14), AutoSize = true };
-            radioButton_hak2 = new RadioButton { Text = "2학기", Location = new Point(60, 14), AutoSize = true };
+            radioButton_hak1 = new RadioButton { Text = "1학기", Location = new Point(6, 14), Size = new Size(58, 20) };
+            radioButton_hak2 = new RadioButton { Text = "2학기", Location = new Point(66, 14), Size = new Size(58, 20) };
             radioButton_hak1.CheckedChanged += radioButton_hak1_CheckedChanged;
-            groupBox1 = new GroupBox { Text = "학기", Size = new Size(118, 40) };
+            groupBox1 = new GroupBox { Text = "학기", Size = new Size(130, 40) };
             groupBox1.Controls.AddRange(new Control[] { radioButton_hak1, radioButton_hak2 });
             comboBox1 = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(6, 14), Width = 150 };
             comboBox1.SelectedIndexChanged += comboBox1_SelectedIndexChanged;
@@ -173,7 +174,7 @@ namespace dravalio.schoolmaster.edjindo2_form {
             Column8.Name = "Column8"; Column10.Name = "Column10"; Column1.Name = "Column1"; Column2.Name = "Column2"; Column5.Name = "Column5"; Column6.Name = "Column6";
             Column3.Name = "Column3"; Column4.Name = "Column4"; Column7.Name = "Column7"; Column9.Name = "Column9"; Column55.Name = "Column55"; Column_sp3.Name = "Column_sp3";
             Column_sgno.Name = "Column_sgno"; Column_sp1.Name = "Column_sp1"; Column_sp2.Name = "Column_sp2"; Column_spi.Name = "Column_spi"; Column_h.Name = "Column_h"; Column_sno2.Name = "Column_sno2";
-            dataGridView1 = new DataGridView { Location = new Point(0, y), Size = new Size(1200, 600 - y), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
+            dataGridView1 = new DataGridView { Location = new Point(0, y), Size = new Size(1200, 598 - y), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                 AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 110, ContextMenuStrip = contextMenuStrip2 };
             dataGridView1.Columns.AddRange(new DataGridViewColumn[] { Column8, Column10, Column1, Column2, Column5, Column6, Column3, Column4, Column7, Column9,
                 Column55, Column_sp3, Column_sgno, Column_sp1, Column_sp2, Column_spi, Column_h, Column_sno2 });
@@ -189,7 +190,6 @@ namespace dravalio.schoolmaster.edjindo2_form {
 
             Controls.Add(dataGridView1);
             Controls.Add(statusStrip1);
-            ClientSize = new Size(1200, 622);
             Text = "교과 진도표";
             Load += edjindo_Load;
             Shown += edjindo_Shown;
