@@ -72,21 +72,27 @@ namespace dravalio.schoolmaster.edjindo2_form
             button_dell.Enabled = 선택된셀삭ToolStripMenuItem.Enabled = dataGridView1.Rows.Count > 0;
         }
 
-        /// <summary>Deletes the selected lesson rows (event, theme and date-locked rows stay) and renumbers the table.</summary>
+        /// <summary>Deletes the selected lesson rows (event, theme and date-locked rows stay): the grid is saved first, so a row's sno is its place among the lessons.</summary>
         private void dell_selected_row()
         {
-            List<int> rows = new List<int>();
+            List<int> snos = new List<int>();
             foreach (DataGridViewCell c in dataGridView1.SelectedCells)
-                if (!rows.Contains(c.RowIndex) && is_hjg(c.RowIndex) == "") rows.Add(c.RowIndex);
-            if (rows.Count == 0) return;
+            {
+                if (is_hjg(c.RowIndex) != "") continue;
+                int sno = 0;
+                for (int k = 0; k <= c.RowIndex; k++) if (is_hjg(k) != "1") sno++;
+                if (!snos.Contains(sno)) snos.Add(sno);
+            }
+            if (snos.Count == 0) return;
             re_select_cells(true);
             backup_temp();
             OleDbConnection Conn = new OleDbConnection(ConStr1);
             Conn.Open();
-            foreach (int r in rows)
+            save_db(Conn);
+            foreach (int sno in snos)
             {
-                OleDbCommand cmd = new OleDbCommand("delete from " + selected_subj + " where sno2 = ?", Conn);
-                cmd.Parameters.AddWithValue("@sno2", int.Parse(dataGridView1["Column_sno2", r].FormattedValue.ToString()));
+                OleDbCommand cmd = new OleDbCommand("delete from " + selected_subj + " where sno = ?", Conn);
+                cmd.Parameters.AddWithValue("@sno", sno);
                 cmd.ExecuteNonQuery();
             }
             arrange_sno(selected_subj, Conn);
