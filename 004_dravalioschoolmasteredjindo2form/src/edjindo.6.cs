@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.edjindo2_form2;
-using dravalio.schoolmaster.simple_hy;
 
 namespace dravalio.schoolmaster.edjindo2_form
 {

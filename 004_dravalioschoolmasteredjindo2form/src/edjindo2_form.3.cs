@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using dravalio.schoolmaster.subj_tong;
 using sm_main;
-using dravalio.schoolmaster.set_jucha_aweekt2;
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.edjindoini;
-using dravalio.schoolmaster.hmake_hamsu;
 using dravalio.web_hamsu;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.set_yeartimes;
@@ -15,8 +13,6 @@ using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.apply_guksun;
 using dravalio.schoolmaster.sm_gong_hamsu;
 using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.setting_enb;
-using dravalio.schoolmaster.edit_hangsasubjform;
 using System.Data.OleDb;
 
 namespace dravalio.schoolmaster.edjindo2_form

@@ -6,7 +6,6 @@ using System.Data.OleDb;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.subj_tong;
-using dravalio.schoolmaster.hmake_hamsu;
 using dravalio.schoolmaster.kjuclass;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -17,8 +16,6 @@ using dravalio.schoolmaster.sm_gong_hamsu;
 using System.Data.Common;
 using dravalio.schoolmaster.loading_form;
 using dravalio.schoolmaster.apply_alldata;
-using dravalio.schoolmaster.setting_enb;
-using dravalio.schoolmaster.prt_jujaea;
 
 
 namespace dravalio.schoolmaster.edjindo2_form
