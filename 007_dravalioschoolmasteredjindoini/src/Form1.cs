@@ -124,9 +124,8 @@ namespace dravalio.schoolmaster.edjindoini {
 				}
 
                 set_ini_selectsubj();
-                // This message is shown even when nothing was selected, right after the "select
-                // first" prompt.
-                new kjuclass.Form1(1,true,"선택하신 과목의 진도표를 초기화하였습니다."
+                // Shown only when a reset was started (nothing selected gives the "select first" prompt alone).
+                if (doini) new kjuclass.Form1(1,true,"선택하신 과목의 진도표를 초기화하였습니다."
                         ,"확 인","","",kjuclass.Form1.poptext_aligion.center)
                 {
                     kju_image_view = true,kju_image = kjuclass.Form1.image_selection.@checked,
