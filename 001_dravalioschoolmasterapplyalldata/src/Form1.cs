@@ -156,9 +156,8 @@ namespace dravalio.schoolmaster.apply_alldata
         }
 
         /// <summary>
-        /// All the work runs synchronously inside Load on the UI thread, so the window does not
-        /// repaint between progress steps and the form closes and disposes itself before ShowDialog
-        /// or Show returns to the caller.
+        /// All the work runs synchronously on the UI thread once the form is shown, so the window
+        /// does not repaint between progress steps, and the form closes before ShowDialog returns.
         /// </summary>
         private void Form1_Load(object sender, EventArgs e)
         {
@@ -178,15 +177,17 @@ namespace dravalio.schoolmaster.apply_alldata
                 int cy = (parent_size.Height - Size.Height) / 2;
                 this.Location = new Point(parent_point.X + cx, parent_point.Y + cy);
             }
-            // Shown explicitly before the long synchronous work so that the window is visible
-            // while DispatchApply runs.
-            this.Show();
-            // Value must stay between Minimum and Maximum; a mode that lowers Maximum (507 sets it
-            // to 40) has to do so before assigning larger values.
-            progressBar1.Value = 1;
-            DispatchApply();
-            Close();
-            Dispose();
+            // The work runs once the window is shown, and the form then closes; the caller disposes
+            // it (a form that shows, closes and disposes itself inside Load breaks ShowDialog).
+            this.Shown += delegate
+            {
+                // Value must stay between Minimum and Maximum; a mode that lowers Maximum (507 sets
+                // it to 40) has to do so before assigning larger values.
+                progressBar1.Value = 1;
+                Refresh();
+                try { DispatchApply(); }
+                finally { Close(); }
+            };
         }
 
         private string secondTermMdno = "";
