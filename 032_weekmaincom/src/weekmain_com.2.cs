@@ -38,9 +38,13 @@ namespace weekmain_com
         //버튼 이미지 설정
         private void set_image()
         {
-            // Image.FromFile keeps the files open, and it throws if they are missing.
+            // Image.FromFile keeps the files open; a missing image leaves the buttons without one.
+            try
+            {
             button3.Image = button1.Image = Image.FromFile(".\\imag\\hwp00");
             기준안평가지ToolStripMenuItem.Image = 평가지ToolStripMenuItem.Image = 기준안ToolStripMenuItem.Image = Image.FromFile(".\\imag\\hwp0");
+            }
+            catch { }
         }
 
         //시간표 데이터 로드 (기준안,평가지 작성원본)
