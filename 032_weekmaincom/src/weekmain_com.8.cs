@@ -47,6 +47,8 @@ namespace weekmain_com
             {
                 string sfile = redo_current.ToString() + "_" + i.ToString();
                 string tp = back_dir + sfile;
+                // A file not made yet (the letter document gat) has nothing to keep.
+                if (System.IO.File.Exists(backup_file_arr[i]))
                 System.IO.File.Copy(backup_file_arr[i], tp, true);
             }
         }
@@ -61,6 +63,7 @@ namespace weekmain_com
             for (int i = 0; i < backup_file_arr.Length; i++)
             {
                 string fp = fromdirdb + "_" + i.ToString();
+                if (!System.IO.File.Exists(fp)) continue;
                 System.IO.File.Copy(fp, backup_file_arr[i], true);
                 System.IO.File.Delete(fp);
             }
