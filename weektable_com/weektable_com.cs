@@ -24,7 +24,7 @@ namespace weektable_com
             BorderStyle = BorderStyle.FixedSingle;
             Size = new Size(105, 108);
         }
-        /// <summary>Width of the inner labels.</summary>
+        /// <summary>Inner width; the docked labels follow the cell's Size, so nothing more is needed.</summary>
         public int Con_size { set { } }
         public string Label_1_text { set { label_1.Text = value; } }
         public Color Label_1_backcolor { set { label_1.BackColor = value; } }
