@@ -17,6 +17,7 @@ namespace ssmain
             Width = 1024;
             Height = 720;
             Controls.Add(menu);
+            AddButton("기초시간표", () => new time_table.time_table_form().ShowDialog(this));
         }
 
         // Starts another of the programs by its file name, the way the modules start ssmain.dll, and closes this one.
