@@ -1,19 +1,10 @@
 using System.Drawing;
 using System.Windows.Forms;
-using dravalio.schoolmaster.loading_form;
 using year_table;
 using dravalio.schoolmaster.applytime_com;
 using sisucom;
-using dravalio.schoolmaster.set_yeartimes;
-using sm_main;
-using dravalio.schoolmaster.smhamsu;
-using haksa_com1;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.apply_changche_jindo_fill; //수시 석차업데이트
-using dravalio.schoolmaster.apply_alldata;  //수시 전체데이타 얻기
-using dravalio.schoolmaster.sm_hml_maker; //평정서 생성
-using dravalio.schoolmaster.cloud_sisuhak_form; //클라우드
 using dravalio.schoolmaster.year_table_memo; //년계획
 
 namespace year_main

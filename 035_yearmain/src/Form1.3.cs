@@ -3,22 +3,13 @@ using System.Windows.Forms;
 using dravalio.schoolmaster.applytime_com;
 using System.Data.OleDb;
 using sisucom;
-using dravalio.schoolmaster.set_yeartimes;
-using sm_main;
-using dravalio.schoolmaster.smhamsu;
 using dravalio.web_hamsu;
 using year_table;
-using haksa_com1;
 using dravalio.schoolmaster.inicls;
 using System.Data.Odbc;
 
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.kjuclass;
-using dravalio.schoolmaster.apply_changche_jindo_fill;
-using dravalio.schoolmaster.apply_alldata;
-using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.loading_form;
-using dravalio.schoolmaster.cloud_sisuhak_form;
 
 using System.Net.Cache;
 using System.Net.Security;

@@ -1,4 +1,3 @@
-using dravalio.schoolmaster.loading_form;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Runtime.CompilerServices;
@@ -6,10 +5,6 @@ using System.Windows.Forms;
 using year_table;
 using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.inicls;
-using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.set_yeartimes;
-using sm_main;
 
 namespace year_main
 {

@@ -3,20 +3,11 @@ using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
 using dravalio.schoolmaster.kjuclass;
-using dravalio.schoolmaster.loading_form;
 using year_table;
 using dravalio.schoolmaster.applytime_com;
 using sisucom;
-using dravalio.schoolmaster.set_yeartimes;
-using sm_main;
-using dravalio.schoolmaster.smhamsu;
-using haksa_com1;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.apply_changche_jindo_fill;
-using dravalio.schoolmaster.apply_alldata;
-using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.cloud_sisuhak_form;
 
 namespace year_main
 {
@@ -559,7 +550,7 @@ namespace year_main
 			this.panel2 = new Panel();
 			this.pictureBox_redo = new PictureBox();
 			this.pictureBox_undo = new PictureBox();
-			this.sisu1 = new SisuControl();
+			this.sisu1 = new sisu();
 			this.button_null = new Button();
 			this.contextMenuStrip1 = new ContextMenuStrip(this.components);
 			this.시간표올리기ToolStripMenuItem = new ToolStripMenuItem();
