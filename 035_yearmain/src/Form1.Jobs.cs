@@ -504,7 +504,7 @@ namespace year_main
                 string w = h == 0 ? "ano < ?" : "ano >= ?";
                 int[] diff = new int[subj.Length];
                 for (int i = 0; i < subj.Length; i++)
-                    if (subj[i] != "창") diff[i] = Convert.ToInt32(scalar(Conn, "Select count(ano) From year_table Where " + w + " and asubj = ? and ailsu in ('1', '5', '4')", st2, subj[i])) - target[h][i];
+                    diff[i] = Convert.ToInt32(scalar(Conn, "Select count(ano) From year_table Where " + w + " and asubj " + (subj[i] == "창" ? "in ('창', '자', '동', '봉', '진')" : "= ?") + " and ailsu in ('1', '5', '4')", subj[i] == "창" ? new object[] { st2 } : new object[] { st2, subj[i] })) - target[h][i];
                 foreach (string[] r in rows(Conn, "Select ano, asubj From year_table Where " + w + " and ailsu in ('1', '5') order by ano desc", st2))
                 {
                     int o = Array.IndexOf(subj, r[1]), u = Array.IndexOf(diff, diff.Min());
