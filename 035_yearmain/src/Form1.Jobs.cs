@@ -543,52 +543,49 @@ namespace year_main
             }
         }
 
-        /// <summary>Same-grade view: the day's subjects of each class of the grade in the range, from the classes' year tables on the cloud (gong_time, "grade_class_year_table.mdb").</summary>
+        /// <summary>Same-grade view: the day's subjects (or one subject's periods) of each class of the grade in the range, from the classes' copies temp2\grade_class_year_table.mdb (as simple_hy fetches them from the web) and this class's own.</summary>
         private void button_viewban_Click(object sender, EventArgs e)
         {
-            string nn;
-            using (var p = new pop_dongprint { Ee_ayear = ayear })
+            string g, nn;
+            using (var p = new pop_dongprint())
             {
                 if (p.ShowDialog(this) != DialogResult.OK) return;
+                g = p.Ee_ayear;
                 nn = p.Ee_nn;
             }
-            int bans;
-            if (!int.TryParse(nn, out bans) || bans < 1) return;
-            var web = new dravalio.web_hamsu.Form1();
-            string gong = IniControl.getIni(@".\inis.ini", "server", "gong_time");
+            var files = new SortedDictionary<string, string>();
+            if (Directory.Exists("temp2"))
+                foreach (string f in Directory.GetFiles("temp2", g + "_*_year_table.mdb")) files[Path.GetFileName(f).Split('_')[1].TrimStart('0') + "반"] = f;
+            if (g == ayear) files[aban + "반"] = "year_table.mdb";
+            int b = (whatbutton - 1) * 480;
             var lv = new ListView { Dock = DockStyle.Fill, View = View.Details, GridLines = true };
             lv.Columns.Add("날짜", 50);
-            int b = (whatbutton - 1) * 480;
             var cols = new List<Dictionary<int, string>>();
-            for (int ban = 1; ban <= bans; ban++)
+            foreach (var f in files)
             {
-                lv.Columns.Add(ban + "반", 75);
-                string name = ayear + "_" + ban + "_year_table.mdb", file = ban.ToString() == aban ? "year_table.mdb" : Path.Combine("webdown", name);
-                if (file != "year_table.mdb") { Directory.CreateDirectory("webdown"); if (!web.down_one_file_fromweb(gong, ".\\webdown\\", name, name, false, "0")) file = null; }
+                lv.Columns.Add(f.Key, 75);
                 var d = new Dictionary<int, string>();
-                if (file != null && File.Exists(file))
+                OleDbConnection Conn = open("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + f.Value);
+                foreach (string[] r in rows(Conn, "Select ano, asubj, achasi From year_table Where ano > ? and ano <= ? and ailsu in ('1', '5', '4') order by ano", b, b + 480))
                 {
-                    OleDbConnection Conn = open("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file);
-                    foreach (string[] r in rows(Conn, "Select ano, asubj From year_table Where ano > ? and ano <= ? and ailsu in ('1', '5', '4') order by ano", b, b + 480))
-                    {
-                        int c = (int.Parse(r[0]) - b - 1) / 10;
-                        d[c] = (d.ContainsKey(c) ? d[c] : "") + r[1];
-                    }
-                    Conn.Close();
+                    int c = (int.Parse(r[0]) - b - 1) / 10;
+                    string v = nn == "" ? r[1] : r[1] == nn ? (int.Parse(r[2]) + 1).ToString() : "";
+                    d[c] = (d.ContainsKey(c) ? d[c] : "") + v;
                 }
+                Conn.Close();
                 cols.Add(d);
             }
             for (int c = 0; c < 48; c++)
                 if (yearTables[c * 10].Month_date != null)
                     lv.Items.Add(new ListViewItem(new[] { yearTables[c * 10].Month_date }.Concat(cols.Select(d => d.ContainsKey(c) ? d[c] : "")).ToArray()));
-            using (var f = new Form { Text = ayear + "학년 동학년 연간시간표 " + range_buttons()[whatbutton - 1].Text, ClientSize = new Size(100 + 75 * bans, 640), StartPosition = FormStartPosition.CenterParent })
+            using (var f = new Form { Text = g + "학년 동학년 연간시간표 " + range_buttons()[whatbutton - 1].Text + (nn == "" ? "" : " (" + nn + ")"), ClientSize = new Size(100 + 75 * files.Count, 640), StartPosition = FormStartPosition.CenterParent })
             {
                 f.Controls.Add(lv);
                 f.ShowDialog(this);
             }
         }
 
-        /// <summary>Prints the chosen ranges, a page each, as they look on the screen.</summary>
+        /// <summary>Prints the year, a page per range as it looks on the screen (only the chosen subject, when one is).</summary>
         private void button10_Click(object sender, EventArgs e)
         {
             string nn, jj;
@@ -600,12 +597,12 @@ namespace year_main
             }
             int keep = whatbutton;
             var pages = new List<Bitmap>();
-            foreach (string s in nn.Split(','))
+            for (int n = 1; n <= 7; n++)
             {
-                int n;
-                if (!int.TryParse(s, out n) || n < 1 || n > 7 || !range_buttons()[n - 1].Enabled) continue;
+                if (!range_buttons()[n - 1].Enabled) continue;
                 whatbutton = n;
                 reload_whatbutton();
+                if (nn != "") foreach (year_table t in yearTables) if (t.Label_text != nn) t.Label_text = "";
                 var bmp = new Bitmap(panel1.Width, panel1.Height);
                 panel1.DrawToBitmap(bmp, new Rectangle(0, 0, panel1.Width, panel1.Height));
                 pages.Add(bmp);
@@ -620,7 +617,7 @@ namespace year_main
             {
                 Rectangle m = a.MarginBounds;
                 float z = Math.Min((float)m.Width / pages[pg].Width, (float)(m.Height - 30) / pages[pg].Height);
-                a.Graphics.DrawString(ayear + "학년 " + aban + "반 연간시간표", Font, Brushes.Black, m.Left, m.Top);
+                a.Graphics.DrawString(ayear + "학년 " + aban + "반 연간시간표 " + range_buttons()[pg].Text + (nn == "" ? "" : " (" + nn + ")"), Font, Brushes.Black, m.Left, m.Top);
                 a.Graphics.DrawImage(pages[pg], m.Left, m.Top + 30, pages[pg].Width * z, pages[pg].Height * z);
                 a.HasMorePages = ++pg < pages.Count;
             };
