@@ -27,3 +27,5 @@ create table changche_d6 (sno number, joung text, y1 text, y2 text, y3 text, y4 
 create table hakja6 (sno integer primary key, nn text, jj text);
 create table gmemo (gg text, gc text, gmm text);
 create table gijunsisu (hak number, num number, subj text, usisu text);
+insert into gmemo (gg, gc) values ('0', '1');
+insert into gmemo (gg, gc) values ('1', '0');
