@@ -101,6 +101,11 @@ namespace AxHWPCONTROLLib
                 case "DeleteLine": if (cur != null && cur.Name != "P") Set(cur, ""); break;
                 case "MoveDocBegin": cur = (XmlElement)doc.SelectSingleNode("//SECTION/P"); break;
                 case "MoveDocEnd": cur = null; break;
+                case "Copy":
+                    string t = cur != null && cur.Name != "P" ? Get(cur) : Plain();
+                    if (t == "") Clipboard.Clear(); else Clipboard.SetText(t);
+                    break;
+                case "Paste": Put(Clipboard.GetText()); break;
                 case "BreakPage":
                     var p = E("P", E("TEXT"));
                     p.SetAttribute("PageBreak", "true");
