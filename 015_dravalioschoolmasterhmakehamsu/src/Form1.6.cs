@@ -795,6 +795,10 @@ namespace dravalio.schoolmaster.hmake_hamsu
             {
                 con_h.Close();
             }
+            if (jj == "" || jj == "g3")
+            {
+                load_yangsic_g3();
+            }
 
             if (jj == "" || jj == "g1")
             {

@@ -13,9 +13,6 @@ using dravalio.schoolmaster.kjuclass;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.edit_smyangsic;
-using dravalio.schoolmaster.cloud_sisuhak_form;
-using dravalio.schoolmaster.apply_alldata;
-using sm_main;
 
 namespace dravalio.schoolmaster.hmake_hamsu
 {
