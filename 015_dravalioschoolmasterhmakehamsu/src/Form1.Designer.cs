@@ -32,14 +32,14 @@ namespace dravalio.schoolmaster.hmake_hamsu
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.axHwpCtrl1 = new AxHWPCONTROLLib.AxHwpCtrl { Name = "axHwpCtrl1", Dock = System.Windows.Forms.DockStyle.Fill };
+            this.axHwpCtrl1 = new AxHWPCONTROLLib.AxHwpCtrl { Name = "axHwpCtrl1", Dock = System.Windows.Forms.DockStyle.Fill, BackColor = System.Drawing.Color.White };
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel { Dock = System.Windows.Forms.DockStyle.Top, AutoSize = true };
             this.panel_pro = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Top, Height = 45, Visible = false };
             this.panel_pro2 = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Fill, Visible = false };
             this.progressBar1 = new System.Windows.Forms.ProgressBar { Dock = System.Windows.Forms.DockStyle.Bottom, Height = 12 };
             this.progressBar2 = new System.Windows.Forms.ProgressBar { Dock = System.Windows.Forms.DockStyle.Bottom, Height = 12 };
-            this.splitContainer2 = new System.Windows.Forms.SplitContainer { Dock = System.Windows.Forms.DockStyle.Fill };
-            this.splitContainer3 = new System.Windows.Forms.SplitContainer { Dock = System.Windows.Forms.DockStyle.Fill };
+            this.splitContainer2 = new System.Windows.Forms.SplitContainer { Dock = System.Windows.Forms.DockStyle.Fill, Size = new System.Drawing.Size(1200, 700), FixedPanel = System.Windows.Forms.FixedPanel.Panel1 };
+            this.splitContainer3 = new System.Windows.Forms.SplitContainer { Dock = System.Windows.Forms.DockStyle.Fill, Size = new System.Drawing.Size(995, 700), FixedPanel = System.Windows.Forms.FixedPanel.Panel2 };
             this.panel1 = new System.Windows.Forms.Panel { Dock = System.Windows.Forms.DockStyle.Fill, AutoScroll = true };
             this.button_gotoview = new System.Windows.Forms.Button { Name = "button_gotoview", Dock = System.Windows.Forms.DockStyle.Left, Width = 14, Visible = false };
             this.button_yangsicview = new System.Windows.Forms.Button { Name = "button_yangsicview", Dock = System.Windows.Forms.DockStyle.Left, Width = 14, Visible = false };
@@ -119,6 +119,8 @@ namespace dravalio.schoolmaster.hmake_hamsu
             // 
             // splitContainer2: bookmarks | (document | form lists)
             // 
+            this.splitContainer2.SplitterDistance = 200;
+            this.splitContainer3.SplitterDistance = 730;
             this.splitContainer2.Panel1.Controls.Add(this.dataGridView1);
             this.splitContainer2.Panel1.Controls.Add(this.button_gotoview);
             this.splitContainer2.Panel2.Controls.Add(this.splitContainer3);
@@ -136,8 +138,6 @@ namespace dravalio.schoolmaster.hmake_hamsu
             this.Text = "스쿨마스터 교육과정편집";
             this.SizeChanged += new System.EventHandler(this.Form1_SizeChanged);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
-            this.splitContainer2.SplitterDistance = 200;
-            this.splitContainer3.SplitterDistance = 720;
             this.ResumeLayout(false);
             this.PerformLayout();
         }
