@@ -95,10 +95,11 @@ namespace dravalio.schoolmaster.hmake_hamsu
         public string Jj { get; set; } = "";
     }
 
-    // The settings dialog of pop_insertok_sisu, by Jj.
+    // The settings dialog of pop_insertok_sisu, by Jj; 017 leaves Jj at "2", the progress-table options.
     public class pop_insertok_sj : pop_insertok_sisu
     {
         public bool Ee_hmlp { get; set; }
+        public pop_insertok_sj() { Jj = "2"; }
     }
 
     // 지도계획: the topic to insert.
