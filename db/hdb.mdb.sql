@@ -1,3 +1,3 @@
--- Document templates (003, 015).
-create table hdb (yid text, fname text, yname text, pjj text, sul text, hakgi text, allyear text, sub text, subt text, subc text, myy text, ha text, vy text, ve text, sun text, prenoall text, prenohead text, prenonae text, prenot0 text, prenot1 text);
-create table hdbg (yid text, fname text, yname text, pjj text, sul text, hakgi text, allyear text, sub text, subt text, subc text, myy text, ha text, vy text, ve text, sun text, prenoall text, prenohead text, prenonae text, prenot0 text, prenot1 text);
+-- Document templates (003, 015); y<grade> = 1 marks a template for that grade.
+create table hdb (yid text, fname text, yname text, pjj text, sul text, hakgi text, allyear text, sub text, subt text, subc text, myy text, ha text, vy text, ve text, sun text, prenoall text, prenohead text, prenonae text, prenot0 text, prenot1 text, y0 text, y1 text, y2 text, y3 text, y4 text, y5 text, y6 text, y7 text, y8 text);
+create table hdbg (yid text, fname text, yname text, pjj text, sul text, hakgi text, allyear text, sub text, subt text, subc text, myy text, ha text, vy text, ve text, sun text, prenoall text, prenohead text, prenonae text, prenot0 text, prenot1 text, y0 text, y1 text, y2 text, y3 text, y4 text, y5 text, y6 text, y7 text, y8 text);
