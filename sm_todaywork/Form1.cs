@@ -1,22 +1,24 @@
-// The lesson-study window (sm_todaywork, missing): the lesson that a progress-table row or a timetable cell names, shown as a card.
-using System.Drawing;
+// The lesson of one period (sm_todaywork.Form1), missing from the first commit: its grade, term, subject, unit, title and periods.
 using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.sm_todaywork
 {
     public class Form1 : Form
     {
-        public Form1(int anyok) { }
-
-        /// <summary>Shows the lesson: grade, semester, subject, unit, content, period and pages.</summary>
-        public void open_chasi_haksup(string syear, string hakgi, string subj, string dan, string nae, string chasi, string page)
+        public Form1(int anyok)
         {
-            using (Form f = new Form { Text = "차시학습", ClientSize = new Size(420, 200), StartPosition = FormStartPosition.CenterScreen })
+            Text = "차시 학습";
+            ClientSize = new System.Drawing.Size(420, 200);
+        }
+
+        public void open_chasi_haksup(string gyear, string hakgi, string gyosi, string gyodan, string subject, string ca2, string ga2)
+        {
+            Controls.Add(new TextBox
             {
-                f.Controls.Add(new Label { Dock = DockStyle.Fill, Padding = new Padding(12), Font = new Font(Font.FontFamily, 11),
-                    Text = syear + "학년 " + hakgi + "학기 " + subj + "\r\n\r\n단원: " + dan + "\r\n학습 내용: " + nae + "\r\n차시: " + chasi + "\r\n쪽수: " + page });
-                f.ShowDialog();
-            }
+                Multiline = true, ReadOnly = true, Dock = DockStyle.Fill,
+                Text = gyear + "학년 " + hakgi + "학기 " + gyosi + "\r\n단원: " + gyodan + "\r\n차시: " + ca2 + "\r\n" + subject + (ga2 != "" ? "\r\n쪽: " + ga2 : "")
+            });
+            ShowDialog();
         }
     }
 }
