@@ -3,7 +3,6 @@ namespace dravalio.schoolmaster.subj_tong
     using AxHWPCONTROLLib;
     using kjuclass;
     using loading_form;
-    using sm_hml_maker;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -16,7 +15,6 @@ namespace dravalio.schoolmaster.subj_tong
     using dravalio.schoolmaster.db_out_in;
     using dravalio.schoolmaster.edjindo2_form;
     using dravalio.schoolmaster.g_siilsu_get;
-    using dravalio.schoolmaster.setting_enb;
     using dravalio.schoolmaster.smhamsu;
     using dravalio.schoolmaster.tonghap_grid;
     using dravalio.web_hamsu;

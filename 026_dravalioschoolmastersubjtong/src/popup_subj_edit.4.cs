@@ -107,7 +107,7 @@ public partial class popup_subj_edit : Form
 		{
 			string st_anow = dataGridView2["Column5", st_idx].FormattedValue.ToString();
 			string end_anow = dataGridView2["Column5", end_idx].FormattedValue.ToString();
-			move_selected_row_sj(st_anow, end_anow, st_subject, "", chk_jujaecal: true, Connsj);
+			move_selected_row_sj(st_anow, end_anow, st_subject, "", true, Connsj);
 			if (st_subject == "창" || st_subject == "통")
 			{
 				if (st_subject == "창")
@@ -157,7 +157,7 @@ public partial class popup_subj_edit : Form
 						}
 					}
 				}
-				move_selected_row_sj(st_anow2, target_anow, st_subject, "", chk_jujaecal: true, Connsj);
+				move_selected_row_sj(st_anow2, target_anow, st_subject, "", true, Connsj);
 			}
 			// The two year_table periods exchange subject labels. An empty st_sub or end_sub
 			// writes an empty label into the other period.
@@ -853,7 +853,7 @@ public partial class popup_subj_edit : Form
 			seno = insert_subj_tong_db(anoc, subj, mmdd, pan, atitle, gyosi, cdate, Connsubj);
 			edit_sj_sp_i(subj, cdate, seno, Connsubj);
 			dataGridView2[6, selSell].Value = seno;
-			set_jujaetonghap_yeartable(mmdd, jujae: true, Conny);
+			set_jujaetonghap_yeartable(mmdd, true, Conny);
 		}
 		load_data_subj_tong(anoc, hakgi, Connsubj);
 		stok = true;

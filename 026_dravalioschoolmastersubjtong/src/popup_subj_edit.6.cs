@@ -12,14 +12,11 @@ using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.web_hamsu;
 
 
-using dravalio.schoolmaster.edjindo2_form2;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.apply_changche_jindo_fill;
 using dravalio.schoolmaster.db_out_in;
 using dravalio.schoolmaster.tonghap_grid;
-using dravalio.schoolmaster.setting_enb;
-using dravalio.schoolmaster.sm_hml_maker;
 
 
 namespace dravalio.schoolmaster.subj_tong

@@ -22,7 +22,8 @@ namespace dravalio.schoolmaster.subj_tong
                 Directory.CreateDirectory("bin");
             }
 
-            string pz = "ARCHIVE_PASSWORD_PLACEHOLDER";
+            // The key is put together as button5_Click puts it, so a file saved there opens here.
+            string pz = "ok" + "scm" + "g" + "ood" + "scm" + "~!";
 
             dravalio.schoolmaster.db_out_in.Form1 fm = new dravalio.schoolmaster.db_out_in.Form1(1, this.Location, this.Size);
             if (!fm.loadfile_progressbar_unzip("\\bin", "*.smjt;*.smbd|*.smjt;*.smbd", pz, "자료를 불러오고 있습니다", false))
