@@ -7,7 +7,7 @@ using dravalio.schoolmaster.kju_zip_class;
 
 namespace dravalio.schoolmaster.db_out_in
 {
-    public class Form1 : Form
+    public partial class Form1 : Form
     {
         public string Ee_save_filename { get; set; } = "";
 

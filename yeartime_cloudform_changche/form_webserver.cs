@@ -1,5 +1,6 @@
 // The school-shared 창체 tables (yeartime_cloudform_changche, missing): applies the downloaded share (changche_h layout) to the class's 창 table.
 using System.Data.OleDb;
+using System.IO;
 using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.yeartime_cloudform_changche
@@ -32,6 +33,13 @@ namespace dravalio.schoolmaster.yeartime_cloudform_changche
                     any |= (int)new OleDbCommand("Select count(*) From 창", c).ExecuteScalar() > 0;
                 }
             return any;
+        }
+
+        /// <summary>Puts a copy of the semester database mdb (its 창 table holds the 창체 lessons) into webup\ under the share's name.</summary>
+        public void set_jindo_apply(string name, string mdb)
+        {
+            Directory.CreateDirectory("webup");
+            File.Copy(mdb, "webup\\" + name, true);
         }
     }
 }

@@ -213,7 +213,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             // file_from_dir, file_to_dir and ouserinfo are parallel lists. Every branch below must
             // add to all three so that index i stays aligned for the ini write at the end.
             List<string> ouserinfo = new List<string>();
-            if (checklist.Contains("1") || checklist.Contains("2") || checklist.Contains("3"))
+            if (checklist.Contains("1") || checklist.Contains("2") || checklist.Contains("3") || checklist.Contains("7"))
             {
                 file_from_dir.Add(g_server);
                 file_to_dir.Add("smmd" + ayear);
