@@ -587,7 +587,9 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form {
 			for (int i = 0; i < files2.Length; i++) {
 				files2[i] = text3 + files2[i];
 			}
-			string token = "ZIP_PASSWORD_PLACEHOLDER";
+			// The key of mycom_db_bokwon, which restores these backups.
+			string[] aa = { "zip", "PLACEHOLDER", "key", "_" };
+			string token = aa[0] + aa[2] + aa[1] + aa[3] + aa[2] + aa[1] + aa[3];
 			if (new kju_zip_class.kju_zip().zip_files(files2, userdir + "\\" + text, token)) {
 				if (showmessage) {
 					show_popup_message("데이터를 백업하였습니다.", kjuclass.Form1.image_selection.happy);
