@@ -8,7 +8,7 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using dravalio.schoolmaster.cloud_sisuhak_form;
+using dravalio.schoolmaster.get_clipboard_html;
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.exc_jindo;
 using image_selection = dravalio.schoolmaster.kjuclass.Form1.image_selection;
@@ -115,7 +115,6 @@ namespace dravalio.schoolmaster.edjindo2_form2
         {
         }
 
-        bool now_changed = false;
         /// <summary>
         /// Pending edits are saved only when the pointer leaves the button after a change. The
         /// selection is captured first because reloading the data clears it.

@@ -10,18 +10,12 @@ using dravalio.schoolmaster.edit_hangsasubjform;
 using dravalio.schoolmaster.exc_jindo;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.kjuclass;
-using dravalio.schoolmaster.prt_jujaea;
 using dravalio.schoolmaster.set_jucha_aweekt2;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.subj_tong;
 using System.IO;
 using System.Diagnostics;
-using dravalio.schoolmaster.cloud_sisuhak_form;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.hf_save_subjyearplan;
-using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.edjindo2_form2
 {

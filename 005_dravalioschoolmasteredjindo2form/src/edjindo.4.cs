@@ -10,8 +10,6 @@ using Microsoft.Win32;
 using dravalio.schoolmaster.kjuclass;
 
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.subj_tong;
 
 
 namespace dravalio.schoolmaster.edjindo2_form2

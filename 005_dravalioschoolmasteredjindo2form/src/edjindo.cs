@@ -14,14 +14,8 @@ using dravalio.schoolmaster.edjindo2_form2;
 using dravalio.schoolmaster.exc_jindo;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.loading_form;
-using dravalio.schoolmaster.subj_tong;
-using dravalio.schoolmaster.prt_jujaea;
-using dravalio.schoolmaster.edjindo2_form3;
-using dravalio.schoolmaster.sm_hml_maker;
 using dravalio.schoolmaster.g_siilsu_get;
 using System.Data.SqlClient;
-using dravalio.schoolmaster.cloud_sisuhak_form;
-using dravalio.web_hamsu;
 using dravalio.schoolmaster.edit_hangsasubjform;
 using System.Runtime.Versioning;
 
