@@ -453,16 +453,16 @@ namespace dravalio.schoolmaster.edjindo2_form2
             if (radioButton_hak1.Checked)
             {
                 다른학기로보내기ToolStripMenuItem.Text = "2학기로 보내기";
-                다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_forward");
+                try { 다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_forward"); } catch { }
                 다른학기로복사하기ToolStripMenuItem.Text = "2학기로 복사하기";
-                다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_next");
+                try { 다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_next"); } catch { }
             }
             else
             {
                 다른학기로보내기ToolStripMenuItem.Text = "1학기로 보내기";
-                다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_back");
+                try { 다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_back"); } catch { }
                 다른학기로복사하기ToolStripMenuItem.Text = "1학기로 복사하기";
-                다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_back");
+                try { 다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_back"); } catch { }
             }
             if (dataGridView1.SelectedCells.Count != 0 && ismain)
             {

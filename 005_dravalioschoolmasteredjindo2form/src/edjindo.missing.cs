@@ -14,7 +14,10 @@ namespace dravalio.schoolmaster.edjindo2_form2
     {
         static readonly string[] area_letters = { "자", "동", "봉", "진", "안" };
 
-        private string jayul_name { get { return ayear == "1" || ayear == "2" ? "자율⋅자치활동" : "자율활동"; } }
+        static readonly string[] area_tables = { "자율활동", "동아리활동", "봉사활동", "진로활동", "안전한생활" };
+
+        // As 001 names the autonomous area when it fills the table (grades 1-4: 자율⋅자치활동).
+        private string jayul_name { get { return ayear == "1" || ayear == "2" || ayear == "3" || ayear == "4" ? "자율⋅자치활동" : "자율활동"; } }
 
         /// <summary>The grade from usd.ini, its areas in the area lists, and the restart flag that a locked table left.</summary>
         private void set_subj_year()
@@ -25,7 +28,7 @@ namespace dravalio.schoolmaster.edjindo2_form2
                 restart_form = true;
                 IniControl.setIni(".\\setm.ini", "set", "ldb", "0");
             }
-            List<string> areas = new List<string> { jayul_name, "동아리활동", "봉사활동", "진로활동" };
+            List<string> areas = new List<string> { jayul_name, area_tables[1], area_tables[2], area_tables[3] };
             if (ayear == "1" || ayear == "2") areas.Remove("봉사활동");
             comboBox2.Items.Clear();
             comboBox2.Items.Add("전체");
@@ -34,21 +37,14 @@ namespace dravalio.schoolmaster.edjindo2_form2
             comboBox_ex.Items.AddRange(areas.ToArray());
             Column9.Items.Clear();
             Column9.Items.AddRange(areas.ToArray());
-            Column9.Items.Add("안전한생활");
+            Column9.Items.Add(area_tables[4]);
         }
 
         /// <summary>An event row's area letter as the area's name.</summary>
         private string conv_to_youngyuk(string a)
         {
-            switch (a)
-            {
-                case "자": return jayul_name;
-                case "동": return "동아리활동";
-                case "봉": return "봉사활동";
-                case "진": return "진로활동";
-                case "안": return "안전한생활";
-            }
-            return "";
+            int i = Array.IndexOf(area_letters, a);
+            return i == 0 ? jayul_name : i > 0 ? area_tables[i] : "";
         }
 
         /// <summary>The autonomous area is named after the grade (1-2: 자율⋅자치활동).</summary>
@@ -122,23 +118,23 @@ namespace dravalio.schoolmaster.edjindo2_form2
             Cony.Close();
         }
 
-        /// <summary>Each row's header shows its slot: week, date (weekday) and period.</summary>
+        /// <summary>Each row's header shows its slot (week, date (weekday), period): a 창체 slot, or any slot for an event hour.</summary>
         private void load_month_day()
         {
             if (!stokk) return;
-            Dictionary<string, string> slot = new Dictionary<string, string>();
+            Dictionary<string, string[]> slot = new Dictionary<string, string[]>();
             OleDbConnection Cony = new OleDbConnection(ConStr);
             Cony.Open();
-            OleDbDataReader rd = new OleDbCommand("Select anow, aweekt, adate, aday, achasi From year_table", Cony).ExecuteReader();
-            while (rd.Read()) slot[rd[0].ToString()] = rd[1] + "주 " + rd[2] + "(" + rd[3] + ")-" + rd[4];
+            OleDbDataReader rd = new OleDbCommand("Select anow, aweekt, adate, aday, achasi, asubj From year_table", Cony).ExecuteReader();
+            while (rd.Read()) slot[rd[0].ToString()] = new[] { rd[1] + "주 " + rd[2] + "(" + rd[3] + ")-" + rd[4], rd[5].ToString() };
             rd.Close();
             Cony.Close();
             dataGridView1.TopLeftHeaderCell.Value = "월.일-교시";
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
-                string s;
+                string[] s;
                 slot.TryGetValue(dataGridView1[xcolumn_idx, i].FormattedValue.ToString(), out s);
-                dataGridView1.Rows[i].HeaderCell.Value = s ?? "";
+                dataGridView1.Rows[i].HeaderCell.Value = s != null && (is_hjg(i) == "1" || Array.IndexOf(area_letters, s[1]) >= 0) ? s[0] : "";
             }
         }
 
@@ -329,6 +325,7 @@ namespace dravalio.schoolmaster.edjindo2_form2
             set_jucha();
             copy_selected_yungyuk();
             re_load_data();
+            set_toolstrip_label();
             data_changed = false;
             jucha_changed = true;
         }
@@ -346,11 +343,12 @@ namespace dravalio.schoolmaster.edjindo2_form2
         private void load_data2()
         {
             dataGridView2.Rows.Clear();
-            if (comboBox_ex.Text == "") return;
+            int a = comboBox_ex.Text == "" ? -1 : Array.IndexOf(area_letters, comboBox_ex.Text.Substring(0, 1));
+            if (a < 0) return;
             OleDbConnection Conn = new OleDbConnection(ConStr2);
             Conn.Open();
             string grade = comboBox1.SelectedIndex > 0 ? " and y" + comboBox1.SelectedIndex + " = '1'" : "";
-            OleDbCommand cmd = new OleDbCommand("Select sno, sgs, sdan, ssub, stjun, sjun, sgt, sp_t From [" + comboBox_ex.Text + "] where y_h in ('0', ?)" + grade + " order by sdan, sun, sno", Conn);
+            OleDbCommand cmd = new OleDbCommand("Select sno, sgs, sdan, ssub, stjun, sjun, sgt, sp_t From " + area_tables[a] + " where y_h in ('0', ?)" + grade + " order by sdan, sun, sno", Conn);
             cmd.Parameters.AddWithValue("@y_h", get_hakgi());
             try
             {

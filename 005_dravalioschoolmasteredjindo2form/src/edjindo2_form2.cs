@@ -380,6 +380,8 @@ namespace dravalio.schoolmaster.edjindo2_form2
 
             // One image is shared by two menu items and two buttons. Images are read from relative
             // paths, so the working directory must contain the imag folder.
+            // A missing image file leaves the item without it (it must not stop the window).
+            try {
             양식1주별ToolStripMenuItem.Image = 양식2날짜별ToolStripMenuItem.Image = b42.Image = cf3.Image = Image.FromFile(".\\imag\\hwp00"); // 지도서양식으로 내보내기
             복사하기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\CopyHS");            
             붙여넣기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\PasteHS");
@@ -402,10 +404,11 @@ namespace dravalio.schoolmaster.edjindo2_form2
             선택한차시합치기감축ToolStripMenuItem.Image = Image.FromFile(".\\imag\\com_m");
             날짜시간바꾸기ToolStripMenuItem.Image = Image.FromFile("imag\\numm");
             학교자율과목으로보내기ToolStripMenuItem.Image = Image.FromFile("imag\\purple08_next");
+            } catch { }
             if (!ismain) { 
                 다른학기로보내기ToolStripMenuItem.Enabled = 다른학기로복사하기ToolStripMenuItem.Enabled = 학교자율과목으로보내기ToolStripMenuItem.Enabled = false; 
             }
-            진도표에넣기ToolStripMenuItem.Image = Image.FromFile("imag\\arr_back");
+            try { 진도표에넣기ToolStripMenuItem.Image = Image.FromFile("imag\\arr_back"); } catch { }
 
         }
         public string Ee_jsgno { get => ee_jsgno; set => ee_jsgno = value; }
