@@ -55,8 +55,8 @@ namespace dravalio.schoolmaster.edjindo2_form2
             button_hwp_j = new Button(); button_lastyear = new Button(); button_hwpedit = new Button(); button_haldongsisu = new Button(); button12hak = new Button();
             button_iphak = new Button(); button_addsj = new Button(); checkBox_oneline = new CheckBox(); label1 = new Label();
 
-            radioButton_hak1 = new RadioButton { Text = "1학기", AutoSize = true, Location = new Point(8, 16) };
-            radioButton_hak2 = new RadioButton { Text = "2학기", AutoSize = true, Location = new Point(80, 16) };
+            radioButton_hak1 = new RadioButton { Text = "1학기", Size = new Size(68, 20), Location = new Point(8, 16) };
+            radioButton_hak2 = new RadioButton { Text = "2학기", Size = new Size(68, 20), Location = new Point(80, 16) };
             radioButton_hak1.CheckedChanged += radioButton_hak1_CheckedChanged;
             groupBox1 = new GroupBox { Size = new Size(155, 42) };
             groupBox1.Controls.AddRange(new Control[] { radioButton_hak1, radioButton_hak2 });
