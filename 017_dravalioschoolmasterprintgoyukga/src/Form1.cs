@@ -196,12 +196,12 @@ namespace dravalio.schoolmaster.print_goyukgajung
             InitializeComponent();
             // The icon file is loaded from the working folder, so the form cannot be built if that
             // file is missing.
-            // A missing icon or image file leaves the form without it (it must not stop the window).
-            try { this.Icon = new Icon("smico6.i"); } catch { }
+            this.Icon = new Icon("smico6.i");
         }
 
         private void set_context_image()
         {
+            // A missing image leaves the menu and the button without one (it must not stop the window).
             try { 양식1주별ToolStripMenuItem.Image =  양식2날짜별ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\hwp00"); } catch { }
         }
         private void set_button_image()
