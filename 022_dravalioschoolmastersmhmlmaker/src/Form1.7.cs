@@ -9,7 +9,7 @@ namespace dravalio.schoolmaster.sm_hml_maker {
 
     public partial class Form1 : Form {
 
-        string sj_dbpath;
+        string sj_dbpath = "";
 
 
         #region c_hml_maker
