@@ -18,6 +18,7 @@ namespace ssmain
             Height = 720;
             Controls.Add(menu);
             AddButton("기초시간표", () => new time_table.time_table_form().ShowDialog(this));
+            AddButton("환경 설정", () => { using (var f = new dravalio.schoolmaster.setting_enb.Form1()) f.ShowDialog(this); });
         }
 
         // Starts another of the programs by its file name, the way the modules start ssmain.dll, and closes this one.

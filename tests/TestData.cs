@@ -13,10 +13,13 @@ namespace ssmain.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "ssmain-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "data");
-            if (Directory.Exists(data))
-                foreach (string f in Directory.GetFiles(data))
-                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "data"));
+            foreach (string f in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(dir, f.Substring(data.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(f, to);
+            }
             Environment.CurrentDirectory = dir;
             return dir;
         }
