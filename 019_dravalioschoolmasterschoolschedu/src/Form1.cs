@@ -1,4 +1,3 @@
-using dravalio.schoolmaster.kju_zip_class;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ using System.Threading;
 using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
 using dravalio.schoolmaster.school_schedule.Properties;
-using dravalio.schoolmaster.ss_mhangsa;
 
 namespace dravalio.schoolmaster.school_schedule
 {
@@ -307,8 +305,6 @@ namespace dravalio.schoolmaster.school_schedule
 
         [DllImport("wininet.dll")]
         private static extern bool InternetGetConnectedState(out int Description, int ReservedValue);
-
-        private static readonly IntPtr HWND_BOTTOM;
 
         public Form1()
         {

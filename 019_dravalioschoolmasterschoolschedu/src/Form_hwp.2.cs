@@ -9,7 +9,6 @@ using HWPCONTROLLib;
 using dravalio.web_hamsu_ss;
 
 using dravalio.schoolmaster.inicls;
-using dravalio.schoolmaster.ss_mhangsa;
 
 using dravalio.schoolmaster.kjuclass;
 

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
 using System.Linq;
 using System.IO.Ports;
-using dravalio.schoolmaster.kju_zip_class;
 using dravalio.schoolmaster.inicls;
-using dravalio.schoolmaster.ss_mhangsa;
 
 using dravalio.web_hamsu_ss;
 

@@ -12,7 +12,6 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using dravalio.schoolmaster.login_com;
 
 namespace dravalio.schoolmaster.school_schedule
 {
