@@ -366,28 +366,28 @@ namespace dravalio.schoolmaster.school_schedule
         {
             // Paths are relative to the current working directory. Image.FromFile throws if a file
             // is missing, and it keeps the file open while the image exists.
-            button_add.Image = Image.FromFile("imag\\c_nadd");
-            button_refresh.Image = Image.FromFile("imag\\refresh2");
-            button_setting.Image = Image.FromFile("imag\\setting");
-            button_search.Image = Image.FromFile("imag\\Search");
-            button_user.Image = Image.FromFile("imag\\user");
-            button_print.Image = Image.FromFile("imag\\print");
-            button_help.Image = Image.FromFile("imag\\help");
-            button_printscreen.Image = Image.FromFile("imag\\PrintDocument");
-            button_save_ical.Image = Image.FromFile("imag\\saveHS");
-            button_back.BackgroundImage = Image.FromFile("imag\\arr_back");
-            button_forward.BackgroundImage = Image.FromFile("imag\\arr_forward");
+            button_add.Image = ss_dlg.img("imag\\c_nadd");
+            button_refresh.Image = ss_dlg.img("imag\\refresh2");
+            button_setting.Image = ss_dlg.img("imag\\setting");
+            button_search.Image = ss_dlg.img("imag\\Search");
+            button_user.Image = ss_dlg.img("imag\\user");
+            button_print.Image = ss_dlg.img("imag\\print");
+            button_help.Image = ss_dlg.img("imag\\help");
+            button_printscreen.Image = ss_dlg.img("imag\\PrintDocument");
+            button_save_ical.Image = ss_dlg.img("imag\\saveHS");
+            button_back.BackgroundImage = ss_dlg.img("imag\\arr_back");
+            button_forward.BackgroundImage = ss_dlg.img("imag\\arr_forward");
             //context
-            내용보기ToolStripMenuItem.Image = Image.FromFile("imag\\ActualSizeHS");
-            수정ToolStripMenuItem.Image = 수정ToolStripMenuItem1.Image = Image.FromFile("imag\\EditTableHS");
-            삭제ToolStripMenuItem.Image = 삭제ToolStripMenuItem1.Image = Image.FromFile("imag\\Remove");
-            완료처리ToolStripMenuItem.Image = Image.FromFile("imag\\CheckAdd16");
-            완료취소ToolStripMenuItem.Image = Image.FromFile("imag\\Checkremove");
-            숨기기ToolStripMenuItem.Image = Image.FromFile("imag\\EditBrightContrastHS");
-            보이기ToolStripMenuItem.Image = Image.FromFile("imag\\Visible16");
-            복사ToolStripMenuItem.Image = Image.FromFile("imag\\CopyHS");
-            예약하ToolStripMenuItem.Image = Image.FromFile("imag\\com_p");
-            예약취소ToolStripMenuItem.Image = Image.FromFile("imag\\Remove");
+            내용보기ToolStripMenuItem.Image = ss_dlg.img("imag\\ActualSizeHS");
+            수정ToolStripMenuItem.Image = 수정ToolStripMenuItem1.Image = ss_dlg.img("imag\\EditTableHS");
+            삭제ToolStripMenuItem.Image = 삭제ToolStripMenuItem1.Image = ss_dlg.img("imag\\Remove");
+            완료처리ToolStripMenuItem.Image = ss_dlg.img("imag\\CheckAdd16");
+            완료취소ToolStripMenuItem.Image = ss_dlg.img("imag\\Checkremove");
+            숨기기ToolStripMenuItem.Image = ss_dlg.img("imag\\EditBrightContrastHS");
+            보이기ToolStripMenuItem.Image = ss_dlg.img("imag\\Visible16");
+            복사ToolStripMenuItem.Image = ss_dlg.img("imag\\CopyHS");
+            예약하ToolStripMenuItem.Image = ss_dlg.img("imag\\com_p");
+            예약취소ToolStripMenuItem.Image = ss_dlg.img("imag\\Remove");
             //tool
             toolTip1.SetToolTip(comboBox1, "앞으로 며칠 동안 일정을 표시할지 설정합니다.");
             toolTip1.SetToolTip(button_refresh, "새로 고침");
@@ -404,7 +404,7 @@ namespace dravalio.schoolmaster.school_schedule
             igridFont_bold = new Font(iGrid1.Font, FontStyle.Bold);
             igridFont_bold_stokline = new Font(iGrid1.Font, FontStyle.Bold | FontStyle.Italic | FontStyle.Strikeout);
             igridFont_stokline = new Font(iGrid1.Font, FontStyle.Italic | FontStyle.Strikeout);
-            pictureBox_mun.Image = Image.FromFile("imag\\create4");
+            pictureBox_mun.Image = ss_dlg.img("imag\\create4");
         }
         private void set_today()
         {

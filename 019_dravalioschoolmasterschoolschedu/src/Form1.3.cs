@@ -152,7 +152,7 @@ namespace dravalio.schoolmaster.school_schedule
         {
             if (vv)
             {
-                pictureBox_mun.Image = Image.FromFile("imag\\ss_guk.gif");
+                pictureBox_mun.Image = ss_dlg.img("imag\\ss_guk.gif");
 
                 pictureBox_mun.Visible = true;
             }

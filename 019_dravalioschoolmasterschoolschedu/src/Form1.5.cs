@@ -388,9 +388,16 @@ namespace dravalio.schoolmaster.school_schedule
 
         public static bool IsConnectedToInternet()
         {
-            if (InternetGetConnectedState(out int _, 0))
+            try
             {
-                return true;
+                if (InternetGetConnectedState(out int _, 0))
+                {
+                    return true;
+                }
+            }
+            catch (DllNotFoundException)
+            {
+                // No wininet.dll off Windows: the network check below answers.
             }
             return CheckNetwork();
         }

@@ -310,7 +310,7 @@ namespace dravalio.schoolmaster.school_schedule
         {
             this.InitializeComponent();
             Environment.CurrentDirectory = Application.StartupPath;
-            this.Icon = new Icon("si32");
+            this.Icon = ss_dlg.ico("si32");
         }
 
         public Form1(int anyok)
@@ -343,7 +343,14 @@ namespace dravalio.schoolmaster.school_schedule
             // Flags 19 combine SWP_NOSIZE, SWP_NOMOVE and SWP_NOACTIVATE (1 + 2 + 16), so the
             // window only drops to the bottom of the z-order; its size, position and focus state
             // stay as they are.
-            SetWindowPos(base.Handle, Form1.HWND_BOTTOM, 0, 0, 0, 0, 19u);
+            try
+            {
+                // No user32.dll off Windows: the window then stays where it is.
+                SetWindowPos(base.Handle, Form1.HWND_BOTTOM, 0, 0, 0, 0, 19u);
+            }
+            catch (DllNotFoundException)
+            {
+            }
             try
             {
                 if (this.Visible)

@@ -101,7 +101,7 @@ namespace dravalio.schoolmaster.school_schedule
 		public Form_hwp()
 		{
 			InitializeComponent();
-			this.Icon = new Icon("si32");
+			this.Icon = ss_dlg.ico("si32");
 		
 			try
 			{
@@ -114,19 +114,19 @@ namespace dravalio.schoolmaster.school_schedule
 		public Form_hwp(string p_jj)
 		{
 			InitializeComponent();
-			this.Icon = new Icon("si32");
+			this.Icon = ss_dlg.ico("si32");
 			pjj = p_jj;
-			this.Icon = new Icon("smico6.i");
+			this.Icon = ss_dlg.ico("smico6.i");
 			try{Directory.Delete("bin2",true);}catch{}
 			try{Directory.CreateDirectory("bin2");}catch{}
 		}
 		public Form_hwp(string p_jj, string syearr)
 		{
 			InitializeComponent();
-			this.Icon = new Icon("si32");
+			this.Icon = ss_dlg.ico("si32");
 			pjj = p_jj;
 			pjj_arg_year = syearr;
-			this.Icon = new Icon("smico6.i");
+			this.Icon = ss_dlg.ico("smico6.i");
 			try{Directory.Delete("bin2",true);}catch{}
 			try{Directory.CreateDirectory("bin2");}catch{}
 		}
@@ -495,8 +495,8 @@ namespace dravalio.schoolmaster.school_schedule
 		{
 			load_regi();
 			sethwptoolbar();
-			button_save.Image = Image.FromFile("imag\\hwp0");
-			button_pdf.Image = Image.FromFile("imag\\pdf");
+			button_save.Image = ss_dlg.img("imag\\hwp0");
+			button_pdf.Image = ss_dlg.img("imag\\pdf");
 
 			if (!Directory.Exists("bin")) Directory.CreateDirectory("bin");
 			if (!Directory.Exists("hwp")) Directory.CreateDirectory("hwp");

@@ -78,6 +78,11 @@ namespace dravalio.schoolmaster.school_schedule
 
         private void Form_ss_start_Shown(object sender, EventArgs e)
         {
+            // Mono raises Shown even after Load has closed the form.
+            if (base.IsDisposed)
+            {
+                return;
+            }
             this.toolTip1.Show(" ", this, 1, 1, 1);
             string path = "temp_ss";
             if (!Directory.Exists(path))
@@ -102,6 +107,13 @@ namespace dravalio.schoolmaster.school_schedule
             {
                 Directory.CreateDirectory(path);
             }
+            // A database not made yet is made from its schema when first opened.
+            foreach (string f in new string[] { "sm_md.mdb", "sm_md_old.mdb" })
+            {
+                OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + f);
+                connection.Open();
+                connection.Close();
+            }
             File.Copy("sm_md.mdb", path + "\\sm_md.mdb", true);
             File.Copy("sm_md_old.mdb", path + "\\sm_md_old.mdb", true);
         }
@@ -114,9 +126,9 @@ namespace dravalio.schoolmaster.school_schedule
 
         private void set_ini()
         {
-            Icon = new Icon("sms.ico");
-            학교로그인ToolStripMenuItem.Image = Image.FromFile(".\\imag\\HomeHS");
-            학교삭제ToolStripMenuItem.Image = Image.FromFile(".\\imag\\Remove");
+            Icon = ss_dlg.ico("sms.ico");
+            학교로그인ToolStripMenuItem.Image = ss_dlg.img(".\\imag\\HomeHS");
+            학교삭제ToolStripMenuItem.Image = ss_dlg.img(".\\imag\\Remove");
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace dravalio.schoolmaster.school_schedule
         public cchh_hwp_load()
         {
             this.InitializeComponent();
-            this.Icon = new Icon("si32");
+            this.Icon = ss_dlg.ico("si32");
         }
 
         public string Ee_nn { set { ee_nn = value; } get { return ee_nn; } }

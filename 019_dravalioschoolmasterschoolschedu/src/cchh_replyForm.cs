@@ -71,7 +71,7 @@ namespace dravalio.schoolmaster.school_schedule
         public cchh_replyForm()
         {
             InitializeComponent();
-            this.Icon = new Icon("si32");
+            this.Icon = ss_dlg.ico("si32");
         }
 
         public cchh_replyForm(int anyok)

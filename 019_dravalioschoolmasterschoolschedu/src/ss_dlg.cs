@@ -1,5 +1,6 @@
-// Plain layout shared by the stand-in dialogs of 019 (their layouts are missing): labelled rows over OK/Cancel.
+// Plain layout shared by the stand-in dialogs of 019 (their layouts are missing), and the images it reads from files.
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.school_schedule
@@ -34,6 +35,17 @@ namespace dravalio.schoolmaster.school_schedule
             }
             f.ClientSize = new Size(355, y + 40);
             return b;
+        }
+
+        // The image files are missing: a blank stands in; "\" paths are opened as "/" (GDI+ on Mono takes the name as it is).
+        internal static Image img(string file)
+        {
+            return File.Exists(file) ? Image.FromFile(file.Replace('\\', '/')) : new Bitmap(16, 16);
+        }
+
+        internal static Icon ico(string file)
+        {
+            return File.Exists(file) ? new Icon(file) : null;
         }
 
         internal static void Say(Form f, string text)
