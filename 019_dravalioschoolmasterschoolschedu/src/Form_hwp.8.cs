@@ -40,7 +40,6 @@ namespace dravalio.schoolmaster.school_schedule
             this.axHwpCtrl1.Location = new System.Drawing.Point(1, 27);
             this.axHwpCtrl1.Margin = new System.Windows.Forms.Padding(0);
             this.axHwpCtrl1.Name = "axHwpCtrl1";
-            this.axHwpCtrl1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axHwpCtrl1.OcxState")));
             this.axHwpCtrl1.Size = new System.Drawing.Size(776, 662);
             this.axHwpCtrl1.TabIndex = 1;
             // 

@@ -327,7 +327,6 @@ namespace dravalio.schoolmaster.school_schedule
             this.axHwpCtrl1.Enabled = true;
             this.axHwpCtrl1.Location = new Point(-1, 38);
             this.axHwpCtrl1.Name = "axHwpCtrl1";
-            this.axHwpCtrl1.OcxState = ((AxHost.State)(resources.GetObject("axHwpCtrl1.OcxState")));
             this.axHwpCtrl1.Size = new Size(800, 413);
             this.axHwpCtrl1.TabIndex = 7;
             // 

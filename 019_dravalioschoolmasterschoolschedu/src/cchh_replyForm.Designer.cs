@@ -33,7 +33,6 @@ namespace dravalio.schoolmaster.school_schedule
             this.axHwpCtrl1.Enabled = true;
             this.axHwpCtrl1.Location = new System.Drawing.Point(1, 41);
             this.axHwpCtrl1.Name = "axHwpCtrl1";
-            this.axHwpCtrl1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axHwpCtrl1.OcxState")));
             this.axHwpCtrl1.Size = new System.Drawing.Size(824, 502);
             this.axHwpCtrl1.TabIndex = 0;
             // 
