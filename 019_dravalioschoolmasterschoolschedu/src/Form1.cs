@@ -1,4 +1,3 @@
-using dravalio.schoolmaster.kju_zip_class;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ using System.Threading;
 using System.Windows.Forms;
 using TenTec.Windows.iGridLib;
 using dravalio.schoolmaster.school_schedule.Properties;
-using dravalio.schoolmaster.ss_mhangsa;
 
 namespace dravalio.schoolmaster.school_schedule
 {
@@ -308,13 +306,11 @@ namespace dravalio.schoolmaster.school_schedule
         [DllImport("wininet.dll")]
         private static extern bool InternetGetConnectedState(out int Description, int ReservedValue);
 
-        private static readonly IntPtr HWND_BOTTOM;
-
         public Form1()
         {
             this.InitializeComponent();
             Environment.CurrentDirectory = Application.StartupPath;
-            this.Icon = new Icon("si32");
+            this.Icon = ss_dlg.ico("si32");
         }
 
         public Form1(int anyok)
@@ -347,7 +343,14 @@ namespace dravalio.schoolmaster.school_schedule
             // Flags 19 combine SWP_NOSIZE, SWP_NOMOVE and SWP_NOACTIVATE (1 + 2 + 16), so the
             // window only drops to the bottom of the z-order; its size, position and focus state
             // stay as they are.
-            SetWindowPos(base.Handle, Form1.HWND_BOTTOM, 0, 0, 0, 0, 19u);
+            try
+            {
+                // No user32.dll off Windows: the window then stays where it is.
+                SetWindowPos(base.Handle, Form1.HWND_BOTTOM, 0, 0, 0, 0, 19u);
+            }
+            catch (DllNotFoundException)
+            {
+            }
             try
             {
                 if (this.Visible)
