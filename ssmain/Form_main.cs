@@ -18,14 +18,16 @@ namespace ssmain
             Height = 720;
             Controls.Add(menu);
             AddButton("기초시간표", () => new time_table.time_table_form().ShowDialog(this));
+            AddButton("학교 일정", () => StartProgram("school_schedule.exe", false));
             AddButton("환경 설정", () => { using (var f = new dravalio.schoolmaster.setting_enb.Form1()) f.ShowDialog(this); });
         }
 
-        // Starts another of the programs by its file name, the way the modules start ssmain.dll, and closes this one.
-        internal void StartProgram(string file)
+        // Starts another of the programs by its file name, the way the modules start ssmain.dll; a program that
+        // starts ssmain.dll again when it closes expects this one to have closed.
+        void StartProgram(string file, bool close)
         {
             Process.Start(new ProcessStartInfo(file) { UseShellExecute = false });
-            Close();
+            if (close) Close();
         }
 
         void AddButton(string text, Action open)

@@ -27,6 +27,10 @@ namespace ssmain
         {
             switch (name)
             {
+                case "school_schedule":
+                    var start = new dravalio.schoolmaster.school_schedule.Form_ss_start();
+                    start.ShowDialog();
+                    return start.Ee_start_mainform ? new dravalio.schoolmaster.school_schedule.Form1() : null;
                 default:
                     return new Form_main(name == "ssmain_adm");
             }
