@@ -28,7 +28,7 @@ namespace dravalio.schoolmaster.school_schedule
         public cchh_hwp_load()
         {
             this.InitializeComponent();
-            this.Icon = new Icon("si32");
+            this.Icon = ss_dlg.ico("si32");
         }
 
         public string Ee_nn { set { ee_nn = value; } get { return ee_nn; } }
@@ -327,7 +327,6 @@ namespace dravalio.schoolmaster.school_schedule
             this.axHwpCtrl1.Enabled = true;
             this.axHwpCtrl1.Location = new Point(-1, 38);
             this.axHwpCtrl1.Name = "axHwpCtrl1";
-            this.axHwpCtrl1.OcxState = ((AxHost.State)(resources.GetObject("axHwpCtrl1.OcxState")));
             this.axHwpCtrl1.Size = new Size(800, 413);
             this.axHwpCtrl1.TabIndex = 7;
             // 
