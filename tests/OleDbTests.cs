@@ -41,7 +41,7 @@ namespace ssmain.Tests
             {
                 new OleDbCommand("drop table time_table", con).ExecuteNonQuery();
                 Assert.Throws<OleDbException>(() => new OleDbCommand("drop table time_table", con).ExecuteNonQuery());
-                new OleDbCommand("select * into time_table from time_table  in 'webdown\\year_table.mdb'", con).ExecuteNonQuery();
+                Assert.Equal(2, new OleDbCommand("select * into time_table from time_table  in 'webdown\\year_table.mdb'", con).ExecuteNonQuery());
                 Assert.Equal(2, (int)new OleDbCommand("select count(*) from time_table", con).ExecuteScalar());
             }
         }

@@ -18,7 +18,19 @@ namespace System.Data.OleDb
 
         public OleDbDataReader ExecuteReader() { return Run(c => new OleDbDataReader(c)); }
 
-        public int ExecuteNonQuery() { return Run(c => { using (c) return c.ExecuteNonQuery(); }); }
+        // SELECT … INTO answers the rows it copied, as Jet does.
+        public int ExecuteNonQuery()
+        {
+            return Run(c =>
+            {
+                using (c)
+                {
+                    int n = c.ExecuteNonQuery();
+                    Match m = Regex.Match(c.CommandText, @"^\s*create table (\S+) as select", I);
+                    return m.Success ? Convert.ToInt32(new SqliteCommand("select count(*) from " + m.Groups[1].Value, c.Connection).ExecuteScalar()) : n;
+                }
+            });
+        }
 
         public object ExecuteScalar() { return Run(c => { using (c) return OleDbDataReader.Jet(c.ExecuteScalar()); }); }
 
