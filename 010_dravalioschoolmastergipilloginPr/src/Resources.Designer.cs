@@ -8,11 +8,19 @@ namespace dravalio.schoolmaster.gipillogin.Properties {
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal Resources() {
         }
+        // A missing image gives a blank placeholder, so no screen fails to open for want of it.
+        class Blank : global::System.Resources.ResourceManager {
+            internal Blank(string n, global::System.Reflection.Assembly a) : base(n, a) { }
+            public override object GetObject(string name, global::System.Globalization.CultureInfo c) {
+                try { return base.GetObject(name, c) ?? new System.Drawing.Bitmap(17, 17); }
+                catch (global::System.Resources.MissingManifestResourceException) { return new System.Drawing.Bitmap(17, 17); }
+            }
+        }
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("dravalio.schoolmaster.gipillogin.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new Blank("dravalio.schoolmaster.gipillogin.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -60,10 +60,10 @@ namespace sm_main
 
             // Icons load from paths relative to the working directory, so launching from another
             // folder throws FileNotFoundException.
-            수정ToolStripMenuItem.Image = Image.FromFile(".\\imag\\EditInformationHS");
-            삭제ToolStripMenuItem.Image = Image.FromFile(".\\imag\\DeleteHS");
-            다른날로복사하기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\numm");
-            동학년행사분리하기ToolStripMenuItem.Image = 다른학년행사분리하기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\SplitSubdocumentHS");
+            수정ToolStripMenuItem.Image = img(".\\imag\\EditInformationHS");
+            삭제ToolStripMenuItem.Image = img(".\\imag\\DeleteHS");
+            다른날로복사하기ToolStripMenuItem.Image = img(".\\imag\\numm");
+            동학년행사분리하기ToolStripMenuItem.Image = 다른학년행사분리하기ToolStripMenuItem.Image = img(".\\imag\\SplitSubdocumentHS");
         }
 
         /// <summary>

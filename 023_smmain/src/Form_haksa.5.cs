@@ -332,9 +332,8 @@ namespace sm_main
             int si = listView1.SelectedItems[0].Index;
 
             string mdm = listView1.SelectedItems[0].Text;
-            // The y0 key shown in the list goes through fix_chasi_m1 before it is matched in the
-            // delete.
-            string yy = fix_chasi_m1(listView1.SelectedItems[0].SubItems[2].Text);
+            // The y0 key is the grade list as stored, so it is matched as shown.
+            string yy = listView1.SelectedItems[0].SubItems[2].Text;
             OleDbConnection Conn = new OleDbConnection(ConStr);
             Conn.Open();
             OleDbCommand aca = new OleDbCommand("delete from dan where md = ? and y0 = ?", Conn);

@@ -74,7 +74,7 @@ namespace sm_main
             if (upinfo == "1")
             {
                 set_toolstatuslabel_visual();
-                pictureBox_cloud.Image = Image.FromFile(".\\imag\\newa");
+                pictureBox_cloud.Image = img(".\\imag\\newa");
                 toolTip_cloud.Show("새로 올라온 행사일정이 있습니다. 여기를 클릭해서 다운받으세요.", this, 430, -30, 4000);
                 SoundPlayer player = new SoundPlayer() { SoundLocation = ".\\soun\\ballon" };
                 player.Play();
@@ -83,7 +83,7 @@ namespace sm_main
             if (upinfo == "2")
             {
                 set_toolstatuslabel_visual();
-                pictureBox_cloud.Image = Image.FromFile(".\\imag\\newb");
+                pictureBox_cloud.Image = img(".\\imag\\newb");
                 toolTip_cloud.Show("새로 올라온 행사일정이 있습니다. 여기를 클릭해서 다운받으세요.", this, 430, -30, 4000);
                 return;
             }
@@ -104,11 +104,11 @@ namespace sm_main
             {
                 if (IniControl.getIni(".\\setschool.ini", "school", "dongyear") == "1")
                 {
-                    올리기해당학년행사ToolStripMenuItem.Image = Image.FromFile(".\\imag\\arr_upy");
+                    올리기해당학년행사ToolStripMenuItem.Image = img(".\\imag\\arr_upy");
                     내려받기학년공유학사행사일정ToolStripMenuItem.Visible = false;
                     올리기해당학년행사ToolStripMenuItem.Text = "올리기 - ( " + ayear +
                                           "학년 행사 )";
-                    올리기다른학년행사ToolStripMenuItem.Image = Image.FromFile(".\\imag\\arr_up_gak");
+                    올리기다른학년행사ToolStripMenuItem.Image = img(".\\imag\\arr_up_gak");
                     set_gakyear_contextmenu();
                 }
                 else
@@ -119,9 +119,9 @@ namespace sm_main
                     올리기다른학년행사ToolStripMenuItem.Visible = false;
                 }
             }
-            button_cloud.Image = Image.FromFile(".\\imag\\mi_webdown");
-            내려받기특별보충계획ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_down_arrow2");
-            자료올리기학교공유방ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_up_arrow2");
+            button_cloud.Image = img(".\\imag\\mi_webdown");
+            내려받기특별보충계획ToolStripMenuItem.Image = img(".\\imag\\web_down_arrow2");
+            자료올리기학교공유방ToolStripMenuItem.Image = img(".\\imag\\web_up_arrow2");
             // This hides every upload item whatever the branches above set. Only the admin item is
             // shown again below.
             자료올리기학교공유방ToolStripMenuItem.Visible = 올리기다른학년행사ToolStripMenuItem.Visible = 올리기학년공유학사행사일정ToolStripMenuItem.Visible = 올리기해당학년행사ToolStripMenuItem.Visible = toolStripSeparator1.Visible = false;

@@ -119,8 +119,8 @@ namespace sm_main
 
             InitializeComponent();
             // The icon file is opened by a relative path, so this depends on the working
-            // directory. A missing file throws here, inside the constructor.
-            this.Icon = new System.Drawing.Icon("smico6.i");
+            // directory. A missing file leaves the default icon.
+            if (System.IO.File.Exists("smico6.i")) this.Icon = new System.Drawing.Icon("smico6.i");
 
             // set_yunyear comes before set_haksa_array because it decides yeardays, and that value
             // sizes the hk array.
@@ -416,6 +416,8 @@ namespace sm_main
             this.hk[360] = this.haksa_com409; this.hk[361] = this.haksa_com410; this.hk[362] = this.haksa_com411;
             // The last index filled is 364, which is the 365th day.
             this.hk[363] = this.haksa_com412; this.hk[364] = this.haksa_com413;
+            // A leap year's 366th day (2.29) is the next cell.
+            if (this.yeardays == 366) this.hk[365] = this.haksa_com414;
         }
     }
 }
