@@ -1118,14 +1118,14 @@ namespace sm_main_hak
             if (aa == "1")
             {
                 set_toolstatuslabel_visual();
-                pictureBox_cloud.Image = Image.FromFile(@".\imag\newa");
+                pictureBox_cloud.Image = img(@".\imag\newa");
                 toolTip_cloud.Show("새로 올라온 행사일정이 있습니다. 여기를 클릭해서 다운받으세요.", this, new Point(430, -30), 4000); //new version
                 new SoundPlayer() { SoundLocation = ".\\soun\\ballon" }.Play(); 
             }
             else if (aa == "2")
             {
                 set_toolstatuslabel_visual();
-                pictureBox_cloud.Image = Image.FromFile(@".\imag\newa");
+                pictureBox_cloud.Image = img(@".\imag\newa");
                 toolTip_cloud.Show("새로 올라온 행사일정이 있습니다. 여기를 클릭해서 다운받으세요.", this, new Point(430, -30), 4000); //new version
                 new SoundPlayer() { SoundLocation = ".\\soun\\ballon" }.Play();
             }
@@ -1138,9 +1138,9 @@ namespace sm_main_hak
 
         void set_statusbuttonimage()
         {
-            button_cloud.Image = Image.FromFile(@".\imag\mi_webdown");
-            내려받기특별보충계획ToolStripMenuItem.Image = Image.FromFile(@".\imag\web_down_arrow2");
-            자료올리기학교공유방ToolStripMenuItem.Image = Image.FromFile(@".\imag\web_up_arrow2");
+            button_cloud.Image = img(@".\imag\mi_webdown");
+            내려받기특별보충계획ToolStripMenuItem.Image = img(@".\imag\web_down_arrow2");
+            자료올리기학교공유방ToolStripMenuItem.Image = img(@".\imag\web_up_arrow2");
             if (!isadmin)
             {
                 자료올리기학교공유방ToolStripMenuItem.Visible = false;

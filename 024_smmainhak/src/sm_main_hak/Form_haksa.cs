@@ -678,9 +678,9 @@ namespace sm_main_hak
             days[361] = this.haksa_com410;
             days[362] = this.haksa_com411;
             days[363] = this.haksa_com412;
-            // This is the last assignment, at index 364. When yeardays is 366, slots 365 and up
-            // are not set here, so they stay null unless filled elsewhere.
+            // Index 364 is 2.28; in a leap year 2.29 is index 365, the next cell.
             days[364] = this.haksa_com413;
+            if (yeardays == 366) days[365] = this.haksa_com414;
 
 
 

@@ -27,7 +27,7 @@ namespace sm_main_hak.Properties
 			{
 				if (object.ReferenceEquals(resourceMan, null))
 				{
-					ResourceManager resourceManager = new ResourceManager("sm_main_hak.Properties.Resources", typeof(Resources).Assembly);
+					ResourceManager resourceManager = dravalio.schoolmaster.gipillogin.Properties.Resources.ResourceManager; // 010's: a missing image is blank
 					resourceMan = resourceManager;
 				}
 				return resourceMan;
