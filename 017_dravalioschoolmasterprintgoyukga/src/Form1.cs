@@ -201,11 +201,12 @@ namespace dravalio.schoolmaster.print_goyukgajung
 
         private void set_context_image()
         {
-            양식1주별ToolStripMenuItem.Image =  양식2날짜별ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\hwp00");
+            // A missing image leaves the menu and the button without one (it must not stop the window).
+            try { 양식1주별ToolStripMenuItem.Image =  양식2날짜별ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\hwp00"); } catch { }
         }
         private void set_button_image()
         {
-            button_excel.Image = System.Drawing.Image.FromFile(".\\imag\\excelg");
+            try { button_excel.Image = System.Drawing.Image.FromFile(".\\imag\\excelg"); } catch { }
         }
 
         /// <summary>

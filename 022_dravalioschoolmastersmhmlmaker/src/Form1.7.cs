@@ -9,11 +9,8 @@ namespace dravalio.schoolmaster.sm_hml_maker {
 
     public partial class Form1 : Form {
 
-        string sj_dbpath;
+        string sj_dbpath = "";
 
-        bool ee_hwpopen = false;
-        string ayear;
-        string dbpath_hml;
 
         #region c_hml_maker
 
