@@ -85,7 +85,7 @@ namespace sm_main_hak
             for (int k = 0; k < 366; k++)
             {
                 DateTime d = new DateTime(year, 3, 1).AddDays(k);
-                if (d.Month == 3 && k > 0) break;
+                if (k == 365 && d.Month == 3) break;
                 int n = 7 + k + 7 * new[] { 61, 122, 153, 214, 245, 306 }.Count(b => k >= b);
                 int m = (d.Month + 9) % 12, pos = (int)new DateTime(d.Year, d.Month, 1).DayOfWeek + d.Day - 1;
                 haksa_com1.haksa_com c = new haksa_com1.haksa_com { Location = new Point(11 + 23 * (pos % 7) + 181 * (m % 3), 76 + 21 * (pos / 7 % 5) + 144 * (m / 3)) };
