@@ -448,7 +448,7 @@ namespace sm_main_hak
 				{
 					OleDbCommand ms21cmd = new OleDbCommand("Select baseno From basesmmd Where abase = '7' ", Conn);
 					OleDbDataReader ms21reader= ms21cmd.ExecuteReader();
-					ms21reader.Read();
+					if (!ms21reader.Read()) { ms21reader.Close(); return "0"; } // no closing day (just deleted): no days after it
 					int s1 = int.Parse(ms21reader[0].ToString()) + 1;
 					ms21reader.Close();
 				

@@ -58,7 +58,7 @@ namespace sm_main_hak
         /// <summary>The vacation after the closing day (label7) and the vacation total.</summary>
         private void set_end_banghak(OleDbConnection Conn)
         {
-            bil = get_bobanghakilsu(Conn);
+            bil = label_jong.Text == "" ? 0 : get_bobanghakilsu(Conn);
             label7.Text = bil.ToString();
             label_batotal.Text = (sil + wil + bil + dangiOneCount + dangiTwoCount).ToString();
         }
