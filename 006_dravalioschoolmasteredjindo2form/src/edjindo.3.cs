@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using dravalio.schoolmaster.g_siilsu_get;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.sm_hml_maker;
-using dravalio.schoolmaster.setting_enb;
 using dravalio.schoolmaster.simple_hy;
 using dravalio.kju_datagridview;
 using dravalio.schoolmaster.inicls;
@@ -450,14 +449,14 @@ namespace dravalio.schoolmaster.edjindo2_form3
 
         private void set_cloude_buttonimage()
         {
-            this.학교공유삭제ToolStripMenuItem.Image = Image.FromFile(@".\imag\Remove");
-            this.올리기학교공유창체진도표ToolStripMenuItem.Image = Image.FromFile(@".\imag\web_up_arrow");
-            this.내려받기학교공유창체진도표ToolStripMenuItem.Image = Image.FromFile(@".\imag\web_down_arrow");
-            this.미리보기ToolStripMenuItem.Image = Image.FromFile(@".\imag\hwp0");
-            this.불러오기기존자료보존ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_down");
-            this.불러오기기존자료삭제하고ToolStripMenuItem.Image = Image.FromFile(@".\imag\web_down_arrow");
-            this.다른과목으로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink05_next");
-            this.선택차시복제해서추가ToolStripMenuItem.Image = Image.FromFile(@".\imag\c_fadd");
+            this.학교공유삭제ToolStripMenuItem.Image = img(@".\imag\Remove");
+            this.올리기학교공유창체진도표ToolStripMenuItem.Image = img(@".\imag\web_up_arrow");
+            this.내려받기학교공유창체진도표ToolStripMenuItem.Image = img(@".\imag\web_down_arrow");
+            this.미리보기ToolStripMenuItem.Image = img(@".\imag\hwp0");
+            this.불러오기기존자료보존ToolStripMenuItem.Image = img(@".\imag\pink01_down");
+            this.불러오기기존자료삭제하고ToolStripMenuItem.Image = img(@".\imag\web_down_arrow");
+            this.다른과목으로복사하기ToolStripMenuItem.Image = img(@".\imag\pink05_next");
+            this.선택차시복제해서추가ToolStripMenuItem.Image = img(@".\imag\c_fadd");
         }
 
         private void 올리기학교공유창체진도표ToolStripMenuItem_Click(object sender, EventArgs e)

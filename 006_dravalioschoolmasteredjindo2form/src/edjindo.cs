@@ -290,15 +290,15 @@ namespace dravalio.schoolmaster.edjindo2_form3
         }
 
         private void set_contextmenu_image() {
-            this.button_print.Image = this.button_hwp_j.Image = Image.FromFile(@".\imag\hwp00");
-            this.button_excel.Image = Image.FromFile(@".\imag\excelg");
-            this.복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\CopyHS");
-            this.붙여넣기ToolStripMenuItem.Image = Image.FromFile(@".\imag\PasteHS");
-            this.선택된셀삭ToolStripMenuItem.Image = Image.FromFile(@".\imag\Remove");
-            this.제ToolStripMenuItem.Image = this.선택된셀위에행추가ToolStripMenuItem.Image = Image.FromFile(@".\imag\WindowsHS");     //동일 이미지 재활용...
-            this.진도수정재구성ToolStripMenuItem.Image = Image.FromFile(@"imag\EditInformationHS");
-            this.진도표에넣기ToolStripMenuItem.Image = Image.FromFile(@"imag\arr_back");
-            this.날짜교시지정ToolStripMenuItem.Image = Image.FromFile(@"imag\PushpinHS");
+            this.button_print.Image = this.button_hwp_j.Image = img(@".\imag\hwp00");
+            this.button_excel.Image = img(@".\imag\excelg");
+            this.복사하기ToolStripMenuItem.Image = img(@".\imag\CopyHS");
+            this.붙여넣기ToolStripMenuItem.Image = img(@".\imag\PasteHS");
+            this.선택된셀삭ToolStripMenuItem.Image = img(@".\imag\Remove");
+            this.제ToolStripMenuItem.Image = this.선택된셀위에행추가ToolStripMenuItem.Image = img(@".\imag\WindowsHS");     //동일 이미지 재활용...
+            this.진도수정재구성ToolStripMenuItem.Image = img(@"imag\EditInformationHS");
+            this.진도표에넣기ToolStripMenuItem.Image = img(@"imag\arr_back");
+            this.날짜교시지정ToolStripMenuItem.Image = img(@"imag\PushpinHS");
         }
 
         // 1학기와 2학기 구분....
