@@ -1005,7 +1005,8 @@ namespace dravalio.schoolmaster.edjindo2_form3
             if (hml_prt)
             {
                 dravalio.schoolmaster.sm_hml_maker.Form1 asw = new dravalio.schoolmaster.sm_hml_maker.Form1(1);
-                asw.hml_changche_hakgong(ee_ayear, "");
+                // The document is written under hwp\ and then opened with the program for .hwp; where there is none, that throws.
+                try { asw.hml_changche_hakgong(ee_ayear, ""); } catch (System.ComponentModel.Win32Exception) { }
             }
             else
             {

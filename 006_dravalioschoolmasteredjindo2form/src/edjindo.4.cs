@@ -1350,7 +1350,8 @@ namespace dravalio.schoolmaster.edjindo2_form3
 
             Form_smhamsu hamsu = new Form_smhamsu(1, this.Location, this.Size);
 
-            string target = @"temp\0학기-0-창체";
+            // ".\" in front: under Mono, File.Exists maps a path with backslashes only so.
+            string target = @".\temp\0학기-0-창체";
             string os = IniControl.getIni(".\\inis.ini", "server", "gong_time");
             string readfilename = "0학기-" + "0-창체";
             string writefilename = readfilename + "2";

@@ -68,11 +68,12 @@ namespace dravalio.schoolmaster.edjindo2_form3
             re_select_cells(true);
             backup_temp();
 
-            // New rows go in at the index after rerr + 1, which is the row the selected columns
-            // are reselected on further down.
-            int inserrow = rerr + 2;
+            // New rows go in just below the selection (rerr + 1), the row the selected columns
+            // are reselected on further down; the table is this form's (ConStrc). The grid is not
+            // reloaded between the inserts, so each goes in before the same row, after the last.
+            int inserrow = rerr + 1;
             //이번페이지 화면진도표에 추가하기
-            OleDbConnection Conn = new OleDbConnection(ConStr1);
+            OleDbConnection Conn = new OleDbConnection(ConStrc);
             Conn.Open();
             for (int k = 0; k < count_copy; k++)
             {
@@ -81,17 +82,17 @@ namespace dravalio.schoolmaster.edjindo2_form3
                 // connection.
                 if (k < count_copy - 1)
                 {
-                    insert_row(inserrow + k, Conn);
+                    insert_row(inserrow, Conn);
                 }
                 else
                 {
                     Conn.Close();
-                    insert_row(inserrow + k);
+                    insert_row(inserrow);
                 }
             }
             Conn.Close();
 
-            dataGridView1.Rows[0].Cells[0].Selected = false;
+            dataGridView1.ClearSelection();
             // The columns of the original selection are reselected on the target row. slices is
             // sorted, so its first and last entries are the leftmost and rightmost selected
             // columns. An empty selection makes slices[0] throw.
