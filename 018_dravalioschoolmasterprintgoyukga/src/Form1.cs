@@ -488,8 +488,9 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
 
         private void set_context_image()
         {
-            양식1주별ToolStripMenuItem.Image =
-            양식2날짜별ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\hwp00");
+            // A missing image leaves the menu items without one (it must not stop the window).
+            try { 양식1주별ToolStripMenuItem.Image =
+            양식2날짜별ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\hwp00"); } catch { }
         }
 
         private void Form1_Load(object sender, EventArgs e)
