@@ -23,11 +23,11 @@ insert into basesmmd (baseno, abase, basemd, abasename) values (312, '5', '1.6',
 insert into basesmmd (baseno, abase, basemd, abasename) values (365, '6', '2.28', '겨울방학 끝');
 insert into basesmmd (baseno, abase, basemd, abasename) values (311, '7', '1.5', '종업식');
 insert into basesmmd (baseno, abase, basemd, abasename) values (311, '9', '1.5', '졸업식');
--- Every day: weekday school days '1', weekends '0', summer/winter vacation '12'/'13', key dates by their code.
+-- Every day, in weeks from Sunday to Saturday: weekday school days '1', weekends '0', summer/winter vacation '12'/'13', key dates by their code.
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 364),
  d(n, day) as (select n, date('2026-03-01', '+' || n || ' days') from s)
 insert into sm_md (mdno, amd, ay, atweek, bcolor, toolnaeyoung)
- select n + 1, cast(strftime('%m', day) as integer) || '.' || cast(strftime('%d', day) as integer), substr('일월화수목금토', strftime('%w', day) + 1, 1), max((n + 6) / 7, 1),
+ select n + 1, cast(strftime('%m', day) as integer) || '.' || cast(strftime('%d', day) as integer), substr('일월화수목금토', strftime('%w', day) + 1, 1), n / 7 + 1,
  case when n + 1 in (2) then '14' when n + 1 = 177 then '22' when n + 1 = 311 then '20'
  when n + 1 > 144 and n + 1 < 176 then '12' when n + 1 > 312 and n + 1 < 365 then '13'
  when strftime('%w', day) in ('0', '6') then '0' else '1' end, '' from d;
