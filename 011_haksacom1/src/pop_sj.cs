@@ -30,7 +30,7 @@ namespace haksa_com1
             InitializeComponent();
             // The icon file is resolved against the current working directory; construction throws
             // if it is absent.
-            if (System.IO.File.Exists("smico6.i")) this.Icon = new Icon(@"smico6.i");
+            this.Icon = new Icon(@"smico6.i");
         }
 
         public string Ee_nn

@@ -18,7 +18,6 @@ using dravalio.schoolmaster.cloud_sisuhak_form;
 using dravalio.schoolmaster.pw_sisuhak;
 using dravalio.schoolmaster.applytime_com;
 using dravalio.schoolmaster.gsisumain;
-using dravalio.schoolmaster.sm_hml_maker;
 
 namespace sm_main
 {

@@ -119,8 +119,8 @@ namespace sm_main
 
             InitializeComponent();
             // The icon file is opened by a relative path, so this depends on the working
-            // directory. A missing file leaves the default icon.
-            if (System.IO.File.Exists("smico6.i")) this.Icon = new System.Drawing.Icon("smico6.i");
+            // directory. A missing file throws here, inside the constructor.
+            this.Icon = new System.Drawing.Icon("smico6.i");
 
             // set_yunyear comes before set_haksa_array because it decides yeardays, and that value
             // sizes the hk array.
