@@ -534,6 +534,9 @@ namespace sm_main
 
         private void Form_haksa_Load(object sender, EventArgs e)
         {
+            // A database not made yet is made from its schema when first opened, before the copies below.
+            foreach (string f in new string[] { "sm_md.mdb", "year_table.mdb", "sj1.mdb", "sj2.mdb" })
+                using (OleDbConnection c = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + f)) c.Open();
             // The user folder must be known before the database copies below, which use it.
             userdir = IniControl.getIni(".\\usd.ini", "login", "user");
             rescue_dir = "backup_rescue\\" + userdir + "\\";
