@@ -69,5 +69,46 @@ namespace dravalio.schoolmaster.applytime_com
             Conn.Close();
             Conny.Close();
         }
+
+        /// <summary>
+        /// The library form of the apply button, on the given year_table database: from date to date ("m.d", slots
+        /// from casear) every lesson slot (not event slots) gets the base timetable's subject with ailsu '1'.
+        /// msg asks for no message here: nothing is shown.
+        /// </summary>
+        public void apply_yeartable_jd(string from_md, string to_md, bool msg, OleDbConnection Conny, OleDbConnection Conn_smmd)
+        {
+            int a = slot(Conny, from_md, false), b = slot(Conny, to_md, true);
+            int st2 = Convert.ToInt32(new OleDbCommand("Select st2 From time_table Where u1 = '2'", Conny).ExecuteScalar());
+            OleDbCommand Cmd = new OleDbCommand("Select ano, aday, achasi From year_table Where ano >= ? and ano <= ? and ailsu in ('1', '5') order by ano", Conny);
+            Cmd.Parameters.AddWithValue("?", a);
+            Cmd.Parameters.AddWithValue("?", b);
+            var slots = new System.Collections.Generic.List<object[]>();
+            OleDbDataReader rd = Cmd.ExecuteReader();
+            while (rd.Read()) slots.Add(new object[] { rd[0], rd[1], rd[2] });
+            rd.Close();
+            foreach (object[] r in slots)
+            {
+                int d = "월화수목금토".IndexOf(r[1].ToString()), ano = Convert.ToInt32(r[0]);
+                if (d < 0) continue;
+                Cmd = new OleDbCommand("Select " + "abcdef"[d] + r[2] + " From time_table Where u1 = ?", Conny);
+                Cmd.Parameters.AddWithValue("?", ano < st2 ? "1" : "2");
+                object subj = Cmd.ExecuteScalar();
+                Cmd = new OleDbCommand("update year_table set asubj = ?, ailsu = '1' Where ano = ?", Conny);
+                Cmd.Parameters.AddWithValue("?", subj == null ? "" : subj.ToString());
+                Cmd.Parameters.AddWithValue("?", ano);
+                Cmd.ExecuteNonQuery();
+            }
+        }
+
+        // First (or last) slot of a date from casear; a Sunday ("last.first") gives the slots around it.
+        static int slot(OleDbConnection Conny, string md, bool last)
+        {
+            OleDbCommand Cmd = new OleDbCommand("Select yno From casear Where amd = ?", Conny);
+            Cmd.Parameters.AddWithValue("?", md);
+            object o = Cmd.ExecuteScalar();
+            if (o == null) return last ? int.MaxValue : 0;
+            string[] y = o.ToString().Split('.');
+            return y.Length == 2 ? int.Parse(y[last ? 0 : 1]) : int.Parse(y[0]) + (last ? 9 : 0);
+        }
     }
 }

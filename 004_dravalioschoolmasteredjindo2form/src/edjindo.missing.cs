@@ -10,6 +10,13 @@ namespace dravalio.schoolmaster.edjindo2_form
 {
     public sealed partial class edjindo
     {
+        /// <summary>The term's subjects (orid.ini [subj] of the grade) into one Excel workbook through 008, as 017's 학기 Excel menu asks.</summary>
+        public void save_allsubj_execl()
+        {
+            var subj = new System.Collections.Generic.List<string>(inicls.IniControl.getIni(".\\orid.ini", "subj", ayear).Split(','));
+            new exc_jindo.Form1(1).save_jindo_excel(subj, radioButton_hak1.Checked ? 1 : 2, false, ayear);
+        }
+
         private bool hwpMenuMode = false;
 
         private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)

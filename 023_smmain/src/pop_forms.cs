@@ -77,7 +77,7 @@ namespace sm_main
     }
 
     /// <summary>Adds shortened or extended class days (dan): a day, how many periods it holds, for which grades.</summary>
-    public class pop_danchuk : Form
+    public partial class pop_danchuk : Form
     {
         readonly TextBox tb_md = new TextBox { Location = new Point(90, 10), Width = 80 };
         readonly NumericUpDown nu = new NumericUpDown { Location = new Point(90, 40), Width = 60, Minimum = 1, Maximum = 10, Value = 4 };
