@@ -8,7 +8,7 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using dravalio.schoolmaster.cloud_sisuhak_form;
+using dravalio.schoolmaster.get_clipboard_html;
 using dravalio.schoolmaster.apply_alldata;
 using dravalio.schoolmaster.exc_jindo;
 using image_selection = dravalio.schoolmaster.kjuclass.Form1.image_selection;
@@ -115,7 +115,6 @@ namespace dravalio.schoolmaster.edjindo2_form2
         {
         }
 
-        bool now_changed = false;
         /// <summary>
         /// Pending edits are saved only when the pointer leaves the button after a change. The
         /// selection is captured first because reloading the data clears it.
@@ -454,16 +453,16 @@ namespace dravalio.schoolmaster.edjindo2_form2
             if (radioButton_hak1.Checked)
             {
                 다른학기로보내기ToolStripMenuItem.Text = "2학기로 보내기";
-                다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_forward");
+                try { 다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_forward"); } catch { }
                 다른학기로복사하기ToolStripMenuItem.Text = "2학기로 복사하기";
-                다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_next");
+                try { 다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_next"); } catch { }
             }
             else
             {
                 다른학기로보내기ToolStripMenuItem.Text = "1학기로 보내기";
-                다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_back");
+                try { 다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_back"); } catch { }
                 다른학기로복사하기ToolStripMenuItem.Text = "1학기로 복사하기";
-                다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_back");
+                try { 다른학기로복사하기ToolStripMenuItem.Image = Image.FromFile(@".\imag\pink01_back"); } catch { }
             }
             if (dataGridView1.SelectedCells.Count != 0 && ismain)
             {
