@@ -12,9 +12,10 @@ namespace dravalio.schoolmaster.edjindo2_form3
 {
     public partial class edjindo
     {
-        /// <summary>A missing image file gives no image (it must not stop the window).</summary>
+        /// <summary>A missing image file gives no image (it must not stop the window); "/" for Mono, whose File.Exists maps no backslash.</summary>
         private static Image img(string file)
         {
+            file = file.Replace('\\', '/');
             return File.Exists(file) ? Image.FromFile(file) : null;
         }
 
