@@ -553,7 +553,9 @@ namespace sm_main_hak
                         f_apply.ShowDialog();
                     }
                     
-                    //복사
+                    //복사 (a database not made yet is made from its schema when first opened)
+                    foreach (string f in new string[] { "year_table.mdb", "sj1.mdb", "sj2.mdb" })
+                        using (OleDbConnection c = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + f)) c.Open();
                     copy_db_to_user("sm_md.mdb");
                     copy_db_to_user("year_table.mdb");
                     copy_db_to_user("sj1.mdb");
