@@ -37,3 +37,5 @@ insert into ypone (pm, pw, pd) select substr(f.amd, 1, instr(f.amd, '.') - 1), w
  (select cast(atweek as integer) w, min(mdno) a, max(mdno) b from sm_md where mdno < 177 and cast(atweek as integer) <= 25 group by atweek) join sm_md f on f.mdno = a join sm_md l on l.mdno = b;
 insert into yptwo (pm, pw, pd) select substr(f.amd, 1, instr(f.amd, '.') - 1), w, f.amd || '~' || l.amd from
  (select cast(atweek as integer) w, min(mdno) a, max(mdno) b from sm_md where mdno >= 177 and cast(atweek as integer) between 26 and 52 group by atweek) join sm_md f on f.mdno = a join sm_md l on l.mdno = b;
+-- bokgi: a row per day, weekdays '1' and weekends '0'.
+insert into bokgi (bno, bmd, bnae, bogicol) select mdno, amd, '', case when ay in ('토', '일') then '0' else '1' end from sm_md;
