@@ -34,9 +34,15 @@ namespace dravalio.schoolmaster.subj_tong
         {
             ListBox l = new ListBox { Width = 480, Height = height, HorizontalScrollbar = true };
             foreach (string s in items) l.Items.Add(s);
-            tl.Controls.Add(l);
-            tl.SetColumnSpan(l, 2);
+            wide(l);
             return l;
+        }
+
+        /// <summary>A control over both columns, on a row of its own.</summary>
+        protected void wide(Control c)
+        {
+            tl.Controls.Add(c);
+            tl.SetColumnSpan(c, 2);
         }
 
         protected static ComboBox combo(params string[] items)
@@ -55,8 +61,7 @@ namespace dravalio.schoolmaster.subj_tong
             b1.Click += (s, e) => { if (ok == null || ok()) DialogResult = result; };
             p.Controls.Add(b1);
             p.Controls.Add(b2);
-            tl.Controls.Add(p);
-            tl.SetColumnSpan(p, 2);
+            wide(p);
             AcceptButton = b1;
             CancelButton = b2;
         }

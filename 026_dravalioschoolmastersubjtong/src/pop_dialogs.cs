@@ -39,7 +39,7 @@ namespace dravalio.schoolmaster.subj_tong
     {
         public pop_confirm_outlist() : base("주제 통합에서 제외")
         {
-            tl.Controls.Add(new Label { Text = "선택한 차시를 주제 통합 학습에서 제외합니다.", AutoSize = true });
+            wide(new Label { Text = "선택한 차시를 주제 통합 학습에서 제외합니다.", AutoSize = true });
             buttons(null);
         }
     }
@@ -242,8 +242,7 @@ namespace dravalio.schoolmaster.subj_tong
         }
         public pop_outlist_multi() : base("여러 차시 제외")
         {
-            tl.Controls.Add(cl);
-            tl.SetColumnSpan(cl, 2);
+            wide(cl);
             buttons(null);
         }
     }
@@ -265,8 +264,7 @@ namespace dravalio.schoolmaster.subj_tong
         {
             dir = from_dir;
             add("학기", hh);
-            tl.Controls.Add(cl);
-            tl.SetColumnSpan(cl, 2);
+            wide(cl);
             hh.SelectedIndexChanged += (s, e) => fill();
             hh.SelectedIndex = ahakgi == "2" || !File.Exists(Path.Combine(dir, "sj1.mdb")) ? 1 : 0;
             fill();
@@ -371,7 +369,7 @@ namespace dravalio.schoolmaster.subj_tong
         public string Ee_info { get { return ""; } }
         public pop_edit_hwp() : base("한글에서 편집")
         {
-            tl.Controls.Add(new Label { Text = "한글 편집기가 없어 편집할 수 없습니다.", AutoSize = true });
+            wide(new Label { Text = "한글 편집기가 없어 편집할 수 없습니다.", AutoSize = true });
             buttons(null);
         }
     }
@@ -423,8 +421,7 @@ namespace dravalio.schoolmaster.subj_tong
             up.Click += (s, e) => move(-1);
             down.Click += (s, e) => move(1);
             p.Controls.Add(up); p.Controls.Add(down);
-            tl.Controls.Add(p);
-            tl.SetColumnSpan(p, 2);
+            wide(p);
             Load += (s, e) =>
             {
                 using (OleDbConnection c = open("sj" + Ee_ahakgi + ".mdb"))

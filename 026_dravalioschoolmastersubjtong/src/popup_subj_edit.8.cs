@@ -49,8 +49,8 @@ namespace dravalio.schoolmaster.subj_tong
             string ahakgi = "0";
 
             bool club1ok = false, club2ok = false;
-            if (File.Exists(@"bin\sj1.mdb")) club1ok = true;
-            if (File.Exists(@"bin\sj2.mdb")) club2ok = true;
+            if (File.Exists(Path.Combine("bin", "sj1.mdb"))) club1ok = true;
+            if (File.Exists(Path.Combine("bin", "sj2.mdb"))) club2ok = true;
             if (club1ok & club2ok) ahakgi = "0";
             else if (club1ok) ahakgi = "1";
             else if (club2ok) ahakgi = "2";

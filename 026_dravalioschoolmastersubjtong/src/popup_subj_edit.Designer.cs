@@ -91,7 +91,7 @@ namespace dravalio.schoolmaster.subj_tong
             label_redo.MouseDown += label_redo_MouseDown; label_redo.MouseUp += label_redo_MouseUp;
             top1.Controls.AddRange(new Control[] { pictureBox_undo, label_undo, pictureBox_redo, label_redo });
 
-            dataGridView1 = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.CellSelect };
+            dataGridView1 = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.CellSelect, MultiSelect = false };
             Column_1 = col("Column_1", "날짜-교시", true, 90);
             topicColumn = col("Column_2", "소주제", true, 90);
             subjectColumn = col("Column_3", "과목", true, 40);
@@ -151,7 +151,7 @@ namespace dravalio.schoolmaster.subj_tong
             button_ex = button(top2, "▶진도표감추기", button_ex_Click);
             top2.Controls.Add(label1);
 
-            dataGridView2 = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.CellSelect };
+            dataGridView2 = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.CellSelect, MultiSelect = false };
             Column_sc2 = col("Column_sc2", "성취기준");
             dataGridView2.Columns.AddRange(new DataGridViewColumn[] { col("Column1", "날짜-교시", true, 90), col("Column2", "과목", true, 40), col("Column3", "단원", true, 130),
                 col("Column4", "학습 내용", true, 200), col("Column5", "sno"), col("Column6", "sgno"), col("Column7", "sp_i"), col("Column8", "요일"), col("Column9", "비고", true),
@@ -186,7 +186,7 @@ namespace dravalio.schoolmaster.subj_tong
                 날짜진도고정시키기ToolStripMenuItem, 날짜진도고정해제ToolStripMenuItem });
             dataGridView2.ContextMenuStrip = contextMenuStrip1;
 
-            splitContainer2 = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 520 };
+            splitContainer2 = new SplitContainer { Dock = DockStyle.Fill };
             splitContainer2.Panel1.Controls.Add(dataGridView1);
             splitContainer2.Panel1.Controls.Add(top1);
             splitContainer2.Panel2.Controls.Add(dataGridView2);

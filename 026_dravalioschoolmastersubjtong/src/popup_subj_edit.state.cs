@@ -33,7 +33,7 @@ namespace dravalio.schoolmaster.subj_tong
         List<int> mmdd_idx_junae = new List<int>(), mmdd_idx_gojung = new List<int>(), jujae_check = new List<int>(), undo_db = new List<int>(), redo_db = new List<int>();
         Stack<int> stack_un2 = new Stack<int>(), stack_un3c = new Stack<int>(), stack_un3r = new Stack<int>(), stack_un4 = new Stack<int>(), stack_un6 = new Stack<int>(),
             stack_re2 = new Stack<int>(), stack_re3c = new Stack<int>(), stack_re3r = new Stack<int>(), stack_re4 = new Stack<int>(), stack_re6 = new Stack<int>();
-        string back_dir = "temp_undo\\";
+        string back_dir = "temp_undo" + System.IO.Path.DirectorySeparatorChar;
         string[] backup_file_arr = { "sj1.mdb", "sj2.mdb", "year_table.mdb" };
         string[] subjarr_tong = new string[0];
         int[] subj_sisu = new int[0], subj_sisu_junggam = new int[16];
@@ -82,6 +82,7 @@ namespace dravalio.schoolmaster.subj_tong
         private void popup_subj_edit_Load(object sender, EventArgs e)
         {
             stok = false;
+            splitContainer2.SplitterDistance = ClientSize.Width * 45 / 100;
             comboBox3.SelectedIndex = hakgi == "2" ? 1 : 0;
             comboBox2.Items.Add("전과목");
             comboBox2.Items.AddRange(subj_items_arr.ToArray());
