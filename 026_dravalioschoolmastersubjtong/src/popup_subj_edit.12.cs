@@ -887,8 +887,8 @@ namespace dravalio.schoolmaster.subj_tong
                 {
                     backup_db_undoredo();
                     string text = "temp_save2";
-                    File.Copy(text + "\\sj" + hakgi + ".mdb", "sj" + hakgi + ".mdb", true);
-                    File.Copy(text + "\\year_table.mdb", "year_table.mdb", true);
+                    File.Copy(Path.Combine(text, "sj" + hakgi + ".mdb"), "sj" + hakgi + ".mdb", true);
+                    File.Copy(Path.Combine(text, "year_table.mdb"), "year_table.mdb", true);
                     Cursor.Current = Cursors.WaitCursor;
                     apply_alldata.Form1 form2 = new apply_alldata.Form1(508);
                     form2.ShowDialog();

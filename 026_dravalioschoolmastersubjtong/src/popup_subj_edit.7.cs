@@ -310,9 +310,9 @@ namespace dravalio.schoolmaster.subj_tong
         public void set_jujaetonghap_jindo_hml(bool daejujae)
         {
             if (!System.IO.Directory.Exists("bin")) { System.IO.Directory.CreateDirectory("bin"); }
-            System.IO.File.Copy("sj1.mdb", "bin\\sj1.mdb", true);
-            System.IO.File.Copy("sj2.mdb", "bin\\sj2.mdb", true);
-            System.IO.File.Copy("year_table.mdb", "bin\\year_table.mdb", true);
+            System.IO.File.Copy("sj1.mdb", System.IO.Path.Combine("bin", "sj1.mdb"), true);
+            System.IO.File.Copy("sj2.mdb", System.IO.Path.Combine("bin", "sj2.mdb"), true);
+            System.IO.File.Copy("year_table.mdb", System.IO.Path.Combine("bin", "year_table.mdb"), true);
 
 
             string ConnectionString_sj1 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=bin\\sj1.mdb";
@@ -554,7 +554,7 @@ namespace dravalio.schoolmaster.subj_tong
             for (int i = 0; i < backup_file_arr.Length; i++)
             {
                 string tt = back_dir + redo_current.ToString() + "_" + i.ToString();
-                System.IO.File.Copy("bin\\" + backup_file_arr[i], tt, true); //파일명은 그 지점의 저장번호
+                System.IO.File.Copy(System.IO.Path.Combine("bin", backup_file_arr[i]), tt, true); //파일명은 그 지점의 저장번호
             }
         }
 
@@ -630,7 +630,7 @@ namespace dravalio.schoolmaster.subj_tong
 
             for (int i = 0; i < backup_file_arr.Length; i++)
             {
-                System.IO.File.Copy(backup_file_arr[i], "bin\\" + backup_file_arr[i], true);
+                System.IO.File.Copy(backup_file_arr[i], System.IO.Path.Combine("bin", backup_file_arr[i]), true);
             }
         }
 
