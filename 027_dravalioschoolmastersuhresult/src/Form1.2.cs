@@ -1352,7 +1352,5 @@ namespace dravalio.schoolmaster.suh_result
             }
         }
 
-        private input_sub_jnuu.inputsub_jnuu sff = null;
-        ex_suhForm sff2 = null;
     }
 }

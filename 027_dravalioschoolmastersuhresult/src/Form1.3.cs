@@ -816,10 +816,10 @@ namespace dravalio.schoolmaster.suh_result
             {
                 string[] starr = get_ayear_selectsubj_prim();
 
-                sff2 = new ex_suhForm();
+                sff2 = new edjindo2_form.ex_suhForm();
                 sff2.Ee_subjtable = starr[0];
                 sff2.Ee_prim = starr[1];
-                sff2.FormSendEvent2 += new ex_suhForm.FormSendDataHandler(DieaseUpdateEventMethod2);
+                sff2.FormSendEvent2 += new edjindo2_form.ex_suhForm.FormSendDataHandler(DieaseUpdateEventMethod2);
                 sff2.Show();
             }
         }

@@ -11,7 +11,6 @@ using System.Data.OleDb;
 using dravalio.schoolmaster.sm_hml_maker;
 using dravalio.schoolmaster.db_out_in;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.input_sub;
 using dravalio.schoolmaster.input_sub_jnuu;
 
 
