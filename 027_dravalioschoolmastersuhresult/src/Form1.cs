@@ -184,7 +184,8 @@ namespace dravalio.schoolmaster.suh_result
 
             set_tooltip();
             load_regi();
-            set_image();
+            // A missing image leaves the menus without one (it must not stop the window).
+            try { set_image(); } catch { }
             set_jundamform();//전담함수
             set_arr();
             load_ini();
