@@ -14,14 +14,14 @@ namespace dravalio.schoolmaster.db_out_in
             savefile_progressbar_zip(files, filter, key, title, showok);
         }
 
-        /// <summary>Unpacks a picked file into the folder todir; returns todir, "ロ" when cancelled, "" when it fails.</summary>
+        /// <summary>Unpacks a picked file into the folder todir; returns it as ".\\todir" (a form Mono finds with backslashes), "ロ" when cancelled, "" when it fails.</summary>
         public string load_db_from_file(string todir, string filter, string title, string key, bool showok)
         {
             using (OpenFileDialog d = new OpenFileDialog { Filter = filter, Title = title })
             {
                 if (d.ShowDialog() != DialogResult.OK) return "ロ";
                 Directory.CreateDirectory(todir);
-                return new kju_zip().unzip_files(d.FileName, todir, key) ? todir : "";
+                return new kju_zip().unzip_files(d.FileName, todir, key) ? ".\\" + todir : "";
             }
         }
 

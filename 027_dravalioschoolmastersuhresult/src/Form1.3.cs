@@ -497,6 +497,9 @@ namespace dravalio.schoolmaster.suh_result
                     nnchanged = true;
                 }
             }
+            // The comment box shows the selected student's cleared text, or save_nae would write the old text back.
+            if (checkBox_susul.Checked && listView1.SelectedItems.Count > 0)
+                textBox_susul.Text = listView1.SelectedItems[0].SubItems[3].Text;
             // After clearing, the cumulative-record buttons are repainted to match the selected
             // student's column 4.
             if (checkBox_nu.Checked)

@@ -77,8 +77,8 @@ namespace dravalio.schoolmaster.suh_result
             button6 = B(right, "모두 체크", 446, 92, 130, button6_Click);
             button7 = B(right, "체크 해제", 446, 126, 130, button7_Click);
             button13 = B(right, "결과 지우기", 446, 160, 130, button13_Click);
-            button15 = B(right, "◀ 이전 학생", 446, 194, 64, button15_Click);
-            button16 = B(right, "다음 학생 ▶", 512, 194, 64, button16_Click);
+            button15 = B(right, "◀ 이전", 446, 194, 64, button15_Click);
+            button16 = B(right, "다음 ▶", 512, 194, 64, button16_Click);
             checkBox_susul = C(right, "서술형 입력", 590, 60); checkBox_susul.CheckedChanged += checkBox_susul_CheckedChanged; checkBox_susul.Click += checkBox_susul_Click;
             checkBox_nu = C(right, "누가 기록", 590, 86); checkBox_nu.CheckedChanged += checkBox_nu_CheckedChanged; checkBox_nu.Click += checkBox_nu_Click;
             checkBox1 = C(right, "소리", 590, 112); checkBox1.Click += checkBox1_Click;
@@ -145,7 +145,7 @@ namespace dravalio.schoolmaster.suh_result
 
         static RadioButton R(Control p, string text, int x, int y, EventHandler click)
         {
-            RadioButton r = new RadioButton { Text = text, AutoSize = true, Location = new Point(x, y) };
+            RadioButton r = new RadioButton { Text = text, Location = new Point(x, y), Size = new Size(60, 22) };
             r.Click += click;
             p.Controls.Add(r);
             return r;

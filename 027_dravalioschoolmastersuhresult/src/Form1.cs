@@ -193,8 +193,13 @@ namespace dravalio.schoolmaster.suh_result
             load_suh();
 
 
-            sp = new SoundPlayer();
-            sp.SoundLocation = "soun\\dikkak";
+            // Mono plays on worker threads, where a missing sound file ends or stalls the program: no file, no player
+            // (sp.Play() is always called inside try).
+            if (File.Exists(".\\soun\\dikkak"))
+            {
+                sp = new SoundPlayer();
+                sp.SoundLocation = "soun\\dikkak";
+            }
         }
         private void set_tooltip()
         {

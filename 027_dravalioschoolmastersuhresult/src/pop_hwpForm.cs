@@ -821,7 +821,8 @@ namespace dravalio.schoolmaster.suh_result
                             // copy is opened.
                             if (edit_filename == "")
                             {
-                                string msdosfull = Path.GetFileName(hwpfile);
+                                // The folder is split off at '\\' too, which Mono does not take as a separator.
+                                string msdosfull = Path.GetFileName(hwpfile.Replace('\\', '/'));
 
                                 string militdir = "";
                                 // A bare file name is looked up under hdb\, while a path with a
