@@ -10,6 +10,13 @@ namespace dravalio.schoolmaster.edjindo2_form
 {
     public sealed partial class edjindo
     {
+        /// <summary>002's progress-table buttons: 1 uploads this class's table, 2 downloads the school's shared one, as the cloud menu does.</summary>
+        public void cloudform_open_call(int jj)
+        {
+            if (jj == 1) 시간표올리기ToolStripMenuItem_Click(this, EventArgs.Empty);
+            else down_hakgongsj();
+        }
+
         /// <summary>The term's subjects (orid.ini [subj] of the grade) into one Excel workbook through 008, as 017's 학기 Excel menu asks.</summary>
         public void save_allsubj_execl()
         {
