@@ -31,12 +31,12 @@ namespace dravalio.schoolmaster.input_sub_jd
                 conpath4 = ConStr3 + ".\\ssi\\" + "ctotal.dll";
             }
 
-            var oleDbConnection = new OleDbConnection(conpath4);
             if (mysample)
             {
                 conpath4 = ConStr2;
             }
 
+            var oleDbConnection = new OleDbConnection(conpath4);
             oleDbConnection.Open();
             for (var i = 0; i < sno_db.Count; i++)
             {
