@@ -25,13 +25,6 @@ namespace dravalio.schoolmaster.db_out_in
             }
         }
 
-        /// <summary>Copies the working result databases into the user folder.</summary>
-        public void auto_backup_totalsibj(string userdir, bool b)
-        {
-            foreach (string f in new[] { "bname.mdb", "suh_s.mdb" })
-                try { File.Copy(f, Path.Combine(userdir, f), true); } catch { }
-        }
-
         /// <summary>Asks for a file name, the suggested one cut to 64 characters; "" when cancelled.</summary>
         public string save_file_dialoguebox_fix_64hangul(string filename, string filter, string title)
         {
