@@ -69,7 +69,9 @@ namespace dravalio.schoolmaster.edjindo2_form
     {
         ComboBox cdan, cnae;
         TextBox tp1, tp2, tjun, tbigo, tjujae, tsung;
-        ComboBox cyoung;
+        ComboBox cyoung, cso;
+        TextBox tdae;
+        string key = "sno", keyv, spi;
         public pop_edit_nae() : this(0) { }
         public pop_edit_nae(int any) : base("진도 수정")
         {
@@ -83,6 +85,8 @@ namespace dravalio.schoolmaster.edjindo2_form
             tsung = add("성취기준", new TextBox());
             cyoung = add("영역", combo("바", "슬", "즐"));
             cyoung.Enabled = false;
+            tdae = add("대주제", new TextBox { ReadOnly = true, Enabled = false });
+            cso = add("소주제", new ComboBox { Enabled = false });
             buttons(save);
         }
         public string Ayear { get; set; }
@@ -111,11 +115,54 @@ namespace dravalio.schoolmaster.edjindo2_form
         /// <summary>Non-empty when the lesson's place in the plan changed; an edit changes only its contents.</summary>
         public string Ee_jin_sno2 { get { return ""; } }
 
+        /// <summary>Set by 026's theme editor: loads the lesson by slot (sgno) not sno, or by sno/event; "1" from the theme grid (saves its topic too).</summary>
+        public bool Ee_loaddb_bysgno { get; set; }
+        public bool Ee_load_data { get; set; }
+        public string Ee_com_jj { get; set; }
+        public string Ee_seno { get; set; }
+        public string Seno { get; set; }
+        /// <summary>The caller saves (event lessons of the theme grid); false for Is_junil_hangsa leaves only the topic editable.</summary>
+        public bool Ee_jin_no { get; set; }
+        public bool Is_junil_hangsa { set { foreach (Control c in new Control[] { cdan, cnae, tp1, tp2, tjun, tbigo, tjujae, tsung }) c.Enabled = value; } }
+        public string Ee_daejujae { set { tdae.Text = value; } }
+        public List<string> Ee_sojujae_list { set { cso.Items.AddRange(value.ToArray()); cso.Enabled = true; } }
+        public string Ee_sojujae { get { return cso.Text; } set { cso.Text = value; cso.Enabled = true; } }
+
+        static string tb(string s)
+        {
+            if (s == "바" || s == "슬" || s == "즐" || s == "바,슬,즐") return "통";
+            return "자동봉진안".Contains(s) && s.Length == 1 ? "창" : s.Trim();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!Ee_loaddb_bysgno && !Ee_load_data) return;
+            string q;
+            if (Is_hangsa) q = Seno != null ? "select sdan, ssub, sgs, sgt, sjun, stjun, sp_t, sp3 from tong_h where seno = ?" : "select sdan, nae, sgs, sgt, sjun, stjun, sp_t, sp3 from 행 where sgno = ?";
+            else { if (Ee_loaddb_bysgno) key = "sgno"; q = "select sdan, ssub, sgs, sgt, sjun, stjun, sp_t, sp3, sp_i from " + tb(Subj) + " where " + key + " = ?"; }
+            keyv = Is_hangsa ? (Seno ?? Sgno) : Ee_loaddb_bysgno ? Sgno : Sno;
+            using (OleDbConnection c = open("sj" + Hakgi + ".mdb"))
+            {
+                OleDbCommand m = new OleDbCommand(q, c);
+                if (Is_hangsa && Seno != null || !Is_hangsa && key == "sno") m.Parameters.AddWithValue("@k", int.Parse(keyv)); else m.Parameters.AddWithValue("@k", keyv);
+                using (OleDbDataReader r = m.ExecuteReader())
+                    if (r.Read())
+                    {
+                        if (Seno == null) { dan = r[0].ToString(); nae = r[1].ToString(); }
+                        page1 = r[2].ToString(); page2 = r[3].ToString(); Junbimul = r[4].ToString(); Bigo = r[5].ToString(); Sp_t = r[6].ToString(); Sungchi = r[7].ToString();
+                        if (!Is_hangsa) spi = r[8].ToString();
+                    }
+            }
+        }
+
         bool save()
         {
+            if (Ee_jin_no) return true;
             using (OleDbConnection c = open("sj" + Hakgi + ".mdb"))
             {
                 OleDbCommand u;
+                string[] old = null;
                 if (Is_hangsa)
                 {
                     u = new OleDbCommand("update 행 set sdan = ?, nae = ?, sgs = ?, sgt = ?, sjun = ?, stjun = ?, sp_t = ?, sp3 = ? where sgno = ?", c);
@@ -123,15 +170,82 @@ namespace dravalio.schoolmaster.edjindo2_form
                 else
                 {
                     bool tong = Subj == "바,슬,즐";
-                    u = new OleDbCommand("update " + (tong ? "통" : Subj) + " set sdan = ?, ssub = ?, sgs = ?, sgt = ?, sjun = ?, stjun = ?, sp_t = ?, sp3 = ?"
-                        + (tong ? ", ayoung = '" + cyoung.Text + "'" : "") + " where sno = ?", c);
+                    string t = tb(Subj);
+                    OleDbCommand o = new OleDbCommand("select sdan, ssub from " + t + " where " + key + " = ?", c);
+                    o.Parameters.AddWithValue("@k", key == "sno" ? (object)int.Parse(keyv ?? Sno) : keyv);
+                    using (OleDbDataReader r = o.ExecuteReader()) if (r.Read()) old = new[] { r[0].ToString(), r[1].ToString() };
+                    u = new OleDbCommand("update " + t + " set sdan = ?, ssub = ?, sgs = ?, sgt = ?, sjun = ?, stjun = ?, sp_t = ?, sp3 = ?"
+                        + (tong ? ", ayoung = '" + cyoung.Text + "'" : "") + " where " + key + " = ?", c);
                 }
                 foreach (string v in new[] { dan, nae, page1, page2, Junbimul, Bigo, Sp_t, Sungchi })
                     u.Parameters.AddWithValue("@v", v);
-                if (Is_hangsa) u.Parameters.AddWithValue("@sgno", Sgno); else u.Parameters.AddWithValue("@sno", int.Parse(Sno));
+                if (Is_hangsa) u.Parameters.AddWithValue("@sgno", Sgno); else if (key == "sgno") u.Parameters.AddWithValue("@sgno", keyv); else u.Parameters.AddWithValue("@sno", int.Parse(Sno));
                 u.ExecuteNonQuery();
+                if (Is_hangsa || Ee_com_jj == null) return true;
+                // The theme lesson (tongnae) the lesson belongs to, and the added/edited records (cc) under its old title.
+                string seno = Ee_seno ?? spi;
+                if (!string.IsNullOrEmpty(seno))
+                {
+                    u = new OleDbCommand("update tongnae set sdan = ?, ssub = ?, sgs = ?, sgt = ?, sjun = ?, stjun = ?, sp_t = ?, sp3 = ?" + (Ee_com_jj == "1" ? ", so_title = ?" : "") + " where seno = ?", c);
+                    foreach (string v in new[] { dan, nae, page1, page2, Junbimul, Bigo, Sp_t, Sungchi })
+                        u.Parameters.AddWithValue("@v", v);
+                    if (Ee_com_jj == "1") u.Parameters.AddWithValue("@so", Ee_sojujae);
+                    u.Parameters.AddWithValue("@seno", int.Parse(seno));
+                    u.ExecuteNonQuery();
+                }
+                if (old != null && (old[0] != dan || old[1] != nae))
+                    try { cc(c, "update " + tb(Subj) + "cc set dan = ?, nae = ? where dan = ? and nae = ? and idx in (-1, -3)", dan, nae, old[0], old[1]); } catch { }
             }
             return true;
+        }
+
+        static void cc(OleDbConnection c, string q, params object[] v)
+        {
+            OleDbCommand m = new OleDbCommand(q, c);
+            foreach (object o in v) m.Parameters.AddWithValue("@p", o);
+            m.ExecuteNonQuery();
+        }
+
+        static string[] row(string subj, string sno, OleDbConnection c)
+        {
+            OleDbCommand m = new OleDbCommand("select sdan, ssub, sgs, sgt, sjun, stjun, sp_t, sp3, ayoung from " + tb(subj) + " where sno = ?", c);
+            m.Parameters.AddWithValue("@sno", int.Parse(sno));
+            using (OleDbDataReader r = m.ExecuteReader())
+                return r.Read() ? Enumerable.Range(0, 9).Select(i => r[i].ToString()).ToArray() : null;
+        }
+
+        /// <summary>Records a lesson added to the plan (idx -1 in the subject's cc table); dana is "danレsgsレsgtレsjunレstjunレsp_tレsp3", iuu goes to bigo.</summary>
+        public void add_nwe_chasi_cc(string subj, string dan, string nae, string dana, string young, string iuu, OleDbConnection c)
+        {
+            try { cc(c, "insert into " + tb(subj) + "cc (dan, nae, dana, youngyuk, idx, bigo) values (?, ?, ?, ?, -1, ?)", dan, nae, dana, young, iuu); } catch { }
+        }
+
+        /// <summary>Whether lesson sno was added to the plan (has an idx -1 record).</summary>
+        public bool is_added_chasi_cc(string subj, string sno, OleDbConnection c)
+        {
+            try
+            {
+                string[] r = row(subj, sno, c);
+                if (r == null) return false;
+                OleDbCommand m = new OleDbCommand("select count(*) from " + tb(subj) + "cc where dan = ? and nae = ? and idx = -1", c);
+                m.Parameters.AddWithValue("@d", r[0]); m.Parameters.AddWithValue("@n", r[1]);
+                return Convert.ToInt32(m.ExecuteScalar()) > 0;
+            }
+            catch { return false; }
+        }
+
+        /// <summary>Before lesson sno is deleted: an added lesson loses its record; a plan lesson gets a deleted record (idx -2, iuu in bigo) unless only_added.</summary>
+        public void add_dell_chasi_cc(string subj, string sno, string iuu, bool only_added, OleDbConnection c)
+        {
+            try
+            {
+                string[] r = row(subj, sno, c);
+                if (r == null) return;
+                if (is_added_chasi_cc(subj, sno, c)) cc(c, "delete from " + tb(subj) + "cc where dan = ? and nae = ? and idx = -1", r[0], r[1]);
+                else if (!only_added)
+                    cc(c, "insert into " + tb(subj) + "cc (dan, nae, dana, youngyuk, idx, bigo) values (?, ?, ?, ?, -2, ?)", r[0], r[1], string.Join("レ", r[0], r[2], r[3], r[4], r[5], r[6], r[7]), r[8], iuu ?? "");
+            }
+            catch { }
         }
     }
 
