@@ -20,3 +20,6 @@ with recursive s(n) as (select 0 union all select n + 1 from s where n < 364),
 insert into casear (amd, wno, weekt, yno)
  select cast(strftime('%m', day) as integer) || '.' || cast(strftime('%d', day) as integer), max(w, 1) * 60, max(w, 1),
  case when dow = 6 then (w * 60) || '.' || (w * 60 + 1) else (w - 1) * 60 + dow * 10 + 1 end from d;
+-- binn: the free note of each week's 60 cells (tagn 0-59), empty, which the weekly screen reads for a lesson slot without a subject.
+with recursive s(n) as (select 0 union all select n + 1 from s where n < 53 * 60 - 1)
+insert into binn (weekt, tagn, nae) select n / 60 + 1, n % 60, '' from s;

@@ -27,6 +27,16 @@ namespace ssmain
         {
             switch (name)
             {
+                case "sm_main_hak":
+                    return new sm_main_hak.Form_haksa();
+                case "print_goyukgajung":
+                    return new dravalio.schoolmaster.print_goyukgajung.Form1();
+                case "edjindo2_form":
+                    return new dravalio.schoolmaster.edjindo2_form.edjindo();
+                case "edjindo2_form2":
+                    return new dravalio.schoolmaster.edjindo2_form2.edjindo();
+                case "cloud_sisuhak_form":
+                    return new dravalio.schoolmaster.cloud_sisuhak_form.Form2();
                 case "school_schedule":
                     var start = new dravalio.schoolmaster.school_schedule.Form_ss_start();
                     start.ShowDialog();
