@@ -54,12 +54,14 @@ namespace dravalio.schoolmaster.input_sub_jd
             radioButton18.CheckedChanged += radioButton18_CheckedChanged;
             FlowLayoutPanel hak = new FlowLayoutPanel { AutoSize = true };
             hak.Controls.AddRange(new Control[] { radioButton18, radioButton19 });
-            groupBox_samplehakgi = new GroupBox { Text = "예시문", Size = new Size(170, 42) };
-            radioButton_sample1 = new RadioButton { Text = "1학기", AutoSize = true, Location = new Point(8, 16), Checked = true };
-            radioButton_sample2 = new RadioButton { Text = "2학기", AutoSize = true, Location = new Point(86, 16) };
+            groupBox_samplehakgi = new GroupBox { Text = "예시문", Size = new Size(200, 46) };
+            radioButton_sample1 = new RadioButton { Text = "1학기", AutoSize = true, Checked = true };
+            radioButton_sample2 = new RadioButton { Text = "2학기", AutoSize = true };
             radioButton_sample1.Click += radioButton_sample1_Click;
             radioButton_sample2.Click += radioButton_sample1_Click;
-            groupBox_samplehakgi.Controls.AddRange(new Control[] { radioButton_sample1, radioButton_sample2 });
+            FlowLayoutPanel sample = new FlowLayoutPanel { Dock = DockStyle.Fill };
+            sample.Controls.AddRange(new Control[] { radioButton_sample1, radioButton_sample2 });
+            groupBox_samplehakgi.Controls.Add(sample);
             comboBox_ex = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 150 };
             comboBox_ex.SelectedIndexChanged += comboBox_ex_SelectedIndexChanged;
             textBox_search = new TextBox { Width = 110 };
@@ -110,13 +112,14 @@ namespace dravalio.schoolmaster.input_sub_jd
 
             dataGridView1 = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, ReadOnly = true, RowHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, AutoGenerateColumns = false,
-                AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells };
+                AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            dataGridView1.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             string[] heads = { "영역", "단원", "성취기준", "잘함", "보통", "노력 요함" };
             string[] names = { "syoung", "sdan", "snae", "snaea", "snaeb", "snaec" };
-            int[] widths = { 60, 90, 200, 250, 250, 250 };
+            int[] widths = { 50, 70, 160, 200, 200, 200 };
             for (int i = 0; i < heads.Length; i++)
-                dataGridView1.Columns.Add(new DataGridViewTextBoxColumn { Name = names[i], HeaderText = heads[i], Width = widths[i],
-                    SortMode = DataGridViewColumnSortMode.NotSortable, DefaultCellStyle = { WrapMode = DataGridViewTriState.True } });
+                dataGridView1.Columns.Add(new DataGridViewTextBoxColumn { Name = names[i], HeaderText = heads[i], FillWeight = widths[i],
+                    SortMode = DataGridViewColumnSortMode.NotSortable });
             dataGridView1.CellMouseDown += dataGridView1_CellMouseDown;
             dataGridView1.CellContentClick += dataGridView1_CellContentClick;
             dataGridView1.CellMouseClick += dataGridView1_CellMouseClick;
