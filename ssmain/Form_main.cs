@@ -29,6 +29,8 @@ namespace ssmain
             AddButton("창체 진도표", () => StartProgram("edjindo2_form2.dll", true));
             AddButton("교육과정 출력", () => StartProgram("print_goyukgajung.dll", true));
             if (adm) AddButton("교육과정 출력(담당)", () => OpenAndClose(() => new dravalio.schoolmaster.print_goyukgajung_adm.Form1()));
+            AddButton("수행평가", () => OpenAndClose(() => new dravalio.schoolmaster.suh_result.Form1()));
+            AddButton("전담 의견", () => { using (var f = new dravalio.schoolmaster.input_sub_jd.inputsub()) f.ShowDialog(this); });
             AddButton("클라우드", () => StartProgram("cloud_sisuhak_form.dll", true));
             AddButton("교육과정 편집", () =>
             {
