@@ -7,6 +7,7 @@ namespace ssmain.Tests
         [Fact]
         public void MainProgramOpensTheMainWindow()
         {
+            TestData.NewFolder();
             Assert.IsType<Form_main>(Program.FormFor("ssmain"));
         }
     }
