@@ -122,6 +122,9 @@ namespace dravalio.schoolmaster.input_sub_jd
                     SortMode = DataGridViewColumnSortMode.NotSortable });
             dataGridView1.CellMouseDown += dataGridView1_CellMouseDown;
             dataGridView1.CellContentClick += dataGridView1_CellContentClick;
+            // Mono raises no CellContentClick for a header, whose click switches to my sentences.
+            if (Type.GetType("Mono.Runtime") != null)
+                dataGridView1.ColumnHeaderMouseClick += (s, e) => dataGridView1_CellContentClick(s, new DataGridViewCellEventArgs(e.ColumnIndex, -1));
             dataGridView1.CellMouseClick += dataGridView1_CellMouseClick;
             dataGridView1.CellDoubleClick += dataGridView1_CellDoubleClick;
 
