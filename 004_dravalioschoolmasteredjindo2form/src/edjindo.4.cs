@@ -870,11 +870,11 @@ namespace dravalio.schoolmaster.edjindo2_form
 
 		private void set_cloude_buttonimage()
 		{
-			this.학교공유진도표내려받기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_down_arrow");
-			this.올리기학년공유방으로ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_up_arrow2");
-			this.내려받기교과진도표ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_down_arrow2");
-			this.여러과목올리기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_up_arrow");
-			this.여러과목내려받기ToolStripMenuItem.Image = Image.FromFile(".\\imag\\web_down_arrow");
+			this.학교공유진도표내려받기ToolStripMenuItem.Image = img(".\\imag\\web_down_arrow");
+			this.올리기학년공유방으로ToolStripMenuItem.Image = img(".\\imag\\web_up_arrow2");
+			this.내려받기교과진도표ToolStripMenuItem.Image = img(".\\imag\\web_down_arrow2");
+			this.여러과목올리기ToolStripMenuItem.Image = img(".\\imag\\web_up_arrow");
+			this.여러과목내려받기ToolStripMenuItem.Image = img(".\\imag\\web_down_arrow");
 			this.button_cloud.Visible = true;
 			if (this.isjundam)
 			{

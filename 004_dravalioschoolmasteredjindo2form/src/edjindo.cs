@@ -279,17 +279,17 @@ namespace dravalio.schoolmaster.edjindo2_form
                     {
                         // Icon and colour by kind: 기본 is red, names with 증 are green, names with 감
                         // are blue, all others are black with no icon.
-                        contextMenuStrip6.Items[i].Image = Image.FromFile("imag\\pojun");
+                        contextMenuStrip6.Items[i].Image = img("imag\\pojun");
                         contextMenuStrip6.Items[i].ForeColor = Color.Red;
                     }
                     else if (jindo_joungryo[i].Contains("증"))
                     {
-                        contextMenuStrip6.Items[i].Image = Image.FromFile("imag\\plus");
+                        contextMenuStrip6.Items[i].Image = img("imag\\plus");
                         contextMenuStrip6.Items[i].ForeColor = Color.Green;
                     }
                     else if (jindo_joungryo[i].Contains("감"))
                     {
-                        contextMenuStrip6.Items[i].Image = Image.FromFile("imag\\minus");
+                        contextMenuStrip6.Items[i].Image = img("imag\\minus");
                         contextMenuStrip6.Items[i].ForeColor = Color.Blue;
                     }
                     else

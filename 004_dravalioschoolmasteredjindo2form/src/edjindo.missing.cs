@@ -10,6 +10,12 @@ namespace dravalio.schoolmaster.edjindo2_form
 {
     public sealed partial class edjindo
     {
+        /// <summary>A missing image file gives a blank one (it must not stop the window).</summary>
+        static System.Drawing.Image img(string file)
+        {
+            return dravalio.schoolmaster.school_schedule.ss_dlg.img(file);
+        }
+
         /// <summary>002's progress-table buttons: 1 uploads this class's table, 2 downloads the school's shared one, as the cloud menu does.</summary>
         public void cloudform_open_call(int jj)
         {

@@ -491,43 +491,43 @@ namespace dravalio.schoolmaster.edjindo2_form
             선택된행아래에행추가ToolStripMenuItem.Visible = false;
 
             // One Image object is shared by the assignment chain across all three items.
-            button_hwp_j.Image = 양식1ToolStripMenuItem.Image = 양식2날짜별ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\hwp00");
+            button_hwp_j.Image = 양식1ToolStripMenuItem.Image = 양식2날짜별ToolStripMenuItem.Image = img(".\\imag\\hwp00");
 
             button_excelload.Image = 선택과목저장ToolStripMenuItem.Image = 전과목저장ToolStripMenuItem.Image =
-                선택과목불러오기ToolStripMenuItem.Image = 전과목불러오기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\excelg");
+                선택과목불러오기ToolStripMenuItem.Image = 전과목불러오기ToolStripMenuItem.Image = img(".\\imag\\excelg");
 
-            복사하기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\CopyHS");
-            붙여넣기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\PasteHS");
-            행추가해서붙여넣기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\AddTableHS");
-            내용지우기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\DeleteHS");
-            내용짤라내기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\CutHS");
+            복사하기ToolStripMenuItem.Image = img(".\\imag\\CopyHS");
+            붙여넣기ToolStripMenuItem.Image = img(".\\imag\\PasteHS");
+            행추가해서붙여넣기ToolStripMenuItem.Image = img(".\\imag\\AddTableHS");
+            내용지우기ToolStripMenuItem.Image = img(".\\imag\\DeleteHS");
+            내용짤라내기ToolStripMenuItem.Image = img(".\\imag\\CutHS");
 
-            선택된셀삭ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\Remove");
-            제ToolStripMenuItem.Image = 선택된셀위에행추가ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\WindowsHS");
-            선택된행아래에행추가ToolStripMenuItem.Image = 선택된셀아래에행추가ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\TileWindowsHorizontallyHS");
-            선택행짤라내기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\SplitSubdocumentHS");
+            선택된셀삭ToolStripMenuItem.Image = img(".\\imag\\Remove");
+            제ToolStripMenuItem.Image = 선택된셀위에행추가ToolStripMenuItem.Image = img(".\\imag\\WindowsHS");
+            선택된행아래에행추가ToolStripMenuItem.Image = 선택된셀아래에행추가ToolStripMenuItem.Image = img(".\\imag\\TileWindowsHorizontallyHS");
+            선택행짤라내기ToolStripMenuItem.Image = img(".\\imag\\SplitSubdocumentHS");
 
-            차시늘리기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\c_nadd");
-            이전차시와합치기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\com_m2");
-            다음차시와합치기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\com_m3");
-            선택한차시합치기감축ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\com_m");
+            차시늘리기ToolStripMenuItem.Image = img(".\\imag\\c_nadd");
+            이전차시와합치기ToolStripMenuItem.Image = img(".\\imag\\com_m2");
+            다음차시와합치기ToolStripMenuItem.Image = img(".\\imag\\com_m3");
+            선택한차시합치기감축ToolStripMenuItem.Image = img(".\\imag\\com_m");
 
-            전과목묶어서올리기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\web_up_arrow3");
-            전과목묶어서내려받기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\web_down_arrow3");
+            전과목묶어서올리기ToolStripMenuItem.Image = img(".\\imag\\web_up_arrow3");
+            전과목묶어서내려받기ToolStripMenuItem.Image = img(".\\imag\\web_down_arrow3");
             
-            우리반자료실에전과목올리기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\blue13_up");
+            우리반자료실에전과목올리기ToolStripMenuItem.Image = img(".\\imag\\blue13_up");
             
-            우리반전과목내려받기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\blue13_down");
+            우리반전과목내려받기ToolStripMenuItem.Image = img(".\\imag\\blue13_down");
             
-            우리반자료전과목진도표삭제ToolStripMenuItem.Image = 전과목삭제ToolStripMenuItem.Image = System.Drawing.Image.FromFile(".\\imag\\Remove");
+            우리반자료전과목진도표삭제ToolStripMenuItem.Image = 전과목삭제ToolStripMenuItem.Image = img(".\\imag\\Remove");
 
-            진도수정재구성ToolStripMenuItem.Image = System.Drawing.Image.FromFile(@"imag\EditInformationHS");
-            날짜고정시키기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(@"imag\PushpinHS");
-            날짜진도고정해제ToolStripMenuItem.Image = System.Drawing.Image.FromFile(@"imag\CutHS");
-            차시학습바로가기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(@"imag\ContactCard");
+            진도수정재구성ToolStripMenuItem.Image = img(@"imag\EditInformationHS");
+            날짜고정시키기ToolStripMenuItem.Image = img(@"imag\PushpinHS");
+            날짜진도고정해제ToolStripMenuItem.Image = img(@"imag\CutHS");
+            차시학습바로가기ToolStripMenuItem.Image = img(@"imag\ContactCard");
 
-            날짜교시옮기기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(@"imag\numm");
-            학교자율과목으로보내기ToolStripMenuItem.Image = System.Drawing.Image.FromFile(@"imag\purple08_next");
+            날짜교시옮기기ToolStripMenuItem.Image = img(@"imag\numm");
+            학교자율과목으로보내기ToolStripMenuItem.Image = img(@"imag\purple08_next");
 
             // In the isjundam case the all-subject delete and the bundled upload and download are
             // hidden, including their separator.

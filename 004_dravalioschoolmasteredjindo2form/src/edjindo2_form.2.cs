@@ -751,12 +751,12 @@ namespace dravalio.schoolmaster.edjindo2_form
             if (radioButton_hak1.Checked)
             {
                 다른학기로보내기ToolStripMenuItem.Text = "2학기로 보내기";
-                다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_forward");
+                다른학기로보내기ToolStripMenuItem.Image = img(@".\imag\arr_forward");
             }
             else
             {
                 다른학기로보내기ToolStripMenuItem.Text = "1학기로 보내기";
-                다른학기로보내기ToolStripMenuItem.Image = Image.FromFile(@".\imag\arr_back");
+                다른학기로보내기ToolStripMenuItem.Image = img(@".\imag\arr_back");
             }
 
             if (dataGridView1.SelectedCells.Count != 0 && ismain)

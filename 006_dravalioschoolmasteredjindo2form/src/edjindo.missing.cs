@@ -12,11 +12,10 @@ namespace dravalio.schoolmaster.edjindo2_form3
 {
     public partial class edjindo
     {
-        /// <summary>A missing image file gives no image (it must not stop the window); "/" for Mono, whose File.Exists maps no backslash.</summary>
+        /// <summary>A missing image file gives a blank one (it must not stop the window).</summary>
         private static Image img(string file)
         {
-            file = file.Replace('\\', '/');
-            return File.Exists(file) ? Image.FromFile(file) : null;
+            return dravalio.schoolmaster.school_schedule.ss_dlg.img(file);
         }
 
         private void show_popup_message(string aa)

@@ -40,7 +40,8 @@ namespace dravalio.schoolmaster.school_schedule
         // The image files are missing: a blank stands in; "\" paths are opened as "/" (GDI+ on Mono takes the name as it is).
         internal static Image img(string file)
         {
-            return File.Exists(file) ? Image.FromFile(file.Replace('\\', '/')) : new Bitmap(16, 16);
+            file = file.Replace('\\', '/');
+            return File.Exists(file) ? Image.FromFile(file) : new Bitmap(16, 16);
         }
 
         internal static Icon ico(string file)

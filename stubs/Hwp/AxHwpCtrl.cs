@@ -59,8 +59,10 @@ namespace AxHWPCONTROLLib
             cur = null; path = ""; hml = false; saved = doc.OuterXml;
         }
 
+        // The host takes Windows paths; here they name the same files with '/'.
         public void Open(string file)
         {
+            file = file.Replace('\\', '/');
             if (!File.Exists(file)) return;
             doc = Load(file, out hml);
             path = file; saved = doc.OuterXml;
@@ -69,6 +71,7 @@ namespace AxHWPCONTROLLib
 
         public bool Insert(string file)
         {
+            file = file.Replace('\\', '/');
             if (!File.Exists(file)) return false;
             var d = Load(file, out bool x);
             hml |= x;
@@ -84,6 +87,7 @@ namespace AxHWPCONTROLLib
         public bool SaveAs(string file, string format = "", string arg = "")
         {
             if (format == "PDF") return false;
+            file = file.Replace('\\', '/');
             if (format == "HWPML2X" || hml) doc.Save(file); else File.WriteAllText(file, Plain());
             saved = doc.OuterXml;
             return true;

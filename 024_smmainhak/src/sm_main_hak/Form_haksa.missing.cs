@@ -12,7 +12,7 @@ namespace sm_main_hak
         /// <summary>An image file, or a blank one when the file is missing.</summary>
         static Image img(string f)
         {
-            return File.Exists(f) ? Image.FromFile(f) : new Bitmap(16, 16);
+            return dravalio.schoolmaster.school_schedule.ss_dlg.img(f);
         }
 
         /// <summary>Class days of every grade.</summary>
