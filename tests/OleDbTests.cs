@@ -18,7 +18,7 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void CountReadsAsInt32AndParametersBindInOrder()
+        public void CountReadsAsInt32ParametersBindInOrderAndDigitTableNamesWork()
         {
             TestData.NewFolder();
             using (var con = Open(".\\year_table.mdb"))
@@ -27,6 +27,9 @@ namespace ssmain.Tests
                 cmd.Parameters.AddWithValue("@b", "월");
                 cmd.Parameters.AddWithValue("@a", "3");
                 Assert.Equal(52, (int)cmd.ExecuteScalar());
+                new OleDbCommand("create table 32 (bno integer, bname text)", con).ExecuteNonQuery();
+                new OleDbCommand("insert into 32 (bno, bname) values (1, '김가람')", con).ExecuteNonQuery();
+                Assert.Equal(1, (int)new OleDbCommand("select count(*) from 32 where bno = 1", con).ExecuteScalar());
             }
         }
 

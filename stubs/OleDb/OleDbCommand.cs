@@ -63,7 +63,7 @@ namespace System.Data.OleDb
         }
 
         // Outside string literals only: `t IN 'file.mdb'` -> alias.t on the attached file, names starting with a
-        // digit (5국_2, 3cc) bracketed, Jet DDL types memo/counter, `SELECT … INTO t FROM` -> CREATE TABLE t AS SELECT,
+        // digit (5국_2, 3cc) or all digits after FROM/INTO/UPDATE/TABLE/JOIN (32) bracketed, Jet DDL types memo/counter, `SELECT … INTO t FROM` -> CREATE TABLE t AS SELECT,
         // and `INSERT INTO t SELECT a, b FROM` given its column list (Jet matches the columns by name).
         string Translate(SqliteConnection db, List<string> attached)
         {
@@ -72,6 +72,7 @@ namespace System.Data.OleDb
             for (int i = 0; i < parts.Length; i += 2)
             {
                 string p = Regex.Replace(parts[i], @"(?<![\w\[.])\d+[^\W\d]\w*", "[$0]");
+                p = Regex.Replace(p, @"\b(from|into|update|table|join)(\s+)(\d+)\b", "$1$2[$3]", I);
                 if (ddl) p = Regex.Replace(Regex.Replace(p, @"\bmemo\b", "text", I), @"\bcounter\b", "integer", I);
                 Match m = Regex.Match(p, @"(\S+)\s+in\s*$", I);
                 if (m.Success && i + 1 < parts.Length)

@@ -58,7 +58,8 @@ gumjung_select_webnae_g S1 gumjung yundo,ano nn,
 select_hdbu_my_yid S1 hdbu s1,s2,s3,s4 s1-8,
 select_badport S badport s1 s1-6
 insert_geditu I geditu - 성공
-insert_subjmal2 I subjmal - 성공";
+insert_subjmal2 I subjmal - 성공
+select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
 
         readonly HttpListener listener = new HttpListener();
         readonly string files, db;
