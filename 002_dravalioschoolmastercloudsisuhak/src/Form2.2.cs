@@ -69,7 +69,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					if (first_is_big_num(timeNum, str_nowtimeb2) 
 						&& first_is_big_num(timeNum, str_nowtime2))
 					{
-						pictureBox_h1.Image = Image.FromFile("imag\\newb");
+						pictureBox_h1.Image = img("imag\\newb");
 						checkBox_h1.ForeColor = (checkBox_h2.ForeColor = (checkBox_h3.ForeColor = (checkBox_h6.ForeColor = Color.Red)));
 					}
 					else
@@ -116,7 +116,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					string nowtimeb = IniControl.getIni(".\\usd.ini", "webupdown", key);
 					if (first_is_big_num(timeNum, nowtimeb))
 					{
-						pictureBox_y2.Image = Image.FromFile("imag\\newb");
+						pictureBox_y2.Image = img("imag\\newb");
 						checkBox_y4.ForeColor = Color.Red;
 					}
 					else
@@ -148,7 +148,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					string nowtimeb2 = IniControl.getIni(".\\usd.ini", "webupdown", key);
 					if (first_is_big_num(timeNum, nowtimeb2))
 					{
-						pictureBox_y3.Image = Image.FromFile("imag\\newb");
+						pictureBox_y3.Image = img("imag\\newb");
 						checkBox_y5.ForeColor = Color.Red;
 					}
 					else
@@ -180,7 +180,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					string nowtimeb3 = IniControl.getIni(".\\usd.ini", "webupdown", key);
 					if (first_is_big_num(timeNum, nowtimeb3))
 					{
-						pictureBox_y4.Image = Image.FromFile("imag\\newb");
+						pictureBox_y4.Image = img("imag\\newb");
 						checkBox_y6.ForeColor = Color.Red;
 					}
 					else
@@ -216,7 +216,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					if (first_is_big_num(timeNum, nowtimeb4)
 						&& first_is_big_num(timeNum, nowtimeb5))
 					{
-						pictureBox_h2.Image = Image.FromFile("imag\\newb");
+						pictureBox_h2.Image = img("imag\\newb");
 						checkBox_h4.ForeColor = Color.Red;
 					}
 					else
@@ -246,7 +246,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					label_ym1.Tag = timeNum;
 					if (first_is_big_num(timeNum, str_nowtimeb2))
 					{
-						pictureBox_y1.Image = Image.FromFile("imag\\newb");
+						pictureBox_y1.Image = img("imag\\newb");
 						checkBox_y1.ForeColor = (checkBox_y2.ForeColor = (checkBox_y3.ForeColor = (checkBox_y4.ForeColor = (checkBox_y4a.ForeColor = (checkBox_y7.ForeColor = Color.Red)))));
 					}
 					else
@@ -332,7 +332,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 					string nowtimeb6 = IniControl.getIni(".\\usd.ini", "webupdown", key);
 					if (first_is_big_num(timeNum, nowtimeb6))
 					{
-						pictureBox_h3.Image = Image.FromFile("imag\\newb");
+						pictureBox_h3.Image = img("imag\\newb");
 						checkBox_hc1.ForeColor = Color.Red;
 					}
 					else

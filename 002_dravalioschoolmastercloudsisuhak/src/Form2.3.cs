@@ -850,19 +850,19 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
         }
         private void button_yd3_MouseEnter(object sender, EventArgs e)
         {
-            pictureBox_webdowny.Image = Image.FromFile("imag\\cloud_down2");
+            pictureBox_webdowny.Image = img("imag\\cloud_down2");
         }
         private void button_yd3_MouseLeave(object sender, EventArgs e)
         {
-            pictureBox_webdowny.Image = Image.FromFile("imag\\cloud_down2b");
+            pictureBox_webdowny.Image = img("imag\\cloud_down2b");
         }
         private void button_yu1_MouseEnter(object sender, EventArgs e)
         {
-            pictureBox_webupy.Image = Image.FromFile("imag\\cloud_up2");
+            pictureBox_webupy.Image = img("imag\\cloud_up2");
         }
         private void button_yu1_MouseLeave(object sender, EventArgs e)
         {
-            pictureBox_webupy.Image = Image.FromFile("imag\\cloud_up2b");
+            pictureBox_webupy.Image = img("imag\\cloud_up2b");
         }
         private void button10_Click(object sender, EventArgs e)
         {

@@ -484,24 +484,24 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
 
         private void set_image()
         {
-            this.button_yd1.Image = this.button_md1.Image = Image.FromFile(@"imag\web_down_arrow2");
-            this.button_h1.Image = Image.FromFile(@"imag\blue13_down");
+            this.button_yd1.Image = this.button_md1.Image = img(@"imag\web_down_arrow2");
+            this.button_h1.Image = img(@"imag\blue13_down");
 
-            this.button_h2.Image = this.button_yu1.Image = this.button_mu1.Image = Image.FromFile(@"imag\web_up_arrow2");
-            this.button_yd3.Image = this.button_yd2.Image = Image.FromFile(@"imag\blue13_down");
-            this.button_yu2.Image = this.button_yu3.Image = Image.FromFile(@"imag\blue13_up");
+            this.button_h2.Image = this.button_yu1.Image = this.button_mu1.Image = img(@"imag\web_up_arrow2");
+            this.button_yd3.Image = this.button_yd2.Image = img(@"imag\blue13_down");
+            this.button_yu2.Image = this.button_yu3.Image = img(@"imag\blue13_up");
 
 
-            this.pictureBox7.Image = this.pictureBox2.Image = this.pictureBox4.Image = Image.FromFile(@"imag\computer1");
-            this.pictureBox8.Image = this.pictureBox1.Image = this.pictureBox3.Image = Image.FromFile(@"imag\web_globel1");
-            this.pictureBox_webdownh.Image = Image.FromFile(@"imag\cloud_down2b");
-            this.pictureBox_webuph.Image = Image.FromFile(@"imag\cloud_up2b");
-            this.pictureBox_webdowny.Image = Image.FromFile(@"imag\cloud_down2b");
-            this.pictureBox_webupy.Image = Image.FromFile(@"imag\cloud_up2b");
-            this.삭제하기ToolStripMenuItem.Image = Image.FromFile(@"imag\Remove");
+            this.pictureBox7.Image = this.pictureBox2.Image = this.pictureBox4.Image = img(@"imag\computer1");
+            this.pictureBox8.Image = this.pictureBox1.Image = this.pictureBox3.Image = img(@"imag\web_globel1");
+            this.pictureBox_webdownh.Image = img(@"imag\cloud_down2b");
+            this.pictureBox_webuph.Image = img(@"imag\cloud_up2b");
+            this.pictureBox_webdowny.Image = img(@"imag\cloud_down2b");
+            this.pictureBox_webupy.Image = img(@"imag\cloud_up2b");
+            this.삭제하기ToolStripMenuItem.Image = img(@"imag\Remove");
             this.삭제하기ToolStripMenuItem2.Image = this.삭제하기ToolStripMenuItem1.Image =
-            this.삭제ToolStripMenuItem.Image = Image.FromFile(@"imag\Remove");
-            this.복원하기ToolStripMenuItem.Image = this.복원하기ToolStripMenuItem1.Image = this.내려ToolStripMenuItem.Image = this.내컴퓨터로다운받기ToolStripMenuItem.Image = Image.FromFile(@"imag\web_down_arrow2");
+            this.삭제ToolStripMenuItem.Image = img(@"imag\Remove");
+            this.복원하기ToolStripMenuItem.Image = this.복원하기ToolStripMenuItem1.Image = this.내려ToolStripMenuItem.Image = this.내컴퓨터로다운받기ToolStripMenuItem.Image = img(@"imag\web_down_arrow2");
         }
         private void set_tooltip()
         {

@@ -15,6 +15,12 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
 {
     public sealed partial class Form2
     {
+        /// <summary>A missing image file gives a blank one (it must not stop the window).</summary>
+        static System.Drawing.Image img(string file)
+        {
+            return dravalio.schoolmaster.school_schedule.ss_dlg.img(file);
+        }
+
         private void show_popup_message(string aa)
         {
             show_popup_message(aa, Form1.image_selection.TRUE);
