@@ -416,6 +416,8 @@ namespace sm_main
             this.hk[360] = this.haksa_com409; this.hk[361] = this.haksa_com410; this.hk[362] = this.haksa_com411;
             // The last index filled is 364, which is the 365th day.
             this.hk[363] = this.haksa_com412; this.hk[364] = this.haksa_com413;
+            // A leap year's 366th day (2.29) is the next cell.
+            if (this.yeardays == 366) this.hk[365] = this.haksa_com414;
         }
     }
 }

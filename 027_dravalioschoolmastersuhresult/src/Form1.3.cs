@@ -497,6 +497,9 @@ namespace dravalio.schoolmaster.suh_result
                     nnchanged = true;
                 }
             }
+            // The comment box shows the selected student's cleared text, or save_nae would write the old text back.
+            if (checkBox_susul.Checked && listView1.SelectedItems.Count > 0)
+                textBox_susul.Text = listView1.SelectedItems[0].SubItems[3].Text;
             // After clearing, the cumulative-record buttons are repainted to match the selected
             // student's column 4.
             if (checkBox_nu.Checked)
@@ -816,10 +819,10 @@ namespace dravalio.schoolmaster.suh_result
             {
                 string[] starr = get_ayear_selectsubj_prim();
 
-                sff2 = new ex_suhForm();
+                sff2 = new edjindo2_form.ex_suhForm();
                 sff2.Ee_subjtable = starr[0];
                 sff2.Ee_prim = starr[1];
-                sff2.FormSendEvent2 += new ex_suhForm.FormSendDataHandler(DieaseUpdateEventMethod2);
+                sff2.FormSendEvent2 += new edjindo2_form.ex_suhForm.FormSendDataHandler(DieaseUpdateEventMethod2);
                 sff2.Show();
             }
         }

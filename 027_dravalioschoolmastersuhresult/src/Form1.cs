@@ -184,7 +184,8 @@ namespace dravalio.schoolmaster.suh_result
 
             set_tooltip();
             load_regi();
-            set_image();
+            // A missing image leaves the menus without one (it must not stop the window).
+            try { set_image(); } catch { }
             set_jundamform();//전담함수
             set_arr();
             load_ini();
@@ -192,8 +193,13 @@ namespace dravalio.schoolmaster.suh_result
             load_suh();
 
 
-            sp = new SoundPlayer();
-            sp.SoundLocation = "soun\\dikkak";
+            // Mono plays on worker threads, where a missing sound file ends or stalls the program: no file, no player
+            // (sp.Play() is always called inside try).
+            if (File.Exists(".\\soun\\dikkak"))
+            {
+                sp = new SoundPlayer();
+                sp.SoundLocation = "soun\\dikkak";
+            }
         }
         private void set_tooltip()
         {

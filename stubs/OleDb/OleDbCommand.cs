@@ -18,7 +18,19 @@ namespace System.Data.OleDb
 
         public OleDbDataReader ExecuteReader() { return Run(c => new OleDbDataReader(c)); }
 
-        public int ExecuteNonQuery() { return Run(c => { using (c) return c.ExecuteNonQuery(); }); }
+        // SELECT … INTO answers the rows it copied, as Jet does.
+        public int ExecuteNonQuery()
+        {
+            return Run(c =>
+            {
+                using (c)
+                {
+                    int n = c.ExecuteNonQuery();
+                    Match m = Regex.Match(c.CommandText, @"^\s*create table (\S+) as select", I);
+                    return m.Success ? Convert.ToInt32(new SqliteCommand("select count(*) from " + m.Groups[1].Value, c.Connection).ExecuteScalar()) : n;
+                }
+            });
+        }
 
         public object ExecuteScalar() { return Run(c => { using (c) return OleDbDataReader.Jet(c.ExecuteScalar()); }); }
 
@@ -51,7 +63,7 @@ namespace System.Data.OleDb
         }
 
         // Outside string literals only: `t IN 'file.mdb'` -> alias.t on the attached file, names starting with a
-        // digit (5국_2, 3cc) bracketed, Jet DDL types memo/counter, `SELECT … INTO t FROM` -> CREATE TABLE t AS SELECT,
+        // digit (5국_2, 3cc) or all digits after FROM/INTO/UPDATE/TABLE/JOIN (32) bracketed, Jet DDL types memo/counter, `SELECT … INTO t FROM` -> CREATE TABLE t AS SELECT,
         // and `INSERT INTO t SELECT a, b FROM` given its column list (Jet matches the columns by name).
         string Translate(SqliteConnection db, List<string> attached)
         {
@@ -60,6 +72,7 @@ namespace System.Data.OleDb
             for (int i = 0; i < parts.Length; i += 2)
             {
                 string p = Regex.Replace(parts[i], @"(?<![\w\[.])\d+[^\W\d]\w*", "[$0]");
+                p = Regex.Replace(p, @"\b(from|into|update|table|join)(\s+)(\d+)\b", "$1$2[$3]", I);
                 if (ddl) p = Regex.Replace(Regex.Replace(p, @"\bmemo\b", "text", I), @"\bcounter\b", "integer", I);
                 Match m = Regex.Match(p, @"(\S+)\s+in\s*$", I);
                 if (m.Success && i + 1 < parts.Length)
