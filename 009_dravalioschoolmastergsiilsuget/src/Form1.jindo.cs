@@ -130,14 +130,14 @@ namespace dravalio.schoolmaster.g_siilsu_get
         }
 
         /// <summary>
-        /// Results of one subject: one row a student, "numberもnameもresult…"; suh_list the items "【area】unitレcontent".
+        /// Results of one subject: one row a student, "numberもnameもresult…"; suh_list the items "areaもunitもcontent", as 022's sheet splits them.
         /// A result is the student's column r{prim} of the subject's table in bname.mdb.
         /// </summary>
         public List<string> suh_result_subj(string subj, string hakgi, out List<string> suh_list, OleDbConnection Conn_suhs, OleDbConnection Conn_ban)
         {
             string[] t = suh_tables(subj);
             List<string[]> it = rdt(Conn_suhs, "Select prim, sdan, anae, ayung From " + t[0] + " Where ahak = ? order by sgno, sdan", hakgi);
-            suh_list = it.Select(x => "【" + x[3] + "】" + x[1] + "レ" + x[2]).ToList();
+            suh_list = it.Select(x => x[3] + "も" + x[1] + "も" + x[2]).ToList();
             return rows_by_name(Conn_ban, t[1], it.Select(x => "r" + x[0])).Select(d => val(d, "bno") + "も" + val(d, "bname") + string.Concat(it.Select(x => "も" + val(d, "r" + x[0])))).ToList();
         }
 
