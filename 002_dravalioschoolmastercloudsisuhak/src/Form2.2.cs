@@ -494,7 +494,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 			zipFiles.Clear();
 			string jname2 = "1학기-0-창체";
 			new dravalio.schoolmaster.yeartime_cloudform_changche.form_webserver().set_jindo_apply(jname2, "sj1.mdb");
-			string path = "webup\\" + jname2;
+			string path = Path.Combine("webup", jname2);
 			// Zips to a "#" name and then swaps it in, so the uploaded file keeps the plain term
 			// name.
 			kju_zip.zip_files(path, path + "#");
@@ -508,7 +508,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 			zipFiles.Clear();
 			string jname = "2학기-0-창체";
 			new dravalio.schoolmaster.yeartime_cloudform_changche.form_webserver().set_jindo_apply(jname, "sj2.mdb");
-			string path2 = "webup\\" + jname;
+			string path2 = Path.Combine("webup", jname);
 			kju_zip.zip_files(path2, path2 + "#");
 			File.Delete(path2);
 			File.Move(path2 + "#", path2);

@@ -514,7 +514,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form {
 				list.Sort();
 				int num2 = files.Length - num + 1;
 				for (int j = 0; j < num2; j++) {
-					File.Delete(userdir + "\\" + list[j]);
+					File.Delete(Path.Combine(userdir, list[j]));
 				}
 			}
 			System.DateTime now = System.DateTime.Now;
@@ -619,7 +619,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form {
 				System.DateTime now = System.DateTime.Now;
 				string text3 = now.Year.ToString() + "_" + two_out(now.Month) + "_" + two_out(now.Day) + "_" + two_out(now.Hour) + "_" + two_out(now.Minute) + "_" + two_out(now.Second) + "_" + text + text2;
 				string text4 = inicls.IniControl.getIni(".\\usd.ini", "login", "user");
-				string text5 = "backup_db2\\" + text4;
+				string text5 = Path.Combine("backup_db2", text4);
 				if (!Directory.Exists(text5)) {
 					Directory.CreateDirectory(text5);
 				}

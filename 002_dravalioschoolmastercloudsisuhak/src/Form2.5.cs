@@ -35,7 +35,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
 
             user = d_user;
 
-            string userdir = @"backup_db2" + @"\" + d_user;
+            string userdir = Path.Combine("backup_db2", d_user);
             if (!Directory.Exists(userdir)) { Directory.CreateDirectory(userdir); }
 
             DateTime last_time = new DateTime(1960, 1, 1);
@@ -252,7 +252,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
         {
             //backup_db 폴더 작성
             string userdirr = user_dir;
-            string userdir = @"backup_db" + @"\" + userdirr;
+            string userdir = Path.Combine("backup_db", userdirr);
             if (!Directory.Exists(userdir)) { Directory.CreateDirectory(userdir); }
 
             DateTime dt = DateTime.Now; 
@@ -320,7 +320,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                 int delbase = xx.Length - maxnum + 1;
                 for (int i = 0; i < delbase; i++)
                 {
-                    File.Delete(userdir + @"\" + fn30asmbd[i]);
+                    File.Delete(Path.Combine(userdir, fn30asmbd[i]));
                 }
             }
 
@@ -441,7 +441,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
         {
             userdirr = ie.getIni(@".\usd.ini", "login", "user");
 
-            userdir = "backup_db" + @"\" + userdirr;
+            userdir = Path.Combine("backup_db", userdirr);
 
             if (!Directory.Exists(userdir)) { Directory.CreateDirectory(userdir); }
         }
@@ -497,7 +497,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             DialogResult dr = ff.ShowDialog();
             if (dr == DialogResult.Yes)
             {
-                File.Delete(userdir + @"\" + listView3.SelectedItems[0].Text);
+                File.Delete(Path.Combine(userdir, listView3.SelectedItems[0].Text));
 
                 load_backdb();
             }
@@ -538,12 +538,12 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             //*********************** 여기서 기존에 있는 자료 지운다.**************************************************
             //**** 이전 백업폴더는 폴더자체를 지운다.
 
-            string old_plan = @".\bin";
+            string old_plan = "bin";
             // .\bin is emptied by deleting and recreating it, so files from an earlier restore
             // cannot mix with this archive.
             if (Directory.Exists(old_plan)) { Directory.Delete(old_plan, true); }
 
-            Directory.CreateDirectory(@".\bin");
+            Directory.CreateDirectory("bin");
 
             //******************************************
 
@@ -642,7 +642,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             DialogResult dr = ff.ShowDialog();
             if (dr == DialogResult.Yes)
             {
-                File.Delete(userdir + @"\" + listView2.SelectedItems[0].Text);
+                File.Delete(Path.Combine(userdir, listView2.SelectedItems[0].Text));
 
                 load_backdb_auto();
             }
@@ -719,7 +719,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
 
             if (ayear == "0") { return false; }
             
-            if (gg == "") { gg = @"gg" + @"\" + ie.getIni(@".\usd.ini", "login", "jiyuk") + "_" + ie.getIni(@".\usd.ini", "login", "ahak"); }
+            if (gg == "") { gg = Path.Combine("gg", ie.getIni(@".\usd.ini", "login", "jiyuk") + "_" + ie.getIni(@".\usd.ini", "login", "ahak")); }
 
             if (!Directory.Exists(@"gg"))
             {
@@ -765,8 +765,8 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             ok = kfm.down_one_file_fromweb(g_server, @".\webdown\", ufdir, "gg", true, "0");
             if (!ok) { return false; }
 
-            string fxf = "webdown" + @"\" + @"sm_md.mdb";
-            string fxffxf = gg + @"\" + @"sm_md.mdb";
+            string fxf = Path.Combine("webdown", "sm_md.mdb");
+            string fxffxf = Path.Combine(gg, "sm_md.mdb");
 
             if (File.Exists(fxf))
             {
@@ -808,7 +808,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
         /// </summary>
         public bool download_gg()
         {
-            if (gg == "") { gg = @"gg" + @"\" + ie.getIni(@".\usd.ini", "login", "jiyuk") + "_" + ie.getIni(@".\usd.ini", "login", "ahak"); }
+            if (gg == "") { gg = Path.Combine("gg", ie.getIni(@".\usd.ini", "login", "jiyuk") + "_" + ie.getIni(@".\usd.ini", "login", "ahak")); }
 
             if (!Directory.Exists(@"gg"))
             {
@@ -825,7 +825,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                 Directory.CreateDirectory(@"bin");
             }
 
-            string fxffxf = gg + @"\" + @"sm_md.mdb";
+            string fxffxf = Path.Combine(gg, "sm_md.mdb");
 
             
             if (ayear == "") { ayear = ie.getIni(@".\usd.ini", "login", "ayear"); }
@@ -900,7 +900,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                 return false; 
             }
 
-            string fxf = "webdown" + @"\" + @"sm_md.mdb";
+            string fxf = Path.Combine("webdown", "sm_md.mdb");
 
             if (File.Exists(fxf))
             {
@@ -943,7 +943,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                 return;
             }
 
-            if (gg == "") { gg = @"gg" + @"\" + ie.getIni(@".\usd.ini", "login", "jiyuk") + "_" + ie.getIni(@".\usd.ini", "login", "ahak"); }
+            if (gg == "") { gg = Path.Combine("gg", ie.getIni(@".\usd.ini", "login", "jiyuk") + "_" + ie.getIni(@".\usd.ini", "login", "ahak")); }
 
             if (!Directory.Exists(@"gg"))
             {
@@ -960,7 +960,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                 Directory.CreateDirectory(@"bin");
             }
 
-            if (!File.Exists(gg + @"\" + @"sm_md.mdb"))
+            if (!File.Exists(Path.Combine(gg, "sm_md.mdb")))
             {
                 File.Copy(@"sm_md.mdb", @"bin\sm_md.mdb", true);
                 return;

@@ -220,7 +220,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             this.username = IniControl.getIni(@".\usd.ini", "login", "aname");
             this.ban = IniControl.getIni(@".\usd.ini", "login", "aban");
             string str = IniControl.getIni(@".\usd.ini", "login", "jiyuk");
-            this.gg = @"gg\" + str + "_" + IniControl.getIni(@".\usd.ini", "login", "ahak");
+            this.gg = Path.Combine("gg", str + "_" + IniControl.getIni(@".\usd.ini", "login", "ahak"));
             this.set_image();
             this.set_checkboxarr();
             this.set_adminastrate();
