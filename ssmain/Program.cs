@@ -36,7 +36,7 @@ namespace ssmain
                 case "edjindo2_form2":
                     return new dravalio.schoolmaster.edjindo2_form2.edjindo();
                 case "cloud_sisuhak_form":
-                    return new dravalio.schoolmaster.cloud_sisuhak_form.Form2();
+                    return new dravalio.schoolmaster.cloud_sisuhak_form.Form2("0");
                 case "school_schedule":
                     var start = new dravalio.schoolmaster.school_schedule.Form_ss_start();
                     start.ShowDialog();
