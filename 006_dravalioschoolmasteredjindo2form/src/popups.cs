@@ -1,4 +1,4 @@
-// The dialogs of the shared 창체 table settings that the first commit lacks, in a plain layout: rows of label and control, then 확인/취소.
+// The dialogs of the shared 창체 table settings that the first commit lacks, on 004's plain dialog base (rows of label and control, then 확인/취소).
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
@@ -8,40 +8,7 @@ using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.edjindo2_form3
 {
-    public class pop_plain : Form
-    {
-        int y = 10;
-        protected pop_plain(string title)
-        {
-            Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-        }
-        protected T add<T>(string label, T c) where T : Control
-        {
-            Controls.Add(new Label { Text = label, AutoSize = true, Location = new Point(10, y + 4) });
-            c.Location = new Point(90, y);
-            c.Width = 320;
-            Controls.Add(c);
-            y += c.Height + 6;
-            ClientSize = new Size(420, y + 40);
-            return c;
-        }
-        /// <summary>확인 (runs ok, which may refuse by returning false) and 취소, under the rows.</summary>
-        protected void buttons(Func<bool> ok)
-        {
-            Button b1 = new Button { Text = "확 인", Location = new Point(250, y + 6) };
-            Button b2 = new Button { Text = "취 소", Location = new Point(335, y + 6), DialogResult = DialogResult.Cancel };
-            b1.Click += (s, e) => { if (ok == null || ok()) DialogResult = DialogResult.OK; };
-            Controls.Add(b1);
-            Controls.Add(b2);
-            CancelButton = b2;
-        }
-    }
-
-    /// <summary>Edits the row Sno2 of the table youngyuk in changche_h.mdb, or adds one at its end when Sno2 is empty.</summary>
-    public class pop_edit_nae_chang : pop_plain
+    public class pop_edit_nae_chang : edjindo2_form.pop_plain
     {
         ComboBox cdan, cnae, chal;
         TextBox tpage1, tpage2, tjun, tbigo, tjujae, tsch;
@@ -113,7 +80,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
     }
 
     /// <summary>The value that 내용 채우기 writes into the selected cells (확인 answers Yes).</summary>
-    public class popup_contex_chaugi : pop_plain
+    public class popup_contex_chaugi : edjindo2_form.pop_plain
     {
         TextBox t;
         public string Jpoint { get { return t.Text; } }
@@ -125,7 +92,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
     }
 
     /// <summary>The help shown when the help page cannot be opened.</summary>
-    public class pop_help_Form1 : pop_plain
+    public class pop_help_Form1 : edjindo2_form.pop_plain
     {
         public pop_help_Form1() : base("도움말")
         {
