@@ -759,9 +759,8 @@ namespace sisucom
                 }
             }
 
-            // The last subject column is overwritten with the combined semester-1 count of all
-            // activity codes (창, 자, 동, 봉, 진). The total adds that count to v, which already holds
-            // what the loop counted for that column.
+            // The last subject column (창체) becomes the count of all activity codes (창, 자, 동, 봉, 진).
+            v -= z1[subjnum - 1];
             z1[subjnum - 1] = m_fail11;
             // Slot subjnum holds the total. At this point it covers subjects and activities; the
             // A/B counts are added below.
@@ -786,6 +785,7 @@ namespace sisucom
                 }
             }
 
+            v -= z4[subjnum - 1];
             z4[subjnum - 1] = m_nothing11;
             z4[subjnum] = v + z4[(subjnum - 1)];
 
