@@ -277,21 +277,33 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void UndoAndRedoStepThroughTheChanges()
+        public void UndoAndRedoStepThroughTheChangesEventsToo()
         {
             TestData.NewFolder();
             using (Form f = Open())
             {
                 Change(f, 0, "국");
-                Change(f, 0, "수");
+                Answer(() => Click(f, "button_addhangsa_Click"), m =>
+                {
+                    var boxes = m.Controls.OfType<TextBox>().ToArray();
+                    boxes[0].Text = "3.3"; boxes[1].Text = "현장학습"; boxes[2].Text = "1";
+                    m.Controls.OfType<ComboBox>().First().Text = "체";
+                    return DialogResult.OK;
+                });
+                var list = (ListView)Get(f, "listView2");
                 Call(f, "pictureBox_undo_MouseUp", null, null);
-                Assert.Equal("국", Subj(1));
+                Assert.Equal("1", Kind(11));
+                Assert.Empty(list.Items);
+                Assert.Equal(0, Convert.ToInt32(Db("sm_md.mdb", "select count(*) from huhangsa")));
                 Assert.Equal("국", Cells(f)[0].Label_text);
                 Call(f, "pictureBox_undo_MouseUp", null, null);
                 Assert.Equal("", Subj(1));
                 Assert.Equal(0, Hours1(f)[0]);
                 Call(f, "pictureBox_redo_MouseUp", null, null);
+                Call(f, "pictureBox_redo_MouseUp", null, null);
                 Assert.Equal("국", Subj(1));
+                Assert.Equal("체4", Subj(11) + Kind(11));
+                Assert.Single(list.Items);
                 Assert.Equal(1, Hours1(f)[0]);
             }
         }

@@ -1,4 +1,4 @@
-// The annual timetable editor's constructor, handlers and helpers: the year's slots (year_table.mdb, 60 a week) shown eight weeks at a time, the grade's events, closures and shortened days (sm_md.mdb), undo/redo over copies of year_table.mdb.
+// The annual timetable editor's constructor, handlers and helpers: the year's slots (year_table.mdb, 60 a week) shown eight weeks at a time, the grade's events, closures and shortened days (sm_md.mdb), undo/redo over copies of year_table.mdb and sm_md.mdb.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -103,9 +103,9 @@ namespace year_main
             if (today != null) whatbutton = (Convert.ToInt32(today) - 1) / 480 + 1;
             Conn.Close();
             Directory.CreateDirectory("temp");
+            load_hangsaily();
             backup_db_undoredo(true);
             saved_pos = undo_pos;
-            load_hangsaily();
         }
 
         private void Form1_Shown(object sender, EventArgs e)
@@ -126,7 +126,7 @@ namespace year_main
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
-            foreach (string f in undo_files) try { File.Delete(f); } catch (IOException) { }
+            foreach (string f in undo_files) try { File.Delete(f); File.Delete(f + ".sm"); } catch (IOException) { }
         }
 
         /// <summary>Day kinds for the slots that are not lessons: 8 weekend or vacation, 7 school day, 6 other day off, 3 closure, 2 whole-day event.</summary>
@@ -682,17 +682,19 @@ namespace year_main
             return File.Exists(a) && File.Exists(b) && File.ReadAllBytes(a).SequenceEqual(File.ReadAllBytes(b));
         }
 
-        /// <summary>Keeps a copy of year_table.mdb as it is now (unless unchanged); the copies after the one in force are dropped.</summary>
+        /// <summary>Keeps a copy of year_table.mdb (and of sm_md.mdb, whose events it holds) as it is now (unless unchanged); the copies after the one in force are dropped.</summary>
         private void backup_db_undoredo(bool drop_redo)
         {
-            if (undo_pos >= 0 && same_file("year_table.mdb", undo_files[undo_pos])) return;
+            if (undo_pos >= 0 && same_file("year_table.mdb", undo_files[undo_pos]) && same_file("sm_md.mdb", undo_files[undo_pos] + ".sm")) return;
             while (drop_redo && undo_files.Count > undo_pos + 1)
             {
                 File.Delete(undo_files[undo_pos + 1]);
+                File.Delete(undo_files[undo_pos + 1] + ".sm");
                 undo_files.RemoveAt(undo_pos + 1);
             }
             string f = Path.Combine("temp", "year_table_undo" + Guid.NewGuid().ToString("N") + ".mdb");
             File.Copy("year_table.mdb", f);
+            File.Copy("sm_md.mdb", f + ".sm");
             undo_files.Add(f);
             undo_pos = undo_files.Count - 1;
         }
@@ -700,6 +702,7 @@ namespace year_main
         void restore(string f)
         {
             File.Copy(f, "year_table.mdb", true);
+            File.Copy(f + ".sm", "sm_md.mdb", true);
         }
 
         void undo_redo_to(int pos)
@@ -710,6 +713,7 @@ namespace year_main
             button12.Enabled = time_changed;
             sisu1.loadsisu(); sisu1.load_gijun();
             reload_whatbutton();
+            load_hangsaily();
         }
 
         private void do_undo() { if (undo_pos > 0) undo_redo_to(undo_pos - 1); }
