@@ -175,6 +175,10 @@ namespace ssmain.Tests
                 Assert.Equal("7", Kind(15));
                 Assert.Equal("7", Kind(16));
                 Assert.Equal(4, Hours1(f)[0]);
+                var list = (ListView)Get(f, "listView3");
+                list.Items[0].Selected = true;
+                Click(f, "ListView3_Click");
+                Assert.Equal(new[] { 11, 12, 13, 14 }, Cells(f).Where(c => c.Selected).Select(c => c.Ano));
             }
         }
 
