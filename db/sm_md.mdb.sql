@@ -12,7 +12,7 @@ create table bokgi (bno number, bmd text, bnae text, bogicol text);
 create table yuiltime (ayear text, hakgi text, y1 text, y2 text, y3 text, y4 text, y5 text, y6 text);
 create table ypone (pm text, pw number, pd text);
 create table yptwo (pm text, pw number, pd text);
-create table hangsasun (sunmd text, sunchasi text);
+create table hangsasun (sunmd text, sunchasi text, y1 text, y2 text, y3 text, y4 text, y5 text, y6 text);
 create table time_table (a0 text, a1 text, a2 text, a3 text, a4 text, a5 text, a6 text, a7 text, a8 text, a9 text, b0 text, b1 text, b2 text, b3 text, b4 text, b5 text, b6 text, b7 text, b8 text, b9 text, c0 text, c1 text, c2 text, c3 text, c4 text, c5 text, c6 text, c7 text, c8 text, c9 text, d0 text, d1 text, d2 text, d3 text, d4 text, d5 text, d6 text, d7 text, d8 text, d9 text, e0 text, e1 text, e2 text, e3 text, e4 text, e5 text, e6 text, e7 text, e8 text, e9 text, f0 text, f1 text, f2 text, f3 text, f4 text, f5 text, f6 text, f7 text, f8 text, f9 text, u1 text, st2 text, stw text);
 insert into basesmmd (baseno, abase, basemd, abasename) values (2, '1', '3.2', '시업식');
 insert into basesmmd (baseno, abase, basemd, abasename) values (2, '8', '3.2', '입학식');

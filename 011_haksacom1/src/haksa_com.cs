@@ -24,6 +24,7 @@ namespace haksa_com1
             Font = new Font("굴림", 8f);
             BorderStyle = BorderStyle.FixedSingle;
             menu.Items.Add("행사 추가", null, (s, e) => add_hangsa());
+            menu.Items.Add("재량휴업일 지정", null, (s, e) => add_huupil());
             MouseUp += (s, e) => { if (month_day != "") menu.Show(this, e.Location); };
         }
 
@@ -48,6 +49,31 @@ namespace haksa_com1
             string d = month_day.Contains('.') ? month_day.Split('.')[1] : "";
             TextRenderer.DrawText(e.Graphics, d, Font, ClientRectangle, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             if (naeyoung != "") e.Graphics.FillRectangle(Brushes.Red, Width - 6, 1, 3, 3);
+        }
+
+        /// <summary>Makes the day a discretionary closure day (huhangsa huha 3, all grades) and reports code "10".</summary>
+        void add_huupil()
+        {
+            using (OleDbConnection c = new OleDbConnection(pop_hangsa.ConStr))
+            {
+                c.Open();
+                OleDbCommand cm = new OleDbCommand("Select mdno, atweek, ay From sm_md_haksa Where amd = ?", c);
+                cm.Parameters.AddWithValue("?", month_day);
+                OleDbDataReader r = cm.ExecuteReader();
+                if (!r.Read()) { r.Close(); return; }
+                object[] v = { r[0], r[1].ToString(), month_day, "재량휴업일", "3", "1,2,3,4,5,6", "1", "1", "1", "1", "1", "1", r[2].ToString() };
+                r.Close();
+                cm = new OleDbCommand("insert into huhangsa (huno, huweek, shmd, nayoung, huha, huyear, y1, y2, y3, y4, y5, y6, yuil) values (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", c);
+                foreach (object o in v) cm.Parameters.AddWithValue("?", o);
+                cm.ExecuteNonQuery();
+                pop_hangsa.set_day(c, month_day);
+                cm = new OleDbCommand("update sm_md_haksa set bcolor = '3', toolnaeyoung = (Select toolnaeyoung From sm_md Where amd = ?) Where amd = ?", c);
+                cm.Parameters.AddWithValue("?", month_day); cm.Parameters.AddWithValue("?", month_day);
+                cm.ExecuteNonQuery();
+                Ilsu = 3;
+                Naeyoung = new OleDbCommand("Select toolnaeyoung From sm_md Where mdno = " + v[0], c).ExecuteScalar().ToString();
+                if (dayclick != null) dayclick("10", ilsu, month_day, int.Parse(v[0].ToString()));
+            }
         }
 
         void add_hangsa()

@@ -1,0 +1,279 @@
+extern alias program;
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using program::System.Data.OleDb;
+using Xunit;
+
+namespace ssmain.Tests
+{
+    // 023: the event planner (행사 편성) that the main window opens, and its day cell (011's haksa_com).
+    public class SmMainTests
+    {
+        const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        internal static object Scalar(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var cmd = new OleDbCommand(sql, con);
+                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        internal static void Exec(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var cmd = new OleDbCommand(sql, con);
+                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        internal static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, F).GetValue(o); }
+        internal static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(F).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+
+        /// <summary>Answers the modal dialogs that open while it lives: act handles one (true) or it is closed with OK (a confirm with its first button, Yes).</summary>
+        internal sealed class Dialogs : IDisposable
+        {
+            readonly Timer t = new Timer { Interval = 100 };
+            readonly System.Collections.Generic.HashSet<Form> done = new System.Collections.Generic.HashSet<Form>();
+            public Dialogs(Func<Form, bool> act)
+            {
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !done.Contains(f)).ToArray())
+                        if (act != null && act(f)) done.Add(f);
+                        else
+                        {
+                            var b = f.Controls.OfType<Button>().FirstOrDefault(x => x.DialogResult == DialogResult.Yes);
+                            f.DialogResult = b != null ? DialogResult.Yes : DialogResult.OK;
+                        }
+                };
+                t.Start();
+            }
+            public void Dispose() { t.Stop(); t.Dispose(); }
+        }
+
+        internal static Control Find(Control p, string text) { return p.Controls.Cast<Control>().First(c => c.Text == text); }
+        internal static T Field<T>(Type t, object o, string name) { return (T)t.GetField(name, F).GetValue(o); }
+
+        /// <summary>Fills the event dialog (011's pop_hangsa): name, grades, all-day or first periods; then OK.</summary>
+        internal static bool FillEvent(Form f, string name, int[] grades, bool allday)
+        {
+            var pt = typeof(haksa_com1.pop_hangsa);
+            if (!pt.IsInstanceOfType(f)) return false;
+            Field<TextBox>(pt, f, "tb_nae").Text = name;
+            var ys = Field<CheckBox[]>(pt, f, "years");
+            for (int i = 0; i < 6; i++) ys[i].Checked = grades.Contains(i + 1);
+            Field<CheckBox>(pt, f, "cb_all").Checked = allday;
+            if (!allday) Field<CheckBox[]>(pt, f, "chasis")[0].Checked = true;
+            ((Button)Find(f, "확 인")).PerformClick();
+            return true;
+        }
+
+        internal static haksa_com1.haksa_com Cell(Form f, string md)
+        {
+            return f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<haksa_com1.haksa_com>().First(c => c.Month_day == md);
+        }
+
+        internal static void CellMenu(haksa_com1.haksa_com c, string item)
+        {
+            var m = (ContextMenuStrip)typeof(haksa_com1.haksa_com).GetField("menu", F).GetValue(c);
+            m.Items.Cast<ToolStripItem>().First(i => i.Text == item).PerformClick();
+        }
+
+        static sm_main.Form_haksa WithEvent(string md, string name, int[] grades, bool allday)
+        {
+            var f = Open();
+            using (new Dialogs(d => FillEvent(d, name, grades, allday))) CellMenu(Cell(f, md), "행사 추가");
+            return f;
+        }
+
+        static void Select(sm_main.Form_haksa f, int row)
+        {
+            var v = Get<ListView>(f, "listView2");
+            v.Items[row].Selected = true;
+        }
+
+        static void Click(object f, string item) { Call(f, item, f, EventArgs.Empty); }
+
+        static sm_main.Form_haksa Open()
+        {
+            var f = new sm_main.Form_haksa();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        [Fact]
+        public void ThePlannerOpensWithTheCalendarAndItsClassDayCounts()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Assert.Equal("103", Get<Label>(f, "label_1ilsu3").Text);
+                Assert.Equal("200", Get<Label>(f, "label_tilsu3").Text);
+                Assert.Equal("3.2", Get<Label>(f, "label_si").Text);
+            }
+        }
+
+        [Fact]
+        public void AnEventAddedThroughADayCellIsStoredAndCountedAsAWholeDay()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                Assert.Equal("6", Scalar("sm_md.mdb", "select huha from huhangsa where shmd = '5.6' and nayoung = '운동회' and huyear = '3'"));
+                Assert.Equal("6", Scalar("sm_md.mdb", "select bcolor from sm_md where amd = '5.6'"));
+                Assert.Equal(1, Get<ListView>(f, "listView2").Items.Count);
+                Assert.Equal("1", Get<Label>(f, "u1_3").Text);
+            }
+        }
+
+        [Fact]
+        public void AClosureDaySetThroughADayCellTakesAClassDayOff()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                CellMenu(Cell(f, "5.6"), "재량휴업일 지정");
+                Assert.Equal("3", Scalar("sm_md.mdb", "select huha from huhangsa where shmd = '5.6'"));
+                Assert.Equal("3", Scalar("sm_md.mdb", "select bcolor from sm_md where amd = '5.6'"));
+                Assert.Equal("102", Get<Label>(f, "label_1ilsu3").Text);
+                Assert.Equal("199", Get<Label>(f, "label_tilsu3").Text);
+            }
+        }
+
+        [Fact]
+        public void EditingAnEventRenamesItsRows()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, false))
+            {
+                Select(f, 0);
+                using (new Dialogs(d => FillEvent(d, "체육대회", new[] { 3 }, false))) Click(f, "수정ToolStripMenuItem_Click");
+                Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                Assert.Equal("5.6", Scalar("sm_md.mdb", "select shmd from huhangsa where nayoung = '체육대회'"));
+            }
+        }
+
+        [Fact]
+        public void DeletingAnEventRemovesItAndItsCount()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                Select(f, 0);
+                using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where huha in ('4', '6')")));
+                Assert.Equal("1", Scalar("sm_md.mdb", "select bcolor from sm_md where amd = '5.6'"));
+                Assert.Equal("0", Get<Label>(f, "u1_3").Text);
+            }
+        }
+
+        [Fact]
+        public void AnEventCopiedToAnotherDayIsStoredThere()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, false))
+            {
+                Select(f, 0);
+                using (new Dialogs(d =>
+                {
+                    if (!(d is sm_main.pop_daycalender)) return false;
+                    var list = d.Controls.OfType<CheckedListBox>().First();
+                    list.SetItemChecked(list.Items.Cast<string>().ToList().FindIndex(x => x.StartsWith("5.7 ")), true);
+                    ((Button)Find(d, "확 인")).PerformClick();
+                    return true;
+                })) Click(f, "다른날로복사하기ToolStripMenuItem_Click");
+                Assert.Equal("운동회", Scalar("sm_md.mdb", "select nayoung from huhangsa where shmd = '5.7'"));
+                Assert.Equal(2, Get<ListView>(f, "listView2").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void SplittingAGradeOffAnEventMakesItsOwnRow()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3, 4 }, false))
+            {
+                Select(f, 0);
+                var item = Get<ToolStripMenuItem>(f, "학년행사분리하기ToolStripMenuItem3");
+                Call(f, "학년행사분리하기ToolStripMenuItem_Click", item, EventArgs.Empty);
+                Assert.Equal("3", Scalar("sm_md.mdb", "select huyear from huhangsa where nayoung = '운동회' and huyear <> '4'"));
+                Assert.Equal(2L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+            }
+        }
+
+        [Fact]
+        public void AShortenedDayIsAddedAndDeletedForItsGrade()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                using (new Dialogs(d =>
+                {
+                    if (!(d is sm_main.pop_danchuk)) return false;
+                    Field<TextBox>(typeof(sm_main.pop_danchuk), d, "tb_md").Text = "5.7";
+                    d.BeginInvoke(new Action(() => { ((Button)Find(d, "추 가")).PerformClick(); d.DialogResult = DialogResult.Cancel; }));
+                    return true;
+                })) Click(f, "button2_Click");
+                Assert.Equal("3", Scalar("sm_md.mdb", "select y0 from dan where md = '5.7'"));
+                var v = Get<ListView>(f, "listView1");
+                Assert.Equal(1, v.Items.Count);
+                v.Items[0].Selected = true;
+                using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem1_Click");
+                Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from dan")));
+            }
+        }
+
+        [Fact]
+        public void DeletingAllEventsEmptiesTheEventTables()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                using (new Dialogs(null)) Click(f, "button1_Click");
+                Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where huha in ('4', '6')")));
+                Assert.Equal("1", Scalar("sm_md.mdb", "select bcolor from sm_md where amd = '5.6'"));
+                Assert.Equal(0, Get<ListView>(f, "listView2").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void SavingCopiesTheCalendarToTheUsersFolder()
+        {
+            string dir = TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                using (new Dialogs(null)) Click(f, "button4_Click");
+                Assert.Equal(1L, Convert.ToInt64(Scalar(System.IO.Path.Combine("demo_1", "sm_md.mdb"), "select count(*) from huhangsa where nayoung = '운동회'")));
+            }
+        }
+
+        [Fact]
+        public void UndoTakesBackTheLastChangeAndRedoMakesItAgain()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                var up = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+                Call(f, "pictureBox29_MouseUp", f, up);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                Assert.Equal(0, Get<ListView>(f, "listView2").Items.Count);
+                Call(f, "pictureBox30_MouseUp", f, up);
+                Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+            }
+        }
+    }
+}
