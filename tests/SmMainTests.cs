@@ -275,5 +275,43 @@ namespace ssmain.Tests
                 Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
             }
         }
+
+        [Fact]
+        public void WeekdayBaseHoursAreStoredAndTheHourBalanceFollows()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                string before = Get<Label>(f, "label_sc13").Text;
+                using (new Dialogs(d =>
+                {
+                    if (!(d is dravalio.schoolmaster.sisucan_form.Form1)) return false;
+                    var g = d.Controls.OfType<DataGridView>().First();
+                    for (int i = 0; i < 5; i++) g.Rows[0].Cells[i].Value = "6";
+                    ((Button)Find(d, "저 장")).PerformClick();
+                    return true;
+                })) Click(f, "button3_Click");
+                Assert.Equal("6", Scalar("sm_md.mdb", "select y1 from yuiltime where ayear = '3' and hakgi = '1'"));
+                Assert.NotEqual(before, Get<Label>(f, "label_sc13").Text);
+            }
+        }
+
+        [Fact]
+        public void AClassGetsItsOwnDateForAGradeEvent()
+        {
+            TestData.NewFolder();
+            using (var f = WithEvent("5.6", "현장학습", new[] { 3 }, false))
+            {
+                using (new Dialogs(d =>
+                {
+                    if (!(d is dravalio.schoolmaster.ban_hangsa.Form1)) return false;
+                    d.Controls.OfType<ListBox>().First().SelectedIndex = 0;
+                    d.Controls.OfType<TextBox>().First().Text = "5.8";
+                    ((Button)Find(d, "반 날짜 저장")).PerformClick();
+                    return true;
+                })) Click(f, "button_banh_Click");
+                Assert.Equal("1_5.8_0", Scalar("sm_md.mdb", "select ban from banh where hname = '현장학습'"));
+            }
+        }
     }
 }

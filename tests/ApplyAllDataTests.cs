@@ -1,0 +1,153 @@
+extern alias program;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using program::System.Data.OleDb;
+using Xunit;
+using static ssmain.Tests.SmMainTests;
+
+namespace ssmain.Tests
+{
+    // 001: the apply modes that re-apply the calendar and events to the progress tables (sj1/sj2.mdb).
+    public class ApplyAllDataTests
+    {
+        // Grade 3: 국 on Monday period 1 of both semesters, 창 on Tuesday period 1; 40 국 lessons and 10 창 lessons planned in semester 1.
+        internal static void Seed()
+        {
+            Exec("year_table.mdb", "update time_table set a0 = '국', b0 = '창'");
+            for (int i = 1; i <= 40; i++)
+                Exec("sj1.mdb", "insert into 국 (sno, sdan, ssub, sgno, sp1, sp_t) values (?, '1', ?, '', '', '')", i, "국어 " + i);
+            for (int i = 1; i <= 10; i++)
+                Exec("sj1.mdb", "insert into 창 (sno, sdan, ssub, sgno, sgs, sp1, sp_t) values (?, '1', ?, '', '자율활동', '', '')", i, "창체 " + i);
+        }
+
+        internal static List<string> Slots(string db, string table)
+        {
+            var l = new List<string>();
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var r = new OleDbCommand("select sgno from " + table + " order by sno", con).ExecuteReader();
+                while (r.Read()) l.Add(r[0].ToString());
+            }
+            return l;
+        }
+
+        internal static void Run(int mode)
+        {
+            using (var f = new dravalio.schoolmaster.apply_alldata.Form1(mode)) f.ShowDialog();
+        }
+
+        [Fact]
+        public void Mode502PutsTheLessonsOnTheCalendarsSlots()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            Assert.Equal("1", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.2' and achasi = '0'"));
+            Assert.Equal("국", Scalar("year_table.mdb", "select asubj from year_table where adate = '3.2' and achasi = '0'"));
+            var s = Slots("sj1.mdb", "국");
+            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.2' and achasi = '0'").ToString(), s[0]);
+            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.9' and achasi = '0'").ToString(), s[1]);
+        }
+
+        static string Slot(string md) { return Scalar("year_table.mdb", "select anow from year_table where adate = ? and achasi = '0'", md).ToString(); }
+
+        [Fact]
+        public void Mode503MovesTheLessonsOffAnEventsPeriods()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            Exec("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, husubj, huchasi, huyear, y1, y2, y3, y4, y5, y6) values (9, '3.9', '진단평가', '4', '', '0', '3', '0', '0', '1', '0', '0', '0')");
+            Run(503);
+            Assert.Equal("4", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal(Slot("3.16"), Slots("sj1.mdb", "국")[1]);
+        }
+
+        [Fact]
+        public void Mode504MovesTheLessonsOffAShortenedDaysDroppedPeriods()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            Exec("sm_md.mdb", "insert into dan (mdno, md, mdlong, chasi, y0, y1, y2, y3, y4, y5, y6) values (9, '3.9', '3월 9일 월요일', '1,2,3', '3', '0', '0', '1', '0', '0', '0')");
+            Run(504);
+            Assert.Equal("7", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal(Slot("3.16"), Slots("sj1.mdb", "국")[1]);
+        }
+
+        [Fact]
+        public void Mode510ReappliesAClosureDayToAllLessons()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            Exec("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, huyear, y1, y2, y3, y4, y5, y6) values (9, '3.9', '재량휴업일', '3', '1,2,3,4,5,6', '1', '1', '1', '1', '1', '1')");
+            Exec("sm_md.mdb", "update sm_md set bcolor = '3' where amd = '3.9'");
+            Run(510);
+            Assert.Equal("8", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal(Slot("3.16"), Slots("sj1.mdb", "국")[1]);
+            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.17' and achasi = '1'").ToString(), Slots("sj1.mdb", "창")[2]);
+        }
+
+        [Fact]
+        public void Mode508PutsTheProgressRowsOnAMovedLesson()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            Exec("year_table.mdb", "update year_table set asubj = '국' where adate = '3.3' and achasi = '0'");
+            Run(508);
+            Assert.Equal(Slot("3.3"), Slots("sj1.mdb", "국")[1]);
+        }
+
+        [Fact]
+        public void Mode509RebuildsOnlyTheChangcheProgress()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            string before = Slots("sj1.mdb", "국")[1];
+            Exec("year_table.mdb", "update year_table set asubj = '창' where adate = '3.4' and achasi = '0'");
+            Exec("year_table.mdb", "update year_table set asubj = '국' where adate = '3.3' and achasi = '0'");
+            Run(509);
+            Assert.Equal(Slot("3.4"), Slots("sj1.mdb", "창")[1]);
+            Assert.Equal(before, Slots("sj1.mdb", "국")[1]);
+        }
+
+        [Fact]
+        public void Mode103MovesTheSemesterSplitToTheNewStart()
+        {
+            TestData.NewFolder();
+            Exec("sm_md.mdb", "update basesmmd set basemd = '8.31', baseno = 184 where abase = '4'");
+            Run(103);
+            Assert.Equal(Scalar("year_table.mdb", "select yno from casear where amd = '8.31'").ToString(), Scalar("year_table.mdb", "select st2 from time_table where u1 = '2'"));
+            Assert.Equal("184", Scalar("year_table.mdb", "select st2 from time_table where u1 = '1'"));
+        }
+
+        [Fact]
+        public void Mode400RebuildsTheSplitOnlyForTheSubjectTeacher()
+        {
+            TestData.NewFolder();
+            Exec("sm_md.mdb", "update basesmmd set basemd = '8.31', baseno = 184 where abase = '4'");
+            Run(400);
+            Assert.Equal("1", Scalar("year_table.mdb", "select st2 from time_table where u1 = '1'"));
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "ayear", "0");
+            Run(400);
+            Assert.Equal("184", Scalar("year_table.mdb", "select st2 from time_table where u1 = '1'"));
+        }
+
+        [Fact]
+        public void TheLibraryReappliesOneSubjectsProgress()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            Exec("year_table.mdb", "update year_table set asubj = '국' where adate = '3.3' and achasi = '0'");
+            new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
+            Assert.Equal(Slot("3.3"), Slots("sj1.mdb", "국")[1]);
+        }
+    }
+}
