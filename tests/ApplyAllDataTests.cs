@@ -12,10 +12,12 @@ namespace ssmain.Tests
     // 001: the apply modes that re-apply the calendar and events to the progress tables (sj1/sj2.mdb).
     public class ApplyAllDataTests
     {
-        // Grade 3: 국 on Monday period 1 of both semesters, 창 on Tuesday period 1; 40 국 lessons and 10 창 lessons planned in semester 1.
+        // Grade 3: 국 and 수 on Monday periods 1 and 2 of both semesters, 창 on Tuesday period 1; 40 국 lessons and 10 창 lessons planned in semester 1.
         internal static void Seed()
         {
-            Exec("year_table.mdb", "update time_table set a0 = '국', b0 = '창'");
+            // set_conchasi_fix reads these beside the program (Application.StartupPath), the run folder when it runs.
+            foreach (string n in new[] { "orid.ini", "smm.ini" }) System.IO.File.Copy(n, System.IO.Path.Combine(Application.StartupPath, n), true);
+            Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수', b0 = '창'");
             for (int i = 1; i <= 40; i++)
                 Exec("sj1.mdb", "insert into 국 (sno, sdan, ssub, sgno, sp1, sp_t) values (?, '1', ?, '', '', '')", i, "국어 " + i);
             for (int i = 1; i <= 10; i++)
@@ -67,13 +69,14 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void Mode504MovesTheLessonsOffAShortenedDaysDroppedPeriods()
+        public void Mode504TakesTheShortenedDaysFromTheAnnualTimetable()
         {
             TestData.NewFolder();
             Seed();
             Run(502);
-            Exec("sm_md.mdb", "insert into dan (mdno, md, mdlong, chasi, y0, y1, y2, y3, y4, y5, y6) values (9, '3.9', '3월 9일 월요일', '1,2,3', '3', '0', '0', '1', '0', '0', '0')");
+            Exec("year_table.mdb", "update year_table set ailsu = '7' where adate = '3.9' and achasi = '0'");
             Run(504);
+            Assert.Equal("1", Scalar("sm_md.mdb", "select chasi from dan where md = '3.9' and y0 = '3'"));
             Assert.Equal("7", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
             Assert.Equal(Slot("3.16"), Slots("sj1.mdb", "국")[1]);
         }
@@ -89,7 +92,7 @@ namespace ssmain.Tests
             Run(510);
             Assert.Equal("8", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
             Assert.Equal(Slot("3.16"), Slots("sj1.mdb", "국")[1]);
-            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.17' and achasi = '1'").ToString(), Slots("sj1.mdb", "창")[2]);
+            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.17' and achasi = '0'").ToString(), Slots("sj1.mdb", "창")[2]);
         }
 
         [Fact]
@@ -109,11 +112,11 @@ namespace ssmain.Tests
             TestData.NewFolder();
             Seed();
             Run(502);
-            string before = Slots("sj1.mdb", "국")[1];
-            Exec("year_table.mdb", "update year_table set asubj = '창' where adate = '3.4' and achasi = '0'");
-            Exec("year_table.mdb", "update year_table set asubj = '국' where adate = '3.3' and achasi = '0'");
+            string before = Slots("sj1.mdb", "국")[1], gone = Scalar("year_table.mdb", "select anow from year_table where adate = '3.10' and achasi = '0'").ToString();
+            Assert.Contains(gone, Slots("sj1.mdb", "창"));
+            Exec("year_table.mdb", "update year_table set asubj = '' where adate in ('3.10', '3.9') and achasi = '0'");
             Run(509);
-            Assert.Equal(Slot("3.4"), Slots("sj1.mdb", "창")[1]);
+            Assert.DoesNotContain(gone, Slots("sj1.mdb", "창"));
             Assert.Equal(before, Slots("sj1.mdb", "국")[1]);
         }
 

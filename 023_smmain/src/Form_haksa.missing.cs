@@ -51,6 +51,7 @@ namespace sm_main
         public string conv_hangsubj_long(string subj)
         {
             string[] l = { "국어", "도덕", "사회", "수학", "과학", "실과", "체육", "음악", "미술", "영어", "자율(창체)", "동아리(창체)", "봉사(창체)", "진로(창체)", "안전(창체)", "바른생활", "슬기로운생활", "즐거운생활" };
+            if (subj == "") return subj;
             string s = subj[0].ToString();
             return l.FirstOrDefault(x => x.StartsWith(s)) ?? s;
         }
