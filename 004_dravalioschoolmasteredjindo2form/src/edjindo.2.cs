@@ -223,9 +223,8 @@ namespace dravalio.schoolmaster.edjindo2_form
             Cursor.Current = Cursors.Default;
         }
         /// <summary>
-        /// Turns a grid sgno back into the stored value. A leading "0" is removed, so "0123"
-        /// becomes "123". Values starting with "5" are stored empty. Anything else is kept as it
-        /// is, and empty input stays empty.
+        /// Turns a grid sgno back into the stored value: the grid holds it as stored (year_table's anow,
+        /// "0121" in week 1), only the placeholders of lessons without a date (5001, ...) are stored empty.
         /// </summary>
         private string sgno_conv(string nn)
         {
@@ -234,11 +233,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 return "";
             }
             string a = nn[0].ToString();
-            if (a == "0")
-            {
-                return nn.Substring(1);
-            }
-            else if (a == "5")
+            if (a == "5")
             {
                 return "";
             }

@@ -1,0 +1,231 @@
+extern alias program;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using program::System.Data.OleDb;
+using Xunit;
+using Editor = dravalio.schoolmaster.edjindo2_form.edjindo;
+
+namespace ssmain.Tests
+{
+    // 004: the subject progress-table editor (진도표, edjindo2_form.dll) on the shipped 3학년 국어 table; 007 its reset; 011 pop_sj.
+    public class ProgressEditorTests
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        internal static List<string> Rows(string db, string table, string col = "ssub")
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var rd = new OleDbCommand("select " + col + " from [" + table + "] order by sno", con).ExecuteReader();
+                var l = new List<string>();
+                while (rd.Read()) l.Add(rd[0].ToString());
+                return l;
+            }
+        }
+
+        internal static Editor Open()
+        {
+            var f = (Editor)Program.FormFor("edjindo2_form");
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+        internal static object Call(object o, string name, params object[] a) =>
+            o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == a.Length).Invoke(o, a);
+
+        static DataGridView Grid(Editor f) => Get<DataGridView>(f, "dataGridView1");
+
+        static void Select(Editor f, int row)
+        {
+            var g = Grid(f);
+            g.ClearSelection();
+            g.Rows[row].Cells["Column2"].Selected = true;
+        }
+
+        static void Save(Editor f) => Call(f, "button_save_MouseUp", null, null);
+
+        [Fact]
+        public void TheEditorOpensOnTheShippedTable()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Assert.Equal("국어", Get<ComboBox>(f, "comboBox1").Text);
+                Assert.Equal(Rows("sj1.mdb", "국"), Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Column2"].Value.ToString()));
+                Assert.Equal(6, Grid(f).Rows.Count);
+            }
+        }
+
+        // Gives 국 the first period of the first six school days in year_table (a timetable applied), so lessons get dates.
+        internal static void Timetable()
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=year_table.mdb"))
+            {
+                con.Open();
+                new OleDbCommand("update year_table set asubj = '국' where anow in ('0101', '0111', '0121', '0131', '0141', '0201')", con).ExecuteNonQuery();
+            }
+            new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
+        }
+
+        // Answers the next popup of the program's own message box (kjuclass.Form1) with the given button.
+        internal static void Answer(DialogResult r)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                var p = Application.OpenForms.OfType<dravalio.schoolmaster.kjuclass.Form1>().FirstOrDefault();
+                if (p == null) return;
+                t.Stop();
+                p.DialogResult = r;
+            };
+            t.Start();
+        }
+
+        static void Menu(Editor f, string item) => Get<ToolStripMenuItem>(f, item).PerformClick();
+
+        [Fact]
+        public void ChoosingSemesterAndSubjectLoadsThatTableAndRemembersIt()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Get<RadioButton>(f, "radioButton_hak2").Checked = true;
+                Assert.Equal("2", dravalio.schoolmaster.inicls.IniControl.getIni(@".\usd.ini", "login", "hakgi"));
+                var cb = Get<ComboBox>(f, "comboBox1");
+                cb.SelectedIndex = cb.Items.IndexOf("수학");
+                Assert.Equal("수", dravalio.schoolmaster.inicls.IniControl.getIni(@".\sj.ini", "subjindo", "subj"));
+                Assert.Equal(Enumerable.Repeat("학기말 총정리", 5), Rows("sj2.mdb", "수", "sdan")); // an empty table gets at least 5 lessons
+                Assert.Equal(5, Grid(f).Rows.Count);
+                Get<RadioButton>(f, "radioButton_hak1").Checked = true;
+                cb.SelectedIndex = cb.Items.IndexOf("국어");
+                Assert.Equal(6, Grid(f).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ARowAddedBelowTheSelectionIsSavedAsAnEmptyLesson()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Select(f, 1);
+                Menu(f, "선택된셀아래에행추가ToolStripMenuItem");
+                Grid(f).Rows[2].Cells["Column2"].Value = "새 차시";
+                Save(f);
+                var l = Rows("sj1.mdb", "국");
+                Assert.Equal(7, l.Count);
+                Assert.Equal("새 차시", l[2]);
+                Assert.Equal("인물의 마음 짐작하기", l[3]);
+            }
+        }
+
+        [Fact]
+        public void DeletingTheSelectedRowRemovesThatLesson()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Select(f, 1);
+                Call(f, "button_dell_Click", null, EventArgs.Empty);
+                Save(f);
+                var l = Rows("sj1.mdb", "국");
+                Assert.Equal(5, l.Count);
+                Assert.DoesNotContain("시를 읽고 느낌 말하기", l);
+            }
+        }
+
+        [Fact]
+        public void MovingARowDownAndBackUpChangesTheLessonOrder()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Select(f, 0);
+                Call(f, "button3_Click", null, EventArgs.Empty);
+                Save(f);
+                Assert.Equal(new[] { "시를 읽고 느낌 말하기", "단원 도입" }, Rows("sj1.mdb", "국").Take(2));
+                Select(f, 1);
+                Call(f, "button2_Click", null, EventArgs.Empty);
+                Save(f);
+                Assert.Equal(new[] { "단원 도입", "시를 읽고 느낌 말하기" }, Rows("sj1.mdb", "국").Take(2));
+            }
+        }
+
+        [Fact]
+        public void UndoBringsBackADeletedRowAndRedoDeletesItAgain()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Select(f, 1);
+                Call(f, "button_dell_Click", null, EventArgs.Empty);
+                Save(f);
+                Call(f, "do_undo");
+                Assert.Equal(6, Rows("sj1.mdb", "국").Count);
+                Assert.Equal(6, Grid(f).Rows.Count);
+                Call(f, "do_redo");
+                Assert.Equal(5, Rows("sj1.mdb", "국").Count);
+            }
+        }
+
+        [Fact]
+        public void AutoOrderGivesLessonsTheirPeriodsAndDates()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (var f = Open())
+            {
+                Answer(DialogResult.Yes);
+                Call(f, "button6_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "1", "2", "3", "4", "5", "1" }, Rows("sj1.mdb", "국", "scs"));
+                Assert.Equal(new[] { "5", "5", "5", "5", "5", "1" }, Rows("sj1.mdb", "국", "sct"));
+                Assert.Equal("0121", Rows("sj1.mdb", "국", "sgno")[2]);
+                Assert.StartsWith("1주 3.4(수)", (string)Grid(f).Rows[2].HeaderCell.Value);
+            }
+        }
+
+        [Fact]
+        public void DateLockMarksTheLessonAndUnlockClearsIt()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (var f = Open())
+            {
+                Select(f, 2);
+                Menu(f, "날짜고정시키기ToolStripMenuItem");
+                Save(f);
+                Assert.Equal("g", Rows("sj1.mdb", "국", "sp1")[2]);
+                Select(f, 2);
+                Call(f, "날짜진도고정해제ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Save(f);
+                Assert.Equal("", Rows("sj1.mdb", "국", "sp1")[2]);
+            }
+        }
+
+        [Fact]
+        public void ResetRestoresThePublishedTable()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Select(f, 1);
+                Call(f, "button_dell_Click", null, EventArgs.Empty);
+                Save(f);
+            }
+            using (var reset = new dravalio.schoolmaster.edjindoini.Form1("3"))
+            {
+                var clb = (CheckedListBox)reset.GetType().GetField("checkedListBox1", Any).GetValue(reset);
+                clb.SetItemChecked(clb.Items.IndexOf("국어"), true);
+                Call(reset, "set_ini_selectsubj");
+                Assert.Contains("국어レ1", reset.Ee_nae);
+            }
+            Assert.Equal(Rows("sjall1.mdb", "3국"), Rows("sj1.mdb", "국"));
+        }
+    }
+}
