@@ -73,18 +73,21 @@ namespace ssmain.Tests
             new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
         }
 
-        // Answers the next popup of the program's own message box (kjuclass.Form1) with the given button.
-        internal static void Answer(DialogResult r)
+        // Answers the next popups of the program's own message box (kjuclass.Form1) with the given buttons, in turn.
+        internal static Timer Answer(params DialogResult[] rs)
         {
             var t = new Timer { Interval = 200 };
+            var done = new HashSet<Form>();
             t.Tick += (o, e) =>
             {
-                var p = Application.OpenForms.OfType<dravalio.schoolmaster.kjuclass.Form1>().FirstOrDefault();
+                var p = Application.OpenForms.OfType<dravalio.schoolmaster.kjuclass.Form1>().FirstOrDefault(x => x.Visible && !done.Contains(x));
                 if (p == null) return;
-                t.Stop();
-                p.DialogResult = r;
+                done.Add(p);
+                p.DialogResult = rs[done.Count - 1];
+                if (done.Count == rs.Length) t.Stop();
             };
             t.Start();
+            return t;
         }
 
         static void Menu(Editor f, string item) => Get<ToolStripMenuItem>(f, item).PerformClick();
@@ -181,8 +184,8 @@ namespace ssmain.Tests
             Timetable();
             using (var f = Open())
             {
-                Answer(DialogResult.Yes);
-                Call(f, "button6_Click", null, EventArgs.Empty);
+                using (Answer(DialogResult.Yes))
+                    Call(f, "button6_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "1", "2", "3", "4", "5", "1" }, Rows("sj1.mdb", "국", "scs"));
                 Assert.Equal(new[] { "5", "5", "5", "5", "5", "1" }, Rows("sj1.mdb", "국", "sct"));
                 Assert.Equal("0121", Rows("sj1.mdb", "국", "sgno")[2]);
@@ -206,6 +209,17 @@ namespace ssmain.Tests
                 Save(f);
                 Assert.Equal("", Rows("sj1.mdb", "국", "sp1")[2]);
             }
+        }
+
+        [Fact]
+        public void UploadFromTheCloudWindowSendsTheCurrentSubjectTable()
+        {
+            TestData.NewFolder();
+            Rows("sj1.mdb", "국");
+            using (var cloud = new dravalio.schoolmaster.cloud_sisuhak_form.Form2("0"))
+            using (Answer(DialogResult.Yes, DialogResult.OK))
+                Call(cloud, "button_yu2_Click", null, EventArgs.Empty);
+            Assert.Equal(Rows("sj1.mdb", "국"), Rows(System.IO.Path.Combine("webup", "1학기-3-국어"), "국"));
         }
 
         [Fact]

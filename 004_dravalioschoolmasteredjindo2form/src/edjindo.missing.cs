@@ -19,6 +19,7 @@ namespace dravalio.schoolmaster.edjindo2_form
         /// <summary>002's progress-table buttons: 1 uploads this class's table, 2 downloads the school's shared one, as the cloud menu does.</summary>
         public void cloudform_open_call(int jj)
         {
+            if (comboBox1 == null) { InitializeComponent(); set_subj_year(); load_hakgi_sub(); } // the headless constructors made no window
             if (jj == 1) 시간표올리기ToolStripMenuItem_Click(this, EventArgs.Empty);
             else down_hakgongsj();
         }
