@@ -68,7 +68,7 @@ namespace ssmain.Tests
             using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=year_table.mdb"))
             {
                 con.Open();
-                new OleDbCommand("update year_table set asubj = '국' where anow in ('0101', '0111', '0121', '0131', '0141', '0201')", con).ExecuteNonQuery();
+                new OleDbCommand("update year_table set asubj = '국' where anow in ('0100', '0110', '0120', '0130', '0140', '0200')", con).ExecuteNonQuery();
             }
             new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
         }
@@ -188,8 +188,8 @@ namespace ssmain.Tests
                     Call(f, "button6_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "1", "2", "3", "4", "5", "1" }, Rows("sj1.mdb", "국", "scs"));
                 Assert.Equal(new[] { "5", "5", "5", "5", "5", "1" }, Rows("sj1.mdb", "국", "sct"));
-                Assert.Equal("0121", Rows("sj1.mdb", "국", "sgno")[2]);
-                Assert.StartsWith("1주 3.4(수)", (string)Grid(f).Rows[2].HeaderCell.Value);
+                Assert.Equal("0120", Rows("sj1.mdb", "국", "sgno")[2]);
+                Assert.StartsWith("1주 3.4(수)-1", (string)Grid(f).Rows[2].HeaderCell.Value);
             }
         }
 
