@@ -241,5 +241,26 @@ namespace ssmain.Tests
             }
             Assert.Equal(Rows("sjall1.mdb", "3국"), Rows("sj1.mdb", "국"));
         }
+
+        [Fact]
+        public void PopSjHandsTheChosenLessonAndItsPlaceToTheNewLessonForm()
+        {
+            TestData.NewFolder();
+            using (var p = new haksa_com1.pop_sj { Ee_jj = "1", Ee_hh = "1", Ee_nn = "국어", Ee_nae = "직접 쓴 내용" })
+            {
+                p.Show();
+                var g = Get<DataGridView>(p, "dataGridView1");
+                Assert.Equal(6, g.Rows.Count);
+                g.Rows[2].Selected = true;
+                using (Answer(DialogResult.Yes)) // 삭제: the lesson moves to the new place
+                    Call(p, "행사진도로적용ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Call(p, "button1_Click", null, EventArgs.Empty);
+                Assert.Equal("인물의 마음 짐작하기", p.Ee_nae);
+                Assert.Equal("14-17", p.Ee_page);
+                Assert.Equal("1レ국レ3", p.Ee_sno2);
+                Assert.StartsWith("1よ국よ1. 느낌을 살려 읽기の인물의 마음 짐작하기の", p.Ee_wnae);
+                Assert.EndsWith("よ3よ1. 느낌을 살려 읽기よ시를 읽고 느낌 말하기", p.Ee_wnae);
+            }
+        }
     }
 }
