@@ -15,12 +15,12 @@ namespace ssmain.Tests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-        internal static List<string> Rows(string db, string table, string col = "ssub")
+        internal static List<string> Rows(string db, string table, string col = "ssub", string order = "sno")
         {
             using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
             {
                 con.Open();
-                var rd = new OleDbCommand("select " + col + " from [" + table + "] order by sno", con).ExecuteReader();
+                var rd = new OleDbCommand("select " + col + " from [" + table + "] order by " + order, con).ExecuteReader();
                 var l = new List<string>();
                 while (rd.Read()) l.Add(rd[0].ToString());
                 return l;
