@@ -87,6 +87,14 @@ namespace System.Data.OleDb
                 }
                 parts[i] = p;
             }
+            // SELECT * INTO keeps the source's columns as declared, its AutoNumber among them, as Jet does.
+            Match all = Regex.Match(parts[0], @"^\s*select\s+\*\s+into\s+(\S+)\s+from\s+(\S+)", I);
+            string src = all.Success ? new SqliteCommand("select sql from sqlite_master where type = 'table' and name = '" + all.Groups[2].Value.Trim('[', ']') + "'", db).ExecuteScalar() as string : null;
+            if (src != null)
+            {
+                Exec(db, Regex.Replace(src, @"^\s*create\s+table\s+(""[^""]*""|\[[^\]]*\]|\S+)", "create table " + all.Groups[1].Value, I));
+                parts[0] = "insert into " + all.Groups[1].Value + " select * from " + parts[0].Substring(all.Groups[2].Index);
+            }
             parts[0] = Regex.Replace(parts[0], @"^\s*select\s+(.*?)\s+into\s+(\S+)\s+from\b", "create table $2 as select $1 from", I);
             parts[0] = Regex.Replace(parts[0], @"^\s*insert\s+into\s+(\S+)\s+select\s+(?!\*)(.*?)\s+from\b", "insert into $1 ($2) select $2 from", I);
             return string.Concat(parts);

@@ -1,0 +1,118 @@
+extern alias program;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using program::System.Data.OleDb;
+using Xunit;
+using Editor = dravalio.schoolmaster.edjindo2_form2.edjindo;
+
+namespace ssmain.Tests
+{
+    // 005: the 창체 progress-table editor, opened as the program edjindo2_form2.dll (Program.FormFor), on rows put into sj1.mdb.
+    public class ChangcheEditorTests
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        internal static void Exec(string db, string sql, params object[] values)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var cmd = new OleDbCommand(sql, con);
+                foreach (object v in values) cmd.Parameters.AddWithValue("?", v);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        internal static List<string> Rows(string db, string sql)
+        {
+            var l = new List<string>();
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var r = new OleDbCommand(sql, con).ExecuteReader();
+                while (r.Read()) l.Add(r[0].ToString());
+                r.Close();
+            }
+            return l;
+        }
+
+        // Semester 1 of grade 3: three 창체 lessons (two 자율, one 동아리) on the first three 창체 slots of week 1.
+        internal static void Seed()
+        {
+            TestData.NewFolder();
+            Exec("year_table.mdb", "update year_table set asubj = '자' where anow in ('0101', '0103')");
+            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '0102'");
+            string[][] rows = { new[] { "자율⋅자치활동", "적응", "학급 세우기" }, new[] { "동아리활동", "조직", "동아리 조직" }, new[] { "자율⋅자치활동", "자치", "학급 회의" } };
+            for (int i = 0; i < rows.Length; i++)
+                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, scs, sct, sjun, stjun, sp_t, ayoung, sgt, sgno, sp1, sp2, sp3, h) values (?, ?, ?, ?, '1', '1', '', '', '', '', '', '', '', '', '', '')",
+                    i + 1, rows[i][0], rows[i][1], rows[i][2]);
+        }
+
+        internal static Editor Open()
+        {
+            var f = (Editor)Program.FormFor("edjindo2_form2");
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        internal static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+
+        internal static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        internal static void Click(object o, string item) { Get<ToolStripMenuItem>(o, item).PerformClick(); }
+
+        // Answers the next modal dialog that opens with the given result.
+        internal static void Answer(DialogResult result)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (d == null) return;
+                t.Stop();
+                d.DialogResult = result;
+            };
+            t.Start();
+        }
+
+        static List<string> Grid(Editor f, string col)
+        {
+            var g = Get<DataGridView>(f, "dataGridView1");
+            return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[col].FormattedValue.ToString()).ToList();
+        }
+
+        static void Select(Editor f, params int[] rows)
+        {
+            var g = Get<DataGridView>(f, "dataGridView1");
+            g.ClearSelection();
+            foreach (int r in rows) g["Column2", r].Selected = true;
+            g.CurrentCell = g["Column2", rows[0]];
+        }
+
+        static List<string> Table(string db = "sj1.mdb") { return Rows(db, "select ssub from 창 order by sno"); }
+
+        [Fact]
+        public void TheEditorShowsTheSemestersRowsAndOneAreaAtATime()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Assert.Equal(new[] { "학급 세우기", "동아리 조직", "학급 회의" }, Grid(f, "Column2"));
+                Get<ComboBox>(f, "comboBox2").SelectedItem = "동아리활동";
+                Assert.Equal(new[] { "동아리 조직" }, Grid(f, "Column2"));
+                Get<ComboBox>(f, "comboBox2").SelectedItem = "자율⋅자치활동";
+                Assert.Equal(new[] { "학급 세우기", "학급 회의" }, Grid(f, "Column2"));
+                Get<ComboBox>(f, "comboBox2").SelectedItem = "진로활동";
+                Assert.Equal(new[] { "" }, Grid(f, "Column2"));
+            }
+        }
+    }
+}
