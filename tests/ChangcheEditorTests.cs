@@ -69,18 +69,17 @@ namespace ssmain.Tests
 
         internal static void Click(object o, string item) { Get<ToolStripMenuItem>(o, item).PerformClick(); }
 
-        // Answers the next modal dialog that opens with the given result.
-        internal static void Answer(DialogResult result)
+        // Answers each modal dialog that opens while it runs: a question (kjuclass.Form1) with Yes, any other with ok.
+        internal static Timer Answer(DialogResult ok = DialogResult.OK)
         {
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
                 Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (d == null) return;
-                t.Stop();
-                d.DialogResult = result;
+                if (d != null) d.DialogResult = d is dravalio.schoolmaster.kjuclass.Form1 ? DialogResult.Yes : ok;
             };
             t.Start();
+            return t;
         }
 
         static List<string> Grid(Editor f, string col)
@@ -113,6 +112,115 @@ namespace ssmain.Tests
                 Get<ComboBox>(f, "comboBox2").SelectedItem = "진로활동";
                 Assert.Equal(new[] { "" }, Grid(f, "Column2"));
             }
+        }
+
+        [Fact]
+        public void AnEditedActivityIsSavedByTheSaveButton()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Get<DataGridView>(f, "dataGridView1")["Column2", 0].Value = "학급 규칙 만들기";
+                Get<Button>(f, "button_save").PerformClick();
+                Assert.Equal(new[] { "학급 규칙 만들기", "동아리 조직", "학급 회의" }, Table());
+            }
+        }
+
+        [Fact]
+        public void ARowMovedUpKeepsItsPlaceAfterSaving()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Get<ComboBox>(f, "comboBox2").SelectedItem = "자율⋅자치활동";
+                Select(f, 1);
+                Get<Button>(f, "button2").PerformClick();
+                Get<Button>(f, "button_save").PerformClick();
+                Assert.Equal(new[] { "학급 회의", "동아리 조직", "학급 세우기" }, Table());
+            }
+        }
+
+        [Fact]
+        public void ClosingWithYesSavesTheEdits()
+        {
+            Seed();
+            Editor f = Open();
+            Select(f, 2);
+            Get<DataGridView>(f, "dataGridView1")["Column2", 2].Value = "전교 회의";
+            using (Answer()) f.Close();
+            Assert.Equal(new[] { "학급 세우기", "동아리 조직", "전교 회의" }, Table());
+        }
+
+        [Fact]
+        public void UndoPutsBackTheRowsBeforeASend()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Select(f, 0);
+                Click(f, "다른학기로보내기ToolStripMenuItem");
+                Assert.DoesNotContain("학급 세우기", Table());
+                Call(f, "pictureBox_undo_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "학급 세우기", "동아리 조직", "학급 회의" }, Table());
+                Assert.Equal(3, Grid(f, "Column2").Count);
+            }
+        }
+
+        [Fact]
+        public void EventHoursEditedInTheirWindowShowInTheTable()
+        {
+            Seed();
+            Exec("sj1.mdb", "insert into 행 (sno, sgno, subj, sub, nae) values (1, '0104', '자', '입학식', '입학식 참석')");
+            using (Editor f = Open())
+            {
+                Assert.Contains("입학식 참석", Grid(f, "Column2"));
+                var t = new Timer { Interval = 200 };
+                t.Tick += (s, e) =>
+                {
+                    var d = Application.OpenForms.OfType<dravalio.schoolmaster.edit_hangsasubjform.Form1>().FirstOrDefault();
+                    if (d == null) return;
+                    t.Stop();
+                    var g = d.Controls.OfType<DataGridView>().First();
+                    g[3, 0].Value = "입학식 안내";
+                    d.Controls.OfType<Button>().First().PerformClick();
+                };
+                t.Start();
+                Get<Button>(f, "button5").PerformClick();
+                Assert.Contains("입학식 안내", Grid(f, "Column2"));
+            }
+            Assert.Equal(new[] { "입학식 안내" }, Rows("sj1.mdb", "select nae from 행"));
+        }
+
+        [Fact]
+        public void RowsAreCopiedAndSentToTheOtherSemester()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Select(f, 0);
+                Click(f, "다른학기로복사하기ToolStripMenuItem");
+                Assert.Equal(3, Table().Count);
+                Select(f, 1);
+                Click(f, "다른학기로보내기ToolStripMenuItem");
+                Assert.Contains("학급 세우기", Table());
+                Assert.DoesNotContain("동아리 조직", Table());
+            }
+            Assert.Equal(new[] { "학급 세우기", "동아리 조직" }, Table("sj2.mdb"));
+        }
+
+        [Fact]
+        public void TheExamplesOfTheAreaAreShownBesideTheTable()
+        {
+            Seed();
+            Exec("changche.mdb", "insert into 동아리활동 (sno, sgs, sdan, ssub, y_h, y3, sun) values (1, '동아리활동', '조직', '동아리 만들기', '0', '1', 1)");
+            using (Editor f = Open())
+            {
+                Get<ComboBox>(f, "comboBox2").SelectedItem = "동아리활동";
+                Get<Button>(f, "button_ex").PerformClick();
+                var g = Get<DataGridView>(f, "dataGridView2");
+                Assert.Equal("동아리 만들기", g[3, 0].FormattedValue);
+            }
+            Assert.Equal("1", dravalio.schoolmaster.inicls.IniControl.getIni(".\\smm.ini", "setm", "chang_ex"));
         }
     }
 }
