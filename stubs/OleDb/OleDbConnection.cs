@@ -14,6 +14,7 @@ namespace System.Data.OleDb
         class Shared { public SqliteConnection Db; public int Users; }
         static readonly Dictionary<string, Shared> files = new Dictionary<string, Shared>();
         Shared shared;
+        ExcelBook book;
         string file;
 
         public OleDbConnection() { }
@@ -26,6 +27,7 @@ namespace System.Data.OleDb
         {
             get
             {
+                if (book != null) return book.Db;
                 if (shared == null) throw new InvalidOperationException("The connection is not open.");
                 return shared.Db;
             }
@@ -33,11 +35,15 @@ namespace System.Data.OleDb
 
         public void Open()
         {
-            if (shared != null) throw new InvalidOperationException("The connection was not closed.");
-            if (Regex.IsMatch(ConnectionString, @"Excel|\.xlsx?\b", RegexOptions.IgnoreCase))
-                throw new OleDbException("Excel files (Microsoft.ACE.OLEDB) are not supported.", null);
+            if (shared != null || book != null) throw new InvalidOperationException("The connection was not closed.");
             Match m = Regex.Match(ConnectionString, @"Data Source\s*=\s*([^;]*)", RegexOptions.IgnoreCase);
             file = Resolve(m.Groups[1].Value);
+            if (Regex.IsMatch(ConnectionString, @"Excel|\.xlsx?\b", RegexOptions.IgnoreCase))
+            {
+                if (!file.EndsWith(".xlsx", StringComparison.OrdinalIgnoreCase)) throw new OleDbException("Only .xlsx workbooks (Excel 12.0 Xml) are supported.", null);
+                book = new ExcelBook(file);
+                return;
+            }
             lock (files)
             {
                 if (!files.TryGetValue(file, out shared))
@@ -48,6 +54,7 @@ namespace System.Data.OleDb
 
         public void Close()
         {
+            if (book != null) { book.Close(); book = null; }
             if (shared == null) return;
             lock (files)
                 if (--shared.Users == 0)
