@@ -1,0 +1,69 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+using P = dravalio.schoolmaster.print_goyukgajung;
+
+namespace ssmain.Tests
+{
+    // 017: the teacher's 교육과정 출력 window (print_goyukgajung.dll); one job of each of its groups, written as HML into hwp\ by 022.
+    public class PrintTests
+    {
+        // Opens the window as the program does, clicks a button (its handler), answers its dialogs with answer, returns the cells of hwp\<file>.
+        internal static string[] Print(string handler, string file, Action<Form> answer = null, Action<P.Form1> before = null)
+        {
+            TestData.NewFolder();
+            var t = new Timer { Interval = 200 };
+            P.Form1 form = null;
+            t.Tick += (s, e) => {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f != form && f.Visible) { t.Stop(); if (answer != null) answer(f); else f.Close(); t.Start(); }
+            };
+            using (form = new P.Form1())
+            {
+                t.Start();
+                form.Show();
+                before?.Invoke(form);
+                var m = typeof(P.Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+                object arg = m.GetParameters()[1].ParameterType == typeof(MouseEventArgs) ? new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0) : EventArgs.Empty;
+                try { m.Invoke(form, new[] { form, arg }); }
+                catch (TargetInvocationException ex) when (ex.InnerException is Win32Exception) { } // no program opens .hwp here; the file is written before
+                t.Stop();
+            }
+            return Regex.Matches(File.ReadAllText(Path.Combine("hwp", file)), "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).Where(c => c != "").ToArray();
+        }
+        internal static void Press(Form f, string text) => All(f).OfType<Button>().First(b => b.Text == text).PerformClick();
+        internal static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        [Fact]
+        public void SchoolCalendarListsTheYearsDaysWithTheirWeekdays()
+        {
+            var c = Print("button18_Click", "학사일정표_세로.hwp");
+            Assert.Contains(c, x => x.StartsWith("2026학년도"));
+            int m = Array.IndexOf(c, "3 월");
+            Assert.Equal(new[] { "1(일)", "1(수)", "1(금)", "1(월)", "1(수)", "1(토)" }, c.Skip(m + 6).Take(6));
+        }
+
+        [Fact]
+        public void WeekdayHoursSheetTotalsEachWeeksDays()
+        {
+            var c = Print("button48_Click", "요일별 시수 책정표_3학년_1반.hwp");
+            int w = Array.IndexOf(c, "1주");
+            var row = c.Skip(w + 1).Take(7).Select(int.Parse).ToArray();
+            Assert.Equal(row.Take(6).Sum(), row[6]);
+            Assert.True(row[6] > 0);
+        }
+
+        [Fact]
+        public void ClassTimetableHeadsTheTermsSheetWithYearGradeAndClass()
+        {
+            var c = Print("button41_Click", "1학기_학급시간표.hwp");
+            Assert.Equal("2026학년도 1학기 3학년 1반 시간표", c[0]);
+            Assert.Equal(new[] { "1교시", "2교시", "3교시", "4교시", "5교시", "6교시" }, c.Where(x => x.EndsWith("교시")));
+        }
+    }
+}
