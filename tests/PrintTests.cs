@@ -65,5 +65,26 @@ namespace ssmain.Tests
             Assert.Equal("2026학년도 1학기 3학년 1반 시간표", c[0]);
             Assert.Equal(new[] { "1교시", "2교시", "3교시", "4교시", "5교시", "6교시" }, c.Where(x => x.EndsWith("교시")));
         }
+
+        [Fact]
+        public void MonthlySchoolDaysAddUpToTheYearsTotal()
+        {
+            var c = Print("button20_Click", "월별 수업일수_시수 통계표.hwp");
+            int r = Array.IndexOf(c, "수업일수", 2);
+            var days = c.Skip(r + 1).Take(13).Select(int.Parse).ToArray();
+            Assert.Equal("3학년", c[r - 1]);
+            Assert.Equal(days.Take(12).Sum(), days[12]);
+            Assert.Equal(200, days[12]);
+        }
+
+        [Fact]
+        public void MainSchoolDatesGiveTheTermsSchoolDaysAndTheirYearTotal()
+        {
+            var c = Print("button28_Click", "주요학사일정표.hwp");
+            string V(string k) => c[Array.IndexOf(c, k) + 1];
+            Assert.Equal("3.2(월)", V("개학일"));
+            Assert.Equal(int.Parse(V("연간 수업일수")), int.Parse(V("1학기 수업일수")) + int.Parse(V("2학기 수업일수")));
+            Assert.Equal("200", V("연간 수업일수"));
+        }
     }
 }
