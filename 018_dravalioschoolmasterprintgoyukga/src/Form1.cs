@@ -504,7 +504,7 @@ namespace dravalio.schoolmaster.print_goyukgajung_adm
             g_dbchanged = fs.ischanged_file(true);
 
             comboBox2.SelectedIndex = 0;
-            
+            Directory.CreateDirectory("hwp");
             set_context_image();
 
             setting_st2_gigan();

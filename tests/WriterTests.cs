@@ -1,0 +1,108 @@
+extern alias program;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using program::System.Data.OleDb;
+using Xunit;
+
+namespace ssmain.Tests
+{
+    // The document writers 017 and 018 call: each writes HML into hwp\ from the databases made from db/ and the templates in data/prt_db.
+    public class WriterTests
+    {
+        public static void Sql(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var cmd = new OleDbCommand(sql, con);
+                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        // Runs a writer; it ends by opening its file with the program set for .hwp, which this machine lacks.
+        public static string Written(Action writer, string file)
+        {
+            Directory.CreateDirectory("hwp");
+            try { writer(); } catch (Win32Exception) { }
+            return File.ReadAllText(Path.Combine("hwp", file));
+        }
+
+        public static List<string> Cells(string hml) => Regex.Matches(hml, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+
+        // A specialist teaching science to class 3-1 on Monday first periods, with two lessons in its progress plan.
+        public static void SpecialistData()
+        {
+            Sql("jundam.mdb", "insert into jundam (jyear, jban, jsubj) values ('3', '1', '과학')");
+            Sql("year_table.mdb", "update year_table set asubj = '0' where aday = '월' and achasi = '1' and ailsu = '1'");
+            Sql("sj1.mdb", "create table [3과] (sno number, sdan text, ssub text, scs text, sct text, sgs text)");
+            Sql("sj1.mdb", "insert into [3과] (sno, sdan, ssub, scs, sct, sgs) values (1, '1. 물질의 성질', '물체와 물질 알아보기', '1', '2', '1')");
+            Sql("sj1.mdb", "insert into [3과] (sno, sdan, ssub, scs, sct, sgs) values (2, '1. 물질의 성질', '물질의 성질 비교하기', '2', '2', '1')");
+        }
+
+        [Fact]
+        public void SpecialistWeeklyPlanListsTheClassLessonsByWeek()
+        {
+            TestData.NewFolder();
+            SpecialistData();
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_jundam.Form1(1).save_jindo_week_hml_jundam(new List<string> { "3-1-과학" }, 1), "전담교과지도계획_1학기.hwp");
+            var cells = Cells(doc);
+            Assert.Contains("2026학년도 1학기 3학년 1반", cells);
+            Assert.Equal(new[] { "2", "3.8~3.14", "물질의 성질 비교하기", "2/2" }, cells.Skip(cells.IndexOf("3.8~3.14") - 1).Take(4));
+        }
+
+        // A sports day on Friday 8 May (day 69 of the school year) for every grade, in the calendar copy the print windows make in bin\.
+        public static void SportsDay()
+        {
+            Sql("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, huchasi, huyear, y1, y2, y3, y4, y5, y6, yuil) values (69, '5.8', '운동회', '1', '4', '1,2,3,4,5,6', '1', '1', '1', '1', '1', '1', '금')");
+            Directory.CreateDirectory("bin");
+            File.Copy("sm_md.mdb", Path.Combine("bin", "sm_md.mdb"), true);
+        }
+
+        [Fact]
+        public void VerticalCalendarPutsAnEventInItsDayCell()
+        {
+            TestData.NewFolder();
+            SportsDay();
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_sisucheck_s.Form1("0"), "학사일정표_세로.hwp");
+            var cells = Cells(doc);
+            Assert.Equal("‣운동회", cells[cells.IndexOf("8(금)") + 1]);
+        }
+
+        [Fact]
+        public void HorizontalCalendarPutsAnEventInItsDayCell()
+        {
+            TestData.NewFolder();
+            SportsDay();
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_sisucheck_g.Form1("0"), "학사일정표_가로.hwp");
+            var may = Cells(doc).SkipWhile(c => c != "5월").TakeWhile(c => c != "6월").ToList();
+            Assert.Equal(new[] { "금", "‣운동회" }, may.Skip(may.IndexOf("‣운동회") - 1).Take(2));
+            Assert.Equal(8, may.Take(may.IndexOf("‣운동회")).Count(c => c.Length == 1));
+        }
+
+        [Fact]
+        public void SecondWholeSchoolSheetAddsTheTermsSchoolDaysForEachGrade()
+        {
+            TestData.NewFolder();
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_sisucheck12.Form1().save_sisucheck2_hml_f(true), "시수책정표2.hwp");
+            var cells = Cells(doc);
+            int[] Days(string head) => cells.Skip(cells.IndexOf(head) + 1).Take(18).Where((c, i) => i % 3 == 0).Select(int.Parse).ToArray();
+            Assert.Equal(Enumerable.Repeat(103, 6), Days("1학기 수업 일수 계"));
+            Assert.Equal(Enumerable.Repeat(200, 6), Days("연간 수업 일수 총계"));
+        }
+
+        [Fact]
+        public void GradeSheetAddsTheTermsSchoolDays()
+        {
+            TestData.NewFolder();
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_sisucheck12.Form1().save_sisucheck3_hml_f("3", true), "3학년_수업일수책정표.hwp");
+            var cells = Cells(doc);
+            Assert.Equal("2026학년도 3학년 1학기", cells[1]);
+            Assert.Equal(new[] { "103", "97", "200" }, new[] { "1학기 계", "2학기 계", "총 계" }.Select(h => cells[cells.IndexOf(h) + 3]));
+        }
+    }
+}
