@@ -55,6 +55,17 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "2", "3.8~3.14", "물질의 성질 비교하기", "2/2" }, cells.Skip(cells.IndexOf("3.8~3.14") - 1).Take(4));
         }
 
+        [Fact]
+        public void SpecialistPlanByDateListsEachLessonOnItsDate()
+        {
+            TestData.NewFolder();
+            SpecialistData();
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_jundam.Form1(1).save_jindo_nal_hml_jundam(new List<string> { "3-1-과학" }, 1), "전담교과지도계획_1학기.hwp");
+            var cells = Cells(doc);
+            Assert.Equal(new[] { "1", "3.2(월)", "1. 물질의 성질", "물체와 물질 알아보기", "1/2" }, cells.Skip(cells.IndexOf("3.2(월)") - 1).Take(5));
+            Assert.Equal(new[] { "2", "3.9(월)", "물질의 성질 비교하기", "2/2" }, cells.Skip(cells.IndexOf("3.9(월)") - 1).Take(4));
+        }
+
         // A sports day on Friday 8 May (day 69 of the school year) for every grade, in the calendar copy the print windows make in bin\.
         public static void SportsDay()
         {

@@ -1,0 +1,83 @@
+extern alias program;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using Adm = dravalio.schoolmaster.print_goyukgajung_adm.Form1;
+
+namespace ssmain.Tests
+{
+    // 018: the coordinator's print window (교육과정 출력(담당)), its print groups run as their buttons and menus do.
+    public class AdminPrintTests
+    {
+        const BindingFlags Own = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static T Field<T>(Form f, string name) => (T)f.GetType().GetField(name, Own).GetValue(f);
+
+        // A job ends by opening its document with the program set for .hwp, which this machine lacks.
+        static void Run(Form f, string handler)
+        {
+            try { f.GetType().GetMethod(handler, Own).Invoke(f, new object[] { f, EventArgs.Empty }); }
+            catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { }
+        }
+
+        [Fact]
+        public void CoordinatorsMainWindowOpensThePrintWindow()
+        {
+            TestData.NewFolder();
+            Form opened = null;
+            var t = new Timer { Interval = 300 };
+            t.Tick += (s, e) => { opened = Application.OpenForms.OfType<Adm>().FirstOrDefault(); opened?.Close(); };
+            using (var main = (ssmain.Form_main)ssmain.Program.FormFor("ssmain_adm"))
+            {
+                Button b = main.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(x => x.Text == "교육과정 출력(담당)");
+                t.Start();
+                typeof(Control).GetMethod("OnClick", Own).Invoke(b, new object[] { EventArgs.Empty });
+                t.Stop();
+            }
+            Assert.NotNull(opened);
+            Assert.True(Directory.Exists("hwp"));
+        }
+
+        [Fact]
+        public void SchoolCalendarPrintsVerticalAndHorizontalSheets()
+        {
+            TestData.NewFolder();
+            WriterTests.SportsDay();
+            using (var f = new Adm())
+            {
+                f.Show();
+                Run(f, "button18_Click");
+                Field<RadioButton>(f, "radioButton3").Checked = true;
+                Run(f, "button18_Click");
+            }
+            Assert.Contains("‣운동회", WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", "학사일정표_세로.hwp"))));
+            Assert.Contains("‣운동회", WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", "학사일정표_가로.hwp"))));
+        }
+
+        [Fact]
+        public void PrintSettingsAreSavedToTheIniAndReloaded()
+        {
+            TestData.NewFolder();
+            var t = new Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                var d = Application.OpenForms.OfType<dravalio.schoolmaster.hmake_hamsu.pop_set_update>().FirstOrDefault();
+                if (d == null) return;
+                foreach (CheckBox c in d.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<CheckBox>())) c.Checked = c.Text == "주제어 표시";
+                d.AcceptButton.PerformClick();
+            };
+            using (var f = new Adm())
+            {
+                f.Show();
+                t.Start();
+                Run(f, "button1_Click");
+                t.Stop();
+            }
+            Assert.Equal("1", program::dravalio.schoolmaster.inicls.IniControl.getIni(".\\printhml.ini", "set", "danjujae"));
+            Assert.Equal("0", program::dravalio.schoolmaster.inicls.IniControl.getIni(".\\printhml.ini", "set", "nusisu"));
+        }
+    }
+}
