@@ -137,13 +137,13 @@ namespace dravalio.schoolmaster.edit_smyangsic
 		/// </summary>
 		private void set_image()
 		{
-			Image image = Image.FromFile("imag\\downarrow");
+			Image image = school_schedule.ss_dlg.img("imag\\downarrow");
 			pictureBox5.Image = image;
 			pictureBox4.Image = image;
 			pictureBox1.Image = image;
-			pictureBox2.Image = Image.FromFile("imag\\uparrow");
-			미리보기ToolStripMenuItem.Image = Image.FromFile("imag\\ActualSizeHS");
-			삭제ToolStripMenuItem.Image = Image.FromFile("imag\\Remove");
+			pictureBox2.Image = school_schedule.ss_dlg.img("imag\\uparrow");
+			미리보기ToolStripMenuItem.Image = school_schedule.ss_dlg.img("imag\\ActualSizeHS");
+			삭제ToolStripMenuItem.Image = school_schedule.ss_dlg.img("imag\\Remove");
 		}
 
 		private void button3_Click(object sender, EventArgs e)
@@ -1431,6 +1431,7 @@ namespace dravalio.schoolmaster.edit_smyangsic
 			button18.Size = new Size(64, 20);
 			button18.TabIndex = 34;
 			button18.Text = "전체해제";
+			button18.Click += (s, e) => check_alllist(checkedListBox_hakcloud_lastyear, false);
 			button18.UseVisualStyleBackColor = true;
 			button19.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
 			button19.FlatStyle = FlatStyle.Popup;
@@ -1441,6 +1442,7 @@ namespace dravalio.schoolmaster.edit_smyangsic
 			button19.Size = new Size(64, 20);
 			button19.TabIndex = 33;
 			button19.Text = "전체선택";
+			button19.Click += (s, e) => check_alllist(checkedListBox_hakcloud_lastyear, true);
 			button19.UseVisualStyleBackColor = true;
 			button20.BackColor = Color.PaleTurquoise;
 			button20.FlatStyle = FlatStyle.Popup;
