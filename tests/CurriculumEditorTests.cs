@@ -90,5 +90,103 @@ namespace ssmain.Tests
             }
             finally { t.Stop(); s.Stop(); }
         }
+
+        [Fact]
+        public void ClassStoreKeepsTheCheckedTemplatesAcrossWindowsAndDeletes()
+        {
+            var s = Serve();
+            var t = Answer(null);
+            try
+            {
+                using (var c = new Cloud())
+                {
+                    c.Show();
+                    Application.DoEvents();
+                    Field<TabControl>(c, "tabControl1").SelectedIndex = 1;
+                    Run(c, "button6_Click");
+                    Run(c, "button1_Click");
+                    c.Close();
+                }
+                Directory.Delete("hdbmydown", true);
+                File.WriteAllText(Path.Combine("hdb", "t2"), "");
+                using (var c = new Cloud())
+                {
+                    c.Show();
+                    Application.DoEvents();
+                    Field<TabControl>(c, "tabControl1").SelectedIndex = 1;
+                    Run(c, "tabControl1_Click");
+                    var mine = Field<CheckedListBox>(c, "checkedListBox_mycloud");
+                    Assert.Equal(new[] { "운영 계획", "특색 활동" }, mine.Items.Cast<string>());
+                    Check(mine, "특색 활동");
+                    Run(c, "button11_Click");
+                    Assert.Equal("제목=학급 특색 활동", File.ReadAllText(Path.Combine("hdb", "t2")));
+                    Run(c, "삭제ToolStripMenuItem_Click");
+                    Assert.Equal(new[] { "운영 계획" }, mine.Items.Cast<string>());
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+        }
+
+        [Fact]
+        public void LastYearsStoreSelectsAllDownloadsAndRefusesDeletion()
+        {
+            var s = Serve();
+            var seen = new System.Collections.Generic.List<Form>();
+            var t = Answer(seen);
+            try
+            {
+                new program::dravalio.web_hamsu.Form1(1) { Ee_lastyear = true }.up_file(IniControl.getIni(".\\inis.ini", "server", "gedit") + "7/", new System.Collections.Generic.List<string> { "hdb\\t2" }, "", "");
+                File.WriteAllText(Path.Combine("hdb", "t2"), "");
+                using (var c = new Cloud())
+                {
+                    c.Show();
+                    Application.DoEvents();
+                    Field<TabControl>(c, "tabControl1").SelectedIndex = 2;
+                    var last = Field<CheckedListBox>(c, "checkedListBox_hakcloud_lastyear");
+                    Assert.Equal(new[] { "특색 활동" }, last.Items.Cast<string>());
+                    Field<Button>(c, "button19").PerformClick();
+                    Assert.Equal(1, last.CheckedItems.Count);
+                    Run(c, "button20_Click");
+                    Assert.Equal("제목=학급 특색 활동", File.ReadAllText(Path.Combine("hdb", "t2")));
+                    seen.Clear();
+                    Run(c, "삭제ToolStripMenuItem_Click");
+                    Assert.Single(seen);
+                    Assert.Equal(new[] { "특색 활동" }, last.Items.Cast<string>());
+                    Field<Button>(c, "button18").PerformClick();
+                    Assert.Equal(0, last.CheckedItems.Count);
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+        }
+
+        [Fact]
+        public void PreviewShowsTheSchoolTemplatesText()
+        {
+            var s = Serve();
+            string shown = null;
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                var p = Application.OpenForms.OfType<program::dravalio.schoolmaster.hmake_hamsu.Form3>().FirstOrDefault();
+                if (p == null) return;
+                shown = string.Join("|", p.Controls.OfType<TextBox>().Select(x => x.Text));
+                p.Close();
+            };
+            try
+            {
+                new program::dravalio.web_hamsu.Form1(1).up_file(IniControl.getIni(".\\inis.ini", "server", "gedit") + "7/", new System.Collections.Generic.List<string> { "hdb\\t1" }, "", "");
+                File.WriteAllText(Path.Combine("hdb", "t1"), "");
+                using (var c = new Cloud())
+                {
+                    c.Show();
+                    Application.DoEvents();
+                    Field<CheckedListBox>(c, "checkedListBox_hakcloud").SelectedIndex = 0;
+                    t.Start();
+                    Run(c, "미리보기ToolStripMenuItem_Click");
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+            Assert.Contains("제목=학년 교육과정 운영 계획", shown);
+        }
     }
 }

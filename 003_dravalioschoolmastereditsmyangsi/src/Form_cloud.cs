@@ -932,7 +932,7 @@ namespace dravalio.schoolmaster.edit_smyangsic
 					form.Dispose();
 					foreach (string current in list)
 					{
-						System.IO.File.Delete(mydowndir + "\\" + current);
+						System.IO.File.Delete(System.IO.Path.Combine(mydowndir, current));
 					}
 					uploaded_mydb = true;
 					load_mycloudlist();

@@ -62,6 +62,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
         // A document's text, a line a paragraph (HML) or the file as it is.
         internal static string doc_text(string file)
         {
+            file = file.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(file)) return "";
             string s = File.ReadAllText(file);
             try
