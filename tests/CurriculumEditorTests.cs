@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using program::dravalio.schoolmaster.inicls;
 using Xunit;
 using Cloud = dravalio.schoolmaster.edit_smyangsic.Form_cloud;
+using Editor = dravalio.schoolmaster.hmake_hamsu.Form1;
 
 namespace ssmain.Tests
 {
@@ -187,6 +188,91 @@ namespace ssmain.Tests
             }
             finally { t.Stop(); s.Stop(); }
             Assert.Contains("제목=학년 교육과정 운영 계획", shown);
+        }
+
+        const string Book = "<HWPML><BODY><SECTION><P><TEXT><CHAR>1. 학교 교육 목표</CHAR></TEXT></P><P><TEXT><CHAR>2. 교육과정 편성</CHAR></TEXT></P></SECTION></BODY></HWPML>";
+
+        // The editor on a book, as the main window's 교육과정 편집 opens it; its bookmark list loaded.
+        static Editor Open(string book = "book.hwp")
+        {
+            File.WriteAllText(book, Book);
+            var f = new Editor(book);
+            f.Show();
+            Pump(() => Field<DataGridView>(f, "dataGridView1").Rows.Count > 0);
+            return f;
+        }
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        static AxHWPCONTROLLib.AxHwpCtrl Hwp(Editor f) => Field<AxHWPCONTROLLib.AxHwpCtrl>(f, "axHwpCtrl1");
+
+        static void Bookmarks(Editor f, int row, MouseButtons b) =>
+            f.GetType().GetMethod("dataGridView1_CellMouseClick", Own).Invoke(f, new object[] { f, new DataGridViewCellMouseEventArgs(0, row, 0, 0, new MouseEventArgs(b, 1, 0, 0, 0)) });
+
+        [Fact]
+        public void EditorOpensTheBookUnderItsNameAndSavesIt()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Assert.StartsWith("book.hwp [", f.Text);
+                Assert.Contains("] - 스쿨마스터 교육과정편집", f.Text);
+                var hwp = Hwp(f);
+                hwp.Run("MoveDocEnd");
+                var a = hwp.CreateAction("InsertText"); var p = a.CreateSet(); p.SetItem("Text", " 및 중점"); a.Execute(p);
+                Run(f, "button_save_Click");
+                Assert.Contains("<CHAR>2. 교육과정 편성</CHAR><CHAR> 및 중점</CHAR>", File.ReadAllText("book.hwp"));
+                File.WriteAllText("book.hwp", Book.Replace("편성", "운영"));
+                Run(f, "button4_Click");
+                hwp.SaveAs("shown.hwp", "HWPML2X");
+                Assert.Contains("2. 교육과정 운영", File.ReadAllText("shown.hwp"));
+            }
+        }
+
+        [Fact]
+        public void BookmarksAreAddedRenamedAndDeletedInTheBook()
+        {
+            TestData.NewFolder();
+            string title = "학교 교육 목표";
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    if (d is program::dravalio.schoolmaster.hmake_hamsu.pop_bookmarknae)
+                    {
+                        d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
+                        d.AcceptButton.PerformClick();
+                    }
+                    else d.DialogResult = DialogResult.Yes;
+                }
+            };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var grid = Field<DataGridView>(f, "dataGridView1");
+                    Bookmarks(f, 0, MouseButtons.Left);
+                    Pump(() => grid.Rows.Count > 1);
+                    Assert.Equal(new[] { " 바로가기 추가", "학교 교육 목표" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+                    grid.CurrentCell = grid[0, 1];
+                    title = "교육 목표";
+                    Run(f, "수정ToolStripMenuItem_Click");
+                    Pump(() => (string)grid[0, 1].Value == "교육 목표");
+                    Assert.Equal("교육 목표", grid[0, 1].Value);
+                    Run(f, "button_save_Click");
+                    Assert.Contains("<BOOKMARK Name=\"1レ교육 목표レ\" />", File.ReadAllText("book.hwp"));
+                    grid.CurrentCell = grid[0, 1];
+                    Run(f, "삭제ToolStripMenuItem_Click");
+                    Pump(() => grid.Rows.Count == 1);
+                    Assert.Equal(1, grid.Rows.Count);
+                }
+            }
+            finally { t.Stop(); }
         }
     }
 }

@@ -138,6 +138,12 @@ namespace AxHWPCONTROLLib
                             if (ch.InnerText.Contains(V("FindString"))) ch.InnerText = ch.InnerText.Replace(V("FindString"), V("ReplaceString"));
                     break;
                 case "FileSaveAs": return SaveAs(V("FileName"), V("Format"));
+                case "Bookmark":   // Command 0 puts a bookmark of that name at the caret
+                    if (V("Command") != "0") break;
+                    var bm = E("BOOKMARK");
+                    bm.SetAttribute("Name", V("Name"));
+                    (Para().SelectSingleNode("TEXT[last()]") ?? Sub(Para(), "TEXT")).AppendChild(bm);
+                    break;
             }
             return !id.Contains("Find");
         }
