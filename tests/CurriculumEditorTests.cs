@@ -274,5 +274,61 @@ namespace ssmain.Tests
             }
             finally { t.Stop(); }
         }
+
+        // Fills the form dialog (제목 and the rest) and confirms it; answers popups with 예.
+        static Timer FormTitle(string title)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    if (d is program::dravalio.schoolmaster.hmake_hamsu.pop_gyangsiccs)
+                    {
+                        d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
+                        d.AcceptButton.PerformClick();
+                    }
+                    else d.DialogResult = DialogResult.Yes;
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact]
+        public void NewUserFormIsListedAndSharedThenFoundInTheCloudAndInserted()
+        {
+            var s = Serve();
+            var t = FormTitle("체험학습 계획");
+            string id;
+            try
+            {
+                using (var f = Open())
+                {
+                    Run(f, "button6_Click_1");
+                    var g3 = Field<DataGridView>(f, "dataGridView_g3");
+                    Assert.Equal(1, g3.Rows.Count);
+                    Assert.Equal("체험학습 계획", g3[0, 0].Value);
+                    id = (string)g3[2, 0].Value;
+                    var web = new program::dravalio.web_hamsu.Form1(1);
+                    Pump(() => web.file_exist_data("hdbu/" + id));
+                    Assert.True(web.file_exist_data("hdbu/" + id));
+                }
+                Directory.Delete("hdbu", true);
+                using (var f = Open())
+                {
+                    Run(f, "button2_Click_1");
+                    var w = Application.OpenForms.OfType<program::dravalio.schoolmaster.hmake_hamsu.Form_webgong>().Single();
+                    var list = w.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<ListBox>().First();
+                    list.SelectedItem = id;
+                    w.Controls.OfType<FlowLayoutPanel>().Last().Controls.OfType<Button>().First(b => b.Text == "삽 입").PerformClick();
+                    w.Close();
+                    Assert.True(File.Exists(Path.Combine("hdbu", id + "レ" + id)));
+                    Run(f, "button_save_Click");
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+            Assert.Contains("<BOOKMARK Name=\"" + id + "\" />", File.ReadAllText("book.hwp"));
+        }
     }
 }

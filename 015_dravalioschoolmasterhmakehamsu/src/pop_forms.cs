@@ -321,8 +321,9 @@ namespace dravalio.schoolmaster.hmake_hamsu
         public void load_db_pre()
         {
             list.Items.Clear();
-            foreach (string f in new dravalio.web_hamsu.Form1(1).load_filename_from_web("hdbu/"))
-                if (f != "ロ") list.Items.Add(f);
+            // The shared forms are uploaded to and downloaded from the data store: listed from there ("nameヲtime").
+            foreach (string f in new dravalio.web_hamsu_ss.popup_load_filenamelist_from_web("load_file_time_fromdata3", "hdbu/").run().webfile_time)
+                if (f != "ロ" && f.Split('ヲ')[0] != "") list.Items.Add(f.Split('ヲ')[0]);
         }
 
         void take()

@@ -13,7 +13,15 @@ namespace HWPCONTROLLib
         readonly string id;
         internal DHwpAction(AxHwpCtrl c, string id) { this.c = c; this.id = id; }
         public DHwpParameterSet CreateSet() => new DHwpParameterSet();
-        public void GetDefault(object set) { }
+        // The page setup the stand-in reports is always A4 upright (HWP units); it keeps none.
+        public void GetDefault(object set)
+        {
+            if (id != "PageSetup" || !(set is DHwpParameterSet s)) return;
+            var pd = s.CreateItemSet("PageDef", "PageDef");
+            foreach (var v in new[] { ("LeftMargin", 8504), ("RightMargin", 8504), ("TopMargin", 5668), ("BottomMargin", 4252), ("HeaderLen", 4252), ("FooterLen", 4252),
+                ("GutterLen", 0), ("Landscape", 0), ("PaperWidth", 59528), ("PaperHeight", 84188), ("GutterType", 0) })
+                pd.SetItem(v.Item1, v.Item2);
+        }
         public int Execute(object set) => c.Do(id, set as DHwpParameterSet) ? 1 : 0;
     }
 

@@ -115,7 +115,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
 
         void Handle(HttpListenerContext c)
         {
-            string path = Uri.UnescapeDataString(c.Request.Url.AbsolutePath).TrimStart('/');
+            string path = Uri.UnescapeDataString(c.Request.RawUrl.Split('?')[0]).TrimStart('/');   // as sent: Url loses a name's escaped "#"
             int slash = path.LastIndexOf('/');
             string folder = path.Substring(0, slash + 1), script = path.Substring(slash + 1);
             byte[] body;
