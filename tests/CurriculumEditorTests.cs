@@ -330,5 +330,28 @@ namespace ssmain.Tests
             finally { t.Stop(); s.Stop(); }
             Assert.Contains("<BOOKMARK Name=\"" + id + "\" />", File.ReadAllText("book.hwp"));
         }
+
+        [Fact]
+        public void CloudEditSaveBacksUpAndUploadsTheBook()
+        {
+            var s = Serve();
+            var t = Answer(null);
+            try
+            {
+                File.WriteAllText("book.hwp", Book);
+                using (var f = new Editor("book.hwp", "3_1_plan", "3학년 1반 교육과정"))
+                {
+                    f.Show();
+                    Pump(() => Field<DataGridView>(f, "dataGridView1").Rows.Count > 0);
+                    Assert.StartsWith("클라우드 편집 《 3학년 1반 교육과정 》", f.Text);
+                    Run(f, "button_save_Click");
+                }
+                Assert.Single(Directory.GetFiles(Path.Combine("hdb_cloud", "한빛"), "b3_1_plan@*"));
+                Directory.CreateDirectory("down");
+                Assert.True(new program::dravalio.web_hamsu.Form1(1).down_one_file_fromweb(IniControl.getIni(".\\inis.ini", "server", "gedit"), "down\\", "3_1_plan", "3_1_plan", true, "xxxxxxxxxx"));
+                Assert.Equal(Book, File.ReadAllText(Path.Combine("down", "book.hwp")));
+            }
+            finally { t.Stop(); s.Stop(); }
+        }
     }
 }

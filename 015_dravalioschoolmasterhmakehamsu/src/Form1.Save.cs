@@ -60,7 +60,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
             try {
                 
                 // Relative to the current directory, one backup folder per hakgyu value.
-                string dir = "hdb_cloud\\" + hakgyu;
+                string dir = Path.Combine("hdb_cloud", hakgyu);
                 if (Directory.Exists(dir) == false)
                     Directory.CreateDirectory(dir);
 
@@ -69,7 +69,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
                 string fromfile = open_gy_pathfilename;
                 // Backup name is "b" + w_file + "@" + timestamp, e.g. "bplan@20240305091502";
                 // saves within the same second overwrite each other.
-                string tofile = dir + "\\b" + w_file + "@" + sigak;
+                string tofile = Path.Combine(dir, "b" + w_file + "@" + sigak);
                 File.Copy(fromfile, tofile, true);
                 return true;
             }
