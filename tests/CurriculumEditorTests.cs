@@ -288,7 +288,7 @@ namespace ssmain.Tests
                         d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
                         d.AcceptButton.PerformClick();
                     }
-                    else d.DialogResult = DialogResult.Yes;
+                    else if (d is program::dravalio.schoolmaster.kjuclass.Form1) d.DialogResult = DialogResult.Yes;
                 }
             };
             t.Start();
@@ -352,6 +352,46 @@ namespace ssmain.Tests
                 Assert.Equal(Book, File.ReadAllText(Path.Combine("down", "book.hwp")));
             }
             finally { t.Stop(); s.Stop(); }
+        }
+
+        [Fact]
+        public void UserFormIsRenamedRestoredFromTheCloudAndDeleted()
+        {
+            var s = Serve();
+            var t = FormTitle("체험학습 계획");
+            var rename = new Timer { Interval = 200 };
+            rename.Tick += (o, e) =>
+            {
+                var p = Application.OpenForms.OfType<program::dravalio.schoolmaster.hmake_hamsu.preview_Form>().FirstOrDefault();
+                if (p == null) return;
+                p.Controls.OfType<TextBox>().First(x => !x.Multiline).Text = "현장체험학습 계획";
+                p.Controls.OfType<Button>().Single().PerformClick();
+            };
+            rename.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    Run(f, "button6_Click_1");
+                    var g3 = Field<DataGridView>(f, "dataGridView_g3");
+                    string id = (string)g3[2, 0].Value;
+                    Pump(() => new program::dravalio.web_hamsu.Form1(1).file_exist_data("hdbu/" + id));
+                    g3.CurrentCell = g3[0, 0];
+                    Run(f, "양식보기ToolStripMenuItem_Click");
+                    Assert.Equal("현장체험학습 계획", g3[0, 0].Value);
+                    string file = Path.Combine("hdbu", id + "レ현장체험학습 계획");
+                    File.WriteAllText(file, "바뀐 양식");
+                    File.Delete(Path.Combine("hdbw", id));
+                    g3.CurrentCell = g3[0, 0];
+                    Run(f, "원래값으로복원ToolStripMenuItem_Click");
+                    Assert.Equal("", File.ReadAllText(file));
+                    g3.CurrentCell = g3[0, 0];
+                    Run(f, "삭제하기ToolStripMenuItem_Click");
+                    Assert.False(File.Exists(file));
+                    Assert.Equal(0, g3.Rows.Count);
+                }
+            }
+            finally { rename.Stop(); t.Stop(); s.Stop(); }
         }
     }
 }

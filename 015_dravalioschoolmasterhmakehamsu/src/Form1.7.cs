@@ -400,7 +400,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
                 if (fr != pjjps[1])
                 {
                     //변경된 것이 있는 경우
-                    string newfilenamename = "hdbu\\" + yid + "レ" + fr;
+                    string newfilenamename = Path.Combine("hdbu", yid + "レ" + fr);
                     // File.Move throws if a file with the new name already exists.
                     File.Move(fileopenname, newfilenamename);
                     load_yangsic_gridview_nae("g3");

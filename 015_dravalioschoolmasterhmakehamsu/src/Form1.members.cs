@@ -120,7 +120,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
             {
                 string[] p = Path.GetFileName(f).Split('レ');
                 if (p.Length >= 2)
-                    dataGridView_g3.Rows.Add(p[1], "", p[0], "hdbu\\" + Path.GetFileName(f), "", p[1], p[1], "", "");
+                    dataGridView_g3.Rows.Add(p[1], "", p[0], Path.Combine("hdbu", Path.GetFileName(f)), "", p[1], p[1], "", "");
             }
         }
 
