@@ -701,8 +701,8 @@ namespace weekmain_com
             // thread. Text that itself contains 'ヲ' would move the second part.
             string bbb = cc1 + "ヲ" + cc2;
             event_webthred ew1 = new event_webthred(do_working_threadwork);
-            // Invoke blocks this worker until the text boxes on the UI thread are filled.
-            this.Invoke(ew1, new object[] { bbb });
+            // Invoke blocks this worker until the text boxes on the UI thread are filled; a closed window takes none.
+            try { this.Invoke(ew1, new object[] { bbb }); } catch (InvalidOperationException) { }
         }
         void do_working_threadwork(string aaa)
         {

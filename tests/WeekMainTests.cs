@@ -1,0 +1,208 @@
+extern alias program;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using program::System.Data.OleDb;
+using Xunit;
+using W = weekmain_com.weekmain_com;
+
+namespace ssmain.Tests
+{
+    // Reflection and database helpers for the parts' forms, and modal dialogs answered by a timer.
+    static class Ui
+    {
+        const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        public static object Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethods(F).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, F);
+                if (f != null) return (T)f.GetValue(o);
+                var p = t.GetProperty(name, F);
+                if (p != null) return (T)p.GetValue(o);
+            }
+            throw new MissingMemberException(name);
+        }
+        public static void Set(object o, string name, object v) => o.GetType().GetField(name, F).SetValue(o, v);
+        public static void Click(object o, string item) => Get<ToolStripItem>(o, item).PerformClick();
+
+        // Each modal form that opens while body runs is handed to answer (which closes it); then the body's result.
+        public static void Dialogs(Action<Form> answer, Action body)
+        {
+            var seen = Application.OpenForms.Cast<Form>().ToList();
+            var t = new Timer { Interval = 150 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.Modal && f.Visible && !seen.Contains(f)) { seen.Add(f); answer(f); }
+            };
+            t.Start();
+            try { body(); } finally { t.Dispose(); }
+        }
+        public static void CloseAll(Action body) => Dialogs(f => f.Close(), body);
+
+        public static object Scalar(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var cmd = new OleDbCommand(sql, con);
+                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
+                return cmd.ExecuteScalar();
+            }
+        }
+        public static void Exec(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
+            {
+                con.Open();
+                var cmd = new OleDbCommand(sql, con);
+                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
+
+    // 032 (with 034): the weekly screen as the main window hosts it, on the shipped year plan of grade 3.
+    public class WeekMainTests
+    {
+        // A base timetable (Mondays' first two periods) and Monday's first period of the shown week as 국, then the main window.
+        static W Open(out Form main)
+        {
+            TestData.NewFolder();
+            Ui.Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수'");
+            main = new ssmain.Form_main(false);
+            main.Show();
+            Application.DoEvents();
+            return main.Controls.OfType<W>().Single();
+        }
+
+        static string Week(W w) => Ui.Get<int>(w, "CurrentWeekNumber").ToString();
+        static string Slot(W w, int cell) => Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[cell];
+
+        [Fact]
+        public void NextWeekShowsThatWeeksHomeLetter()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                int week = int.Parse(Week(w));
+                Ui.Exec("year_table.mdb", "insert into gajungtongsin (aweekt, hakgi, naeyoung) values (?, ?, ?)", week + 1, Ui.Call(w, "get_hakgi"), "다음 주 소풍");
+                Ui.Call(w, "pictureBox2_MouseUp", null, null);
+                Assert.Equal((week + 1).ToString(), Week(w));
+                Assert.Equal("다음 주 소풍", Ui.Get<TextBox>(w, "textBox_gajung1").Text);
+            }
+        }
+
+        [Fact]
+        public void TypedMaterialsAreStoredForTheirDay()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                var box = Ui.Get<TextBox>(w, "textBox_jj2");
+                box.Text = "색연필";
+                Ui.Set(w, "junbimul_change_undo", true);
+                Ui.Call(w, "textBox_jj1_Validated", box, EventArgs.Empty);
+                Assert.Equal("색연필", Ui.Scalar("year_table.mdb", "select naeyoung from junbimul where aweekt = ? and yuil = '1'", int.Parse(Week(w))));
+            }
+        }
+
+        [Fact]
+        public void SchoolNoticeIsAddedToTheHomeLetter()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                Ui.Get<TextBox>(w, "textBox_gajung1").Text = "숙제 확인";
+                Ui.Get<TextBox>(w, "textBox_gajung1a").Text = "금요일 단축수업";
+                Ui.Call(w, "button6_Click", Ui.Get<Button>(w, "button6"), EventArgs.Empty);
+                Assert.Equal("숙제 확인\r\n금요일 단축수업", Ui.Scalar("year_table.mdb", "select naeyoung from gajungtongsin where aweekt = ?", int.Parse(Week(w))));
+            }
+        }
+
+        [Fact]
+        public void ChosenSubjectIsStoredInTheSlot()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                Ui.Set(w, "click_tag", "2");
+                Ui.Click(w, "과학ToolStripMenuItem");
+                Assert.Equal("과", Ui.Scalar("year_table.mdb", "select asubj from year_table where anow = ?", Slot(w, 2)));
+                Assert.Equal("5", Ui.Scalar("year_table.mdb", "select ailsu from year_table where anow = ?", Slot(w, 2)));
+            }
+        }
+
+        [Fact]
+        public void SaveCopiesTheDatabasesToTheUserFolder()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                Ui.Call(w, "button44_Click", null, EventArgs.Empty);
+                Assert.True(File.Exists(Path.Combine("demo_1", "year_table.mdb")));
+                Assert.Contains("gydbchanged=1", File.ReadAllText("setschool.ini"));
+            }
+        }
+
+        [Fact]
+        public void UndoTakesBackTheSubjectAndRedoPutsItAgain()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                Ui.Set(w, "click_tag", "3");
+                Ui.Click(w, "음악ToolStripMenuItem");
+                Ui.Call(w, "label_undo_MouseUp", null, null);
+                Assert.Equal("", Ui.Scalar("year_table.mdb", "select asubj from year_table where anow = ?", Slot(w, 3)));
+                Ui.Call(w, "label_redo_MouseUp", null, null);
+                Assert.Equal("음", Ui.Scalar("year_table.mdb", "select asubj from year_table where anow = ?", Slot(w, 3)));
+            }
+        }
+
+        [Fact]
+        public void ViewOptionIsKeptInSmmIni()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                var cb = Ui.Get<CheckBox>(w, "checkBox1");
+                cb.Checked = !cb.Checked;
+                Assert.Contains("check1=" + (cb.Checked ? "1" : "0"), File.ReadAllText("smm.ini"));
+            }
+        }
+
+        [Fact]
+        public void HoursTableCountsTheLessonsOfTheWeek()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                var sisu = Ui.Get<weeksisu_com.weeksisu_comcs>(w, "weeksisu_comcs1");
+                int i = Array.IndexOf(sisu.Sa, "국어");
+                Ui.Set(w, "click_tag", "1");
+                Ui.Click(w, "국어ToolStripMenuItem");
+                Ui.Set(w, "click_tag", "12");
+                Ui.Click(w, "국어ToolStripMenuItem");
+                Assert.Equal("2", sisu.Ab[i]);
+                Assert.Equal("2", sisu.Tt2);
+            }
+        }
+
+        [Fact]
+        public void PrintFormSettingsAreKeptInWeektableIni()
+        {
+            var w = Open(out Form main);
+            using (main)
+                Ui.Dialogs(f => { f.Controls.OfType<TextBox>().First().Text = "주간학습안내ロ1"; f.AcceptButton.PerformClick(); },
+                    () => Ui.Call(w, "button43_Click", null, EventArgs.Empty));
+            Assert.Contains("weekset=주간학습안내ロ1", File.ReadAllText("weektable.ini"));
+        }
+    }
+}
