@@ -9,3 +9,14 @@ insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (1, '◈ 새 학
 insert into goodmal (sno, nae, bigo) values (1, '천 리 길도 한 걸음부터.', '');
 insert into greatmal (sno, nae, bigo) values (1, '아는 것이 힘이다.', '');
 insert into hanja (sno, nae, bigo) values (1, '一 (한 일)', '8급');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (2, '◈ 봄꽃 관찰을 하니 돋보기를 준비해 주세요.', '', '안내', 0, '4');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (3, '◈ 가정의 달을 맞아 가족에게 편지를 써 봅시다.', '', '안내', 0, '5');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (4, '◈ 더운 날씨에 물을 자주 마시도록 지도해 주세요.', '', '안내', 0, '6');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (5, '◈ 방학 중 생활 계획을 함께 세워 주세요.', '', '안내', 0, '7');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (6, '◈ 2학기 개학 준비물을 챙겨 주세요.', '', '안내', 0, '8');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (7, '◈ 가을 운동회가 열립니다.', '', '안내', 0, '9');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (8, '◈ 한글날의 뜻을 함께 이야기해 봅시다.', '', '안내', 0, '10');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (9, '◈ 아침 기온이 낮으니 따뜻한 옷을 입혀 주세요.', '', '안내', 0, '11');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (10, '◈ 겨울철 감기 예방을 위해 손을 자주 씻읍시다.', '', '안내', 0, '12');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (11, '◈ 새해 복 많이 받으세요.', '', '안내', 0, '1');
+insert into hakgyo (sno, nae, bigo, jong, ayear, amonth) values (12, '◈ 한 해 동안 고맙습니다.', '', '안내', 0, '2');

@@ -23,3 +23,6 @@ insert into casear (amd, wno, weekt, yno)
 -- binn: the free note of each week's 60 cells (tagn 0-59), empty, which the weekly screen reads for a lesson slot without a subject.
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 53 * 60 - 1)
 insert into binn (weekt, tagn, nae) select n / 60 + 1, n % 60, '' from s;
+-- gajungtongsin: an empty home letter of each week of both semesters, which 033's copy to other weeks updates.
+with recursive s(n) as (select 0 union all select n + 1 from s where n < 105)
+insert into gajungtongsin (aweekt, hakgi, naeyoung) select n % 53 + 1, n / 53 + 1, '' from s;

@@ -31,7 +31,7 @@ namespace ssmain.Tests
         public static void Set(object o, string name, object v) => o.GetType().GetField(name, F).SetValue(o, v);
         public static void Click(object o, string item) => Get<ToolStripItem>(o, item).PerformClick();
 
-        // Each modal form that opens while body runs is handed to answer (which closes it); then the body's result.
+        // Each modal form that opens while body runs is handed to answer (which closes it), outside the timer's tick.
         public static void Dialogs(Action<Form> answer, Action body)
         {
             var seen = Application.OpenForms.Cast<Form>().ToList();
@@ -39,7 +39,7 @@ namespace ssmain.Tests
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Modal && f.Visible && !seen.Contains(f)) { seen.Add(f); answer(f); }
+                    if (f.Modal && f.Visible && !seen.Contains(f)) { seen.Add(f); f.BeginInvoke(answer, f); }
             };
             t.Start();
             try { body(); } finally { t.Dispose(); }
@@ -92,7 +92,7 @@ namespace ssmain.Tests
             using (main)
             {
                 int week = int.Parse(Week(w));
-                Ui.Exec("year_table.mdb", "insert into gajungtongsin (aweekt, hakgi, naeyoung) values (?, ?, ?)", week + 1, Ui.Call(w, "get_hakgi"), "다음 주 소풍");
+                Ui.Exec("year_table.mdb", "update gajungtongsin set naeyoung = ? where aweekt = ? and hakgi = ?", "다음 주 소풍", week + 1, Ui.Call(w, "get_hakgi"));
                 Ui.Call(w, "pictureBox2_MouseUp", null, null);
                 Assert.Equal((week + 1).ToString(), Week(w));
                 Assert.Equal("다음 주 소풍", Ui.Get<TextBox>(w, "textBox_gajung1").Text);
@@ -122,7 +122,7 @@ namespace ssmain.Tests
                 Ui.Get<TextBox>(w, "textBox_gajung1").Text = "숙제 확인";
                 Ui.Get<TextBox>(w, "textBox_gajung1a").Text = "금요일 단축수업";
                 Ui.Call(w, "button6_Click", Ui.Get<Button>(w, "button6"), EventArgs.Empty);
-                Assert.Equal("숙제 확인\r\n금요일 단축수업", Ui.Scalar("year_table.mdb", "select naeyoung from gajungtongsin where aweekt = ?", int.Parse(Week(w))));
+                Assert.Equal("숙제 확인\r\n금요일 단축수업", Ui.Scalar("year_table.mdb", "select naeyoung from gajungtongsin where aweekt = ? and hakgi = ?", int.Parse(Week(w)), Ui.Call(w, "get_hakgi")));
             }
         }
 

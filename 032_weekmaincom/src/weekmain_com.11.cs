@@ -139,6 +139,7 @@ namespace weekmain_com
         void view_gajngtongsin_sample()
         {
             TextBox[] a = boxes(tab1);
+            hwp_weekfield = get_hakgi() + "-" + CurrentWeekNumber;
             string month = arrmd.Count > startyouil && arrmd[startyouil].Contains(".") ? arrmd[startyouil].Split('.')[0] : DateTime.Today.Month.ToString();
             var f = new dravalio.schoolmaster.weekmain_hwp.pop_gajung(month, ayear)
             {
@@ -148,6 +149,7 @@ namespace weekmain_com
             if (f.ShowDialog() == DialogResult.Yes)
             {
                 backup_db_undoredo();
+                if (f.Ee_gat != "") File.Copy(f.Ee_gat, "gat", true);
                 input_textbox_ga(f.Ga);
                 save_junbimul_gajungtongsin(false);
             }

@@ -63,7 +63,7 @@ namespace dravalio.schoolmaster.weekmain_hwp
             string kk = tt.Month.ToString() + tt.Day.ToString() + tt.Hour.ToString() + tt.Minute.ToString() + tt.Second.ToString();
 
             string tt_fname = "gat";
-            string ttp_fname = "bin\\" + tt_fname + kk;
+            string ttp_fname = Path.Combine("bin", tt_fname + kk);
 
             // Set before the copy, so the path is already recorded if File.Copy throws.
             ee_dbpath = ttp_fname;
