@@ -81,5 +81,25 @@ namespace ssmain.Tests
                 Assert.Contains(s, hwp.GetFieldText(to));
             }
         }
+
+        // 028: the fuller helper pastes the clipboard into a field of a document and copies a field out again.
+        [Fact]
+        public void ClipboardPastedIntoAFieldIsSavedAndCopiedBack()
+        {
+            TestData.NewFolder();
+            Clipboard.SetText("현장체험학습 안내");
+            using (var h = new dravalio.schoolmaster.sul_makemunjae.Form_gajungtong_hwp())
+                Assert.True(h.paste_clipboardnae_to_hwp("gat", "1-3"));
+            var hwp = new AxHWPCONTROLLib.AxHwpCtrl();
+            hwp.Open("gat");
+            Assert.Equal("현장체험학습 안내", hwp.GetFieldText("1-3"));
+            Clipboard.Clear();
+            using (var h = new dravalio.schoolmaster.sul_makemunjae.Form_gajungtong_hwp())
+            {
+                Assert.True(h.open_copy_hwp_copy_nae("gat", "1-3"));
+                Assert.Equal("현장체험학습 안내", Clipboard.GetText());
+                Assert.StartsWith("bin", h.Ee_dbpath);
+            }
+        }
     }
 }

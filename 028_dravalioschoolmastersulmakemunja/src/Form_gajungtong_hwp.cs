@@ -64,7 +64,7 @@ namespace dravalio.schoolmaster.sul_makemunjae
 			 string nn1 = datetime.Month.ToString() + datetime.Day.ToString() + datetime.Hour.ToString() + datetime.Minute.ToString() + datetime.Second.ToString();
 
 			 string t_nae = "gat";
-			 string nae = @"bin\" + t_nae + nn1;
+			 string nae = System.IO.Path.Combine("bin", t_nae + nn1);
 
 			 ee_dbpath = nae;
 			 System.IO.File.Copy(t_nae, nae, true);
@@ -105,7 +105,7 @@ namespace dravalio.schoolmaster.sul_makemunjae
 			string t_nae = fname;
 			// fname is appended as is, so a name with folders, such as "a\b", ends up as "bin\a\b"
 			// plus the stamp, and that folder must already exist.
-			string nae = @"bin\" + t_nae + nn1;
+			string nae = System.IO.Path.Combine("bin", t_nae + nn1);
 
 			// Records the working copy's path for callers through Ee_dbpath.
 			ee_dbpath = nae;
