@@ -1,0 +1,69 @@
+extern alias program;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using dravalio.schoolmaster.cloud_sisuhak_form;
+using Xunit;
+
+namespace ssmain.Tests
+{
+    // 002: cloud_sisuhak_form.Form2 ("클라우드") against the replacement web server and the local folders.
+    public class CloudTests
+    {
+        const BindingFlags Own = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        // The window as its program name opens it, once its server listing has come in.
+        static Form2 Open()
+        {
+            var f = new Form2("0");
+            f.Show();
+            Wait(f);
+            return f;
+        }
+
+        static void Wait(Form2 f)
+        {
+            var t = (Thread)typeof(Form2).GetField("webthread", Own).GetValue(f);
+            while (t != null && t.IsAlive) Application.DoEvents();
+            Application.DoEvents();
+        }
+
+        static T Get<T>(Form2 f, string name) { return (T)typeof(Form2).GetField(name, Own).GetValue(f); }
+
+        static System.Collections.Generic.List<string> Click(Form2 f, string handler, params string[] boxes)
+        {
+            foreach (string b in boxes) Get<CheckBox>(f, b).Checked = true;
+            var said = SchoolScheduleTests.Answering(() => typeof(Form2).GetMethod(handler, Own).Invoke(f, new object[] { null, EventArgs.Empty }), d => { });
+            Wait(f);
+            return said;
+        }
+
+        [Fact]
+        public void SchoolShareTemplatesUploadedComeBackOnDownload()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Directory.CreateDirectory("hdb");
+                File.WriteAllText("hdb/주간.sjhex", "양식 1");
+                using (Form2 f = Open())
+                {
+                    Assert.Contains("성공적으로 올렸습니다", Click(f, "button12_Click", "checkBox_hccyangsic").Last());
+                    Assert.True(File.Exists("web/files/서울/한빛/gong/gsisup/printh"));
+                }
+                File.WriteAllText("hdb/주간.sjhex", "바뀜");
+                using (Form2 f = Open())
+                {
+                    Assert.True(Get<CheckBox>(f, "checkBox_h4").Enabled);
+                    Assert.Contains("성공적으로 내려받았습니다", Click(f, "button_h1_Click", "checkBox_h4").Last());
+                }
+                Assert.Equal("양식 1", File.ReadAllText("hdb/주간.sjhex"));
+            }
+            finally { s.Stop(); }
+        }
+    }
+}
