@@ -65,5 +65,26 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        static object Sql(string db, string sql, params object[] v) { return SchoolScheduleTests.Sql(db, sql, v); }
+
+        [Fact]
+        public void GradeShareProgressTablesUploadedComeBackOnDownload()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
+                using (Form2 f = Open())
+                    Assert.Contains("성공적으로", Click(f, "button_yu1_Click", "checkBox_yc1").Last());
+                Assert.True(File.Exists("web/files/서울/한빛/gong/gsisup/smmd3"));
+                Sql("sj1.mdb", "delete from 국");
+                using (Form2 f = Open())
+                    Assert.Contains("성공적으로 내려받았습니다", Click(f, "button_yd1_Click", "checkBox_y7").Last());
+                Assert.Equal("시 읽기", Sql("sj1.mdb", "select ssub from 국"));
+            }
+            finally { s.Stop(); }
+        }
     }
 }

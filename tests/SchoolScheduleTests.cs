@@ -33,7 +33,7 @@ namespace ssmain.Tests
             return s;
         }
 
-        static object Sql(string db, string sql, params object[] values)
+        internal static object Sql(string db, string sql, params object[] values)
         {
             using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
             {
