@@ -86,5 +86,55 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // 내 자료: the user folder saved to the cloud comes back in place of later changes (the window closes to apply it).
+        [Fact]
+        public void MyCloudBackupRestoresTheDataItSaved()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
+                using (Form2 f = Open())
+                {
+                    Assert.Contains("클라우드에 저장시켰습니다", Click(f, "button_mu1_Click").Last());
+                    Assert.True(File.Exists("web/files/서울/한빛/ban/3/b_1"));
+                }
+                Sql("sj1.mdb", "delete from 국");
+                using (Form2 f = Open())
+                {
+                    Assert.DoesNotContain("없음", Get<Label>(f, "label_m1a").Text);
+                    Click(f, "button_md1_Click");
+                    Assert.False(f.Visible);
+                }
+                Assert.Equal("시 읽기", Sql("sj1.mdb", "select ssub from 국"));
+            }
+            finally { s.Stop(); }
+        }
+
+        // A local backup with a comment is listed, and restoring it brings its databases back.
+        [Fact]
+        public void ALocalBackupWithACommentRestoresItsDatabases()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
+            using (Form2 f = Open())
+            {
+                Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                File.Copy("sj1.mdb", "demo_1/sj1.mdb", true);
+                SchoolScheduleTests.Answering(() => typeof(Form2).GetMethod("button_mycombackup_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty }),
+                    d => { d.Controls.OfType<TextBox>().First().Text = "학기말"; d.DialogResult = DialogResult.OK; });
+                ListView l = Get<ListView>(f, "listView3");
+                Assert.Contains("학기말", l.Items[0].Text + l.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Aggregate("", (a, b) => a + b.Text));
+                Sql("sj1.mdb", "delete from 국");
+                l.Items[0].Selected = true;
+                SchoolScheduleTests.Answering(() => typeof(Form2).GetMethod("복원하기ToolStripMenuItem_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty }),
+                    d => d.Controls.OfType<Button>().First(b => b.Text == "복 원").PerformClick());
+            }
+            s.Stop();
+            Assert.Equal("시 읽기", Sql("sj1.mdb", "select ssub from 국"));
+        }
     }
 }

@@ -473,7 +473,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             mycom_db_bokwon(false);
 
             bool gg = Class1.IsConnectedToInternet();
-            if (gg)
+            if (gg && !IsDisposed)
             {
                 refreshall();
             }
@@ -617,7 +617,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             mycom_db_bokwon(true);
 
             bool gg = Class1.IsConnectedToInternet();
-            if (gg)
+            if (gg && !IsDisposed)
             {
                 refreshall();
             }
