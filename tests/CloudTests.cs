@@ -136,5 +136,53 @@ namespace ssmain.Tests
             s.Stop();
             Assert.Equal("시 읽기", Sql("sj1.mdb", "select ssub from 국"));
         }
+
+        // A second grade-share upload keeps the one it replaces as a yearly backup, which restores to this computer.
+        [Fact]
+        public void AYearlyBackupOnTheServerRestoresTheEarlierUpload()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("gsisup.mdb", "insert into gsisup(gyear, gsub) values(?, ?)", "3", "국어 1");
+                using (Form2 f = Open()) Click(f, "button_yu1_Click", "checkBox_yc1");
+                Sql("gsisup.mdb", "update gsisup set gsub = ?", "국어 2");
+                Thread.Sleep(1000);
+                using (Form2 f = Open()) Click(f, "button_yu1_Click", "checkBox_yc1");
+                using (Form2 f = Open())
+                {
+                    ListView y = Get<ListView>(f, "listView_y");
+                    Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
+                    Click(f, "button1_Click");
+                    Assert.Equal(1, y.Items.Count);
+                    y.Items[0].Selected = true;
+                    Assert.Contains("성공했습니다", Click(f, "내컴퓨터로다운받기ToolStripMenuItem_Click").Last());
+                }
+                Assert.Equal("국어 1", Sql("gsisup.mdb", "select gsub from gsisup"));
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void DeletingASharedItemRemovesItFromTheServer()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                using (Form2 f = Open()) Click(f, "button_yu1_Click", "checkBox_yc1");
+                Assert.True(File.Exists("web/files/서울/한빛/gong/gsisup/smmd3"));
+                using (Form2 f = Open())
+                {
+                    Label l = Get<Label>(f, "label_ym1");
+                    typeof(Form2).GetMethod("label_ym1_MouseEnter", Own).Invoke(f, new object[] { l, EventArgs.Empty });
+                    Assert.Contains("성공적으로 삭제했습니다", Click(f, "삭제하기ToolStripMenuItem_Click")[1]);
+                    Assert.Contains("없음", l.Text);
+                }
+                Assert.False(File.Exists("web/files/서울/한빛/gong/gsisup/smmd3"));
+            }
+            finally { s.Stop(); }
+        }
     }
 }
