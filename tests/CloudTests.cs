@@ -184,5 +184,47 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // The preview sets the grade's cloud calendar beside mine, a changed day in red.
+        [Fact]
+        public void ThePreviewShowsTheCloudCalendarBesideMine()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("sm_md.mdb", "insert into huhangsa(huno, shmd, nayoung) values(?, ?, ?)", 10, "3.10", "현장학습");
+                using (Form2 f = Open()) Click(f, "button_yu1_Click", "checkBox_yc1");
+                Sql("sm_md.mdb", "update huhangsa set nayoung = ?", "운동회");
+                ListViewItem row = null;
+                using (Form2 f = Open())
+                    SchoolScheduleTests.Answering(() => typeof(Form2).GetMethod("button_cloudpreview2_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty }),
+                        d => { row = d.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(); d.Close(); });
+                Assert.Equal(new[] { "3.10", "현장학습", "운동회" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text));
+                Assert.Equal(System.Drawing.Color.Red, row.ForeColor);
+            }
+            finally { s.Stop(); }
+        }
+
+        // Closing saves the tab and copies the working databases back into the user's folder.
+        [Fact]
+        public void ClosingCopiesTheWorkingDataBackToTheUserFolder()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
+                using (Form2 f = Open())
+                {
+                    Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                    Click(f, "button8_Click");
+                    Assert.True(f.IsDisposed);
+                }
+                Assert.Equal("2", dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "webupdown", "tab"));
+                Assert.Equal("시 읽기", Sql("demo_1/sj1.mdb", "select ssub from 국"));
+            }
+            finally { s.Stop(); }
+        }
     }
 }
