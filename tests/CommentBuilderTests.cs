@@ -1,0 +1,108 @@
+extern alias program;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using dravalio.schoolmaster.input_sub_jd;
+using Xunit;
+
+namespace ssmain.Tests
+{
+    // 016: the specialist comment builder (전담 의견) on example data: class 3-1 taught 국어 in term 1,
+    // two students, and three example rows of 3학년 국어.
+    public class CommentBuilderTests
+    {
+        const BindingFlags Own = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static object Sql(string db, string sql, params object[] v) { return SchoolScheduleTests.Sql(db, sql, v); }
+
+        static void Example()
+        {
+            TestData.NewFolder();
+            Sql("jundam.mdb", "insert into jundam(jyear, jsubj, jban, hakgi1, hakgi2) values(?, ?, ?, ?, ?)", "3", "국어", "1", "1", "1");
+            Sql("bname.mdb", "create table [31] (bno integer primary key, bname text, bmw text, binout text)");
+            Sql("bname.mdb", "insert into [31](bno, bname, binout) values(?, ?, ?)", 1, "김하나", "0");
+            Sql("bname.mdb", "insert into [31](bno, bname, binout) values(?, ?, ?)", 2, "이두리", "0");
+            Directory.CreateDirectory("ssi/3");
+            File.WriteAllBytes("ssi/3/subsam1.dll", new byte[0]);
+            Sql("ssi/3/subsam1.dll", "create table 국어 (sno integer primary key, sco number, syoung text, sdan text, snae text, snaea text, snaeb text, snaec text)");
+            string[][] rows =
+            {
+                new[] { "읽기", "1. 시", "시를 읽는다", "시를 실감 나게 낭송함", "시를 소리 내어 읽음", "시 읽기를 어려워함" },
+                new[] { "쓰기", "2. 일기", "일기를 쓴다", "겪은 일을 자세히 씀", "겪은 일을 씀", "일기 쓰기를 어려워함" },
+                new[] { "듣기", "3. 대화", "대화를 듣는다", "바른 자세로 귀 기울여 들음", "대화를 들음", "끝까지 듣기를 어려워함" },
+            };
+            for (int i = 0; i < rows.Length; i++)
+                Sql("ssi/3/subsam1.dll", "insert into 국어(sno, sco, syoung, sdan, snae, snaea, snaeb, snaec) values(?, ?, ?, ?, ?, ?, ?, ?)",
+                    new object[] { i + 1, 0 }.Concat(rows[i]).ToArray());
+        }
+
+        static inputsub Open()
+        {
+            var f = new inputsub();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        static T Get<T>(inputsub f, string name) { return (T)typeof(inputsub).GetField(name, Own).GetValue(f); }
+
+        static void Call(inputsub f, string name, params object[] args)
+        {
+            MethodInfo m = typeof(inputsub).GetMethods(Own).First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            m.Invoke(f, args);
+        }
+
+        static void Button(inputsub f, string handler)
+        {
+            SchoolScheduleTests.Answering(() => Call(f, handler, null, EventArgs.Empty), d => { });
+        }
+
+        // A click on a phrase cell, as the grid raises it: mouse down, then content click.
+        static void Phrase(inputsub f, int col, int row)
+        {
+            DataGridView g = Get<DataGridView>(f, "dataGridView1");
+            g.CurrentCell = g[col, row];
+            g.Rows[row].Selected = true;
+            Call(f, "dataGridView1_CellMouseDown", g, new DataGridViewCellMouseEventArgs(col, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+            Call(f, "dataGridView1_CellContentClick", g, new DataGridViewCellEventArgs(col, row));
+        }
+
+        static string Comment(int bno) { return Convert.ToString(Sql("bname.mdb", "select [국어1] from [31] where bno = ?", bno)); }
+
+        [Fact]
+        public void ClickedPhrasesJoinIntoTheStudentsCommentSavedOnClose()
+        {
+            Example();
+            using (inputsub f = Open())
+            {
+                Assert.Equal("3-1-국어", Get<ComboBox>(f, "comboBox1").Text);
+                Assert.Equal(3, Get<DataGridView>(f, "dataGridView1").Rows.Count);
+                Assert.Equal(2, Get<ListView>(f, "listView1").Items.Count);
+                Phrase(f, 3, 0);
+                Phrase(f, 3, 1);
+                Assert.Equal("시를 실감 나게 낭송하며 겪은 일을 자세히 씀", Get<TextBox>(f, "textBox1").Text);
+                f.Close();
+            }
+            Assert.Equal("시를 실감 나게 낭송하며 겪은 일을 자세히 씀", Comment(1));
+            Assert.Equal("", Comment(2));
+            Assert.Equal(1L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sco from 국어 where sno = 2")));
+        }
+
+        [Fact]
+        public void ResettingClickCountsClearsThemInTheExamples()
+        {
+            Example();
+            using (inputsub f = Open())
+            {
+                Phrase(f, 3, 0);
+                Call(f, "save_cell_click_color");
+                Assert.Equal(1L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sco from 국어 where sno = 1")));
+                Button(f, "button11_Click");
+                Assert.Equal(0L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sum(sco) from 국어")));
+                Assert.Equal(System.Drawing.Color.White, Get<DataGridView>(f, "dataGridView1")[2, 0].Style.BackColor);
+            }
+        }
+    }
+}
