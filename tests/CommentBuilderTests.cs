@@ -54,9 +54,22 @@ namespace ssmain.Tests
             m.Invoke(f, args);
         }
 
-        static void Button(inputsub f, string handler)
+        // Clicks a button of the window; message boxes are answered Yes, other dialogs by own.
+        static void Button(inputsub f, string handler, Action<Form> own = null)
         {
-            SchoolScheduleTests.Answering(() => Call(f, handler, null, EventArgs.Empty), d => { });
+            SchoolScheduleTests.Answering(() => Call(f, handler, null, EventArgs.Empty), d =>
+            {
+                if (d.GetType().Name == "MessageBoxForm") d.DialogResult = DialogResult.Yes;
+                else if (own != null) own(d);
+            });
+        }
+
+        static void Press(Form d, string text) { d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<Button>().First(b => b.Text == text).PerformClick(); }
+
+        static void SetComment(int bno, string col, string text)
+        {
+            try { Sql("bname.mdb", "alter table [31] add column [" + col + "] memo"); } catch (Exception) { }
+            Sql("bname.mdb", "update [31] set [" + col + "] = ? where bno = ?", text, bno);
         }
 
         // A click on a phrase cell, as the grid raises it: mouse down, then content click.
@@ -103,6 +116,110 @@ namespace ssmain.Tests
                 Assert.Equal(0L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sum(sco) from 국어")));
                 Assert.Equal(System.Drawing.Color.White, Get<DataGridView>(f, "dataGridView1")[2, 0].Style.BackColor);
             }
+        }
+
+        [Fact]
+        public void SearchingShowsOnlyTheExamplesWithTheWord()
+        {
+            Example();
+            using (inputsub f = Open())
+            {
+                Get<TextBox>(f, "textBox_search").Text = "일기";
+                Button(f, "button_search_Click");
+                DataGridView g = Get<DataGridView>(f, "dataGridView1");
+                Assert.Equal("2. 일기", g[1, 0].Value);
+                Assert.Equal(1, g.Rows.Count);
+            }
+        }
+
+        // Double-clicking a standard opens the example editor; its change is stored and offered to the server.
+        [Fact]
+        public void EditingAnExampleStoresItAndSendsTheChangeToTheServer()
+        {
+            Example();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                using (inputsub f = Open())
+                {
+                    SchoolScheduleTests.Answering(() => Call(f, "dataGridView1_CellDoubleClick", null, new DataGridViewCellEventArgs(2, 1)), d =>
+                    {
+                        d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<TextBox>().ElementAt(2).Text = "겪은 일을 생생하게 씀";
+                        Press(d, "수정");
+                    });
+                    Assert.Equal("겪은 일을 생생하게 씀", Get<DataGridView>(f, "dataGridView1")[3, 1].Value);
+                    ((System.Threading.Thread)typeof(inputsub).GetField("webthread", Own).GetValue(f)).Join(5000);
+                }
+                Assert.Equal("겪은 일을 생생하게 씀", Sql("ssi/3/subsam1.dll", "select snaea from 국어 where sno = 2"));
+                Assert.Contains("생생하게", Uri.UnescapeDataString(File.ReadAllText("web/db/subjmal")));
+            }
+            finally { s.Stop(); }
+        }
+
+        // 백업 puts the comments into the backup room; 자동백업 불러오기 puts a chosen backup back.
+        [Fact]
+        public void ABackedUpStateOfTheCommentsComesBackFromTheBackupRoom()
+        {
+            Example();
+            SetComment(1, "국어1", "처음 의견");
+            using (inputsub f = Open())
+            {
+                Button(f, "button20_Click");
+                Assert.Single(Directory.GetFiles("demo_1/autodb", "bname_*.mdb"));
+                SetComment(1, "국어1", "바뀐 의견");
+                Button(f, "button_dbroom_Click", d => { d.Controls.OfType<ListBox>().Single().SelectedIndex = 0; Press(d, "불러오기"); });
+                Assert.Equal("처음 의견", Get<TextBox>(f, "textBox1").Text);
+            }
+            Assert.Equal("처음 의견", Comment(1));
+        }
+
+        [Fact]
+        public void MergingPutsTheFirstTermsCommentBeforeTheSecondTerms()
+        {
+            Example();
+            SetComment(1, "국어1", "시를 잘 읽음.");
+            SetComment(1, "국어2", "일기를 잘 씀.");
+            using (inputsub f = Open())
+                Button(f, "button19_Click", d => Press(d, "합치기"));
+            Assert.Equal("시를 잘 읽음. 일기를 잘 씀.", Sql("bname.mdb", "select [국어2] from [31] where bno = 1"));
+            Assert.Equal("시를 잘 읽음.", Comment(1));
+        }
+
+        [Fact]
+        public void ReplacingAWordChangesItInTheClassComments()
+        {
+            Example();
+            SetComment(1, "국어1", "시를 잘 읽음.");
+            SetComment(2, "국어1", "시를 즐겨 읽음.");
+            using (inputsub f = Open())
+                Button(f, "button21_Click", d =>
+                {
+                    var boxes = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<TextBox>().ToList();
+                    boxes[0].Text = "시를";
+                    boxes[1].Text = "동시를";
+                    Press(d, "모두 바꾸기");
+                    d.DialogResult = DialogResult.Cancel;
+                });
+            Assert.Equal("동시를 잘 읽음.", Comment(1));
+            Assert.Equal("동시를 즐겨 읽음.", Comment(2));
+        }
+
+        // 모아 보기 lists the class's comments; one written there is stored.
+        [Fact]
+        public void TheBulkViewShowsAndStoresTheClassComments()
+        {
+            Example();
+            SetComment(1, "국어1", "시를 잘 읽음.");
+            using (inputsub f = Open())
+                Button(f, "button18_Click", d =>
+                {
+                    DataGridView g = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<DataGridView>().Single();
+                    Assert.Equal("시를 잘 읽음.", g[2, 0].Value);
+                    g[2, 1].Value = "일기를 꾸준히 씀.";
+                    Press(d, "저장");
+                    d.DialogResult = DialogResult.Cancel;
+                });
+            Assert.Equal("일기를 꾸준히 씀.", Comment(2));
         }
     }
 }
