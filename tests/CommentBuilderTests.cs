@@ -221,5 +221,29 @@ namespace ssmain.Tests
                 });
             Assert.Equal("일기를 꾸준히 씀.", Comment(2));
         }
+
+        // 내가 수정한 내역 불러오기: an edit sent to the server comes back onto examples that were reset.
+        [Fact]
+        public void MyEditsOnTheServerComeBackOntoResetExamples()
+        {
+            Example();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                using (inputsub f = Open())
+                {
+                    SchoolScheduleTests.Answering(() => Call(f, "dataGridView1_CellDoubleClick", null, new DataGridViewCellEventArgs(2, 1)), d =>
+                    {
+                        d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<TextBox>().ElementAt(2).Text = "겪은 일을 생생하게 씀";
+                        Press(d, "수정");
+                    });
+                    ((System.Threading.Thread)typeof(inputsub).GetField("webthread", Own).GetValue(f)).Join(5000);
+                    Sql("ssi/3/subsam1.dll", "update 국어 set snaea = ? where sno = 2", "겪은 일을 자세히 씀");
+                    Button(f, "내가수정한내역불러오기ToolStripMenuItem_Click");
+                    Assert.Equal("겪은 일을 생생하게 씀", Get<DataGridView>(f, "dataGridView1")[3, 1].Value);
+                }
+            }
+            finally { s.Stop(); }
+        }
     }
 }
