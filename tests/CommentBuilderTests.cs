@@ -245,5 +245,23 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // 입력 현황: per class of the term, how many students have a comment and who has none.
+        [Fact]
+        public void TheInputStatusCountsTheWrittenComments()
+        {
+            Example();
+            SetComment(1, "국어1", "시를 잘 읽음.");
+            string[] row = null;
+            using (inputsub f = Open())
+                Button(f, "button15_Click", d =>
+                {
+                    DataGridView g = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<DataGridView>().Single();
+                    row = g.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray();
+                    d.DialogResult = DialogResult.OK;
+                });
+            Assert.Equal(new[] { "3-1-국어", "2", "1", "이두리" }, row);
+            Assert.True(File.Exists("demo_1/bname.mdb"));
+        }
     }
 }
