@@ -263,5 +263,31 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "3-1-국어", "2", "1", "이두리" }, row);
             Assert.True(File.Exists("demo_1/bname.mdb"));
         }
+
+        // 최신 예시문으로 업데이트: the examples archive of the server's data folder replaces my edited examples.
+        [Fact]
+        public void UpdatingExamplesBringsTheServersExamples()
+        {
+            Example();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Directory.CreateDirectory("web/files/data/ssi");
+                using (var zip = new Ionic.Zip.ZipFile(System.Text.Encoding.UTF8))
+                {
+                    zip.AddFile("ssi/3/subsam1.dll", "ssi/3");
+                    zip.Save("web/files/data/ssi/1");
+                }
+                Sql("ssi/3/subsam1.dll", "update 국어 set snaea = ? where sno = 2", "내가 고친 예시");
+                using (inputsub f = Open())
+                {
+                    Assert.Equal("내가 고친 예시", Get<DataGridView>(f, "dataGridView1")[3, 1].Value);
+                    var said = SchoolScheduleTests.Answering(() => Call(f, "최신예시문으로업데이ToolStripMenuItem_Click", null, EventArgs.Empty), d => { });
+                    Assert.Contains("업데이트했습니다", said.Last());
+                    Assert.Equal("겪은 일을 자세히 씀", Get<DataGridView>(f, "dataGridView1")[3, 1].Value);
+                }
+            }
+            finally { s.Stop(); }
+        }
     }
 }
