@@ -137,9 +137,28 @@ namespace ssmain.Tests
             Assert.Equal("시 읽기", Sql("sj1.mdb", "select ssub from 국"));
         }
 
+        [Fact]
+        public void DeletingALocalBackupRemovesItsFile()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            using (Form2 f = Open())
+            {
+                Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                SchoolScheduleTests.Answering(() => typeof(Form2).GetMethod("button_mycombackup_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty }), d => d.DialogResult = DialogResult.OK);
+                Assert.Single(Directory.GetFiles("backup_db/demo_1", "*.smbd"));
+                ListView l = Get<ListView>(f, "listView3");
+                l.Items[0].Selected = true;
+                Click(f, "삭제하기ToolStripMenuItem1_Click");
+                Assert.Empty(Directory.GetFiles("backup_db/demo_1", "*.smbd"));
+                Assert.Equal(0, l.Items.Count);
+            }
+            s.Stop();
+        }
+
         // A second grade-share upload keeps the one it replaces as a yearly backup, which restores to this computer.
         [Fact]
-        public void AYearlyBackupOnTheServerRestoresTheEarlierUpload()
+        public void AYearlyBackupOnTheServerRestoresTheEarlierUploadAndIsDeleted()
         {
             TestData.NewFolder();
             WebServer s = SchoolScheduleTests.Serve();
@@ -158,8 +177,12 @@ namespace ssmain.Tests
                     Assert.Equal(1, y.Items.Count);
                     y.Items[0].Selected = true;
                     Assert.Contains("성공했습니다", Click(f, "내컴퓨터로다운받기ToolStripMenuItem_Click").Last());
+                    Assert.Equal("국어 1", Sql("gsisup.mdb", "select gsub from gsisup"));
+                    y.Items[0].Selected = true;
+                    Assert.Contains("성공적으로 삭제했습니다", Click(f, "삭제ToolStripMenuItem_Click")[1]);
+                    Assert.Equal(0, y.Items.Count);
                 }
-                Assert.Equal("국어 1", Sql("gsisup.mdb", "select gsub from gsisup"));
+                Assert.Empty(Directory.GetFiles("web/files/서울/한빛/gong/gsisup", "ysmmd3_*"));
             }
             finally { s.Stop(); }
         }
