@@ -289,5 +289,23 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // In "my sentences" mode (header click on 성취기준) the reset clears my own counts and leaves the shared examples'.
+        [Fact]
+        public void ResettingInMySentencesModeResetsMyOwnCountsOnly()
+        {
+            Example();
+            Sql("subsammy.mdb", "select * into 국어 from ex");
+            Sql("subsammy.mdb", "insert into 국어(sno, sco, syoung, sdan, snae, snaea) values(?, ?, ?, ?, ?, ?)", 1, 4, "읽기", "1. 시", "시를 읽는다", "시를 즐겨 읽음");
+            Sql("ssi/3/subsam1.dll", "update 국어 set sco = 2");
+            using (inputsub f = Open())
+            {
+                Call(f, "dataGridView1_CellContentClick", null, new DataGridViewCellEventArgs(2, -1));
+                Assert.Equal("시를 즐겨 읽음", Get<DataGridView>(f, "dataGridView1")[3, 0].Value);
+                Button(f, "button11_Click");
+            }
+            Assert.Equal(0L, Convert.ToInt64(Sql("subsammy.mdb", "select sco from 국어")));
+            Assert.Equal(6L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sum(sco) from 국어")));
+        }
     }
 }
