@@ -307,5 +307,32 @@ namespace ssmain.Tests
             Assert.Equal(0L, Convert.ToInt64(Sql("subsammy.mdb", "select sco from 국어")));
             Assert.Equal(6L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sum(sco) from 국어")));
         }
+
+        // Mono's file dialog gets the name typed and its Save/Open pressed; a message box is closed.
+        static void FileDialog(Form d, string path)
+        {
+            var all = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).ToList();
+            if (d.GetType().Name != "DialogForm") { d.DialogResult = DialogResult.OK; return; }
+            all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            all.OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
+        }
+
+        // 내보내기 writes the comments into a file; 가져오기 takes the class's comments back from it.
+        [Fact]
+        public void ExportedCommentsComeBackOnImport()
+        {
+            Example();
+            SetComment(1, "국어1", "시를 잘 읽음.");
+            string file = Path.GetFullPath("의견.smsub");
+            using (inputsub f = Open())
+            {
+                SchoolScheduleTests.Answering(() => Call(f, "button13_Click", null, EventArgs.Empty), d => FileDialog(d, file));
+                Assert.True(File.Exists(file));
+                SetComment(1, "국어1", "");
+                SchoolScheduleTests.Answering(() => Call(f, "button12_Click", null, EventArgs.Empty), d => FileDialog(d, file));
+                Assert.Equal("시를 잘 읽음.", Get<TextBox>(f, "textBox1").Text);
+            }
+            Assert.Equal("시를 잘 읽음.", Comment(1));
+        }
     }
 }
