@@ -75,6 +75,7 @@ namespace ssmain.Tests
             WebServer s = SchoolScheduleTests.Serve();
             try
             {
+                Sql("sj1.mdb", "delete from 국");
                 Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
                 using (Form2 f = Open())
                     Assert.Contains("성공적으로", Click(f, "button_yu1_Click", "checkBox_yc1").Last());
@@ -95,6 +96,7 @@ namespace ssmain.Tests
             WebServer s = SchoolScheduleTests.Serve();
             try
             {
+                Sql("sj1.mdb", "delete from 국");
                 Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
                 using (Form2 f = Open())
                 {
@@ -119,6 +121,7 @@ namespace ssmain.Tests
         {
             TestData.NewFolder();
             WebServer s = SchoolScheduleTests.Serve();
+            Sql("sj1.mdb", "delete from 국");
             Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
             using (Form2 f = Open())
             {
@@ -237,6 +240,7 @@ namespace ssmain.Tests
             WebServer s = SchoolScheduleTests.Serve();
             try
             {
+                Sql("sj1.mdb", "delete from 국");
                 Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
                 using (Form2 f = Open())
                 {
