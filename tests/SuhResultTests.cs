@@ -1,0 +1,163 @@
+extern alias program;
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using S = dravalio.schoolmaster.suh_result.Form1;
+
+namespace ssmain.Tests
+{
+    // 027: performance-assessment results (3 levels, suh.ini: buttons 2 to 4) of the shipped class 3-1 (five students) on the shipped 국어 items (r1, r2).
+    public class SuhResultTests
+    {
+        static S Open()
+        {
+            TestData.NewFolder();
+            var f = new S();
+            f.Show();
+            for (int i = 0; i < 5; i++) Application.DoEvents();
+            List(f).Items[0].Selected = true;
+            return f;
+        }
+
+        static string Result(int bno, string col = "r1") => (Ui.Scalar("bname.mdb", "select " + col + " from 국어 where bno = ?", bno) ?? "").ToString();
+        static Button B(S f, string name) => Ui.Get<Button>(f, name);
+        static string Level(S f, string b) => B(f, b).Tag + B(f, b).Text;
+        static ListView List(S f) => Ui.Get<ListView>(f, "listView1");
+
+        // A file dialog (Mono's own form) takes the path in its file-name box and is accepted.
+        internal static void FileDialog(Form d, string path)
+        {
+            d.Controls.OfType<ComboBox>().First(c => !c.Text.StartsWith("*")).Text = path;
+            d.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        }
+
+        // The program's own message box: the button of that text.
+        static void Answer(Form d, string button) =>
+            d.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => b.Text == button).PerformClick();
+
+        [Fact]
+        public void MainWindowOpensItWithTheTermsItemsAndTheClass()
+        {
+            TestData.NewFolder();
+            Ui.Exec("year_table.mdb", "update time_table set a0 = '국'");
+            int items = -1, students = -1, math = -1;
+            using (var main = new ssmain.Form_main(false))
+            {
+                main.Show();
+                Ui.Dialogs(d =>
+                {
+                    if (!(d is S f)) { d.Close(); return; }
+                    items = Ui.Get<DataGridView>(f, "dataGridView1").Rows.Count;
+                    students = List(f).Items.Count;
+                    var r = Ui.Get<RadioButton[]>(f, "rb").First(x => x.Text == "수학");
+                    r.Checked = true;
+                    Ui.Call(f, "radioButton1_Click", r, EventArgs.Empty);
+                    math = Ui.Get<DataGridView>(f, "dataGridView1").Rows.Count;
+                    f.Close();
+                }, () => main.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "수행평가").PerformClick());
+            }
+            Assert.Equal(2, items);
+            Assert.Equal(5, students);
+            Assert.Equal(1, math);
+        }
+
+        [Fact]
+        public void LevelButtonsGradeOneStudentAfterAnotherAndAreStoredOnClose()
+        {
+            var f = Open();
+            B(f, "button2").PerformClick();
+            B(f, "button3").PerformClick();
+            f.Close();
+            string good = Level(f, "button2"), mid = Level(f, "button3");
+            Assert.Equal(good, Result(1));
+            Assert.Equal(mid, Result(2));
+            Assert.Equal("", Result(3));
+        }
+
+        [Fact]
+        public void BulkLevelGoesToTheCheckedStudents()
+        {
+            var f = Open();
+            List(f).Items[1].Checked = List(f).Items[3].Checked = true;
+            B(f, "button8").PerformClick();
+            B(f, "button3").PerformClick();
+            f.Close();
+            Assert.Equal("", Result(1));
+            Assert.Equal(Level(f, "button3"), Result(2));
+            Assert.Equal(Level(f, "button3"), Result(4));
+        }
+
+        [Fact]
+        public void CommentIsStoredBeforeTheCumulativeRecord()
+        {
+            var f = Open();
+            Ui.Get<CheckBox>(f, "checkBox_susul").Checked = true;
+            var t = Ui.Get<TextBox>(f, "textBox_susul");
+            t.Text = "시를 실감 나게 낭송함";
+            Ui.Call(f, "textBox_susul_Leave", t, EventArgs.Empty);
+            f.Close();
+            Assert.Equal("시를 실감 나게 낭송함ヲ", Result(1, "r1a"));
+        }
+
+        [Fact]
+        public void CumulativeLevelIsStoredAfterTheComment()
+        {
+            var f = Open();
+            Ui.Get<CheckBox>(f, "checkBox_nu").Checked = true;
+            var b = B(f, "button_2a");
+            b.PerformClick();
+            f.Close();
+            Assert.StartsWith("ヲ" + b.Tag + b.Text, Result(1, "r1a"));
+        }
+
+        [Fact]
+        public void ClearingForAllStudentsEmptiesTheItem()
+        {
+            var f = Open();
+            B(f, "button2").PerformClick();
+            B(f, "button2").PerformClick();
+            Ui.Dialogs(d => Answer(d, "모든 학생"), () => B(f, "button13").PerformClick());
+            f.Close();
+            Assert.Equal("", Result(1));
+            Assert.Equal("", Result(2));
+        }
+
+        [Fact]
+        public void NeisUploadListsEachStudentsLevel()
+        {
+            var f = Open();
+            B(f, "button2").PerformClick();
+            Ui.CloseAll(() => B(f, "button10").PerformClick());
+            var p = Application.OpenForms.OfType<dravalio.schoolmaster.suh_result.pop_snupp>().Single();
+            string text = p.Controls.OfType<TextBox>().Single().Text;
+            p.Close();
+            Assert.True(f.Visible);
+            f.Close();
+            Assert.StartsWith("1\t김민준\t" + B(f, "button2").Text + "\r\n2\t이서연\t\r\n", text);
+        }
+
+        [Fact]
+        public void SavedResultsFileLoadsBackTheSameResults()
+        {
+            var f = Open();
+            string file = Path.GetFullPath("결과.suhr");
+            B(f, "button2").PerformClick();
+            Ui.Dialogs(d => { if (FileDialogForm(d)) FileDialog(d, file); else d.Close(); }, () => B(f, "button11").PerformClick());
+            Assert.True(File.Exists(file));
+            Ui.Dialogs(d => Answer(d, "모든 학생"), () => B(f, "button13").PerformClick());
+            f.Close();
+            Assert.Equal("", Result(1));
+            f = new S();
+            f.Show();
+            Application.DoEvents();
+            Ui.Dialogs(d => { if (FileDialogForm(d)) FileDialog(d, file); else if (d is dravalio.schoolmaster.suh_result.pop_selectsubj) Answer(d, "불러오기"); else d.Close(); },
+                () => B(f, "button12").PerformClick());
+            f.Close();
+            Assert.Equal(Level(f, "button2"), Result(1));
+        }
+
+        static bool FileDialogForm(Form d) => d.Text == "Save As" || d.Text == "Open" || d.Controls.OfType<ComboBox>().Count() >= 2 && d.Controls.OfType<Button>().Any(b => b.Text == "Save" || b.Text == "Open");
+    }
+}
