@@ -159,5 +159,29 @@ namespace ssmain.Tests
         }
 
         static bool FileDialogForm(Form d) => d.Text == "Save As" || d.Text == "Open" || d.Controls.OfType<ComboBox>().Count() >= 2 && d.Controls.OfType<Button>().Any(b => b.Text == "Save" || b.Text == "Open");
+
+        [Fact]
+        public void CommentsAreWrittenIntoTheSavedHwp()
+        {
+            var f = Open();
+            string dir = Path.GetFullPath("hwp");
+            Directory.CreateDirectory(dir);
+            Ui.Get<FolderBrowserDialog>(f, "folderBrowserDialog1").SelectedPath = dir;
+            Ui.Get<CheckBox>(f, "checkBox_susul").Checked = true;
+            var t = Ui.Get<TextBox>(f, "textBox_susul");
+            t.Text = "시를 실감 나게 낭송함";
+            Ui.Call(f, "textBox_susul_Leave", t, EventArgs.Empty);
+            Ui.Dialogs(d => Press(d, "선택된 수행평가", "OK", "확인"), () => Ui.Click(f, "hwp파일로저장ToolStripMenuItem"));
+            f.Close();
+            var hwp = new AxHWPCONTROLLib.AxHwpCtrl();
+            hwp.Open(Directory.GetFiles(dir, "*.hwp").Single());
+            Assert.Equal("<1학기> 국어", hwp.GetFieldText("##1_0"));
+            Assert.Equal("김민준", hwp.GetFieldText("1_0"));
+            Assert.Equal("시를 실감 나게 낭송함", hwp.GetFieldText("3_0"));
+        }
+
+        static void Press(Form d, params string[] texts) =>
+            (All(d).OfType<Button>().FirstOrDefault(b => texts.Contains(b.Text)) ?? throw new Exception(d.Text)).PerformClick();
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
     }
 }
