@@ -41,5 +41,22 @@ namespace ssmain.Tests
                 Assert.Equal("", Stored("b3", "2"));
             }
         }
+
+        // The drop half of a swap: the dropped subject is stored and the cell's old one goes back to the drag source by the clipboard.
+        [Fact]
+        public void DroppedSubjectIsStoredAndTheOldOneHandedToTheSource()
+        {
+            TestData.NewFolder();
+            using (var form = new time_table.time_table_form())
+            {
+                var cell = form.Controls.OfType<time_table.time_table>().First(c => c.Hakgi == '1' && c.Ttime == "a1");
+                Click(cell, "국어ToolStripMenuItem");
+                var label = (Control)typeof(time_table.time_table).GetField("time_label", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cell);
+                var drop = new DragEventArgs(new DataObject(DataFormats.StringFormat, "수학"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+                typeof(time_table.time_table).GetMethod("time_label_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, new object[] { label, drop });
+                Assert.Equal("수", Stored("a1", "1"));
+                Assert.Equal("국어", Clipboard.GetText());
+            }
+        }
     }
 }

@@ -204,5 +204,36 @@ namespace ssmain.Tests
                     () => Ui.Call(w, "button43_Click", null, EventArgs.Empty));
             Assert.Contains("weekset=주간학습안내ロ1", File.ReadAllText("weektable.ini"));
         }
+
+        [Fact]
+        public void LessonMovedToThePreviousPeriodShiftsTheSubjectsLessons()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                for (int i = 1; i <= 3; i++) Ui.Exec("sj2.mdb", "insert into 국 (sno, sgno, sdan, ssub, sgs, sgt) values (?, '', '1. 시', ?, '1', '1')", i, "차시" + i);
+                foreach (string tag in new[] { "0", "1", "10" }) { Ui.Set(w, "click_tag", tag); Ui.Click(w, "국어ToolStripMenuItem"); }
+                Assert.Equal(Slot(w, 0), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시1'"));
+                Ui.Set(w, "click_tag", "0");
+                Ui.Set(w, "click_sub1", "국");
+                Ui.CloseAll(() => Ui.Click(w, "한차시뒤로ToolStripMenuItem"));
+                Assert.Equal(Slot(w, 1), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시1'"));
+                Assert.Equal("차시3", Ui.Get<System.Collections.Generic.List<string>>(w, "arr_naeyoung")[0]);
+            }
+        }
+
+        [Fact]
+        public void AssessmentWeekIsStoredWithItsItem()
+        {
+            var w = Open(out Form main);
+            using (main)
+                Ui.Dialogs(f =>
+                {
+                    var grid = f.Controls.OfType<DataGridView>().Single();
+                    grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells[2].Value.ToString().StartsWith("5.")).Cells[4].Value = "43";
+                    f.Controls.OfType<Button>().Single().PerformClick();
+                }, () => Ui.Call(w, "button45_Click", null, EventArgs.Empty));
+            Assert.Equal("43", Ui.Scalar("suh_s.mdb", "select aweekt from 국어 where prim = 3"));
+        }
     }
 }
