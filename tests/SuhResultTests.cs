@@ -180,6 +180,21 @@ namespace ssmain.Tests
             Assert.Equal("시를 실감 나게 낭송함", hwp.GetFieldText("3_0"));
         }
 
+        [Fact]
+        public void CommentsCopiedFromAnHwpTableAreApplied()
+        {
+            var f = Open();
+            var d = new DataObject();
+            d.SetData(DataFormats.Html, "<html><body><table><tr><td>번호</td><td>이름</td><td>수행평가 결과</td></tr>" +
+                "<tr><td>1</td><td>김민준</td><td>또박또박 읽음</td></tr><tr><td>3</td><td>박지호</td><td>감동을 잘 나타냄</td></tr></table></body></html>");
+            d.SetData(DataFormats.UnicodeText, "번호\t이름\t수행평가 결과\r\n1\t김민준\t또박또박 읽음\r\n3\t박지호\t감동을 잘 나타냄\r\n");
+            Clipboard.SetDataObject(d);
+            Ui.CloseAll(() => Ui.Click(f, "hwp에서복사한것적용ToolStripMenuItem"));
+            f.Close();
+            Assert.Equal("또박또박 읽음", Result(1, "r1a"));
+            Assert.Equal("감동을 잘 나타냄", Result(3, "r1a"));
+        }
+
         static void Press(Form d, params string[] texts) =>
             (All(d).OfType<Button>().FirstOrDefault(b => texts.Contains(b.Text)) ?? throw new Exception(d.Text)).PerformClick();
         static System.Collections.Generic.IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
