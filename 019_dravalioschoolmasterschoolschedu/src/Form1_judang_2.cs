@@ -1082,7 +1082,7 @@ namespace dravalio.schoolmaster.school_schedule
             int remote_port = port_default;
             try
             {
-                IPEndPoint remote_point = new IPEndPoint(IPAddress.Broadcast, remote_port);
+                IPEndPoint remote_point = new IPEndPoint(IPAddress.Loopback, remote_port);
                 Socket server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
                 server.EnableBroadcast = true;
@@ -1099,7 +1099,7 @@ namespace dravalio.schoolmaster.school_schedule
                 if (sand_spare)
                 {
                     //spare
-                    IPEndPoint remote_point2 = new IPEndPoint(IPAddress.Broadcast, port_spare);
+                    IPEndPoint remote_point2 = new IPEndPoint(IPAddress.Loopback, port_spare);
                     server.SendTo(msg, remote_point2);
                 }
             }
@@ -1150,7 +1150,7 @@ namespace dravalio.schoolmaster.school_schedule
             {
                 // Binding the same port twice throws, which is why this runs only at startup. A
                 // failure leaves udp_start false.
-                udpClient = new UdpClient(port);
+                udpClient = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
 
                 myDelegate = new ShowMessage(ShowMessageMethod);
                 thread = new Thread(new ThreadStart(ReceiveMessage));

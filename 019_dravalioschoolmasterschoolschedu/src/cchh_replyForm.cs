@@ -1093,7 +1093,7 @@ namespace dravalio.schoolmaster.school_schedule
             }
             try
             {
-                udpClient = new UdpClient(port);
+                udpClient = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
                 myDelegate = new ShowMessage(ShowMessageMethod);
                 thread = new Thread(new ThreadStart(ReceiveMessage));
                 thread.IsBackground = true;
@@ -1181,7 +1181,7 @@ namespace dravalio.schoolmaster.school_schedule
             try
             {
                 byte[] bytes = new byte[1024];
-                IPEndPoint ipendpoint = new IPEndPoint(IPAddress.Broadcast, port_s);
+                IPEndPoint ipendpoint = new IPEndPoint(IPAddress.Loopback, port_s);
                 Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 socket.EnableBroadcast = true;
                 string message = send_message2;
@@ -1189,7 +1189,7 @@ namespace dravalio.schoolmaster.school_schedule
                 socket.SendTo(buffer, ipendpoint);
                 if (sand_spare)
                 {
-                    IPEndPoint ipendpoint2 = new IPEndPoint(IPAddress.Broadcast, port_spare);
+                    IPEndPoint ipendpoint2 = new IPEndPoint(IPAddress.Loopback, port_spare);
                     socket.SendTo(buffer, ipendpoint2);
                 }
             }
