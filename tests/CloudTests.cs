@@ -249,5 +249,23 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // The school's 창체 plan of term 1 (table 창 of sj1.mdb) goes to the school's term folder (inis.ini [server] gong_time).
+        [Fact]
+        public void SchoolShareCreativeActivitiesPlanIsUploadedToTheTermFolder()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("sj1.mdb", "insert into 창(sno, ssub) values(?, ?)", 1, "입학식");
+                using (Form2 f = Open())
+                    Assert.Contains("성공적으로 올렸습니다", Click(f, "button12_Click", "checkBox_hcc1").Last());
+                Directory.CreateDirectory("down");
+                new dravalio.schoolmaster.kju_zip_class.kju_zip().unzip_files("web/files/서울/한빛/gong/time/1학기-0-창체", "down");
+                Assert.Equal("입학식", Sql("down/1학기-0-창체", "select ssub from 창"));
+            }
+            finally { s.Stop(); }
+        }
     }
 }
