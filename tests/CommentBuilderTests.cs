@@ -334,5 +334,22 @@ namespace ssmain.Tests
             }
             Assert.Equal("시를 잘 읽음.", Comment(1));
         }
+
+        // 한글 출력: the class's comments of the term as an HWP (HML) document under hwp\.
+        [Fact]
+        public void PrintWritesTheClassCommentsIntoADocument()
+        {
+            Example();
+            SetComment(1, "국어1", "시를 잘 읽음.");
+            Directory.CreateDirectory("hwp");
+            using (inputsub f = Open())
+                try { Button(f, "button_hwp_Click", d => d.Close()); }
+                catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { } // no program opens .hwp here; the file is written before
+            string doc = File.ReadAllText(Directory.GetFiles("hwp").Single());
+            Assert.Contains("국어과 학기말 종합의견", doc);
+            Assert.Contains("3학년 1반", doc);
+            Assert.Contains("시를 잘 읽음.", doc);
+            Assert.Contains("이두리", doc);
+        }
     }
 }
