@@ -313,5 +313,35 @@ namespace ssmain.Tests
                 Assert.Equal("1_5.8_0", Scalar("sm_md.mdb", "select ban from banh where hname = '현장학습'"));
             }
         }
+
+        [Fact]
+        public void ClosingAfterSavingAppliesTheEventsToTheProgress()
+        {
+            TestData.NewFolder();
+            ApplyAllDataTests.Seed();
+            ApplyAllDataTests.Run(502);
+            var f = WithEvent("3.9", "진단평가", new[] { 3 }, false);
+            using (new Dialogs(null)) Click(f, "button4_Click");
+            using (new Dialogs(null)) f.Close();
+            Assert.Equal("4", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.16' and achasi = '0'").ToString(), ApplyAllDataTests.Slots("sj1.mdb", "국")[1]);
+        }
+
+        [Fact]
+        public void ALeapYearFillsItsLastDayCellInBothCalendars()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\inis.ini", "ayear", "ayear", "2027");
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\inis.ini", "ayear", "yun", "1");
+            foreach (string t in new[] { "sm_md", "sm_md_haksa" })
+                Exec("sm_md.mdb", "insert into " + t + " (mdno, amd, ay, atweek, bcolor, toolnaeyoung) values (366, '2.29', '화', '53', '13', '')");
+            using (var f = Open())
+                Assert.Equal("2.29", Get<haksa_com1.haksa_com[]>(f, "hk")[365].Month_day);
+            using (var f = ssmain.Program.FormFor("sm_main_hak"))
+            {
+                f.Show();
+                Assert.Equal("2.29", Get<haksa_com1.haksa_com[]>(f, "days")[365].Month_day);
+            }
+        }
     }
 }
