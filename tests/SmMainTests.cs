@@ -343,5 +343,20 @@ namespace ssmain.Tests
                 Assert.Equal("2.29", Get<haksa_com1.haksa_com[]>(f, "days")[365].Month_day);
             }
         }
+
+        [Fact]
+        public void TheAdminMergesTheSameEventOfTwoGradesIntoOne()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "aban", "교육과정담당자");
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                using (new Dialogs(d => FillEvent(d, "운동회", new[] { 4 }, true))) CellMenu(Cell(f, "5.6"), "행사 추가");
+                Assert.True(Get<Button>(f, "button_hap").Visible);
+                using (new Dialogs(null)) Click(f, "button_hap_Click");
+                Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                Assert.Equal("3,4", Scalar("sm_md.mdb", "select huyear from huhangsa where nayoung = '운동회'"));
+            }
+        }
     }
 }
