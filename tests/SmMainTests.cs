@@ -358,5 +358,41 @@ namespace ssmain.Tests
                 Assert.Equal("3,4", Scalar("sm_md.mdb", "select huyear from huhangsa where nayoung = '운동회'"));
             }
         }
+
+        static ssmain.WebServer Serve()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "s1", address);
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "w2", address);
+            foreach (string n in System.IO.Directory.GetFiles(".", "lijuso*.uuu"))
+                System.IO.File.WriteAllText(n, "ロヲレ98" + address, System.Text.Encoding.Unicode);
+            var s = new ssmain.WebServer("web", ssmain.WebServer.Port());
+            s.Start();
+            return s;
+        }
+
+        [Fact]
+        public void TheCalendarGoesUpToTheSchoolCloudAndComesBackDown()
+        {
+            TestData.NewFolder();
+            var web = Serve();
+            try
+            {
+                using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+                {
+                    using (new Dialogs(null)) Click(f, "학교공부방에자료올리기ToolStripMenuItem_Click");
+                    Assert.Equal(1, System.IO.Directory.GetFiles("web", "smmd*", System.IO.SearchOption.AllDirectories).Length);
+                    Select(f, 0);
+                    using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                    Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                    using (new Dialogs(null)) Click(f, "공유자료내려받기ToolStripMenuItem_Click");
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                }
+            }
+            finally { web.Stop(); }
+        }
     }
 }
