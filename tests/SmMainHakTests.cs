@@ -159,5 +159,26 @@ namespace ssmain.Tests
             Assert.Equal("8", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
             Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.16' and achasi = '0'").ToString(), ApplyAllDataTests.Slots("sj1.mdb", "국")[1]);
         }
+
+        [Fact]
+        public void TheCalendarGoesUpToTheSchoolCloudAndComesBackDown()
+        {
+            TestData.NewFolder();
+            var web = Serve();
+            try
+            {
+                using (var f = WithClosure("5.6"))
+                {
+                    using (new Dialogs(null)) Click(f, "학교공부방에자료올리기ToolStripMenuItem_Click");
+                    Assert.Equal(1, System.IO.Directory.GetFiles("web", "sm_md", System.IO.SearchOption.AllDirectories).Length);
+                    Get<ListView>(f, "listView1").Items[0].Selected = true;
+                    using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                    Assert.Equal(0L, Count("select count(*) from huhangsa where huha = '3'"));
+                    using (new Dialogs(null)) Click(f, "공유자료내려받기ToolStripMenuItem_Click");
+                    Assert.Equal(1L, Count("select count(*) from huhangsa where huha = '3'"));
+                }
+            }
+            finally { web.Stop(); }
+        }
     }
 }

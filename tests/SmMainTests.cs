@@ -359,7 +359,7 @@ namespace ssmain.Tests
             }
         }
 
-        static ssmain.WebServer Serve()
+        internal static ssmain.WebServer Serve()
         {
             var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             free.Start();
