@@ -394,5 +394,31 @@ namespace ssmain.Tests
             }
             finally { web.Stop(); }
         }
+
+        [Fact]
+        public void LastYearsEventsComeInFromTheCloud()
+        {
+            TestData.NewFolder();
+            var web = Serve();
+            try
+            {
+                using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+                {
+                    // Last year's server (lijuso_old.uuu) is the same test server: this year's upload stands for last year's calendar.
+                    using (new Dialogs(null)) Click(f, "학교공부방에자료올리기ToolStripMenuItem_Click");
+                    Select(f, 0);
+                    using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                    using (new Dialogs(d =>
+                    {
+                        if (!(d is sm_main.Form_load_lastyearhangsa)) return false;
+                        ((Button)Find(d, "확 인")).PerformClick();
+                        return true;
+                    })) Click(f, "button_loadlastyear_Click");
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회' and y3 = '1'")));
+                    Assert.Equal(1, Get<ListView>(f, "listView2").Items.Count);
+                }
+            }
+            finally { web.Stop(); }
+        }
     }
 }
