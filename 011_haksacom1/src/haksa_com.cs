@@ -1,4 +1,4 @@
-// The calendar's day cell (missing): shows a day's kind by colour and its events; a click adds an event to the day.
+// The calendar's day cell (missing): shows a day's kind by colour and its events; its menu adds an event to the day or makes it a closure day.
 using System;
 using System.Data.OleDb;
 using System.Drawing;
@@ -15,7 +15,7 @@ namespace haksa_com1
         string naeyoung = "", month_day = "";
         readonly ToolTip tip = new ToolTip();
         readonly ContextMenuStrip menu = new ContextMenuStrip();
-        /// <summary>Raised after a change with its code ("11": the day's events changed), the day kind, the date and the day number.</summary>
+        /// <summary>Raised after a change with its code ("11": the day's events changed, "10": it became a closure day), the day kind, the date and the day number.</summary>
         public event dayclick_eventhandler dayclick;
 
         public haksa_com()
@@ -71,7 +71,9 @@ namespace haksa_com1
                 cm.Parameters.AddWithValue("?", month_day); cm.Parameters.AddWithValue("?", month_day);
                 cm.ExecuteNonQuery();
                 Ilsu = 3;
-                Naeyoung = new OleDbCommand("Select toolnaeyoung From sm_md Where mdno = " + v[0], c).ExecuteScalar().ToString();
+                cm = new OleDbCommand("Select toolnaeyoung From sm_md Where amd = ?", c);
+                cm.Parameters.AddWithValue("?", month_day);
+                Naeyoung = cm.ExecuteScalar().ToString();
                 if (dayclick != null) dayclick("10", ilsu, month_day, int.Parse(v[0].ToString()));
             }
         }
