@@ -313,5 +313,112 @@ namespace ssmain.Tests
                 Assert.Equal("1_5.8_0", Scalar("sm_md.mdb", "select ban from banh where hname = '현장학습'"));
             }
         }
+
+        [Fact]
+        public void ClosingAfterSavingAppliesTheEventsToTheProgress()
+        {
+            TestData.NewFolder();
+            ApplyAllDataTests.Seed();
+            ApplyAllDataTests.Run(502);
+            var f = WithEvent("3.9", "진단평가", new[] { 3 }, false);
+            using (new Dialogs(null)) Click(f, "button4_Click");
+            using (new Dialogs(null)) f.Close();
+            Assert.Equal("4", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.16' and achasi = '0'").ToString(), ApplyAllDataTests.Slots("sj1.mdb", "국")[1]);
+        }
+
+        [Fact]
+        public void ALeapYearFillsItsLastDayCellInBothCalendars()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\inis.ini", "ayear", "ayear", "2027");
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\inis.ini", "ayear", "yun", "1");
+            foreach (string t in new[] { "sm_md", "sm_md_haksa" })
+                Exec("sm_md.mdb", "insert into " + t + " (mdno, amd, ay, atweek, bcolor, toolnaeyoung) values (366, '2.29', '화', '53', '13', '')");
+            using (var f = Open())
+                Assert.Equal("2.29", Get<haksa_com1.haksa_com[]>(f, "hk")[365].Month_day);
+            using (var f = ssmain.Program.FormFor("sm_main_hak"))
+            {
+                f.Show();
+                Assert.Equal("2.29", Get<haksa_com1.haksa_com[]>(f, "days")[365].Month_day);
+            }
+        }
+
+        [Fact]
+        public void TheAdminMergesTheSameEventOfTwoGradesIntoOne()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "aban", "교육과정담당자");
+            using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+            {
+                using (new Dialogs(d => FillEvent(d, "운동회", new[] { 4 }, true))) CellMenu(Cell(f, "5.6"), "행사 추가");
+                Assert.True(Get<Button>(f, "button_hap").Visible);
+                using (new Dialogs(null)) Click(f, "button_hap_Click");
+                Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                Assert.Equal("3,4", Scalar("sm_md.mdb", "select huyear from huhangsa where nayoung = '운동회'"));
+            }
+        }
+
+        internal static ssmain.WebServer Serve()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "s1", address);
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "w2", address);
+            foreach (string n in System.IO.Directory.GetFiles(".", "lijuso*.uuu"))
+                System.IO.File.WriteAllText(n, "ロヲレ98" + address, System.Text.Encoding.Unicode);
+            var s = new ssmain.WebServer("web", ssmain.WebServer.Port());
+            s.Start();
+            return s;
+        }
+
+        [Fact]
+        public void TheCalendarGoesUpToTheSchoolCloudAndComesBackDown()
+        {
+            TestData.NewFolder();
+            var web = Serve();
+            try
+            {
+                using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+                {
+                    using (new Dialogs(null)) Click(f, "학교공부방에자료올리기ToolStripMenuItem_Click");
+                    Assert.Equal(1, System.IO.Directory.GetFiles("web", "smmd*", System.IO.SearchOption.AllDirectories).Length);
+                    Select(f, 0);
+                    using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                    Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                    using (new Dialogs(null)) Click(f, "공유자료내려받기ToolStripMenuItem_Click");
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회'")));
+                }
+            }
+            finally { web.Stop(); }
+        }
+
+        [Fact]
+        public void LastYearsEventsComeInFromTheCloud()
+        {
+            TestData.NewFolder();
+            var web = Serve();
+            try
+            {
+                using (var f = WithEvent("5.6", "운동회", new[] { 3 }, true))
+                {
+                    // Last year's server (lijuso_old.uuu) is the same test server: this year's upload stands for last year's calendar.
+                    using (new Dialogs(null)) Click(f, "학교공부방에자료올리기ToolStripMenuItem_Click");
+                    Select(f, 0);
+                    using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                    using (new Dialogs(d =>
+                    {
+                        if (!(d is sm_main.Form_load_lastyearhangsa)) return false;
+                        ((Button)Find(d, "확 인")).PerformClick();
+                        return true;
+                    })) Click(f, "button_loadlastyear_Click");
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from huhangsa where nayoung = '운동회' and y3 = '1'")));
+                    Assert.Equal(1, Get<ListView>(f, "listView2").Items.Count);
+                }
+            }
+            finally { web.Stop(); }
+        }
     }
 }
