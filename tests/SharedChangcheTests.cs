@@ -104,5 +104,170 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        static void Pick(Settings f, int row, string col)
+        {
+            var g = Get<DataGridView>(f, "dataGridView1");
+            g.ClearSelection();
+            g.CurrentCell = g[col, row];
+            g[col, row].Selected = true;
+            Call(f, "dataGridView1_CellMouseUp", g, new DataGridViewCellMouseEventArgs(g.Columns[col].Index, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        }
+
+        // Runs a job while a timer answers its dialogs: the row editor gets the activity text and 확인, a question Yes, any other OK.
+        static void Job(Action job, string activity = null)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (a, b) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (d is dravalio.schoolmaster.edjindo2_form3.pop_edit_nae_chang && activity != null)
+                {
+                    Get<ComboBox>(d, "cnae").Text = activity;
+                    d.Controls.OfType<Button>().First(x => x.Text.Contains("확")).PerformClick();
+                }
+                else if (d != null) d.DialogResult = d is dravalio.schoolmaster.kjuclass.Form1 ? DialogResult.Yes : DialogResult.OK;
+            };
+            t.Start();
+            try { job(); } finally { t.Dispose(); }
+        }
+
+        [Fact]
+        public void AnEditedRowAndItsGradesAreStored()
+        {
+            WebServer s = Serve();
+            try
+            {
+                Row("학교 둘러보기");
+                using (Settings f = Open())
+                {
+                    Pick(f, 0, "Column2");
+                    Job(() => Click(f, "진도수정재구성ToolStripMenuItem"), "학교 탐방");
+                    Assert.Equal(new[] { "학교 탐방" }, Local());
+                    Assert.Equal(new List<string> { "학교 탐방" }, Grid(f));
+                    var g = Get<DataGridView>(f, "dataGridView1");
+                    Pick(f, 0, "Column_y5");
+                    g["Column_y5", 0].Value = true;
+                    Call(f, "dataGridView1_CellContentClick", g, new DataGridViewCellEventArgs(g.Columns["Column_y5"].Index, 0));
+                    Assert.Equal(new[] { "1" }, Rows("changche_h.mdb", "select y3 || y5 from 자율활동").Select(v => v == "11" ? "1" : v));
+                }
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void SavedAndClosedTheTableIsUploadedAsTheSharedCopy()
+        {
+            WebServer s = Serve();
+            try
+            {
+                Row("학교 둘러보기");
+                Settings f = Open();
+                Pick(f, 0, "Column2");
+                Job(() => Click(f, "진도수정재구성ToolStripMenuItem"), "학교 탐방");
+                Get<Button>(f, "button_save").PerformClick();
+                Job(f.Close);
+                Assert.Equal(new List<string> { "학교 탐방" }, OnServer());
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void UndoBringsBackADeletedRow()
+        {
+            WebServer s = Serve();
+            try
+            {
+                Row("학교 둘러보기");
+                using (Settings f = Open())
+                {
+                    Pick(f, 0, "Column2");
+                    Job(() => Click(f, "선택된셀삭ToolStripMenuItem"));
+                    Assert.Empty(Local());
+                    var up = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+                    Call(f, "pictureBox_undo_MouseEnter", null, EventArgs.Empty);
+                    Call(f, "pictureBox_undo_MouseUp", null, up);
+                    Assert.Equal(new[] { "학교 둘러보기" }, Local());
+                    Assert.Equal(new List<string> { "학교 둘러보기" }, Grid(f));
+                }
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void TheCloudMenuUploadsDownloadsAndDeletesTheSharedCopy()
+        {
+            WebServer s = Serve();
+            try
+            {
+                Row("학교 둘러보기");
+                using (Settings f = Open())
+                {
+                    Job(() => Click(f, "올리기학교공유창체진도표ToolStripMenuItem"));
+                    Assert.Equal(new List<string> { "학교 둘러보기" }, OnServer());
+                    Exec("changche_h.mdb", "delete from 자율활동");
+                    Job(() => Click(f, "내려받기학교공유창체진도표ToolStripMenuItem"));
+                    Assert.Equal(new[] { "학교 둘러보기" }, Local());
+                    Assert.Equal(new List<string> { "학교 둘러보기" }, Grid(f));
+                    Job(() => Click(f, "학교공유삭제ToolStripMenuItem"));
+                    Assert.Null(OnServer());
+                }
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void PrintingWritesADocumentWithTheRows()
+        {
+            WebServer s = Serve();
+            try
+            {
+                IniControl.setIni(".\\orid.ini", "hml", "hmlp", "1");
+                Row("학교 둘러보기");
+                using (Settings f = Open())
+                    Job(() => Get<Button>(f, "button_print").PerformClick());
+                Assert.Contains("학교 둘러보기", string.Concat(Directory.GetFiles("hwp").Select(File.ReadAllText)));
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void LastYearsSharedCopyIsLoaded()
+        {
+            WebServer s = Serve();
+            try
+            {
+                using (Settings f = Open())
+                {
+                    Job(() => Click(f, "불러오기기존자료삭제하고ToolStripMenuItem"));
+                    Assert.Equal(new[] { "작년 활동" }, Local());
+                }
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void HelpOpensItsWindow()
+        {
+            WebServer s = Serve();
+            try
+            {
+                using (Settings f = Open())
+                {
+                    bool shown = false;
+                    var t = new Timer { Interval = 200 };
+                    t.Tick += (a, b) =>
+                    {
+                        Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                        if (d is dravalio.schoolmaster.edjindo2_form3.pop_help_Form1) { shown = true; d.Close(); }
+                    };
+                    t.Start();
+                    Get<Button>(f, "button4").PerformClick();
+                    t.Dispose();
+                    Assert.True(shown);
+                }
+            }
+            finally { s.Stop(); }
+        }
     }
 }
