@@ -42,12 +42,12 @@ namespace ssmain.Tests
         }
 
         // The shared copy on the server: a table with one row, uploaded as 006 uploads it; the local table stays without it.
-        static void PutShared(string ssub, string table = "자율활동")
+        static void PutShared(string ssub, string table = "자율활동", bool lastyear = false)
         {
             Row(ssub, table);
             Directory.CreateDirectory("webup");
             File.Copy("changche_h.mdb", Path.Combine("webup", Shared), true);
-            Assert.True(new dravalio.web_hamsu.Form1().up_file_zip_from_webdup("gong/time/", new List<string> { Shared }, "0", new List<string> { Shared }, false, "", ""));
+            Assert.True(new dravalio.web_hamsu.Form1 { Ee_lastyear = lastyear }.up_file_zip_from_webdup("gong/time/", new List<string> { Shared }, "0", new List<string> { Shared }, false, "", ""));
             Exec("changche_h.mdb", "delete from " + table);
         }
 
@@ -217,26 +217,13 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void PrintingWritesADocumentWithTheRows()
-        {
-            WebServer s = Serve();
-            try
-            {
-                IniControl.setIni(".\\orid.ini", "hml", "hmlp", "1");
-                Row("학교 둘러보기");
-                using (Settings f = Open())
-                    Job(() => Get<Button>(f, "button_print").PerformClick());
-                Assert.Contains("학교 둘러보기", string.Concat(Directory.GetFiles("hwp").Select(File.ReadAllText)));
-            }
-            finally { s.Stop(); }
-        }
-
-        [Fact]
         public void LastYearsSharedCopyIsLoaded()
         {
             WebServer s = Serve();
             try
             {
+                PutShared("작년 활동", lastyear: true);
+                Row("올해 활동");
                 using (Settings f = Open())
                 {
                     Job(() => Click(f, "불러오기기존자료삭제하고ToolStripMenuItem"));

@@ -637,9 +637,9 @@ namespace dravalio.schoolmaster.edjindo2_form3
 				return;
 			}
 			// If there is still no database, it is restored from the bundled archive.
-			if (!File.Exists("changche_h.mdb"))
+			// Where the archive is not there either, the table is made empty on first open.
+			if (!File.Exists("changche_h.mdb") && new kju_zip().unzip_files("sdb\\admin\\admin", "bin2"))
 			{
-				new kju_zip().unzip_files("sdb\\admin\\admin", "bin2");
 				File.Copy("bin2\\changche_h.mdb", "changche_h.mdb", true);
 			}
 			// set_goga fills comboBox2, so it must run before comboBox2.SelectedIndex is set.
