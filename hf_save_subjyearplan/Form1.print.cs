@@ -12,14 +12,15 @@ namespace dravalio.schoolmaster.hf_save_subjyearplan
         static string ayear { get { return inicls.IniControl.getIni(".\\usd.ini", "login", "ayear"); } }
         static string[] terms(int hakgi) { return hakgi == 1 || hakgi == 2 ? new[] { hakgi.ToString() } : new[] { "1", "2" }; }
 
-        // The plans of subjects (with 창체 areas area[i] of the i-th subject) for the terms of hakgi (0 both).
+        // The plans of subjects (with 창체 areas area[i] of the i-th subject, by letter or name: 022 matches the name kept in 창.sgs) for the terms of hakgi (0 both).
         static void plans(List<string> subjs, int hakgi, string[] area)
         {
             List<string> l = new List<string>();
             for (int i = 0; i < subjs.Count; i++)
                 foreach (string h in terms(hakgi))
-                    l.Add(ayear + "レ" + h + "レ" + subjs[i] + "レ" + (area != null && i < area.Length ? area[i] : ""));
-            new sm_hml_maker.Form1(1).sj(l);
+                    l.Add(ayear + "レ" + h + "レ" + subjs[i] + "レ" + (area != null && i < area.Length && area[i] != "" ? smhamsu.Class1.convert_to_fullname(area[i], ayear) : ""));
+            // The document is written under hwp\ and then opened with the program for .hwp; where there is none, that throws.
+            try { new sm_hml_maker.Form1(1).sj(l); } catch (System.ComponentModel.Win32Exception) { }
         }
 
         public void save_sisucheck_jindo_week_hml_selectedsubj_f(List<string> subjs, int hakgi, string[] area = null) { plans(subjs, hakgi, area); }

@@ -222,5 +222,31 @@ namespace ssmain.Tests
             }
             Assert.Equal("1", dravalio.schoolmaster.inicls.IniControl.getIni(".\\smm.ini", "setm", "chang_ex"));
         }
+
+        static string Document()
+        {
+            return string.Concat(Directory.GetFiles("hwp").Select(File.ReadAllText));
+        }
+
+        [Fact]
+        public void TheWeeklyPrintWritesADocumentWithTheRows()
+        {
+            Seed();
+            using (Editor f = Open())
+            using (Answer())
+                Click(f, "양식1주별ToolStripMenuItem");
+            Assert.Contains("학급 세우기", Document());
+            Assert.Contains("동아리 조직", Document());
+        }
+
+        [Fact]
+        public void ThePrintByDateWritesADocumentWithTheRows()
+        {
+            Seed();
+            using (Editor f = Open())
+            using (Answer())
+                Click(f, "양식2날짜별ToolStripMenuItem");
+            Assert.Contains("학급 회의", Document());
+        }
     }
 }
