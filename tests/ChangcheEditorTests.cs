@@ -248,5 +248,19 @@ namespace ssmain.Tests
                 Click(f, "양식2날짜별ToolStripMenuItem");
             Assert.Contains("학급 회의", Document());
         }
+
+        [Fact]
+        public void AClickOnARowWithNothingOnTheClipboardOffersItsMenu()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Clipboard.Clear();
+                Select(f, 1);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(Get<ToolStripMenuItem>(f, "차시늘리기ToolStripMenuItem").Enabled);
+                Assert.False(Get<ToolStripMenuItem>(f, "붙여넣기ToolStripMenuItem").Enabled);
+            }
+        }
     }
 }

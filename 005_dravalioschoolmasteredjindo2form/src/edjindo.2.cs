@@ -418,7 +418,7 @@ namespace dravalio.schoolmaster.edjindo2_form2
             if (dataGridView1.SelectedCells.Count != 0)
             {
                 IDataObject dataObj = Clipboard.GetDataObject();
-                if (dataObj.GetDataPresent(DataFormats.Html) || dataObj.GetDataPresent(DataFormats.Text))
+                if (dataObj != null && (dataObj.GetDataPresent(DataFormats.Html) || dataObj.GetDataPresent(DataFormats.Text)))
                 {
                     붙여넣기ToolStripMenuItem.Enabled = true;
                     행추가해서붙여넣기ToolStripMenuItem.Enabled = true;
