@@ -21,25 +21,14 @@ namespace ssmain.Tests
             }
         }
 
-        // The editor's 엑셀 button, its choice 저장 (all areas as one), then the file dialog cancelled: the workbook stays in excel\.
+        // What the editor's 엑셀 button runs when its choice dialog answers 저장 (all areas as one); the save-as dialog that follows
+        // only copies the workbook from excel\ (Mono's file dialog is left out: its folder thread can outlive it and stop the run).
         static string Export()
         {
             using (Editor f = Open())
             {
-                var t = new Timer { Interval = 200 };
-                t.Tick += (s, e) =>
-                {
-                    Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
-                    if (d is dravalio.schoolmaster.edjindo2_form2.pop_excelall)
-                    {
-                        ((RadioButton)d.Controls[1]).Checked = true;
-                        d.Controls.OfType<Button>().First(b => b.Text == "저장").PerformClick();
-                    }
-                    else if (d != null) d.DialogResult = DialogResult.Cancel;
-                };
-                t.Start();
-                Get<Button>(f, "button_excel").PerformClick();
-                t.Dispose();
+                Directory.CreateDirectory("excel");
+                f.save_excel_popup(false);
             }
             return Path.GetFullPath(Path.Combine("excel", "3학년_1학기_창체진도표.xlsx"));
         }
