@@ -222,5 +222,45 @@ namespace ssmain.Tests
             }
             Assert.Equal("1", dravalio.schoolmaster.inicls.IniControl.getIni(".\\smm.ini", "setm", "chang_ex"));
         }
+
+        static string Document()
+        {
+            return string.Concat(Directory.GetFiles("hwp").Select(File.ReadAllText));
+        }
+
+        [Fact]
+        public void TheWeeklyPrintWritesADocumentWithTheRows()
+        {
+            Seed();
+            using (Editor f = Open())
+            using (Answer())
+                Click(f, "양식1주별ToolStripMenuItem");
+            Assert.Contains("학급 세우기", Document());
+            Assert.Contains("동아리 조직", Document());
+        }
+
+        [Fact]
+        public void ThePrintByDateWritesADocumentWithTheRows()
+        {
+            Seed();
+            using (Editor f = Open())
+            using (Answer())
+                Click(f, "양식2날짜별ToolStripMenuItem");
+            Assert.Contains("학급 회의", Document());
+        }
+
+        [Fact]
+        public void AClickOnARowWithNothingOnTheClipboardOffersItsMenu()
+        {
+            Seed();
+            using (Editor f = Open())
+            {
+                Clipboard.Clear();
+                Select(f, 1);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.True(Get<ToolStripMenuItem>(f, "차시늘리기ToolStripMenuItem").Enabled);
+                Assert.False(Get<ToolStripMenuItem>(f, "붙여넣기ToolStripMenuItem").Enabled);
+            }
+        }
     }
 }
