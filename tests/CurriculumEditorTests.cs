@@ -393,5 +393,30 @@ namespace ssmain.Tests
             }
             finally { rename.Stop(); t.Stop(); s.Stop(); }
         }
+
+        [Fact]
+        public void EditorsStandardFormSearchOpensTheTemplateCloudOnTheCatalogue()
+        {
+            var s = Serve();
+            string[] listed = null;
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                var c = Application.OpenForms.OfType<Cloud>().FirstOrDefault();
+                if (c == null) return;
+                listed = Field<CheckedListBox>(c, "checkedListBox_mycom").Items.Cast<string>().ToArray();
+                c.Close();
+            };
+            try
+            {
+                using (var f = Open())
+                {
+                    t.Start();
+                    Run(f, "기본양식검색ToolStripMenuItem_Click");
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+            Assert.Equal(new[] { "운영 계획", "특색 활동" }, listed);
+        }
     }
 }
