@@ -418,5 +418,30 @@ namespace ssmain.Tests
             finally { t.Stop(); s.Stop(); }
             Assert.Equal(new[] { "운영 계획", "특색 활동" }, listed);
         }
+
+        [Fact]
+        public void StandardFormOfTheGradeIsListedAndInsertedAtTheCaret()
+        {
+            TestData.NewFolder();
+            const string form = "<HWPML><BODY><SECTION><P><TEXT><CHAR>학년 교육과정 운영 방침</CHAR></TEXT></P></SECTION></BODY></HWPML>";
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), form); }
+            WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var g1 = Field<DataGridView>(f, "dataGridView_g1");
+                    Assert.Equal("운영 방침-3학년-1학기", g1[0, 0].Value);
+                    Hwp(f).Run("MoveDocEnd");
+                    f.GetType().GetMethod("dataGridView_g1_CellClick", Own).Invoke(f, new object[] { g1, new DataGridViewCellEventArgs(0, 0) });
+                    Run(f, "button_save_Click");
+                }
+            }
+            finally { t.Stop(); }
+            Assert.EndsWith("<P><TEXT><CHAR>2. 교육과정 편성</CHAR></TEXT></P><P><TEXT><CHAR>학년 교육과정 운영 방침</CHAR></TEXT></P></SECTION></BODY></HWPML>", File.ReadAllText("book.hwp"));
+        }
     }
 }

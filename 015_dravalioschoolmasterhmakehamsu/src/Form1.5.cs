@@ -493,14 +493,14 @@ namespace dravalio.schoolmaster.hmake_hamsu
 
             // When the name is taken, a number is appended after the extension. For example
             // "a.hwp" becomes "a.hwp0", then "a.hwp1", up to 8999, and then "" is returned.
-            if (File.Exists(dir + "\\" + fromfile) == false)
+            if (File.Exists(Path.Combine(dir, fromfile)) == false)
             {
-                return dir + "\\" + fromfile;
+                return Path.Combine(dir, fromfile);
             }
             string s = fromfile;
             for (int ii = 0; ii < 9000; ii++)
             {
-                s = dir + "\\" + fromfile + ii.ToString();
+                s = Path.Combine(dir, fromfile + ii.ToString());
                 if (File.Exists(s) == false)
                 {
                     return s;
@@ -1223,7 +1223,8 @@ namespace dravalio.schoolmaster.hmake_hamsu
             get_sm_bookmark(axHwpCtrl1);
 
             event_bookthred ff = new event_bookthred(do_working_bookthreadwork);
-            this.Invoke(ff);
+            // The window may have closed meanwhile: then there is no list to fill (the throw would end the program).
+            try { this.Invoke(ff); } catch (InvalidOperationException) { }
         }
 
         delegate void event_bookthred();

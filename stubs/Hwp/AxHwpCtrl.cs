@@ -138,6 +138,7 @@ namespace AxHWPCONTROLLib
                             if (ch.InnerText.Contains(V("FindString"))) ch.InnerText = ch.InnerText.Replace(V("FindString"), V("ReplaceString"));
                     break;
                 case "FileSaveAs": return SaveAs(V("FileName"), V("Format"));
+                case "DocumentInfo": s?.SetItem("DetailCurPage", 1); break;   // no layout: one page
                 case "Bookmark":   // Command 0 puts a bookmark of that name at the caret
                     if (V("Command") != "0") break;
                     var bm = E("BOOKMARK");
