@@ -244,7 +244,7 @@ namespace ssmain.Tests
                 {
                     if (d is program::dravalio.schoolmaster.hmake_hamsu.pop_bookmarknae)
                     {
-                        d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
+                        if (title != null) d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
                         d.AcceptButton.PerformClick();
                     }
                     else d.DialogResult = DialogResult.Yes;
@@ -275,7 +275,7 @@ namespace ssmain.Tests
             finally { t.Stop(); }
         }
 
-        // Fills the form dialog (제목 and the rest) and confirms it; answers popups with 예.
+        // Fills the form dialog's 제목 (null: as proposed) and confirms it; answers popups with 예.
         static Timer FormTitle(string title)
         {
             var t = new Timer { Interval = 200 };
@@ -285,7 +285,7 @@ namespace ssmain.Tests
                 {
                     if (d is program::dravalio.schoolmaster.hmake_hamsu.pop_gyangsiccs)
                     {
-                        d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
+                        if (title != null) d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
                         d.AcceptButton.PerformClick();
                     }
                     else if (d is program::dravalio.schoolmaster.kjuclass.Form1) d.DialogResult = DialogResult.Yes;
@@ -442,6 +442,33 @@ namespace ssmain.Tests
             }
             finally { t.Stop(); }
             Assert.EndsWith("<P><TEXT><CHAR>2. 교육과정 편성</CHAR></TEXT></P><P><TEXT><CHAR>학년 교육과정 운영 방침</CHAR></TEXT></P></SECTION></BODY></HWPML>", File.ReadAllText("book.hwp"));
+        }
+
+        [Fact]
+        public void TableSavedAsASharedFormIsBookmarkedListedAndUploaded()
+        {
+            var s = Serve();
+            var t = FormTitle(null);
+            try
+            {
+                File.WriteAllText("book.hwp", Book.Replace("</SECTION>", "<P><TEXT><TABLE RowCount=\"1\" ColCount=\"1\"><ROW><CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"목표\"><PARALIST><P><TEXT><CHAR>바른 인성을 기르는 교육</CHAR></TEXT></P></PARALIST></CELL></ROW></TABLE></TEXT></P></SECTION>"));
+                using (var f = new Editor("book.hwp"))
+                {
+                    f.Show();
+                    Pump(() => Field<DataGridView>(f, "dataGridView1").Rows.Count > 0);
+                    Hwp(f).MoveToField("목표");
+                    Run(f, "button7_Click_1");
+                    var g3 = Field<DataGridView>(f, "dataGridView_g3");
+                    Assert.Equal("바른 인성을 기르는 교육", g3[0, 0].Value);
+                    string id = (string)g3[2, 0].Value;
+                    Assert.Contains("<CHAR>바른 인성을 기르는 교육</CHAR>", File.ReadAllText(Path.Combine("hdbu", id + "レ바른 인성을 기르는 교육")));
+                    Pump(() => new program::dravalio.web_hamsu.Form1(1).file_exist_data("hdbu/" + id));
+                    Assert.True(new program::dravalio.web_hamsu.Form1(1).file_exist_data("hdbu/" + id));
+                    Run(f, "button_save_Click");
+                    Assert.Contains("<BOOKMARK Name=\"" + id + "\" />", File.ReadAllText("book.hwp"));
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
         }
     }
 }

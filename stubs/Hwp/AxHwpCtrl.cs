@@ -139,6 +139,15 @@ namespace AxHWPCONTROLLib
                     break;
                 case "FileSaveAs": return SaveAs(V("FileName"), V("Format"));
                 case "DocumentInfo": s?.SetItem("DetailCurPage", 1); break;   // no layout: one page
+                case "SaveBlockAction":   // the selection is the caret's table
+                    if (CaretTable == null) return false;
+                    var d = new XmlDocument();
+                    d.LoadXml("<HWPML><BODY><SECTION/></BODY></HWPML>");
+                    d.SelectSingleNode("//SECTION").AppendChild(d.ImportNode(CaretTable.SelectSingleNode("ancestor::P[1]"), true));
+                    string f = V("FileName").Replace('\\', '/');
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(f)));
+                    d.Save(f);
+                    break;
                 case "Bookmark":   // Command 0 puts a bookmark of that name at the caret
                     if (V("Command") != "0") break;
                     var bm = E("BOOKMARK");
@@ -184,6 +193,7 @@ namespace AxHWPCONTROLLib
 
         public int GetTableCellAddr(int type) => cur?.Name == "CELL" ? Num(cur, type == 0 ? "ColAddr" : "RowAddr") : -1;
         public DHwpCtrlCode HeadCtrl => DHwpCtrlCode.Of(doc.SelectSingleNode("(//TABLE|//BOOKMARK)[1]"));
+        internal XmlElement CaretTable => cur?.SelectSingleNode("ancestor-or-self::TABLE[1]") as XmlElement;
         public DHwpCtrlCode ParentCtrl => DHwpCtrlCode.Of(cur?.SelectSingleNode("ancestor::TABLE[1]"));
         public DHwpParameterSet GetPosBySet() => new DHwpParameterSet { Node = cur };
         public void SetPosBySet(object set) { if (set is DHwpParameterSet s && s.Node != null) cur = s.Node; }

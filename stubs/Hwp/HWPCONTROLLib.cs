@@ -16,7 +16,11 @@ namespace HWPCONTROLLib
         // The page setup the stand-in reports is always A4 upright (HWP units); it keeps none.
         public void GetDefault(object set)
         {
-            if (id != "PageSetup" || !(set is DHwpParameterSet s)) return;
+            if (!(set is DHwpParameterSet s)) return;
+            if (id == "TablePropertyDialog")   // a width other than 0: the caret is in a table
+                foreach (var v in new[] { ("Width", c.CaretTable == null ? 0 : 42520), ("Height", 0), ("OutsideMarginTop", 0), ("OutsideMarginBottom", 0) })
+                    s.SetItem(v.Item1, v.Item2);
+            if (id != "PageSetup") return;
             var pd = s.CreateItemSet("PageDef", "PageDef");
             foreach (var v in new[] { ("LeftMargin", 8504), ("RightMargin", 8504), ("TopMargin", 5668), ("BottomMargin", 4252), ("HeaderLen", 4252), ("FooterLen", 4252),
                 ("GutterLen", 0), ("Landscape", 0), ("PaperWidth", 59528), ("PaperHeight", 84188), ("GutterType", 0) })
