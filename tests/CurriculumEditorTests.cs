@@ -470,5 +470,38 @@ namespace ssmain.Tests
             }
             finally { t.Stop(); s.Stop(); }
         }
+
+        [Fact]
+        public void StandardFormIsViewedAndRestoredToTheShippedOne()
+        {
+            TestData.NewFolder();
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), "방침=학년 교육과정 운영 방침"); }
+            File.WriteAllText(Path.Combine("hdb", "g1"), "방침=고친 방침");
+            WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
+            string shown = null;
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    if (d is program::dravalio.schoolmaster.hmake_hamsu.preview_Form) { shown = string.Join("|", d.Controls.OfType<TextBox>().Select(x => x.Text)); d.Close(); }
+                    else d.DialogResult = DialogResult.Yes;
+                }
+            };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var g1 = Field<DataGridView>(f, "dataGridView_g1");
+                    g1.CurrentCell = g1[0, 0];
+                    Run(f, "미리보기ToolStripMenuItem_Click");
+                    Assert.Equal("방침=고친 방침|운영 방침-3학년-1학기", shown);
+                    Run(f, "원래양식복원ToolStripMenuItem_Click");
+                }
+            }
+            finally { t.Stop(); }
+            Assert.Equal("방침=학년 교육과정 운영 방침", File.ReadAllText(Path.Combine("hdb", "g1")));
+        }
     }
 }

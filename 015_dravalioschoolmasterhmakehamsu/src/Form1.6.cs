@@ -666,7 +666,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
                         jundam_sugang = true;
                     }
 
-                    string openfile = "hdb\\" + dbfname;
+                    string openfile = Path.Combine("hdb", dbfname);
 
                     InsertString = reader[0].ToString();
                     string yy = reader[4].ToString();
@@ -768,7 +768,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
                 {
                     string dbfname = reader[6].ToString();
                     string subject_haed = reader[7].ToString();
-                    string openfile = "hdbg\\" + dbfname;
+                    string openfile = Path.Combine("hdbg", dbfname);
                     if (subject_haed == "1")
                     {
                         openfile = openfile + ayear2;
