@@ -244,7 +244,7 @@ namespace ssmain.Tests
                 {
                     if (d is program::dravalio.schoolmaster.hmake_hamsu.pop_bookmarknae)
                     {
-                        d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
+                        if (title != null) d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
                         d.AcceptButton.PerformClick();
                     }
                     else d.DialogResult = DialogResult.Yes;
@@ -275,7 +275,7 @@ namespace ssmain.Tests
             finally { t.Stop(); }
         }
 
-        // Fills the form dialog (제목 and the rest) and confirms it; answers popups with 예.
+        // Fills the form dialog's 제목 (null: as proposed) and confirms it; answers popups with 예.
         static Timer FormTitle(string title)
         {
             var t = new Timer { Interval = 200 };
@@ -285,7 +285,7 @@ namespace ssmain.Tests
                 {
                     if (d is program::dravalio.schoolmaster.hmake_hamsu.pop_gyangsiccs)
                     {
-                        d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
+                        if (title != null) d.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<TextBox>().First().Text = title;
                         d.AcceptButton.PerformClick();
                     }
                     else if (d is program::dravalio.schoolmaster.kjuclass.Form1) d.DialogResult = DialogResult.Yes;
@@ -392,6 +392,116 @@ namespace ssmain.Tests
                 }
             }
             finally { rename.Stop(); t.Stop(); s.Stop(); }
+        }
+
+        [Fact]
+        public void EditorsStandardFormSearchOpensTheTemplateCloudOnTheCatalogue()
+        {
+            var s = Serve();
+            string[] listed = null;
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                var c = Application.OpenForms.OfType<Cloud>().FirstOrDefault();
+                if (c == null) return;
+                listed = Field<CheckedListBox>(c, "checkedListBox_mycom").Items.Cast<string>().ToArray();
+                c.Close();
+            };
+            try
+            {
+                using (var f = Open())
+                {
+                    t.Start();
+                    Run(f, "기본양식검색ToolStripMenuItem_Click");
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+            Assert.Equal(new[] { "운영 계획", "특색 활동" }, listed);
+        }
+
+        [Fact]
+        public void StandardFormOfTheGradeIsListedAndInsertedAtTheCaret()
+        {
+            TestData.NewFolder();
+            const string form = "<HWPML><BODY><SECTION><P><TEXT><CHAR>학년 교육과정 운영 방침</CHAR></TEXT></P></SECTION></BODY></HWPML>";
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), form); }
+            WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var g1 = Field<DataGridView>(f, "dataGridView_g1");
+                    Assert.Equal("운영 방침-3학년-1학기", g1[0, 0].Value);
+                    Hwp(f).Run("MoveDocEnd");
+                    f.GetType().GetMethod("dataGridView_g1_CellClick", Own).Invoke(f, new object[] { g1, new DataGridViewCellEventArgs(0, 0) });
+                    Run(f, "button_save_Click");
+                }
+            }
+            finally { t.Stop(); }
+            Assert.EndsWith("<P><TEXT><CHAR>2. 교육과정 편성</CHAR></TEXT></P><P><TEXT><CHAR>학년 교육과정 운영 방침</CHAR></TEXT></P></SECTION></BODY></HWPML>", File.ReadAllText("book.hwp"));
+        }
+
+        [Fact]
+        public void TableSavedAsASharedFormIsBookmarkedListedAndUploaded()
+        {
+            var s = Serve();
+            var t = FormTitle(null);
+            try
+            {
+                File.WriteAllText("book.hwp", Book.Replace("</SECTION>", "<P><TEXT><TABLE RowCount=\"1\" ColCount=\"1\"><ROW><CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"목표\"><PARALIST><P><TEXT><CHAR>바른 인성을 기르는 교육</CHAR></TEXT></P></PARALIST></CELL></ROW></TABLE></TEXT></P></SECTION>"));
+                using (var f = new Editor("book.hwp"))
+                {
+                    f.Show();
+                    Pump(() => Field<DataGridView>(f, "dataGridView1").Rows.Count > 0);
+                    Hwp(f).MoveToField("목표");
+                    Run(f, "button7_Click_1");
+                    var g3 = Field<DataGridView>(f, "dataGridView_g3");
+                    Assert.Equal("바른 인성을 기르는 교육", g3[0, 0].Value);
+                    string id = (string)g3[2, 0].Value;
+                    Assert.Contains("<CHAR>바른 인성을 기르는 교육</CHAR>", File.ReadAllText(Path.Combine("hdbu", id + "レ바른 인성을 기르는 교육")));
+                    Pump(() => new program::dravalio.web_hamsu.Form1(1).file_exist_data("hdbu/" + id));
+                    Assert.True(new program::dravalio.web_hamsu.Form1(1).file_exist_data("hdbu/" + id));
+                    Run(f, "button_save_Click");
+                    Assert.Contains("<BOOKMARK Name=\"" + id + "\" />", File.ReadAllText("book.hwp"));
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+        }
+
+        [Fact]
+        public void StandardFormIsViewedAndRestoredToTheShippedOne()
+        {
+            TestData.NewFolder();
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), "방침=학년 교육과정 운영 방침"); }
+            File.WriteAllText(Path.Combine("hdb", "g1"), "방침=고친 방침");
+            WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
+            string shown = null;
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                {
+                    if (d is program::dravalio.schoolmaster.hmake_hamsu.preview_Form) { shown = string.Join("|", d.Controls.OfType<TextBox>().Select(x => x.Text)); d.Close(); }
+                    else d.DialogResult = DialogResult.Yes;
+                }
+            };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var g1 = Field<DataGridView>(f, "dataGridView_g1");
+                    g1.CurrentCell = g1[0, 0];
+                    Run(f, "미리보기ToolStripMenuItem_Click");
+                    Assert.Equal("방침=고친 방침|운영 방침-3학년-1학기", shown);
+                    Run(f, "원래양식복원ToolStripMenuItem_Click");
+                }
+            }
+            finally { t.Stop(); }
+            Assert.Equal("방침=학년 교육과정 운영 방침", File.ReadAllText(Path.Combine("hdb", "g1")));
         }
     }
 }
