@@ -262,5 +262,24 @@ namespace ssmain.Tests
                 Assert.EndsWith("よ3よ1. 느낌을 살려 읽기よ시를 읽고 느낌 말하기", p.Ee_wnae);
             }
         }
+
+        [Fact]
+        public void ResetTakesThePublishersTableThatTheSettingsChose()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(@".\smm.ini", "gumjung", "subj", "BAAAAAA_AAAAAAA_AAAAAAAA_AAAAAAAA"); // as 환경설정's 검정교과 writes it
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sjall1.mdb"))
+            {
+                con.Open();
+                new OleDbCommand("insert into [3음a] (sno, sdan, ssub) values (1, '1. 노래해요', '봄 노래 부르기')", con).ExecuteNonQuery();
+            }
+            using (var reset = new dravalio.schoolmaster.edjindoini.Form1("3"))
+            {
+                var clb = (CheckedListBox)reset.GetType().GetField("checkedListBox1", Any).GetValue(reset);
+                clb.SetItemChecked(clb.Items.IndexOf("음악"), true);
+                Call(reset, "set_ini_selectsubj");
+            }
+            Assert.Equal(new[] { "봄 노래 부르기" }, Rows("sj1.mdb", "음"));
+        }
     }
 }

@@ -25,5 +25,17 @@ namespace ssmain.Tests
             Assert.Equal("자율활동", Class1.convert_to_fullname("자", "5"));
             Assert.Equal("슬기로운생활", Class1.convert_to_fullname("슬", "1"));
         }
+
+        [Fact]
+        public void APublisherLetterNamesTheExampleTableOfGrades3To6Only()
+        {
+            string[] g = { "ABCDEFG", "HIJKLMN", "OPQRSTUV", "WXYZabcd" };
+            Assert.Equal("체A", Class1.get_gumsubj_a_subj1("3", "체", g));
+            Assert.Equal("과N", Class1.get_gumsubj_a_subj1("4", "과", g));
+            Assert.Equal("실O", Class1.get_gumsubj_a_subj1("5", "실", g));
+            Assert.Equal("과d", Class1.get_gumsubj_a_subj1("6", "과", g));
+            Assert.Equal("국", Class1.get_gumsubj_a_subj1("3", "국", g));
+            Assert.Equal("수", Class1.get_gumsubj_a_subj1("2", "수", g));
+        }
     }
 }
