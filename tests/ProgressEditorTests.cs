@@ -90,6 +90,32 @@ namespace ssmain.Tests
             return t;
         }
 
+        // 001's period numbering reads its settings, sm_md.mdb and year_table.mdb beside the program (Application.StartupPath), which a program run
+        // has as its folder and a test run has not: copies them there for the test.
+        internal sealed class Beside : IDisposable
+        {
+            readonly string[] files = { "smm.ini", "usd.ini", "orid.ini", "sm_md.mdb", "year_table.mdb" };
+            string At(string f) => System.IO.Path.Combine(Application.StartupPath, f);
+            public Beside() { Rows("sm_md.mdb", "sm_md", "1", "1"); Rows("year_table.mdb", "casear", "1", "1"); foreach (var f in files) System.IO.File.Copy(f, At(f), true); }
+            public void Dispose() { foreach (var f in files) System.IO.File.Delete(At(f)); }
+        }
+
+        // Clicks 확 인 on the next lesson dialogs of the editor (pop_makeone, ...).
+        static Timer Confirm()
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList())
+                {
+                    var b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "확 인");
+                    if (b != null) f.BeginInvoke((Action)(() => b.PerformClick()));
+                }
+            };
+            t.Start();
+            return t;
+        }
+
         static void Menu(Editor f, string item) => Get<ToolStripMenuItem>(f, item).PerformClick();
 
         [Fact]
@@ -138,7 +164,7 @@ namespace ssmain.Tests
                 Call(f, "button_dell_Click", null, EventArgs.Empty);
                 Save(f);
                 var l = Rows("sj1.mdb", "국");
-                Assert.Equal(5, l.Count);
+                Assert.True(l.Count == 5, string.Join("|", l));
                 Assert.DoesNotContain("시를 읽고 느낌 말하기", l);
             }
         }
@@ -280,6 +306,42 @@ namespace ssmain.Tests
                 Call(reset, "set_ini_selectsubj");
             }
             Assert.Equal(new[] { "봄 노래 부르기" }, Rows("sj1.mdb", "음"));
+        }
+
+        [Fact]
+        public void MergingTwoPeriodsMakesOneAndSplittingMakesTwoAgain()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (new Beside())
+            using (var f = Open())
+            {
+                Select(f, 0);
+                using (Confirm())
+                    Call(f, "다음차시와합치기ToolStripMenuItem_Click", null, EventArgs.Empty);
+                var l = Rows("sj1.mdb", "국");
+                Assert.Equal(new[] { "단원 도입, 시를 읽고 느낌 말하기", "인물의 마음 짐작하기" }, l.Take(2));
+                Assert.Equal("한 학기 동안 배운 내용 총정리하기", l[5]); // the freed slot gets a review lesson
+                Select(f, 0);
+                using (Confirm())
+                    Call(f, "차시늘리기ToolStripMenuItem_Click", null, EventArgs.Empty);
+                l = Rows("sj1.mdb", "국");
+                Assert.True(l[2] == "인물의 마음 짐작하기", string.Join("|", l));
+            }
+        }
+
+        [Fact]
+        public void ClosingWithoutSavingPutsTheTableBackAsItWasOpened()
+        {
+            TestData.NewFolder();
+            var f = Open();
+            Select(f, 1);
+            Call(f, "button_dell_Click", null, EventArgs.Empty);
+            Assert.Equal(5, Rows("sj1.mdb", "국").Count);
+            using (new Beside())
+            using (Answer(DialogResult.No))
+                f.Close();
+            Assert.Equal(6, Rows("sj1.mdb", "국").Count);
         }
     }
 }

@@ -100,11 +100,9 @@ namespace ssmain.Tests
             TestData.NewFolder();
             Exec("sj1.mdb", "insert into tong (ano, big_title, sigi, hakgi, bigo) values (1, '봄 이야기', '3월', '1학기', '')");
             Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
-            // 001's week recalculation after the import reads its settings beside the program (Application.StartupPath), which a program run has as its folder.
-            var beside = new[] { "smm.ini", "usd.ini", "orid.ini" }.Select(n => Path.Combine(Application.StartupPath, n)).ToList();
             try
             {
-                foreach (string b in beside) File.Copy(Path.GetFileName(b), b, true);
+                using (new ProgressEditorTests.Beside())
                 using (var p = new Pop("주제 통합 학습", "", "1"))
                 {
                     p.Show();
@@ -117,7 +115,7 @@ namespace ssmain.Tests
                         ProgressEditorTests.Call(p, "button6_Click", null, EventArgs.Empty);
                 }
             }
-            finally { foreach (string b in beside) File.Delete(b); File.Delete(file); }
+            finally { File.Delete(file); }
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
             Assert.Contains("봄 노래", ProgressEditorTests.Rows("sj1.mdb", "tongnae", "so_title", "seno"));
         }
