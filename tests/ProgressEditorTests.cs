@@ -303,7 +303,8 @@ namespace ssmain.Tests
             {
                 var clb = (CheckedListBox)reset.GetType().GetField("checkedListBox1", Any).GetValue(reset);
                 clb.SetItemChecked(clb.Items.IndexOf("음악"), true);
-                Call(reset, "set_ini_selectsubj");
+                using (Answer(DialogResult.OK)) // OK first asks 025 for newer published tables (none here), then resets
+                    Call(reset, "button1_Click", null, EventArgs.Empty);
             }
             Assert.Equal(new[] { "봄 노래 부르기" }, Rows("sj1.mdb", "음"));
         }
