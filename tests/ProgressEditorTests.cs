@@ -155,12 +155,13 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void DeletingTheSelectedRowRemovesThatLesson()
+        public void DeletingTheClickedRowRemovesThatLesson()
         {
             TestData.NewFolder();
             using (var f = Open())
             {
                 Select(f, 1);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
                 Call(f, "button_dell_Click", null, EventArgs.Empty);
                 Save(f);
                 var l = Rows("sj1.mdb", "국");

@@ -704,7 +704,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             if (dataGridView1.SelectedCells.Count != 0)
             {
                 IDataObject iData = Clipboard.GetDataObject();
-                if (iData.GetDataPresent(DataFormats.Html) || iData.GetDataPresent(DataFormats.Text))
+                if (iData != null && (iData.GetDataPresent(DataFormats.Html) || iData.GetDataPresent(DataFormats.Text))) // Mono gives null for an empty clipboard
                 {
                     붙여넣기ToolStripMenuItem.Enabled = true;
                     행추가해서붙여넣기ToolStripMenuItem.Enabled = true;
