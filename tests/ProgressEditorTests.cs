@@ -90,6 +90,32 @@ namespace ssmain.Tests
             return t;
         }
 
+        // 001's period numbering reads its settings, sm_md.mdb and year_table.mdb beside the program (Application.StartupPath), which a program run
+        // has as its folder and a test run has not: copies them there for the test.
+        internal sealed class Beside : IDisposable
+        {
+            readonly string[] files = { "smm.ini", "usd.ini", "orid.ini", "sm_md.mdb", "year_table.mdb" };
+            string At(string f) => System.IO.Path.Combine(Application.StartupPath, f);
+            public Beside() { Rows("sm_md.mdb", "sm_md", "1", "1"); Rows("year_table.mdb", "casear", "1", "1"); foreach (var f in files) System.IO.File.Copy(f, At(f), true); }
+            public void Dispose() { foreach (var f in files) System.IO.File.Delete(At(f)); }
+        }
+
+        // Clicks 확 인 on the next lesson dialogs of the editor (pop_makeone, ...).
+        static Timer Confirm()
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList())
+                {
+                    var b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "확 인");
+                    if (b != null) f.BeginInvoke((Action)(() => b.PerformClick()));
+                }
+            };
+            t.Start();
+            return t;
+        }
+
         static void Menu(Editor f, string item) => Get<ToolStripMenuItem>(f, item).PerformClick();
 
         [Fact]
@@ -129,16 +155,17 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void DeletingTheSelectedRowRemovesThatLesson()
+        public void DeletingTheClickedRowRemovesThatLesson()
         {
             TestData.NewFolder();
             using (var f = Open())
             {
                 Select(f, 1);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
                 Call(f, "button_dell_Click", null, EventArgs.Empty);
                 Save(f);
                 var l = Rows("sj1.mdb", "국");
-                Assert.Equal(5, l.Count);
+                Assert.True(l.Count == 5, string.Join("|", l));
                 Assert.DoesNotContain("시를 읽고 느낌 말하기", l);
             }
         }
@@ -261,6 +288,62 @@ namespace ssmain.Tests
                 Assert.StartsWith("1よ국よ1. 느낌을 살려 읽기の인물의 마음 짐작하기の", p.Ee_wnae);
                 Assert.EndsWith("よ3よ1. 느낌을 살려 읽기よ시를 읽고 느낌 말하기", p.Ee_wnae);
             }
+        }
+
+        [Fact]
+        public void ResetTakesThePublishersTableThatTheSettingsChose()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(@".\smm.ini", "gumjung", "subj", "BAAAAAA_AAAAAAA_AAAAAAAA_AAAAAAAA"); // as 환경설정's 검정교과 writes it
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sjall1.mdb"))
+            {
+                con.Open();
+                new OleDbCommand("insert into [3음a] (sno, sdan, ssub) values (1, '1. 노래해요', '봄 노래 부르기')", con).ExecuteNonQuery();
+            }
+            using (var reset = new dravalio.schoolmaster.edjindoini.Form1("3"))
+            {
+                var clb = (CheckedListBox)reset.GetType().GetField("checkedListBox1", Any).GetValue(reset);
+                clb.SetItemChecked(clb.Items.IndexOf("음악"), true);
+                using (Answer(DialogResult.OK)) // OK first asks 025 for newer published tables (none here), then resets
+                    Call(reset, "button1_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { "봄 노래 부르기" }, Rows("sj1.mdb", "음"));
+        }
+
+        [Fact]
+        public void MergingTwoPeriodsMakesOneAndSplittingMakesTwoAgain()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (new Beside())
+            using (var f = Open())
+            {
+                Select(f, 0);
+                using (Confirm())
+                    Call(f, "다음차시와합치기ToolStripMenuItem_Click", null, EventArgs.Empty);
+                var l = Rows("sj1.mdb", "국");
+                Assert.Equal(new[] { "단원 도입, 시를 읽고 느낌 말하기", "인물의 마음 짐작하기" }, l.Take(2));
+                Assert.Equal("한 학기 동안 배운 내용 총정리하기", l[5]); // the freed slot gets a review lesson
+                Select(f, 0);
+                using (Confirm())
+                    Call(f, "차시늘리기ToolStripMenuItem_Click", null, EventArgs.Empty);
+                l = Rows("sj1.mdb", "국");
+                Assert.True(l[2] == "인물의 마음 짐작하기", string.Join("|", l));
+            }
+        }
+
+        [Fact]
+        public void ClosingWithoutSavingPutsTheTableBackAsItWasOpened()
+        {
+            TestData.NewFolder();
+            var f = Open();
+            Select(f, 1);
+            Call(f, "button_dell_Click", null, EventArgs.Empty);
+            Assert.Equal(5, Rows("sj1.mdb", "국").Count);
+            using (new Beside())
+            using (Answer(DialogResult.No))
+                f.Close();
+            Assert.Equal(6, Rows("sj1.mdb", "국").Count);
         }
     }
 }
