@@ -86,5 +86,17 @@ namespace ssmain.Tests
             Assert.Equal(int.Parse(V("연간 수업일수")), int.Parse(V("1학기 수업일수")) + int.Parse(V("2학기 수업일수")));
             Assert.Equal("200", V("연간 수업일수"));
         }
+
+        [Fact]
+        public void HoursSheetYearRowIsTheTwoTermRowsAdded()
+        {
+            var c = Print("button15_Click", "3학년_연간수업일수및시수책정표.hwp");
+            int[] Row(string head, int from = 0) => c.Skip(Array.IndexOf(c, head, from) + 1).Take(12).Select(int.Parse).ToArray();
+            int t2 = Array.IndexOf(c, "2학기 계");
+            int[] first = Row("1학기 계", t2), second = Row("2학기 계"), year = Row("연간 계");
+            Assert.Equal(year, first.Zip(second, (a, b) => a + b));
+            Assert.Equal(200, year[6]);
+            Assert.Equal(year.Take(6).Sum(), year[6]);
+        }
     }
 }

@@ -303,7 +303,8 @@ namespace dravalio.schoolmaster.g_siilsu_get
         /// Per term and week: d[term][k][grade-1][week] with k 0 school days, 1 lesson days, 2 whole-day event days,
         /// 3 lesson hours; sum[term 0, 1, 2 year][k][grade-1]; c2[term] [0] month, [1] week label, [2] the dates of
         /// Mon..Sat, [3] their day colours, [4] the school's school days; week_holiday the summer, winter and
-        /// end-of-year vacation days and the short vacation days of term 1 and 2. Vacation weeks come only with
+        /// end-of-year vacation days and the short vacation days of term 1 and 2, [7] [8] the closure days (kind 3) of term 1
+        /// and 2, [9] the three vacations together (022's hours sheet). Vacation weeks come only with
         /// view_banhak and without except_banghakweek; start_2hak1 numbers term 2 from 1.
         /// </summary>
         public void get_weekilsu_sisu_info(string syear, bool view_banhak, bool except_banghakweek, bool start_2hak1, bool showbanh, out List<string>[][][] d, out int[][][] sum, out List<string>[][] c2, out int[] week_holiday, OleDbConnection Conn)
@@ -338,7 +339,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
             }
             int[] v2 = vacation_days(Conn, c);
             string[] dn = get_dangibanghak_num(Conn, "");
-            week_holiday = new[] { v2[0], v2[1], v2[2], ni(dn[1]), ni(dn[4]) };
+            week_holiday = new[] { v2[0], v2[1], v2[2], ni(dn[1]), ni(dn[4]), 0, 0, c.d.Count(x => c.hk(x) == 0 && x[4] == "3"), c.d.Count(x => c.hk(x) == 1 && x[4] == "3"), v2[0] + v2[1] + v2[2] };
         }
 
         /// <summary>Grades with the same number grouped: "1~3학년 5,4~6학년 4"; one group gives just the number.</summary>
