@@ -13,10 +13,11 @@ namespace ssmain.Tests
     // 017: the teacher's 교육과정 출력 window (print_goyukgajung.dll); one job of each of its groups, written as HML into hwp\ by 022.
     public class PrintTests
     {
-        // Opens the window as the program does, clicks a button (its handler), answers its dialogs with answer, returns the cells of hwp\<file>.
-        internal static string[] Print(string handler, string file, Action<Form> answer = null, Action<P.Form1> before = null)
+        // Opens the window as the program does, clicks a button (its handler), answers its dialogs with answer (before: settings to lay first), returns the cells of hwp\<file>.
+        internal static string[] Print(string handler, string file, Action<Form> answer = null, Action before = null)
         {
             TestData.NewFolder();
+            before?.Invoke();
             var t = new Timer { Interval = 200 };
             P.Form1 form = null;
             t.Tick += (s, e) => {
@@ -27,7 +28,6 @@ namespace ssmain.Tests
             {
                 t.Start();
                 form.Show();
-                before?.Invoke(form);
                 var m = typeof(P.Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
                 object arg = m.GetParameters()[1].ParameterType == typeof(MouseEventArgs) ? new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0) : EventArgs.Empty;
                 try { m.Invoke(form, new[] { form, arg }); }
