@@ -1,3 +1,4 @@
+extern alias program;
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -5,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using program::System.Data.OleDb;
 using Xunit;
 using P = dravalio.schoolmaster.print_goyukgajung;
 
@@ -97,6 +99,26 @@ namespace ssmain.Tests
             Assert.Equal(year, first.Zip(second, (a, b) => a + b));
             Assert.Equal(200, year[6]);
             Assert.Equal(year.Take(6).Sum(), year[6]);
+        }
+
+        [Fact]
+        public void ActivityHoursSheetSumsEachAreasActivities()
+        {
+            var c = Print("button45_Click", "창의적체험활동_영역별_시수계획-3학년.hwp", null, () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=gsisup.mdb"))
+                {
+                    con.Open();
+                    foreach (var r in new[] { new object[] { 1, "자율⋅자치활동", "학급회의", "20" }, new object[] { 2, "자율⋅자치활동", "학교행사", "14" }, new object[] { 3, "동아리활동", "독서반", "30" } })
+                    {
+                        var cmd = new OleDbCommand("insert into changche_y3 (sno, sno2, dae_y1, dae_y2, y3) values (?, ?, ?, ?, ?)", con);
+                        foreach (var v in new[] { r[0], r[0], r[1], r[2], r[3] }) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            Assert.Contains("학급회의", c);
+            Assert.Equal("▪ 자율⋅자치활동(34) ▪ 동아리활동(30) ▪ 진로활동(0)", c.Last());
         }
     }
 }
