@@ -120,5 +120,28 @@ namespace ssmain.Tests
             Assert.Contains("학급회의", c);
             Assert.Equal("▪ 자율⋅자치활동(34) ▪ 동아리활동(30) ▪ 진로활동(0)", c.Last());
         }
+
+        [Fact]
+        public void ProgressTableCountsEachWeeksLessonsAndTheTermsTotal()
+        {
+            var c = Print("button31_Click", "3학년_1반_전과목진도표.hwp", f => Press(f, "확 인"), () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
+                {
+                    con.Open();
+                    for (int i = 1; i <= 5; i++)
+                    {
+                        var cmd = new OleDbCommand("insert into 국 (sno2, sno, sdan, aweekt) values (?, ?, ?, ?)", con);
+                        foreach (var v in new object[] { i, i, i <= 3 ? "1. 시를 즐겨요" : "2. 문단의 짜임", i <= 3 ? "1" : "2" }) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            int r1 = Array.FindIndex(c, x => x.StartsWith("1. 시를 즐겨요"));
+            Assert.Equal(new[] { "1. 시를 즐겨요", "3" }, c.Skip(r1).Take(2));
+            int r2 = Array.FindIndex(c, x => x.StartsWith("2. 문단의 짜임"));
+            Assert.Equal(new[] { "2. 문단의 짜임", "2" }, c.Skip(r2).Take(2));
+            Assert.Equal("5", c[Array.IndexOf(c, "계") + 1]);
+        }
     }
 }
