@@ -15,8 +15,8 @@ namespace ssmain.Tests
     // 017: the teacher's 교육과정 출력 window (print_goyukgajung.dll); one job of each of its groups, written as HML into hwp\ by 022.
     public class PrintTests
     {
-        // Opens the window as the program does, clicks a button (its handler), answers its dialogs with answer (before: settings to lay first), returns the cells of hwp\<file>.
-        internal static string[] Print(string handler, string file, Action<Form> answer = null, Action before = null)
+        // Opens the window as the program does, clicks a button (its handler), answers its dialogs with answer (before: data to lay first, set: the window's choices), returns the cells of hwp\<file>.
+        internal static string[] Print(string handler, string file, Action<Form> answer = null, Action before = null, Action<P.Form1> set = null)
         {
             TestData.NewFolder();
             before?.Invoke();
@@ -30,6 +30,7 @@ namespace ssmain.Tests
             {
                 t.Start();
                 form.Show();
+                set?.Invoke(form);
                 var m = typeof(P.Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
                 object arg = m.GetParameters()[1].ParameterType == typeof(MouseEventArgs) ? new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0) : EventArgs.Empty;
                 try { m.Invoke(form, new[] { form, arg }); }
@@ -142,6 +143,29 @@ namespace ssmain.Tests
             int r2 = Array.FindIndex(c, x => x.StartsWith("2. 문단의 짜임"));
             Assert.Equal(new[] { "2. 문단의 짜임", "2" }, c.Skip(r2).Take(2));
             Assert.Equal("5", c[Array.IndexOf(c, "계") + 1]);
+        }
+
+        [Fact]
+        public void ChangcheSearchListsTheLessonsWhoseUnitHoldsTheWord()
+        {
+            var c = Print("button6_Click", "한글변환파일.hwp", null, () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
+                {
+                    con.Open();
+                    string[] units = { "독서 토론", "학급 회의", "독서 감상문" };
+                    for (int i = 0; i < 3; i++)
+                    {
+                        var cmd = new OleDbCommand("insert into 창 (sno2, sno, sdan, ssub, scs, sct) values (?, ?, ?, ?, ?, ?)", con);
+                        foreach (var v in new object[] { i + 1, i + 1, units[i], "활동 " + (i + 1), (i + 1).ToString(), "3" }) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }, f => ((ComboBox)typeof(P.Form1).GetField("comboBox_changjujae", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "독서");
+            Assert.Equal(new[] { "독서 토론", "독서 감상문" }, c.Where(x => x.StartsWith("독서 ")));
+            Assert.Contains("1/2", c);
+            Assert.Contains("2/2", c);
+            Assert.Contains("주제별 차시 독서(2)", c);
         }
     }
 }
