@@ -167,5 +167,29 @@ namespace ssmain.Tests
             Assert.Contains("2/2", c);
             Assert.Contains("주제별 차시 독서(2)", c);
         }
+
+        [Fact]
+        public void ShortenedLessonsPlanListsTheGradesDaysWithTheirPeriods()
+        {
+            var c = Print("button8_Click", "단축연장수업 운영계획-3학년.hwp", null, () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sm_md.mdb"))
+                {
+                    con.Open();
+                    var q = new OleDbCommand("select mdno from sm_md where amd = ?", con);
+                    q.Parameters.AddWithValue("?", "4.15");
+                    object day = q.ExecuteScalar();
+                    foreach (var r in new[] { new object[] { day, "4.15", "0,1,2,3", "3,4", "평가" }, new object[] { day, "4.15", "0,1", "5,6", "" } })
+                    {
+                        var cmd = new OleDbCommand("insert into dan (mdno, md, chasi, y0, bd) values (?, ?, ?, ?, ?)", con);
+                        foreach (var v in r) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            int r0 = Array.IndexOf(c, "4.15(수)");
+            Assert.Equal(new[] { "4.15(수)", "4교시", "○", "4", "평가" }, c.Skip(r0).Take(5));
+            Assert.Equal("1일", c.Last());
+        }
     }
 }
