@@ -191,5 +191,30 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "4.15(수)", "4교시", "○", "4", "평가" }, c.Skip(r0).Take(5));
             Assert.Equal("1일", c.Last());
         }
+
+        [Fact]
+        public void SuppliesListTheChosenSubjectsLessonsThatNeedSomething()
+        {
+            var c = Print("button47_Click_1", "교과 학습 준비물.hwp", f =>
+            {
+                All(f).OfType<CheckedListBox>().First().SetItemChecked(0, true);
+                Press(f, "확 인");
+            }, () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
+                {
+                    con.Open();
+                    string[] jun = { "색연필", "", "국어사전" };
+                    for (int i = 0; i < 3; i++)
+                    {
+                        var cmd = new OleDbCommand("insert into 국 (sno2, sno, sdan, ssub, sjun) values (?, ?, ?, ?, ?)", con);
+                        foreach (var v in new object[] { i + 1, i + 1, "1. 시를 즐겨요", "차시 " + (i + 1), jun[i] }) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            Assert.Equal(new[] { "차시 1", "색연필", "차시 3", "국어사전" }, c.SkipWhile(x => x != "1. 시를 즐겨요").Where(x => x.StartsWith("차시") || x.EndsWith("필") || x.EndsWith("사전")));
+            Assert.DoesNotContain("차시 2", c);
+        }
     }
 }
