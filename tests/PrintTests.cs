@@ -216,5 +216,27 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "차시 1", "색연필", "차시 3", "국어사전" }, c.SkipWhile(x => x != "1. 시를 즐겨요").Where(x => x.StartsWith("차시") || x.EndsWith("필") || x.EndsWith("사전")));
             Assert.DoesNotContain("차시 2", c);
         }
+
+        [Fact]
+        public void RestructuredLessonsAreListedAndCountedByUnit()
+        {
+            var c = Print("button35_Click", "차시별재구성 지도계획_1학기.hwp", f => Press(f, "출 력"), () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
+                {
+                    con.Open();
+                    string[] note = { "재구성: 순서 바꿈", "", "재구성: 통합" };
+                    for (int i = 0; i < 3; i++)
+                    {
+                        var cmd = new OleDbCommand("insert into 국 (sno2, sno, sdan, ssub, scs, sct, stjun) values (?, ?, ?, ?, ?, ?, ?)", con);
+                        foreach (var v in new object[] { i + 1, i + 1, "1. 시를 즐겨요", "차시 " + (i + 1), (i + 1).ToString(), "3", note[i] }) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            Assert.Equal(new[] { "차시 1", "차시 3" }, c.Where(x => x.StartsWith("차시 ") && x != "차시 주제"));
+            Assert.Contains("3/3", c);
+            Assert.Equal("▣ 재구성 적용 차시: 1. 시를 즐겨요(2)", c.Last());
+        }
     }
 }
