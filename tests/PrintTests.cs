@@ -238,5 +238,27 @@ namespace ssmain.Tests
             Assert.Contains("3/3", c);
             Assert.Equal("▣ 재구성 적용 차시: 1. 시를 즐겨요(2)", c.Last());
         }
+
+        [Fact]
+        public void ThemePlanCountsEachThemesLessonsBySubjectAndTerm()
+        {
+            var c = Print("button9_Click_1", "범교과주제별 운영계획_3학년_1반.hwp", f => Press(f, "확 인"), () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
+                {
+                    con.Open();
+                    foreach (var r in new[] { new object[] { "국", "1. 시를 즐겨요", "인성 교육" }, new object[] { "수", "1. 덧셈", "인성교육, 진로 교육" } })
+                    {
+                        var cmd = new OleDbCommand("insert into " + r[0] + " (sno2, sno, sdan, ssub, sp_t) values (1, 1, ?, ?, ?)", con);
+                        foreach (var v in new[] { r[1], "차시 1", r[2] }) cmd.Parameters.AddWithValue("?", v);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            int i = Array.IndexOf(c, "인성 교육(2)");
+            Assert.Equal(new[] { "2", "0" }, c.Skip(i + 2).Take(2));
+            Assert.Contains("진로 교육(1)", c);
+            Assert.Equal("계: 3시간", c.Last());
+        }
     }
 }

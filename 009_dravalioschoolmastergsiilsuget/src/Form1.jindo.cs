@@ -229,17 +229,18 @@ namespace dravalio.schoolmaster.g_siilsu_get
         /// </summary>
         public List<string> get_jujaea_bum(string syear, string subjarr, out int os, OleDbConnection Conn_sj1, OleDbConnection Conn_sj2, OleDbConnection Conn_year)
         {
-            return jujae_plan("jujaea", subjarr, out os, Conn_sj1, Conn_sj2, Conn_year);
+            return jujae_plan("jujaea", syear, subjarr, out os, Conn_sj1, Conn_sj2, Conn_year);
         }
 
         /// <summary>As get_jujaea_bum for the safety themes (list file anjuns).</summary>
         public List<string> get_jujaea_an(string syear, string subjarr, out int os, OleDbConnection Conn_sj1, OleDbConnection Conn_sj2, OleDbConnection Conn_year)
         {
-            return jujae_plan("anjuns", subjarr, out os, Conn_sj1, Conn_sj2, Conn_year);
+            return jujae_plan("anjuns", syear, subjarr, out os, Conn_sj1, Conn_sj2, Conn_year);
         }
 
-        List<string> jujae_plan(string file, string subjarr, out int os, OleDbConnection Conn_sj1, OleDbConnection Conn_sj2, OleDbConnection Conn_year)
+        List<string> jujae_plan(string file, string syear, string subjarr, out int os, OleDbConnection Conn_sj1, OleDbConnection Conn_sj2, OleDbConnection Conn_year)
         {
+            if (subjarr == "") subjarr = string.Join(",", subjects(syear)) + ",창"; // 022's plans pass "" for every subject
             List<string[]> r = jujae_rows("0", subjarr, themes(file), null, Conn_sj1, Conn_sj2, Conn_year).Select(x => x.Split('レ')).ToList();
             os = r.Count;
             return themes(file).Select(t =>
