@@ -260,5 +260,34 @@ namespace ssmain.Tests
             Assert.Contains("진로 교육(1)", c);
             Assert.Equal("계: 3시간", c.Last());
         }
+
+        [Fact]
+        public void DisclosurePlanGivesEachAssessmentItsCriteriaAndCountsThem()
+        {
+            var c = Print("toolStripMenuItem1_Click", "2026학년도 한빛초 1학기 3학년 국어과 교수학습 및 평가계획.hwp", f =>
+            {
+                var l = All(f).OfType<CheckedListBox>().First();
+                for (int i = 0; i < l.Items.Count; i++) l.SetItemChecked(i, l.Items[i].ToString() == "국어");
+                Press(f, "확 인");
+            }, () =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=suh_s.mdb"))
+                {
+                    con.Open();
+                    new OleDbCommand("select * into 국어 from ex", con).ExecuteNonQuery();
+                    foreach (var r in new[] { new object[] { 1, "3", "2", "시 낭송하기", "운율을 살려 읽음", "끝까지 읽음", "도움 받아 읽음" }, new object[] { 2, "4", "1", "문단 쓰기", "A", "B", "C" } })
+                    {
+                        var cmd = new OleDbCommand("insert into 국어 (prim, asigim, asigiw, anae, d31, d32, d33, ahak, aweekt) values (?, ?, ?, ?, ?, ?, ?, '1', ?)", con);
+                        foreach (var v in r) cmd.Parameters.AddWithValue("?", v);
+                        cmd.Parameters.AddWithValue("?", r[1]);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            });
+            int i1 = Array.IndexOf(c, "3월 2주");
+            Assert.Equal(new[] { "시 낭송하기", "잘함", "운율을 살려 읽음", "보통", "끝까지 읽음", "노력요함", "도움 받아 읽음" }, c.Skip(i1 + 1).Take(7)); // the levels of suh.ini [suhang] pgijun
+            Assert.True(Array.IndexOf(c, "4월 1주") > i1);
+            Assert.Equal("1학기 국어 평가 횟수: 2회", c.Last());
+        }
     }
 }
