@@ -289,5 +289,15 @@ namespace ssmain.Tests
             Assert.True(Array.IndexOf(c, "4월 1주") > i1);
             Assert.Equal("1학기 국어 평가 횟수: 2회", c.Last());
         }
+
+        [Fact]
+        public void YearPlanGivesEachCheckedSubjectItsOwnTableWithTheTermsHours()
+        {
+            var c = Print("button23_Click", "교과-창체-연간지도계획_3학년_1반_1학기.hwp", f => Press(f, "예"));
+            var titles = c.Skip(1).Where(x => x.EndsWith(" 연간 지도 계획")).Select(x => x.Replace(" 연간 지도 계획", "")).ToArray();
+            Assert.Equal(new[] { "국어", "사회", "도덕", "수학", "과학", "체육", "음악", "미술", "영어", "창체" }, titles);
+            Assert.Equal(9, c.Count(x => x == "1학기 0시간")); // no base timetable yet, so no lesson falls on a day
+            Assert.Equal("1학기 0시간 [ 자:0, 동:0, 진:0 ]", c.Last()); // 창체 gives its areas' hours (grade 3: three areas)
+        }
     }
 }
