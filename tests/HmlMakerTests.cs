@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using H = dravalio.schoolmaster.sm_hml_maker.Form1;
+
+namespace ssmain.Tests
+{
+    // 022: the rules the documents rest on (the jobs themselves run from 017 in PrintTests).
+    public class HmlMakerTests
+    {
+        static string Write(System.Action<H> job, string file)
+        {
+            TestData.NewFolder();
+            Directory.CreateDirectory("hwp");
+            try { job(new H(1)); } catch (Win32Exception) { } // no program opens .hwp here; the file is written before
+            return File.ReadAllText(Path.Combine("hwp", file));
+        }
+
+        [Fact]
+        public void EngineSizesTheTableToItsRowsAndMergesRepeatedValuesOfAMergeColumn()
+        {
+            var rows = Enumerable.Range(1, 3).Select(i => "3학년も" + string.Join("も", Enumerable.Repeat(i.ToString(), 14))).ToList();
+            string s = Write(h => h.hml_maker("milsu", new List<List<string>> { rows }, null, null, null, null, null, "엔진", new List<int> { 0 }, false, false, true, "010", 0), "엔진.hwp");
+            Assert.Contains("RowCount=\"7\"", s); // 3 head rows, 3 rows, 1 tail row
+            Assert.Single(Regex.Matches(s, "<CHAR>3학년</CHAR>").Cast<Match>());
+            Assert.Matches("RowSpan=\"3\"[^>]*><PARALIST[^>]*><P[^>]*><TEXT[^>]*><CHAR>3학년", s);
+            Assert.Equal(14, Regex.Matches(s, "<CHAR>2</CHAR>").Count);
+        }
+
+        [Fact]
+        public void MonthlyDaysForEveryGradeGiveThreeRowsAGradeEachSummingTheYear()
+        {
+            string s = Write(h => h.hml_milsu("0"), "월별 수업일수_시수 통계표.hwp");
+            var c = Regex.Matches(s, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(new[] { "1학년", "2학년", "3학년", "4학년", "5학년", "6학년" }, c.Where(x => x.Length == 3 && x.EndsWith("학년")));
+            foreach (int r in Enumerable.Range(0, c.Count).Where(i => c[i] == "수업일수"))
+                Assert.Equal(c.Skip(r + 1).Take(12).Sum(int.Parse), int.Parse(c[r + 13]));
+        }
+    }
+}
