@@ -1,8 +1,10 @@
+extern alias program;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using program::System.Data.OleDb;
 using Xunit;
 using H = dravalio.schoolmaster.sm_hml_maker.Form1;
 
@@ -38,6 +40,31 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "1학년", "2학년", "3학년", "4학년", "5학년", "6학년" }, c.Where(x => x.Length == 3 && x.EndsWith("학년")));
             foreach (int r in Enumerable.Range(0, c.Count).Where(i => c[i] == "수업일수"))
                 Assert.Equal(c.Skip(r + 1).Take(12).Sum(int.Parse), int.Parse(c[r + 13]));
+        }
+
+        [Fact]
+        public void MainDatesShowAShortVacationWithItsDaysWhenTheCalendarHasOne()
+        {
+            string s = Write(h =>
+            {
+                using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sm_md.mdb"))
+                {
+                    con.Open();
+                    foreach (string d in new[] { "5.4", "5.5" })
+                    {
+                        var q = new OleDbCommand("select mdno from sm_md where amd = ?", con);
+                        q.Parameters.AddWithValue("?", d);
+                        var cmd = new OleDbCommand("insert into huhangsa (huno, huha, nayoung, shmd) values (?, '3', '단기방학', ?)", con);
+                        cmd.Parameters.AddWithValue("?", q.ExecuteScalar());
+                        cmd.Parameters.AddWithValue("?", d);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                h.h_hs_jhaksa("3");
+            }, "주요학사일정표.hwp");
+            var c = Regex.Matches(s, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.StartsWith("5.4", c[c.IndexOf("단기방학") + 1]);
+            Assert.Equal("2일", c[c.IndexOf("단기방학 일수") + 1]);
         }
     }
 }
