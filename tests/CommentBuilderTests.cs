@@ -313,6 +313,7 @@ namespace ssmain.Tests
         {
             var all = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).ToList();
             if (d.GetType().Name != "DialogForm") { d.DialogResult = DialogResult.OK; return; }
+            TestData.Settle(d);
             all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             all.OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
         }

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +25,16 @@ namespace ssmain.Tests
             }
             Environment.CurrentDirectory = dir;
             return dir;
+        }
+
+        // Mono's file dialog lists its folder on a worker thread that ends the process if the dialog closes first: wait for it.
+        public static void Settle(Form dialog)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+            object owner = dialog.GetType().GetField("owner", any)?.GetValue(dialog), view = owner == null ? null : typeof(FileDialog).GetField("mwfFileView", any).GetValue(owner);
+            object vfs = view?.GetType().GetField("vfs", any).GetValue(view);
+            (vfs?.GetType().GetField("worker", any).GetValue(vfs) as Thread)?.Join(5000);
+            Application.DoEvents();
         }
     }
 }
