@@ -345,5 +345,24 @@ namespace ssmain.Tests
                 f.Close();
             Assert.Equal(6, Rows("sj1.mdb", "국").Count);
         }
+
+        [Fact]
+        public void ChoosingTheReducedVariantLoadsItsPublishedTable()
+        {
+            TestData.NewFolder();
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sjall1.mdb"))
+            {
+                con.Open();
+                new OleDbCommand("create table [3국_감축] (sno number, sgs text, sdan text, ssub text, sjun text, stjun text, sgt text, sp_t text, sp1 text, sp3 text, ayoung text)", con).ExecuteNonQuery();
+                new OleDbCommand("insert into [3국_감축] (sno, sdan, ssub) values (1, '1. 느낌을 살려 읽기', '시 읽고 낭독하기'), (2, '2. 문단의 짜임', '문단 알기')", con).ExecuteNonQuery();
+            }
+            using (new Beside())
+            using (var f = Open())
+            {
+                Menu(f, "감축ToolStripMenuItem");
+                Assert.Equal(new[] { "시 읽고 낭독하기", "문단 알기" }, Rows("sj1.mdb", "국").Take(2));
+                Assert.Equal("시 읽고 낭독하기", Grid(f).Rows[0].Cells["Column2"].Value);
+            }
+        }
     }
 }
