@@ -324,6 +324,9 @@ namespace ssmain.Tests
                 var l = Rows("sj1.mdb", "국");
                 Assert.Equal(new[] { "단원 도입, 시를 읽고 느낌 말하기", "인물의 마음 짐작하기" }, l.Take(2));
                 Assert.Equal("한 학기 동안 배운 내용 총정리하기", l[5]); // the freed slot gets a review lesson
+                Call(f, "do_undo");
+                Assert.Equal(new[] { "단원 도입", "시를 읽고 느낌 말하기" }, Rows("sj1.mdb", "국").Take(2));
+                Call(f, "do_redo");
                 Select(f, 0);
                 using (Confirm())
                     Call(f, "차시늘리기ToolStripMenuItem_Click", null, EventArgs.Empty);

@@ -314,7 +314,7 @@ namespace dravalio.schoolmaster.edjindo2_form
         {
             Directory.CreateDirectory(back_dir);
             for (int i = 0; i < backup_file_arr.Length; i++)
-                if (File.Exists(from + backup_file_arr[i])) File.Copy(from + backup_file_arr[i], back_dir + redo_current + "_" + i, true);
+                if (File.Exists(Path.Combine(from, backup_file_arr[i]))) File.Copy(Path.Combine(from, backup_file_arr[i]), back_dir + redo_current + "_" + i, true);
         }
 
         private void push_db(List<int> list)
@@ -349,7 +349,7 @@ namespace dravalio.schoolmaster.edjindo2_form
         /// <summary>As backup_temp, from the copies made in bin\ before the change.</summary>
         private void backup_db_undoredo2()
         {
-            snap_db("bin\\");
+            snap_db("bin");
             push_db(undo_db);
             set_undo_redo_button();
             data_changed = true;
