@@ -119,5 +119,21 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
             Assert.Contains("봄 노래", ProgressEditorTests.Rows("sj1.mdb", "tongnae", "so_title", "seno"));
         }
+
+        [Fact]
+        public void SearchSelectsTheSlotOfTheLessonFound()
+        {
+            TestData.NewFolder();
+            ProgressEditorTests.Timetable();
+            int found = -1;
+            FromEditor((p, g) =>
+            {
+                g.ClearSelection();
+                ((TextBox)typeof(Pop).GetField("textBox1", Any).GetValue(p)).Text = "낭독";
+                ProgressEditorTests.Call(p, "button1_Click", null, EventArgs.Empty);
+                found = g.SelectedCells.Count > 0 ? g.SelectedCells[0].RowIndex : -1;
+            });
+            Assert.Equal(18, found); // 3.5(목) 1교시: 실감 나게 낭독하기
+        }
     }
 }
