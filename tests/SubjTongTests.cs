@@ -135,5 +135,22 @@ namespace ssmain.Tests
             });
             Assert.Equal(18, found); // 3.5(목) 1교시: 실감 나게 낭독하기
         }
+
+        [Fact]
+        public void DeletingALessonOnItsSlotRemovesItFromItsSubject()
+        {
+            TestData.NewFolder();
+            ProgressEditorTests.Timetable();
+            FromEditor((p, g) =>
+            {
+                g.ClearSelection();
+                g.Rows[12].Cells["Column6"].Selected = true;
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "선택한진도삭제ToolStripMenuItem_Click", null, EventArgs.Empty);
+            });
+            var l = ProgressEditorTests.Rows("sj1.mdb", "국");
+            Assert.DoesNotContain("인물의 마음 짐작하기", l);
+            Assert.Contains("실감 나게 낭독하기", l);
+        }
     }
 }
