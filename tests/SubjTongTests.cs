@@ -69,11 +69,11 @@ namespace ssmain.Tests
                     if (owner != null)
                     {
                         asked[f] = asked.TryGetValue(f, out int n) ? n + 1 : 1;
-                        if (asked[f] == 3) f.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty })));
+                        if (asked[f] % 8 == 4) f.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty })));
                         if (asked[f] != 1) continue;
                         var view = typeof(FileDialog).GetField("mwfFileView", Any).GetValue(owner);
-                        if (owner is SaveFileDialog) view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = owner is SaveFileDialog ? Path.GetFileName(path) : path;
+                        view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = Path.GetFileName(path);
                     }
                     else if (f is dravalio.schoolmaster.subj_tong.pop_base) f.BeginInvoke((Action)(() => ((Button)f.AcceptButton).PerformClick()));
                     else if (f.GetType().Name == "MessageBoxForm") f.BeginInvoke((Action)(() => f.GetType().GetMethod("OkClick", Any).Invoke(f, new object[] { null, EventArgs.Empty })));
@@ -96,7 +96,7 @@ namespace ssmain.Tests
         [Fact]
         public void AnExportedSmjtImportsItsThemeBack()
         {
-            string file = Path.Combine(Path.GetTempPath(), "theme-" + Guid.NewGuid().ToString("N") + ".smjt");
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "smjt-" + Guid.NewGuid().ToString("N"))).FullName, "주제통합.smjt");
             TestData.NewFolder();
             Exec("sj1.mdb", "insert into tong (ano, big_title, sigi, hakgi, bigo) values (1, '봄 이야기', '3월', '1학기', '')");
             Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
@@ -115,7 +115,7 @@ namespace ssmain.Tests
                         ProgressEditorTests.Call(p, "button6_Click", null, EventArgs.Empty);
                 }
             }
-            finally { File.Delete(file); }
+            finally { Directory.Delete(Path.GetDirectoryName(file), true); }
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
             Assert.Contains("봄 노래", ProgressEditorTests.Rows("sj1.mdb", "tongnae", "so_title", "seno"));
         }
