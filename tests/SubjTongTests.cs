@@ -69,11 +69,11 @@ namespace ssmain.Tests
                     if (owner != null)
                     {
                         asked[f] = asked.TryGetValue(f, out int n) ? n + 1 : 1;
-                        if (asked[f] == 3) f.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty })));
+                        if (asked[f] % 8 == 4) f.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty })));
                         if (asked[f] != 1) continue;
                         var view = typeof(FileDialog).GetField("mwfFileView", Any).GetValue(owner);
-                        if (owner is SaveFileDialog) view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = owner is SaveFileDialog ? Path.GetFileName(path) : path;
+                        view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = Path.GetFileName(path);
                     }
                     else if (f is dravalio.schoolmaster.subj_tong.pop_base) f.BeginInvoke((Action)(() => ((Button)f.AcceptButton).PerformClick()));
                     else if (f.GetType().Name == "MessageBoxForm") f.BeginInvoke((Action)(() => f.GetType().GetMethod("OkClick", Any).Invoke(f, new object[] { null, EventArgs.Empty })));
@@ -96,7 +96,7 @@ namespace ssmain.Tests
         [Fact]
         public void AnExportedSmjtImportsItsThemeBack()
         {
-            string file = Path.Combine(Path.GetTempPath(), "theme-" + Guid.NewGuid().ToString("N") + ".smjt");
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "smjt-" + Guid.NewGuid().ToString("N"))).FullName, "주제통합.smjt");
             TestData.NewFolder();
             Exec("sj1.mdb", "insert into tong (ano, big_title, sigi, hakgi, bigo) values (1, '봄 이야기', '3월', '1학기', '')");
             Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
@@ -115,9 +115,42 @@ namespace ssmain.Tests
                         ProgressEditorTests.Call(p, "button6_Click", null, EventArgs.Empty);
                 }
             }
-            finally { File.Delete(file); }
+            finally { Directory.Delete(Path.GetDirectoryName(file), true); }
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
             Assert.Contains("봄 노래", ProgressEditorTests.Rows("sj1.mdb", "tongnae", "so_title", "seno"));
+        }
+
+        [Fact]
+        public void SearchSelectsTheSlotOfTheLessonFound()
+        {
+            TestData.NewFolder();
+            ProgressEditorTests.Timetable();
+            int found = -1;
+            FromEditor((p, g) =>
+            {
+                g.ClearSelection();
+                ((TextBox)typeof(Pop).GetField("textBox1", Any).GetValue(p)).Text = "낭독";
+                ProgressEditorTests.Call(p, "button1_Click", null, EventArgs.Empty);
+                found = g.SelectedCells.Count > 0 ? g.SelectedCells[0].RowIndex : -1;
+            });
+            Assert.Equal(18, found); // 3.5(목) 1교시: 실감 나게 낭독하기
+        }
+
+        [Fact]
+        public void DeletingALessonOnItsSlotRemovesItFromItsSubject()
+        {
+            TestData.NewFolder();
+            ProgressEditorTests.Timetable();
+            FromEditor((p, g) =>
+            {
+                g.ClearSelection();
+                g.Rows[12].Cells["Column6"].Selected = true;
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "선택한진도삭제ToolStripMenuItem_Click", null, EventArgs.Empty);
+            });
+            var l = ProgressEditorTests.Rows("sj1.mdb", "국");
+            Assert.DoesNotContain("인물의 마음 짐작하기", l);
+            Assert.Contains("실감 나게 낭독하기", l);
         }
     }
 }
