@@ -299,5 +299,16 @@ namespace ssmain.Tests
             Assert.Equal(9, c.Count(x => x == "1학기 0시간")); // no base timetable yet, so no lesson falls on a day
             Assert.Equal("1학기 0시간 [ 자:0, 동:0, 진:0 ]", c.Last()); // 창체 gives its areas' hours (grade 3: three areas)
         }
+
+        [Fact]
+        public void RunningHoursSheetHasARowForEverySchoolWeekOfBothTerms()
+        {
+            var c = Print("button17_Click", "교과및창체시수누계표_3학년_1반.hwp");
+            var weeks = c.Where(x => Regex.IsMatch(x, @"^\d+\.\d+~\d+\.\d+$")).ToList();
+            Assert.Equal(41, weeks.Count); // 21 school weeks in term 1, 20 in term 2 of the 2026 calendar
+            Assert.Equal("3.1~3.7", weeks[0]);
+            Assert.Equal(2, c.Count(x => x == "실시"));
+            Assert.Single(c.Where(x => x == "연간 실시"));
+        }
     }
 }

@@ -164,8 +164,8 @@ namespace dravalio.schoolmaster.g_siilsu_get
         /// Weekly given lessons of term hakgi_idx (1, 2) over the school weeks. Returns one list a subject and then an
         /// activity area, one entry a week; ch_cdata the activities' and calenda_hdata the subjects' weekly sums;
         /// calenda_ddata month, calenda_ydata week label, calenda_mgubun date range, calenda_mname week number;
-        /// chm_data, cs_mdata, chdan_mdata the running sums by month (subjects and areas, subjects, activities);
-        /// chss_mdata by month and chss_wdata by week for A and B.
+        /// chm_data, cs_mdata, chdan_mdata the running sums through each week (subjects and areas, subjects, activities),
+        /// as 022's running-total sheet reads them a week at a time; chss_mdata the running and chss_wdata the weekly sums for A and B.
         /// </summary>
         public List<int>[] week_subjsisu(string syear, int hakgi_idx, out List<int> ch_cdata, out List<int> calenda_hdata, out List<string> calenda_ddata, out List<string> calenda_ydata, out List<string> calenda_mgubun, out List<string> calenda_mname, out List<int>[] chm_data, out List<int> cs_mdata, out List<int> chdan_mdata, out List<int>[] chss_mdata, out List<int>[] chss_wdata, OleDbConnection Conn_smmd, OleDbConnection Conn_y)
         {
@@ -192,12 +192,9 @@ namespace dravalio.schoolmaster.g_siilsu_get
                 calenda_ddata.Add(w[0]); calenda_mgubun.Add(w[2]); calenda_mname.Add(w[1]);
                 int k = c.yp[h].IndexOf(w);
                 calenda_ydata.Add(ini("sett.ini", "set", "bangno") == "1" && k >= 0 ? lab[k] : w[1]);
-                if (i == weeks.Count - 1 || weeks[i + 1][0] != w[0])
-                {
-                    for (int j = 0; j < sa.Count; j++) chm_data[j].Add(r[j].Take(i + 1).Sum());
-                    cs_mdata.Add(calenda_hdata.Sum()); chdan_mdata.Add(ch_cdata.Sum());
-                    chss_mdata[0].Add(chss_wdata[0].Sum()); chss_mdata[1].Add(chss_wdata[1].Sum());
-                }
+                for (int j = 0; j < sa.Count; j++) chm_data[j].Add(r[j].Take(i + 1).Sum());
+                cs_mdata.Add(calenda_hdata.Sum()); chdan_mdata.Add(ch_cdata.Sum());
+                chss_mdata[0].Add(chss_wdata[0].Sum()); chss_mdata[1].Add(chss_wdata[1].Sum());
             }
             if (cs_mdata.Count == 0)
             {
