@@ -130,6 +130,7 @@ namespace ssmain.Tests
                 using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
                 {
                     con.Open();
+                    new OleDbCommand("delete from 국", con).ExecuteNonQuery(); // the shipped lessons out of the way
                     for (int i = 1; i <= 5; i++)
                     {
                         var cmd = new OleDbCommand("insert into 국 (sno2, sno, sdan, aweekt) values (?, ?, ?, ?)", con);
@@ -204,6 +205,7 @@ namespace ssmain.Tests
                 using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
                 {
                     con.Open();
+                    new OleDbCommand("delete from 국", con).ExecuteNonQuery(); // the shipped lessons out of the way
                     string[] jun = { "색연필", "", "국어사전" };
                     for (int i = 0; i < 3; i++)
                     {
@@ -225,6 +227,7 @@ namespace ssmain.Tests
                 using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb"))
                 {
                     con.Open();
+                    new OleDbCommand("delete from 국", con).ExecuteNonQuery(); // the shipped lessons out of the way
                     string[] note = { "재구성: 순서 바꿈", "", "재구성: 통합" };
                     for (int i = 0; i < 3; i++)
                     {
@@ -249,6 +252,7 @@ namespace ssmain.Tests
                     con.Open();
                     foreach (var r in new[] { new object[] { "국", "1. 시를 즐겨요", "인성 교육" }, new object[] { "수", "1. 덧셈", "인성교육, 진로 교육" } })
                     {
+                        new OleDbCommand("delete from " + r[0], con).ExecuteNonQuery();
                         var cmd = new OleDbCommand("insert into " + r[0] + " (sno2, sno, sdan, ssub, sp_t) values (1, 1, ?, ?, ?)", con);
                         foreach (var v in new[] { r[1], "차시 1", r[2] }) cmd.Parameters.AddWithValue("?", v);
                         cmd.ExecuteNonQuery();
@@ -274,7 +278,7 @@ namespace ssmain.Tests
                 using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=suh_s.mdb"))
                 {
                     con.Open();
-                    new OleDbCommand("select * into 국어 from ex", con).ExecuteNonQuery();
+                    new OleDbCommand("delete from 국어", con).ExecuteNonQuery();
                     foreach (var r in new[] { new object[] { 1, "3", "2", "시 낭송하기", "운율을 살려 읽음", "끝까지 읽음", "도움 받아 읽음" }, new object[] { 2, "4", "1", "문단 쓰기", "A", "B", "C" } })
                     {
                         var cmd = new OleDbCommand("insert into 국어 (prim, asigim, asigiw, anae, d31, d32, d33, ahak, aweekt) values (?, ?, ?, ?, ?, ?, ?, '1', ?)", con);
