@@ -69,6 +69,7 @@ namespace ssmain.Tests
                     if (owner != null)
                     {
                         asked[f] = asked.TryGetValue(f, out int n) ? n + 1 : 1;
+                        if (asked[f] % 8 == 4) TestData.Settle(f);
                         if (asked[f] % 8 == 4) f.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty })));
                         if (asked[f] != 1) continue;
                         var view = typeof(FileDialog).GetField("mwfFileView", Any).GetValue(owner);
