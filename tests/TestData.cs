@@ -12,8 +12,12 @@ namespace ssmain.Tests
     // Each test runs in a data folder of its own, made from data/ (the databases are made from db/ when first opened).
     static class TestData
     {
+        static string last;
+
+        // The folder of the test before goes: Mono's file dialog stalls on a crowded temp folder.
         public static string NewFolder()
         {
+            if (last != null) try { Directory.Delete(last, true); } catch (IOException) { }
             string dir = Path.Combine(Path.GetTempPath(), "ssmain-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "data"));
@@ -24,7 +28,7 @@ namespace ssmain.Tests
                 File.Copy(f, to);
             }
             Environment.CurrentDirectory = dir;
-            return dir;
+            return last = dir;
         }
 
         // Mono's file dialog lists its folder on a worker thread that ends the process if the dialog closes first: wait for it.
