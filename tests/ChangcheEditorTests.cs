@@ -91,9 +91,9 @@ namespace ssmain.Tests
         static void Select(Editor f, params int[] rows)
         {
             var g = Get<DataGridView>(f, "dataGridView1");
+            g.CurrentCell = g["Column2", rows[0]];
             g.ClearSelection();
             foreach (int r in rows) g["Column2", r].Selected = true;
-            g.CurrentCell = g["Column2", rows[0]];
         }
 
         static List<string> Table(string db = "sj1.mdb") { return Rows(db, "select ssub from 창 order by sno"); }
@@ -260,6 +260,27 @@ namespace ssmain.Tests
                 Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.True(Get<ToolStripMenuItem>(f, "차시늘리기ToolStripMenuItem").Enabled);
                 Assert.False(Get<ToolStripMenuItem>(f, "붙여넣기ToolStripMenuItem").Enabled);
+            }
+        }
+    
+
+        [Fact]
+        public void ASplitLessonBecomesTwoNumberedHalvesAndAMergeJoinsThemAgain()
+        {
+            Seed();
+            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '0104'");
+            using (new ProgressEditorTests.Beside())
+            using (Editor f = Open())
+            {
+                Select(f, 1);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                using (Answer()) Click(f, "차시늘리기ToolStripMenuItem");
+                Assert.Equal(new[] { "학급 세우기", "동아리 조직 -1-", "학급 회의", "동아리 조직 -2-" }, Table());
+                Assert.Equal(new[] { "0102", "0104" }, Rows("sj1.mdb", "select sgno from 창 where sgs = '동아리활동' order by sno"));
+                Select(f, 1, 3);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                using (Answer()) Click(f, "선택한차시합치기감축ToolStripMenuItem");
+                Assert.Equal(new[] { "학급 세우기", "동아리 조직", "학급 회의", "동아리활동하기" }, Table());
             }
         }
     }
