@@ -256,5 +256,25 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+    
+
+        [Fact]
+        public void PrintWritesTheClassesActivityPlan()
+        {
+            WebServer s = Serve();
+            try
+            {
+                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (1, '자율⋅자치활동', '적응', '학급 세우기', '모둠별', '적응활동', '0101')");
+                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (2, '동아리활동', '조직', '동아리 조직', '', '동아리', '0102')");
+                using (Settings f = Open())
+                    Get<Button>(f, "button_print").PerformClick();
+                string doc = File.ReadAllText(Path.Combine("hwp", "창의적체험활동_활동별_지도계획.hwp"));
+                Assert.Contains("창의적체험활동 활동별 지도계획", doc);
+                Assert.Contains("학급 세우기", doc);
+                Assert.Contains("동아리 조직", doc);
+                Assert.Contains("총계: 2시간", doc);
+            }
+            finally { s.Stop(); }
+        }
     }
 }

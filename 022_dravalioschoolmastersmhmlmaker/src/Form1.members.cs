@@ -223,7 +223,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
         }
 
         // The 창체 plan of the grade (hml_chang_hsj).
-        public void hml_changche_hakgong(string syear, string savefilename) { hml_chang_hsj(); }
+        public void hml_changche_hakgong(string syear, string savefilename) { Directory.CreateDirectory("hwp"); hml_chang_hsj(); }
 
         /// <summary>
         /// The subjects' yearly plans (sj, subjects of orid.ini [subjlong]) of every class archive
