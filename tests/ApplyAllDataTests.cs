@@ -107,16 +107,22 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void Mode509RebuildsOnlyTheChangcheProgress()
+        public void Mode509PutsTheChangcheLessonsOnTheChangcheSlotsAsTheyAreNow()
         {
             TestData.NewFolder();
             Seed();
             Run(502);
-            string before = Slots("sj1.mdb", "국")[1], gone = Scalar("year_table.mdb", "select anow from year_table where adate = '3.10' and achasi = '0'").ToString();
-            Assert.Contains(gone, Slots("sj1.mdb", "창"));
+            string before = Slots("sj1.mdb", "국")[1], gone = Slot("3.10"), added = Scalar("year_table.mdb", "select anow from year_table where adate = '3.2' and achasi = '1'").ToString();
+            List<string> chang = Slots("sj1.mdb", "창").Where(x => x != "").ToList();
+            Assert.Contains(gone, chang);
+            // The 3.10 창 period and the 3.9 국 period are taken off; Monday 3.2's second period becomes a 자율 창 period (창 slots hold their area).
             Exec("year_table.mdb", "update year_table set asubj = '' where adate in ('3.10', '3.9') and achasi = '0'");
+            Exec("year_table.mdb", "update year_table set asubj = '자' where anow = ?", added);
             Run(509);
-            Assert.DoesNotContain(gone, Slots("sj1.mdb", "창"));
+            chang.Remove(gone);
+            chang.Insert(0, added);
+            Assert.Equal(chang, Slots("sj1.mdb", "창").Where(x => x != "").ToList());
+            Assert.Equal("자율⋅자치활동", Scalar("sj1.mdb", "select sgs from 창 where sgno = ?", added));
             Assert.Equal(before, Slots("sj1.mdb", "국")[1]);
         }
 
@@ -152,5 +158,7 @@ namespace ssmain.Tests
             new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
             Assert.Equal(Slot("3.3"), Slots("sj1.mdb", "국")[1]);
         }
+    
+
     }
 }
