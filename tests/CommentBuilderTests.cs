@@ -313,9 +313,7 @@ namespace ssmain.Tests
         {
             var all = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).ToList();
             if (d.GetType().Name != "DialogForm") { d.DialogResult = DialogResult.OK; return; }
-            TestData.Settle(d);
-            all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            all.OfType<Button>().First(b => b.Text.Contains("Save") || b.Text.Contains("Open")).PerformClick();
+            TestData.Choose(d, path);
         }
 
         // 내보내기 writes the comments into a file; 가져오기 takes the class's comments back from it.

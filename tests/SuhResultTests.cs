@@ -29,9 +29,7 @@ namespace ssmain.Tests
         // A file dialog (Mono's own form) takes the path in its file-name box and is accepted.
         internal static void FileDialog(Form d, string path)
         {
-            TestData.Settle(d);
-            d.Controls.OfType<ComboBox>().First(c => !c.Text.StartsWith("*")).Text = path;
-            d.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            TestData.Choose(d, path);
         }
 
         // The program's own message box: the button of that text.

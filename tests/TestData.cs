@@ -14,10 +14,11 @@ namespace ssmain.Tests
     {
         static string last;
 
-        // The folder of the test before goes: Mono's file dialog stalls on a crowded temp folder.
+        // The folder of the test before goes (Mono's file dialog stalls on a crowded temp folder), and its windows.
         public static string NewFolder()
         {
             if (last != null) try { Directory.Delete(last, true); } catch (IOException) { }
+            foreach (Form f in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms))) f.Dispose(); // what a test before left open
             string dir = Path.Combine(Path.GetTempPath(), "ssmain-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "data"));
@@ -39,6 +40,22 @@ namespace ssmain.Tests
             object vfs = view?.GetType().GetField("vfs", any).GetValue(view);
             (vfs?.GetType().GetField("worker", any).GetValue(vfs) as Thread)?.Join(5000);
             Application.DoEvents();
+        }
+
+        // A Mono file dialog answered with path: its folder opened, the name typed and Save/Open pressed.
+        public static void Choose(Form dialog, string path)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+            var owner = (FileDialog)dialog.GetType().GetField("owner", any).GetValue(dialog);
+            Settle(dialog);
+            if (owner is SaveFileDialog)
+            {
+                object view = typeof(FileDialog).GetField("mwfFileView", any).GetValue(owner);
+                view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
+                Settle(dialog);
+            }
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = owner is SaveFileDialog ? Path.GetFileName(path) : path;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", any).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
     }
 }
