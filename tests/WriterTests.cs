@@ -115,5 +115,48 @@ namespace ssmain.Tests
             Assert.Equal("2026학년도 3학년 1학기", cells[1]);
             Assert.Equal(new[] { "103", "97", "200" }, new[] { "1학기 계", "2학기 계", "총 계" }.Select(h => cells[cells.IndexOf(h) + 3]));
         }
+
+        // Korean on Monday first periods of the shipped year.
+        static void MondayKorean() => Sql("year_table.mdb", "update year_table set asubj = '국' where aday = '월' and achasi = '1' and ailsu = '1'");
+
+        [Fact]
+        public void TermProgressTablesGiveEachSubjectItsWeeksLessonAndTheTermsHours()
+        {
+            TestData.NewFolder();
+            Sql("sj1.mdb", "delete from 국");
+            for (int i = 1; i <= 5; i++) Sql("sj1.mdb", "insert into 국 (sno2, sno, sdan, aweekt) values (?, ?, ?, ?)", i, i, i <= 3 ? "1. 시를 즐겨요" : "2. 문단의 짜임", i <= 3 ? "1" : "2");
+            foreach (var doc in new[] { Written(() => new dravalio.schoolmaster.hf_save_jindo_one_se.Form1("3"), "3학년_1반_전과목진도표_세로형.hwp"), Written(() => new dravalio.schoolmaster.hf_save_jindo_onega.Form1("3"), "3학년_1반_전과목진도표_가로형.hwp") })
+            {
+                var cells = Cells(doc);
+                Assert.Equal("2026학년도 1학기 3학년 1반 전과목 진도표", cells[1]);
+                Assert.Equal(new[] { "(1~7)", "1.시를즐겨요", "3", "", "" }, cells.Skip(cells.IndexOf("1주") + 1).Take(5));
+                Assert.Equal(new[] { "", "5", "", "0" }, cells.Skip(cells.IndexOf("계") + 1).Take(4));
+                Assert.DoesNotContain(cells, c => c.Contains("レ"));
+            }
+        }
+
+        [Fact]
+        public void SubjectHoursSheetCountsEachWeeksHoursAndAddsThemUp()
+        {
+            TestData.NewFolder();
+            MondayKorean();
+            var cells = Cells(Written(() => new dravalio.schoolmaster.hf_save_sisu_subj.Form1("3"), "3학년_1반_교과_창체_시수책정표.hwp"));
+            string[] Row(string head) => cells.Skip(cells.IndexOf(head) + 1).Take(18).ToArray();
+            string[] Hours(int days, int korean) => new[] { days, 0, days, korean, 0, 0, 0, 0, 0, 0, 0, 0, korean, 0, 0, 0, 0, korean }.Select(n => n.ToString()).ToArray();
+            Assert.Equal(Hours(5, 1), Row("3.1~3.7"));
+            Assert.Equal(Hours(103, 21), Row("1학기 계"));
+            Assert.Equal(Hours(200, 52), Row("연간 계"));
+        }
+
+        [Fact]
+        public void YearTimetableShowsEachWeeksLessonsInTheirPeriods()
+        {
+            TestData.NewFolder();
+            MondayKorean();
+            var cells = Cells(Written(() => new dravalio.schoolmaster.hf_save_yeartable.Form1("3"), "3학년_1반_연간시간표.hwp"));
+            Assert.Equal("2026학년도 1학기 3학년 1반 연간 시간표", cells[1]);
+            Assert.StartsWith("◈1학기: 25시간 ▶국어(25) 수학(0)", cells[2]);
+            Assert.Equal(new[] { "1주 (3.1~3.7)", "교시", "월", "화", "수", "목", "금", "1", "국", "" }, cells.Skip(3).Take(10));
+        }
     }
 }

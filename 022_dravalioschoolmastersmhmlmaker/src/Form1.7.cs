@@ -736,7 +736,7 @@ namespace dravalio.schoolmaster.sm_hml_maker {
                         n += fix_danj(a2[0], sero, onepage) + "も" + a2[1] + "も";
                     }
                 }
-                n = n.TrimEnd('も');
+                n = n.Substring(0, n.Length - 1);
                 // Weeks in which every subject has empty content are left out of the table.
                 if (data_is != "") { dbnae.Add(n); }
 
