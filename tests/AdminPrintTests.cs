@@ -79,5 +79,27 @@ namespace ssmain.Tests
             Assert.Equal("1", program::dravalio.schoolmaster.inicls.IniControl.getIni(".\\printhml.ini", "set", "danjujae"));
             Assert.Equal("0", program::dravalio.schoolmaster.inicls.IniControl.getIni(".\\printhml.ini", "set", "nusisu"));
         }
+
+        static string[] Cells(string file) => WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", file))).ToArray();
+
+        [Fact]
+        public void WeekdayHoursAndShortenedLessonsSheetsListEveryGrade()
+        {
+            TestData.NewFolder();
+            WriterTests.Sql("sm_md.mdb", "insert into yuiltime (ayear, hakgi, y1, y2, y3, y4, y5, y6) values ('3', '1', '5', '6', '5', '6', '4', '0')");
+            WriterTests.Sql("sm_md.mdb", "insert into yuiltime (ayear, hakgi, y1, y2, y3, y4, y5, y6) values ('3', '2', '5', '5', '5', '5', '5', '0')");
+            WriterTests.Sql("sm_md.mdb", "insert into dan (mdno, md, chasi, y0, bd) select mdno, '4.15', '0,1,2,3', '3,5', '평가' from sm_md where amd = '4.15'");
+            using (var f = new Adm())
+            {
+                f.Show();
+                Run(f, "button21_Click");
+                Run(f, "button8_Click");
+            }
+            var w = Cells("요일별 기준 수업시수.hwp");
+            Assert.Equal(new[] { "3학년", "5 / 5", "6 / 5", "5 / 5", "6 / 5", "4 / 5", "26 / 25" }, w.Skip(Array.IndexOf(w, "3학년")).Take(7));
+            var d = Cells("단축연장수업 운영계획-전학년.hwp");
+            Assert.Equal(new[] { "4.15(수)", "4교시", "○", "", "", "", "○", "", "○", "", "4", "평가" }, d.Skip(Array.IndexOf(d, "4.15(수)")).Take(12));
+            Assert.Equal("1일", d.Last());
+        }
     }
 }
