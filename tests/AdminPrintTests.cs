@@ -101,5 +101,20 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "4.15(수)", "4교시", "○", "", "", "", "○", "", "○", "", "4", "평가" }, d.Skip(Array.IndexOf(d, "4.15(수)")).Take(12));
             Assert.Equal("1일", d.Last());
         }
+
+        [Fact]
+        public void CurriculumHourSheetOfAllGradesHasEachGradesPage()
+        {
+            TestData.NewFolder();
+            using (var f = new Adm())
+            {
+                f.Show();
+                Run(f, "button2_Click");
+            }
+            var c = Cells("교육과정_시수편제표.hwp").Where(x => x != "").ToArray();
+            Assert.Equal(new[] { "1학년", "2학년", "3학년", "4학년", "5학년", "6학년" }, c.Where(x => x.Length == 3 && x.EndsWith("학년")));
+            Assert.Equal(new[] { "112", "64", "32", "48", "96", "42", "394", "5" }, c.Skip(Array.IndexOf(c, "1학년 1학기") + 1).Take(8));
+            Assert.Equal(new[] { "2176", "2176", "⋅" }, new[] { "5~6학년 계", "기준 시수", "증감" }.Select(h => c[Array.LastIndexOf(c, h) + 9]));
+        }
     }
 }

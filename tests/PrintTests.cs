@@ -314,5 +314,15 @@ namespace ssmain.Tests
             Assert.Equal(2, c.Count(x => x == "실시"));
             Assert.Single(c.Where(x => x == "연간 실시"));
         }
+
+        [Fact]
+        public void CurriculumHourSheetAddsTheBandsTermsAndComparesThemWithTheStandardHours()
+        {
+            var c = Print("button2_Click", "3학년_교육과정_시수편제표.hwp");
+            Assert.Equal("2026학년도 한빛초등학교 3학년 교육과정 편제표", c[0]);
+            Assert.Equal(new[] { "102", "51", "17", "68", "51", "51", "34", "34", "34", "51", "493", "9" }, c.Skip(Array.IndexOf(c, "3학년 1학기") + 1).Take(12));
+            Assert.Equal(new[] { "204", "102", "34", "136", "102", "102", "68", "68", "68", "102", "986" }, c.Skip(Array.IndexOf(c, "3학년 계") + 1).Take(11));
+            Assert.Equal(new[] { "408", "272", "272", "204", "204", "272", "136", "204", "1972" }, c.Skip(Array.IndexOf(c, "3~4학년 계") + 1).Take(9));
+        }
     }
 }
