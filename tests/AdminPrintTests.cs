@@ -116,5 +116,23 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "112", "64", "32", "48", "96", "42", "394", "5" }, c.Skip(Array.IndexOf(c, "1학년 1학기") + 1).Take(8));
             Assert.Equal(new[] { "2176", "2176", "⋅" }, new[] { "5~6학년 계", "기준 시수", "증감" }.Select(h => c[Array.LastIndexOf(c, h) + 9]));
         }
+
+        [Fact]
+        public void EventPlanAndActivityHoursOfAllGradesListTheirRows()
+        {
+            TestData.NewFolder();
+            WriterTests.Sql("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, huchasi, huyear, y1, y2, y3, y4, y5, y6, yuil) values (69, '5.8', '운동회', '6', '', '3,4', '0', '0', '1', '1', '0', '0', '금')");
+            WriterTests.Sql("gsisup.mdb", "insert into changche_y3 (sno, dae_y1, dae_y2, y3) values (1, '자율활동', '적응활동', '10')");
+            using (var f = new Adm())
+            {
+                f.Show();
+                Run(f, "button19_Click");
+                Run(f, "button38_Click");
+            }
+            var h = Cells("행사현황 - 전학년.hwp");
+            Assert.Equal(new[] { "5", "5.8(금)", "운동회", "○", "", "", "", "○", "○", "", "", "", "", "전일" }, h.Skip(Array.IndexOf(h, "5.8(금)") - 1).Take(14));
+            var c = Cells("창의적체험활동_영역별_시수계획.hwp");
+            Assert.Equal(new[] { "자율활동", "적응활동", "0", "0", "10", "0", "0", "0", "1학년(0) 2학년(0) 3학년(10) 4학년(0) 5학년(0) 6학년(0)" }, c.Skip(Array.IndexOf(c, "6학년") + 1));
+        }
     }
 }
