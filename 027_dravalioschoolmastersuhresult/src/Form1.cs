@@ -180,6 +180,7 @@ namespace dravalio.schoolmaster.suh_result
         private void Form1_Load(object sender, EventArgs e)
         {
             this.Icon = new Icon(@"smico6.i");
+            Directory.CreateDirectory("hwp");   // 022 writes the printed documents and the entry sheet there
             suff = new schoolmaster.input_sub_suh.inputsub(1);
 
             set_tooltip();

@@ -340,6 +340,10 @@ namespace dravalio.schoolmaster.suh_result
 
             if (savefilename != "")
             {
+                // The file's number and result cells are named "$$0", the cells get_suh_nn_fromfile reads back.
+                foreach (string head in new[] { "##2", "##2_n" })
+                    if (axHwpCtrl1.MoveToField(head))
+                        for (int i = 1; i < dbarr.Count; i++) { axHwpCtrl1.Run("TableLowerCell"); axHwpCtrl1.SetCurFieldName("$$0"); }
                 axHwpCtrl1.SaveAs(savefilename);
             }
         }
