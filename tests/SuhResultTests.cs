@@ -177,7 +177,88 @@ namespace ssmain.Tests
             hwp.Open(Directory.GetFiles(dir, "*.hwp").Single());
             Assert.Equal("<1학기> 국어", hwp.GetFieldText("##1_0"));
             Assert.Equal("김민준", hwp.GetFieldText("1_0"));
-            Assert.Equal("시를 실감 나게 낭송함", hwp.GetFieldText("3_0"));
+            Assert.Equal("시를 실감 나게 낭송함", hwp.GetFieldText("$$0{{1}}"));
+        }
+
+        static void Comment(S f, string text)
+        {
+            Ui.Get<CheckBox>(f, "checkBox_susul").Checked = true;
+            var t = Ui.Get<TextBox>(f, "textBox_susul");
+            t.Text = text;
+            Ui.Call(f, "textBox_susul_Leave", t, EventArgs.Empty);
+        }
+
+        // The cells of the one document the job wrote under hwp\ (no program opens .hwp here: the file is written before).
+        static string[] Written(Action job)
+        {
+            try { job(); } catch (System.ComponentModel.Win32Exception) { }
+            return System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Directory.GetFiles("hwp", "*.hwp").Single()), "<CHAR>([^<]*)</CHAR>")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        // The print button (which stores the entries) and its menu's item; the dialog's print for all its entries.
+        static string[] Print(S f, string item)
+        {
+            Ui.Call(f, "button9_MouseUp", B(f, "button9"), new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+            return Written(() => Ui.Dialogs(d => { try { Press(d, "출력"); } catch (Exception) { d.Close(); } }, () => Ui.Click(f, item)));
+        }
+
+        [Fact]
+        public void PrintBySubjectWritesEachStudentsLevels()
+        {
+            var f = Open();
+            B(f, "button2").PerformClick();
+            B(f, "button3").PerformClick();
+            var c = Print(f, "과목별출력ToolStripMenuItem");
+            f.Close();
+            Assert.Contains("국어과 수행평가 성취도 결과", c);
+            int i = Array.IndexOf(c, "김민준");
+            Assert.Equal(new[] { "1", "김민준", Level(f, "button2"), "", "2", "이서연", Level(f, "button3") }, c.Skip(i - 1).Take(7));
+        }
+
+        [Fact]
+        public void PrintByStudentWritesTheStudentsResults()
+        {
+            var f = Open();
+            B(f, "button2").PerformClick();
+            var c = Print(f, "학생별출력ToolStripMenuItem");
+            f.Close();
+            Assert.Contains(c, x => x.Contains("1번 이름: 김민준"));
+            Assert.Contains(Level(f, "button2"), c);
+        }
+
+        [Fact]
+        public void EntrySheetHoldsTheClassesComments()
+        {
+            var f = Open();
+            Comment(f, "시를 실감 나게 낭송함");
+            var c = Written(() => Ui.Click(f, "hwp편집하기ToolStripMenuItem"));
+            f.Close();
+            int i = Array.IndexOf(c, "김민준");
+            Assert.Equal(new[] { "1", "김민준" }, c.Skip(i - 1).Take(2));
+            Assert.Equal("시를 실감 나게 낭송함", c[i + 2]);
+            Assert.Contains("이서연", c);
+        }
+
+        [Fact]
+        public void SavedHwpLoadsBackTheSameComments()
+        {
+            var f = Open();
+            string dir = Path.GetFullPath("hwp");
+            Directory.CreateDirectory(dir);
+            Ui.Get<FolderBrowserDialog>(f, "folderBrowserDialog1").SelectedPath = dir;
+            Comment(f, "시를 실감 나게 낭송함");
+            List(f).Items[0].Selected = false;
+            List(f).Items[2].Selected = true;
+            Comment(f, "감동을 잘 나타냄");
+            Ui.Dialogs(d => Press(d, "선택된 수행평가", "OK", "확인"), () => Ui.Click(f, "hwp파일로저장ToolStripMenuItem"));
+            Ui.Exec("bname.mdb", "update 국어 set r1a = ''");
+            string file = Directory.GetFiles(dir, "*.hwp").Single();
+            Ui.Dialogs(d => { if (FileDialogForm(d)) FileDialog(d, file); else d.Close(); }, () => Ui.Click(f, "hwp파일불러오기ToolStripMenuItem"));
+            f.Close();
+            Assert.StartsWith("시를 실감 나게 낭송함", Result(1, "r1a"));
+            Assert.Equal("", Result(2, "r1a"));
+            Assert.StartsWith("감동을 잘 나타냄", Result(3, "r1a"));
         }
 
         [Fact]
