@@ -223,6 +223,28 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void LessonMergedWithTheNextBecomesOneLesson()
+        {
+            var w = Open(out Form main);
+            // The lesson renumbering after the merge (001) reads its settings and databases beside the program (Application.StartupPath), the run folder when it runs.
+            Ui.Scalar("sm_md.mdb", "select count(*) from hangsasubj");
+            var beside = new[] { "smm.ini", "orid.ini", "usd.ini", "sm_md.mdb", "year_table.mdb" }.Select(n => Path.Combine(Application.StartupPath, n)).ToList();
+            using (main)
+                try
+                {
+                    foreach (string b in beside) File.Copy(Path.GetFileName(b), b, true);
+                    for (int i = 1; i <= 3; i++) Ui.Exec("sj2.mdb", "insert into 국 (sno, sno2, sgno, sdan, ssub, sgs, sgt) values (?, ?, '', '1. 시', ?, '1', '1')", i, i, "차시" + i);
+                    foreach (string tag in new[] { "0", "1", "10" }) { Ui.Set(w, "click_tag", tag); Ui.Click(w, "국어ToolStripMenuItem"); }
+                    Ui.Set(w, "click_tag", "0");
+                    Ui.Set(w, "click_sub1", "국");
+                    Ui.Dialogs(d => { if (d is dravalio.schoolmaster.edjindo2_form.pop_makeone) PrintTests.Press(d, "확 인"); else d.Close(); }, () => Ui.Click(w, "다음차시와합치기감축ToolStripMenuItem"));
+                }
+                finally { foreach (string b in beside) File.Delete(b); }
+            Assert.Equal("차시1, 차시2", Ui.Scalar("sj2.mdb", "select ssub from 국 where sno = 1"));
+            Assert.Equal(Slot(w, 1), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시3'"));
+        }
+
+        [Fact]
         public void AssessmentWeekIsStoredWithItsItem()
         {
             var w = Open(out Form main);
