@@ -26,11 +26,19 @@ namespace ssmain.Tests
         static string Level(S f, string b) => B(f, b).Tag + B(f, b).Text;
         static ListView List(S f) => Ui.Get<ListView>(f, "listView1");
 
-        // A file dialog (Mono's own form) takes the path in its file-name box and is accepted.
+        // A file dialog (Mono's own form) is taken to the home folder (the one it remembers may be gone), then takes the path and is accepted.
         internal static void FileDialog(Form d, string path)
         {
-            d.Controls.OfType<ComboBox>().First(c => !c.Text.StartsWith("*")).Text = path;
-            d.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            var t = new Timer { Interval = 300 };
+            t.Tick += (s, e) =>
+            {
+                if (!d.Visible) { t.Dispose(); return; }
+                var home = All(d).FirstOrDefault(c => c.Text == "Personal");
+                if (home != null) typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(home, new object[] { EventArgs.Empty });
+                d.Controls.OfType<ComboBox>().First(c => !c.Text.StartsWith("*")).Text = path;
+                d.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+            t.Start();
         }
 
         // The program's own message box: the button of that text.
