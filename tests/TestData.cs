@@ -14,11 +14,11 @@ namespace ssmain.Tests
     {
         static string last;
 
-        // The folder of the test before goes (Mono's file dialog stalls on a crowded temp folder), and its windows.
+        // The folder of the test before goes (Mono's file dialog stalls on a crowded temp folder), and its windows are hidden.
         public static string NewFolder()
         {
             if (last != null) try { Directory.Delete(last, true); } catch (IOException) { }
-            foreach (Form f in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms))) f.Dispose(); // what a test before left open
+            foreach (Form f in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms))) f.Hide(); // what a test before left open, out of the next one's dialog answers
             string dir = Path.Combine(Path.GetTempPath(), "ssmain-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "data"));
