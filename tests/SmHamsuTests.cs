@@ -58,5 +58,96 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // 017 (교육과정 출력) cleans sm_md.mdb's school-schedule tables on opening: a subject lesson whose event
+        // is gone goes, an event's missing lessons are added, a class event with no event goes.
+        [Fact]
+        public void OpeningThePrintWindowCleansTheScheduleTables()
+        {
+            TestData.NewFolder();
+            Exec("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, husubj, huchasi, huyear, y1, y2, y3, y4, y5, y6) values (7, '5.8', '운동회', '4', '체,체', '3,4', '3', '0', '0', '1', '0', '0', '0')");
+            Exec("sm_md.mdb", "insert into hangsasubj (ahmd, ahchasi, ahsubj, ahname, huchasi, mdno, huyear, y3) values ('4.1', '2', '국어', '옛행사', '2', 99, '3', '1')");
+            Exec("sm_md.mdb", "insert into banh (ayear, mdno, ban, mmdd, chasi, hname) values ('3', 98, '1', '6.1', '1', '없는행사')");
+            var t = Answer();
+            try { using (var f = new dravalio.schoolmaster.print_goyukgajung.Form1()) { f.Show(); Application.DoEvents(); } }
+            finally { t.Stop(); }
+            Assert.Equal(new List<string> { "3체육", "4체육" }, Rows("sm_md.mdb", "select ahchasi || ahsubj from hangsasubj order by ahchasi"));
+            Assert.Equal("운동회", Rows("sm_md.mdb", "select ahname from hangsasubj").Distinct().Single());
+            Assert.Empty(Rows("sm_md.mdb", "select sno from banh"));
+        }
+
+        // 018 (교육과정 출력(담당)) notes on opening whether the data changed since the times last recorded
+        // (wfiles_adm, written for the coordinator), and records them on closing when nothing had changed.
+        [Fact]
+        public void CoordinatorsPrintWindowSeesDataChangedSinceLastRecord()
+        {
+            TestData.NewFolder();
+            IniControl.setIni(".\\usd.ini", "login", "user", "교육과정담당자");
+            Directory.CreateDirectory("교육과정담당자");
+            Exec("sm_md.mdb", "select 1");
+            Exec("gsisup.mdb", "select 1");
+            Func<bool> open = () =>
+            {
+                var t = Answer();
+                try
+                {
+                    using (var f = new dravalio.schoolmaster.print_goyukgajung_adm.Form1()) { f.Show(); Application.DoEvents(); f.Close(); return Get<bool>(f, "g_dbchanged"); }
+                }
+                finally { t.Stop(); }
+            };
+            Assert.True(open());
+            new dravalio.schoolmaster.smhamsu.Form_smhamsu(1).write_file_writetime("교육과정담당자", true);
+            Assert.False(open());
+            Assert.True(File.Exists("wfiles"));
+            System.Threading.Thread.Sleep(1100);
+            Exec("sm_md.mdb", "insert into banh (ayear, mmdd) values ('3', '6.1')");
+            Assert.True(open());
+        }
+
+        // 006 (창체 table settings) takes last year's shared copy the school put in the cloud (inis.ini [server] gong_time).
+        [Fact]
+        public void ChangcheSettingsBringLastYearsSharedCopy()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Exec("changche_h.mdb", "insert into 자율활동 (sno, sgs, sdan, ssub, y_h, y1, y2, y3, y4, y5, y6, sp1) values (1, '자율활동', '적응', '작년 행사', '1', '0', '0', '1', '0', '0', '0', '1')");
+                Directory.CreateDirectory("webup");
+                File.Copy("changche_h.mdb", Path.Combine("webup", "0학기-0-창체"));
+                Assert.True(new dravalio.web_hamsu.Form1(1) { Ee_lastyear = true }.up_file_zip_from_webdup("gong/time/", new List<string> { "0학기-0-창체" }, "0", new List<string> { "0학기-0-창체" }, false, "", ""));
+                Exec("changche_h.mdb", "delete from 자율활동");
+                var t = Answer();
+                try
+                {
+                    using (var f = new dravalio.schoolmaster.edjindo2_form3.edjindo { Ee_ayear = "3" })
+                    {
+                        f.Show();
+                        Application.DoEvents();
+                        Call(f, "불러오기기존자료보존ToolStripMenuItem_Click", f, EventArgs.Empty);
+                    }
+                }
+                finally { t.Stop(); }
+                Assert.Contains("작년 행사", Rows("changche_h.mdb", "select ssub from 자율활동"));
+            }
+            finally { s.Stop(); }
+        }
+
+        // 022 (문서 만들기) puts the class roster on a checklist only when the personal database's password
+        // is set (the encoded file logdbarm.smp is there; it is not read).
+        [Fact]
+        public void ChecklistRosterNeedsThePersonalDatabasePassword()
+        {
+            TestData.NewFolder();
+            File.Delete("logdbarm.smp");
+            using (var f = new dravalio.schoolmaster.sm_hml_maker.Form1(1))
+            {
+                Call(f, "get_suh_studend_list");
+                Assert.Empty(Get<List<string>>(f, "suh_bname_list"));
+                File.WriteAllText("logdbarm.smp", "");
+                Call(f, "get_suh_studend_list");
+                Assert.Equal("김민준", Get<List<string>>(f, "suh_bname_list")[0]);
+            }
+        }
     }
 }
