@@ -149,5 +149,28 @@ namespace ssmain.Tests
                 Assert.Equal("김민준", Get<List<string>>(f, "suh_bname_list")[0]);
             }
         }
+
+        // 001's fix of the subject tables (run as 004, 005 and 017 open) repairs the databases when it found
+        // something: a broken settings file is restored, and the school data is marked changed.
+        [Fact]
+        public void AFoundFaultRepairsTheDatabases()
+        {
+            TestData.NewFolder();
+            Exec("sj1.mdb", "insert into B (sno, ssub, sp1, sp_i) values (1, '놀이', 'g', 3)");
+            File.WriteAllText("smm.ini", "");
+            // the 510 re-apply reads its settings beside the program (Application.StartupPath), a program run's folder.
+            var beside = new[] { "usd.ini", "orid.ini" }.Select(n => Path.Combine(Application.StartupPath, n)).ToList();
+            var t = Answer();
+            try
+            {
+                foreach (string b in beside) File.Copy(Path.GetFileName(b), b, true);
+                using (var f = new dravalio.schoolmaster.apply_alldata.Form1("1"))
+                    Assert.NotEqual(0, f.fix_sj_gojung_jujae_applyall(new Point(0, 0), new Size(800, 600)));
+            }
+            finally { t.Stop(); foreach (string b in beside) File.Delete(b); }
+            Assert.Contains("[gumjung]", File.ReadAllText("smm.ini"));
+            Assert.Equal("1", IniControl.getIni(".\\setschool.ini", "school", "gydbchanged"));
+            Assert.Equal("", Rows("sj1.mdb", "select sp1 from B where sno = 1").Single());
+        }
     }
 }
