@@ -104,31 +104,27 @@ namespace ssmain.Tests
             Assert.True(open());
         }
 
-        // 006 (창체 table settings) takes last year's shared copy the school put in the cloud (inis.ini [server] gong_time).
+        // 004 (진도표) "작년진도표": last year's class archives on last year's server (lijuso_old.uuu) are listed,
+        // the chosen class's table replaces the subject's.
         [Fact]
-        public void ChangcheSettingsBringLastYearsSharedCopy()
+        public void LastYearsProgressTableReplacesTheSubjects()
         {
             TestData.NewFolder();
             WebServer s = SchoolScheduleTests.Serve();
             try
             {
-                Exec("changche_h.mdb", "insert into 자율활동 (sno, sgs, sdan, ssub, y_h, y1, y2, y3, y4, y5, y6, sp1) values (1, '자율활동', '적응', '작년 행사', '1', '0', '0', '1', '0', '0', '0', '1')");
-                Directory.CreateDirectory("webup");
-                File.Copy("changche_h.mdb", Path.Combine("webup", "0학기-0-창체"));
-                Assert.True(new dravalio.web_hamsu.Form1(1) { Ee_lastyear = true }.up_file_zip_from_webdup("gong/time/", new List<string> { "0학기-0-창체" }, "0", new List<string> { "0학기-0-창체" }, false, "", ""));
-                Exec("changche_h.mdb", "delete from 자율활동");
-                var t = Answer();
-                try
-                {
-                    using (var f = new dravalio.schoolmaster.edjindo2_form3.edjindo { Ee_ayear = "3" })
+                File.WriteAllText("lijuso_old.uuu", "ロヲレ98" + IniControl.getIni(".\\liju", "serv", "s1") + "old/", Encoding.Unicode);
+                Exec("sj1.mdb", "update 국 set ssub = '작년 우리 반 차시' where sno = 1");
+                Zip("sj1.mdb", "web/files/old/서울/한빛/ban/3/b_1_a");
+                Exec("sj1.mdb", "update 국 set ssub = '올해 차시' where sno = 1");
+                using (Form f = ProgressEditorTests.Open())
+                    SchoolScheduleTests.Answering(() => Call(f, "button_lastyear_Click", f, EventArgs.Empty), d =>
                     {
-                        f.Show();
-                        Application.DoEvents();
-                        Call(f, "불러오기기존자료보존ToolStripMenuItem_Click", f, EventArgs.Empty);
-                    }
-                }
-                finally { t.Stop(); }
-                Assert.Contains("작년 행사", Rows("changche_h.mdb", "select ssub from 자율활동"));
+                        d.Controls.OfType<ListBox>().First().SelectedIndex = 0;
+                        d.Controls.OfType<Button>().First(b => b.Text == "확 인").PerformClick();
+                        if (d.DialogResult != DialogResult.OK) d.DialogResult = DialogResult.Cancel;
+                    });
+                Assert.Equal("작년 우리 반 차시", Rows("sj1.mdb", "select ssub from 국 where sno = 1").Single());
             }
             finally { s.Stop(); }
         }

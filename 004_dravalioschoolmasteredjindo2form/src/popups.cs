@@ -194,7 +194,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 string[] p = nae[list.SelectedIndex].Split('レ');
                 string dir = @".\webdown\lastdb\";
                 Directory.CreateDirectory(dir);
-                if (!new dravalio.web_hamsu.Form1().down_file_fromweb(p[1], dir, new List<string> { p[2] }, new List<string> { p[2] }, true, "0"))
+                if (!new dravalio.web_hamsu.Form1 { Ee_lastyear = true }.down_file_fromweb(p[1], dir, new List<string> { p[2] }, new List<string> { p[2] }, true, "0"))
                     return false;
                 Ee_downdb = dir + "sj" + Ee_hakgi + ".mdb";
                 return File.Exists(Ee_downdb);
