@@ -129,21 +129,19 @@ namespace ssmain.Tests
             finally { s.Stop(); }
         }
 
-        // 022 (문서 만들기) puts the class roster on a checklist only when the personal database's password
-        // is set (the encoded file logdbarm.smp is there; it is not read).
+        // 004 (진도표) opened by a subject teacher (ayear 0) makes the missing tables of the classes taught when
+        // the personal database's password is set (its encoded file logdbarm.smp is there; it is not read).
         [Fact]
-        public void ChecklistRosterNeedsThePersonalDatabasePassword()
+        public void SubjectTeachersTablesAreMadeWithThePersonalDatabasePassword()
         {
             TestData.NewFolder();
-            File.Delete("logdbarm.smp");
-            using (var f = new dravalio.schoolmaster.sm_hml_maker.Form1(1))
-            {
-                Call(f, "get_suh_studend_list");
-                Assert.Empty(Get<List<string>>(f, "suh_bname_list"));
-                File.WriteAllText("logdbarm.smp", "");
-                Call(f, "get_suh_studend_list");
-                Assert.Equal("김민준", Get<List<string>>(f, "suh_bname_list")[0]);
-            }
+            IniControl.setIni(".\\usd.ini", "login", "ayear", "0");
+            Exec("jundam.mdb", "insert into jundam (jyear, jsubj, jban, hakgi1, hakgi2) values ('3', '국어', '1', '1', '1')");
+            Exec("sjall1_j.mdb", "insert into [3국] (sno, sdan, ssub) values (1, '1. 시', '시 낭송하기')");
+            var t = Answer();
+            try { using (Form f = ProgressEditorTests.Open()) { } }
+            finally { t.Stop(); }
+            Assert.Equal("시 낭송하기", Rows("sj1.mdb", "select ssub from [3국_1]").Single());
         }
 
         // 001's fix of the subject tables (run as 004, 005 and 017 open) repairs the databases when it found
