@@ -166,5 +166,32 @@ namespace ssmain.Tests
             Assert.Equal("1", IniControl.getIni(".\\setschool.ini", "school", "gydbchanged"));
             Assert.Equal("", Rows("sj1.mdb", "select sp1 from B where sno = 1").Single());
         }
+
+        // A lesson recorded twice for the same event period keeps the newer row, with the subject the event
+        // gives that period (husubj is listed in the order of huchasi).
+        [Fact]
+        public void ADuplicatedEventLessonKeepsOneRowWithThePeriodsSubject()
+        {
+            TestData.NewFolder();
+            Exec("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, husubj, huchasi, huyear, y3) values (7, '5.8', '운동회', '4', '국,체', '3,4', '3', '1')");
+            for (int i = 1; i <= 2; i++)
+                Exec("sm_md.mdb", "insert into hangsasubj (sno, ahmd, ahchasi, ahsubj, ahname, huchasi, huyear, mdno, y3) values (?, '5.8', '4', '국어', '운동회', '3,4', '3', 7, '1')", i);
+            Assert.Equal(2, new dravalio.schoolmaster.smhamsu.Form_smhamsu(1).fix_hangsasubj_nae_jungbok());
+            Assert.Equal(new List<string> { "2체육" }, Rows("sm_md.mdb", "select sno || ahsubj from hangsasubj"));
+        }
+
+        // The publisher letter of a subject is its slot in the grade's segment of smm.ini [gumjung] subj
+        // (체음미영사수과 in grades 3-4, 실체음미영사수과 in 5-6); subjects without publishers get none.
+        [Fact]
+        public void PublisherLetterIsTheSubjectsSlotInItsGradesSegment()
+        {
+            TestData.NewFolder();
+            IniControl.setIni(".\\smm.ini", "gumjung", "subj", "abcdefg_hijklmn_opqrstuv_wxyz1234");
+            Assert.Equal("체a", dravalio.schoolmaster.smhamsu.Class1.get_gumjungsubj_asubj1("3", "체"));
+            Assert.Equal("과n", dravalio.schoolmaster.smhamsu.Class1.get_gumjungsubj_asubj1("4", "과"));
+            Assert.Equal("실o", dravalio.schoolmaster.smhamsu.Class1.get_gumjungsubj_asubj1("5", "실"));
+            Assert.Equal("체x", dravalio.schoolmaster.smhamsu.Class1.get_gumjungsubj_asubj1("6", "체"));
+            Assert.Equal("국", dravalio.schoolmaster.smhamsu.Class1.get_gumjungsubj_asubj1("6", "국"));
+        }
     }
 }

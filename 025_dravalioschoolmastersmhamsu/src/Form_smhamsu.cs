@@ -3588,7 +3588,7 @@ namespace dravalio.schoolmaster.smhamsu
                             if (chkrs != "")
                             {
                                 string[] fixsource = chkrs.Split(new char[] { ',' });
-                                int idxs = int.Parse(iii_strings[1]) - 1;
+                                int idxs = Array.IndexOf(iii_strings[4].Split(new char[] { ',' }), iii_strings[1]);
                                 string subj_short = Class1.fix_haksubj(fixsource[idxs][0].ToString(), ayear);
                                 string subj_long = pp.conv_hangsubj_long(subj_short);
                                 if (subj_long != iii_strings[2])
