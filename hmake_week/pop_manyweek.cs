@@ -49,12 +49,16 @@ namespace dravalio.schoolmaster.hmake_week
         {
             Cursor.Current = Cursors.WaitCursor;
             foreach (int i in list.CheckedIndices)
-                new Form1
+                try
+                {
+                    new Form1
                 {
                     Week_hakgi = Hakgi_com, Week_weekt = pw[i], Week_syear = IniControl.getIni(".\\usd.ini", "login", "ayear"),
                     Week_aban = IniControl.getIni(".\\usd.ini", "login", "aban"), Week_gigan = "<" + Hakgi_com + "학기> " + list.Items[i],
                     Week_adjust_height = true, Week_dbpath = "", Week_yangsicmy = true, Week_jj = Jj_com == "1" ? 1 : 0
-                }.make();
+                    }.make();
+                }
+                catch (System.ComponentModel.Win32Exception) { } // no program to open the written .hwp: the next week still gets its own
         }
     }
 }

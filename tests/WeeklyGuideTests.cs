@@ -13,14 +13,24 @@ namespace ssmain.Tests
     // 032's weekly study guide (주간학습안내) exports, written by 022 from data/prt_db2/weektable1, on the shipped grade-3 year plan.
     public class WeeklyGuideTests
     {
-        static W Open(out Form main)
+        // Opens the main window's weekly screen on a base timetable, runs body, and closes the window once the screen's
+        // notice download (its own thread, started on each load of a week) has ended, so it never lands on a closed window.
+        static void Run(Action<W> body)
         {
             TestData.NewFolder();
             Ui.Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수'");
-            main = new ssmain.Form_main(false);
-            main.Show();
-            Application.DoEvents();
-            return main.Controls.OfType<W>().Single();
+            using (Form main = new ssmain.Form_main(false))
+            {
+                main.Show();
+                Application.DoEvents();
+                var w = main.Controls.OfType<W>().Single();
+                try { body(w); }
+                finally
+                {
+                    var t = Ui.Get<System.Threading.Thread>(w, "webthread");
+                    for (int i = 0; i < 250 && t != null && t.IsAlive; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                }
+            }
         }
 
         // Grid cell (day*10 + period) gets subject item, as the cell menu does.
@@ -32,34 +42,101 @@ namespace ssmain.Tests
 
         static string Week(W w) => Ui.Get<int>(w, "CurrentWeekNumber").ToString();
 
-        // The text of the cell at row r, column c of the written document's table.
-        static string Cell(string file, int r, int c)
-        {
-            var x = XDocument.Load(Path.Combine("hwp", file));
-            var cell = x.Descendants("CELL").First(e => (int)e.Attribute("RowAddr") == r && (int)e.Attribute("ColAddr") == c);
-            return string.Join("\n", cell.Element("PARALIST").Elements("P").Select(p => string.Concat(p.Descendants("CHAR").Select(ch => ch.Value))));
-        }
+        // The cell at row r, column c of the written document's table, and its text.
+        static XElement At(string file, int r, int c) =>
+            XDocument.Load(Path.Combine("hwp", file)).Descendants("CELL").First(e => (int)e.Attribute("RowAddr") == r && (int)e.Attribute("ColAddr") == c);
+        static string Cell(string file, int r, int c) =>
+            string.Join("\n", At(file, r, c).Element("PARALIST").Elements("P").Select(p => string.Concat(p.Descendants("CHAR").Select(ch => ch.Value))));
+        static string[] Docs() => Directory.GetFiles("hwp", "주간학습안내_*.hwp");
 
         static string Export(W w)
         {
             try { Ui.Call(w, "button3_Click", null, EventArgs.Empty); }
             catch (TargetInvocationException ex) when (ex.InnerException is System.ComponentModel.Win32Exception) { } // no program opens .hwp here
-            return Path.GetFileName(Directory.GetFiles("hwp", "주간학습안내_*.hwp").Single());
+            return Path.GetFileName(Docs().Single());
         }
 
         [Fact]
         public void WeekExportHoldsTheWeeksLessons()
         {
-            var w = Open(out Form main);
-            using (main)
+            Run(w =>
             {
                 Put(w, 0, "국어ToolStripMenuItem");
                 Put(w, 12, "수학ToolStripMenuItem");
                 string f = Export(w);
-                Assert.StartsWith("주간학습안내_3학년_", f);
-                Assert.Contains("국어", Cell(f, 4, 1));
-                Assert.Contains("수학", Cell(f, 10, 2));
-            }
+                Assert.StartsWith("주간학습안내_3학년_1반_", f);
+                // Row 3 is the morning row; from row 4 each period has a subject, a lesson and a page row, a column a day.
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Contains(Ui.Scalar("sj2.mdb", "select ssub from 국 where sgno = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]).ToString(), Cell(f, 5, 1));
+                Assert.Equal("수학", Cell(f, 10, 2));
+            });
+        }
+
+        // Days off fill their column through all periods; a cell's note (binn) fills a slot without a lesson; the table is as long as the longest day.
+        [Fact]
+        public void DayOffAndNotesTakeTheirCells()
+        {
+            Run(w =>
+            {
+                string week = Week(w), thu = Ui.Scalar("year_table.mdb", "select adate from year_table where aweekt = ? and aday = '목'", week).ToString();
+                Ui.Exec("year_table.mdb", "update year_table set ailsu = '0' where adate = ?", thu);
+                Ui.Exec("sm_md.mdb", "insert into huhangsa (shmd, nayoung) values (?, ?)", thu, "개교기념일");
+                Ui.Exec("year_table.mdb", "update binn set nae = ? where weekt = ? and tagn = '41'", "현장체험학습", week);
+                Put(w, 24, "과학ToolStripMenuItem");
+                string f = Export(w);
+                Assert.Equal("과학", Cell(f, 16, 3));
+                Assert.Equal("현장체험학습", Cell(f, 8, 5));
+                Assert.Equal("개교기념일", Cell(f, 4, 4).Replace("\n", ""));
+                Assert.Equal("15", At(f, 4, 4).Attribute("RowSpan").Value);
+                Assert.Equal("준비물", Cell(f, 19, 0));
+            });
+        }
+
+        // 전체 주 변환: the ticked weeks of the term, one document each, each with its own week's lessons.
+        [Fact]
+        public void ManyWeeksExportOneDocumentAWeek()
+        {
+            Run(w =>
+            {
+                Put(w, 0, "국어ToolStripMenuItem");
+                Ui.Dialogs(f =>
+                {
+                    if (f is dravalio.schoolmaster.hmake_week.pop_manyweek)
+                    {
+                        var list = PrintTests.All(f).OfType<CheckedListBox>().Single();
+                        list.SetItemChecked(list.CheckedIndices[0] - 1, true);
+                        PrintTests.Press(f, "변환");
+                    }
+                    else f.Close();
+                }, () => Ui.Call(w, "button47_Click", null, EventArgs.Empty));
+                string[] d = Docs().Select(Path.GetFileName).ToArray();
+                Assert.Equal(2, d.Length);
+                Assert.Equal(new[] { "", "국어" }, d.Select(x => Cell(x, 4, 1)).OrderBy(x => x));
+            });
+        }
+
+        // 전체 학급 변환 is for registered users only: an individual user (usd.ini jiyuk 개인) is told so and nothing is written.
+        [Fact]
+        public void AllClassesExportIsRefusedUnregistered()
+        {
+            Run(w =>
+            {
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "jiyuk", "개인");
+                string said = "";
+                Ui.Dialogs(f => { said += string.Concat(PrintTests.All(f).Select(c => c.Text)); f.Close(); },
+                    () => Ui.Call(w, "button46_Click", null, EventArgs.Empty));
+                Assert.Contains("정식 사용자", said);
+                Assert.Empty(Docs());
+            });
+        }
+
+        // 028: the usable width of the home-letter cell (#$g3) of the weekly guide document hdb\weektable1.
+        [Fact]
+        public void HomeLetterCellWidthIsReadFromTheWeeklyDocument()
+        {
+            TestData.NewFolder();
+            using (var h = new dravalio.schoolmaster.sul_makemunjae.Form_gajungtong_hwp())
+                Assert.Equal(45000 - 283 - 283, h.get_gajung_cell_weidth(1));
         }
     }
 }

@@ -288,8 +288,8 @@ namespace dravalio.schoolmaster.sul_makemunjae
 		
         public int get_gajung_cell_weidth(int jj)
         {
-			string t1 = "hdb\\weektable" + jj.ToString();
-			string nae= "bin\\weektable" + jj.ToString();
+			string t1 = System.IO.Path.Combine("hdb", "weektable" + jj.ToString());
+			string nae= System.IO.Path.Combine("bin", "weektable" + jj.ToString());
 			// The template is copied over any earlier bin copy, so edits there are lost.
 			System.IO.File.Copy(t1, nae, true);
 			open_hwpfile(nae);
@@ -329,8 +329,8 @@ namespace dravalio.schoolmaster.sul_makemunjae
 
         public int get_gajung_cell_weidth(int jj, out HWPCONTROLLib.DHwpParameterSet pp_mundan, out HWPCONTROLLib.DHwpParameterSet pp_chair)
         {
-            string t1 = "hdb\\weektable" + jj.ToString();
-            string nae = "bin\\weektable" + jj.ToString();
+            string t1 = System.IO.Path.Combine("hdb", "weektable" + jj.ToString());
+            string nae = System.IO.Path.Combine("bin", "weektable" + jj.ToString());
             System.IO.File.Copy(t1, nae, true);
             open_hwpfile(nae);
 

@@ -34,7 +34,22 @@ namespace AxHWPCONTROLLib
         public int SelectionMode => 0;
         public DHwpParameterSet CharShape { get; set; } = new DHwpParameterSet();
         public DHwpParameterSet ParaShape { get; set; } = new DHwpParameterSet();
-        public DHwpParameterSet CellShape { get; set; } = new DHwpParameterSet();
+        DHwpParameterSet cellShape = new DHwpParameterSet();
+        // At a cell, item "Cell" holds its Width and side margins (its CELLMARGIN, else the table's INSIDEMARGIN).
+        public DHwpParameterSet CellShape
+        {
+            get
+            {
+                if (cur?.Name != "CELL") return cellShape;
+                var m = (XmlElement)(cur.SelectSingleNode("CELLMARGIN") ?? cur.SelectSingleNode("ancestor::TABLE[1]/INSIDEMARGIN"));
+                var c = cellShape.CreateItemSet("Cell", "Cell");
+                c.SetItem("Width", cur.GetAttribute("Width"));
+                c.SetItem("MarginLeft", m?.GetAttribute("Left") ?? "0");
+                c.SetItem("MarginRight", m?.GetAttribute("Right") ?? "0");
+                return cellShape;
+            }
+            set { cellShape = value; }
+        }
         public DHwpParameterSet EngineProperties { get; set; }
         public DHwpParameterSet ScrollPosInfo { get; set; } = new DHwpParameterSet();   // no view: it stays at the top
         public HActions HAction => new HActions { c = this };
