@@ -26,6 +26,7 @@ insert into binn (weekt, tagn, nae) select n / 60 + 1, n % 60, '' from s;
 -- gajungtongsin: an empty home letter of each week of both semesters, which 033's copy to other weeks updates.
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 105)
 insert into gajungtongsin (aweekt, hakgi, naeyoung) select n % 53 + 1, n / 53 + 1, '' from s;
--- junbimul: empty materials, morning and after-school boxes of each day (yuil 0-5) of each week of both semesters, which 022's weekly guide reads a day at a time.
-with recursive s(n) as (select 0 union all select n + 1 from s where n < 53 * 2 * 6 - 1)
-insert into junbimul (aweekt, hakgi, yuil, naeyoung, hang, bang) select n / 12 + 1, (n / 6) % 2 + 1, n % 6, '', '', '' from s;
+-- junbimul: empty materials, morning and after-school boxes of each day (yuil 0-5) of each week, in its semester (ano from time_table's st2 of u1 '2' on), which 022's weekly guide reads a day at a time.
+with recursive s(n) as (select 0 union all select n + 1 from s where n < 5)
+insert into junbimul (aweekt, hakgi, yuil, naeyoung, hang, bang)
+ select w, h, n, '', '', '' from (select distinct cast(aweekt as integer) w, case when ano >= (select cast(st2 as integer) from time_table where u1 = '2') then '2' else '1' end h from year_table), s;
