@@ -367,5 +367,121 @@ namespace ssmain.Tests
                 Assert.Equal("시 읽고 낭독하기", Grid(f).Rows[0].Cells["Column2"].Value);
             }
         }
+    
+        // Answers the editor's own dialog T: sets it up, then clicks 확 인; other popups are answered by SchoolScheduleTests.Answering.
+        static List<string> Fill<T>(Action act, Action<T> set) where T : Form => SchoolScheduleTests.Answering(act, d =>
+        {
+            if (d is T t) set(t);
+            var ok = d.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "확 인" || b.Text == "가져오기");
+            if (ok != null) ok.PerformClick(); else d.Close();
+        });
+
+        [Fact]
+        public void MovingALessonToAnotherDateGivesItThatSlot()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (new Beside())
+            using (var f = Open())
+            {
+                Select(f, 2);
+                Fill<dravalio.schoolmaster.edjindo2_form.pop_change_mmdd>(() => Menu(f, "날짜교시옮기기ToolStripMenuItem"),
+                    p => Get<MonthCalendar>(p, "cal").SetDate(new DateTime(2026, 3, 9)));
+                var l = Rows("sj1.mdb", "국");
+                Assert.Equal("0200", Rows("sj1.mdb", "국", "sgno")[l.IndexOf("인물의 마음 짐작하기")]);
+            }
+        }
+
+        [Fact]
+        public void ANewLessonIsAddedAtTheChosenDateAndLocked()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (var f = Open())
+            {
+                Fill<dravalio.schoolmaster.edjindo2_form.pop_add_new_jindo>(() => Call(f, "button_addsj_Click", null, EventArgs.Empty), p =>
+                {
+                    Get<ComboBox>(p, "subj").SelectedIndex = Get<ComboBox>(p, "subj").Items.IndexOf("국어");
+                    Get<MonthCalendar>(p, "cal").SetDate(new DateTime(2026, 3, 4));
+                    Get<TextBox>(p, "tnae").Text = "새로 넣은 차시";
+                });
+                int i = Rows("sj1.mdb", "국").IndexOf("새로 넣은 차시");
+                Assert.Equal("g", Rows("sj1.mdb", "국", "sp1")[i]);
+                Assert.Equal("0120", Rows("sj1.mdb", "국", "sgno")[i]);
+                Assert.Contains("새로 넣은 차시", Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Column2"].Value));
+            }
+        }
+
+        [Fact]
+        public void KeywordsEnteredAreSavedWithTheirLessons()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+                Fill<dravalio.schoolmaster.edjindo2_form.pop_jujae_editform>(() => Call(f, "button_jujae_Click", null, EventArgs.Empty),
+                    p => Get<DataGridView>(p, "grid").Rows[1].Cells[2].Value = "시 낭송");
+            Assert.Equal("시 낭송", Rows("sj1.mdb", "국", "sp_t")[1]);
+        }
+
+        [Fact]
+        public void TheTwoSemesterViewSavesAnEditedSecondSemesterLesson()
+        {
+            TestData.NewFolder();
+            SchoolScheduleTests.Sql("sj2.mdb", "insert into 국 (sno, sno2, sdan, ssub) values (1, 1, ?, ?)", "1. 생각을 나누어요", "단원 도입");
+            int shown = 0;
+            using (var f = Open())
+                Fill<dravalio.schoolmaster.edjindo2_form.Form_12hakgiview>(() => Call(f, "button12hak_Click", null, EventArgs.Empty), p =>
+                {
+                    var g = (DataGridView[])p.GetType().GetField("grids", Any).GetValue(p);
+                    shown = g[0].Rows.Count + g[1].Rows.Count;
+                    g[1].Rows[0].Cells[2].Value = "2학기 첫 차시";
+                });
+            Assert.Equal(7, shown);
+            Assert.Equal("2학기 첫 차시", Rows("sj2.mdb", "국")[0]);
+        }
+
+        [Fact]
+        public void ReorganisationStatusListsTheReorganisedLessons()
+        {
+            TestData.NewFolder();
+            SchoolScheduleTests.Sql("sj1.mdb", "update 국 set stjun = ? where sno = 2", "◆재구성(통합)");
+            var seen = new List<string>();
+            using (var f = Open())
+                SchoolScheduleTests.Answering(() => Call(f, "button5_Click", null, EventArgs.Empty), d =>
+                {
+                    seen.AddRange(d.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()));
+                    d.Close();
+                });
+            Assert.Equal(new[] { "시를 읽고 느낌 말하기" }, seen);
+        }
+
+        [Fact]
+        public void EditingInTheHwpWindowWritesTheEditedLines()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                Fill<dravalio.schoolmaster.edjindo2_form.Form_sj>(() => Call(f, "button_hwpedit_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)), p =>
+                {
+                    var t = Get<TextBox>(p, "t1");
+                    t.Text = t.Text.Replace("시를 읽고 느낌 말하기", "시를 소리 내어 읽기");
+                });
+                Assert.Contains("시를 소리 내어 읽기", Rows("sj1.mdb", "국"));
+            }
+        }
+
+        [Fact]
+        public void PrintMakesTheTableDocument()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (var f = Open())
+            {
+                Call(f, "button_print_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Application.DoEvents();
+                var doc = Application.OpenForms.OfType<dravalio.schoolmaster.simple_hy.Form1>().Single();
+                Assert.Contains("인물의 마음 짐작하기", doc.Controls.OfType<TextBox>().Single().Text);
+                doc.Close();
+            }
+        }
     }
 }
