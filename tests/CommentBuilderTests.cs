@@ -309,7 +309,7 @@ namespace ssmain.Tests
         }
 
         // Mono's file dialog gets the name typed and its Save/Open pressed; a message box is closed.
-        static void FileDialog(Form d, string path)
+        internal static void FileDialog(Form d, string path)
         {
             var all = d.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).ToList();
             if (d.GetType().Name != "DialogForm") { d.DialogResult = DialogResult.OK; return; }

@@ -483,5 +483,21 @@ namespace ssmain.Tests
                 doc.Close();
             }
         }
+
+        [Fact]
+        public void ASubjectSavedToExcelComesBackWhenLoaded()
+        {
+            TestData.NewFolder();
+            string file = System.IO.Path.GetFullPath("jindo.xlsx");
+            using (var f = Open())
+            {
+                SchoolScheduleTests.Answering(() => Menu(f, "선택과목저장ToolStripMenuItem"), d => CommentBuilderTests.FileDialog(d, file));
+                Assert.True(System.IO.File.Exists(file));
+                SchoolScheduleTests.Sql("sj1.mdb", "delete from 국");
+                SchoolScheduleTests.Answering(() => Menu(f, "선택과목불러오기ToolStripMenuItem"), d => CommentBuilderTests.FileDialog(d, file));
+                Assert.Equal(6, Grid(f).Rows.Count);
+            }
+            Assert.Equal(Rows("sjall1.mdb", "3국"), Rows("sj1.mdb", "국"));
+        }
     }
 }

@@ -31,6 +31,26 @@ namespace dravalio.schoolmaster.edjindo2_form
             new exc_jindo.Form1(1).save_jindo_excel(subj, radioButton_hak1.Checked ? 1 : 2, false, ayear);
         }
 
+        /// <summary>엑셀저장/엑셀불러오기: the subject (or the term's subjects) to or from a workbook of 008's NEIS form.</summary>
+        private void excel(bool all, bool load)
+        {
+            save_db();
+            Directory.CreateDirectory("excel");
+            var subj = all ? new List<string>(inicls.IniControl.getIni(".\\orid.ini", "subj", ayear).Split(',')) : new List<string> { selected_subj };
+            int hak = radioButton_hak2.Checked ? 2 : 1;
+            string cur = Environment.CurrentDirectory, name = ayear + "학년_" + hak + "학기_" + (all ? "전과목" : comboBox1.Text) + "_진도표.xlsx";
+            FileDialog d = load ? (FileDialog)new OpenFileDialog() : new SaveFileDialog { FileName = name };
+            d.Filter = "엑셀파일 (*.xlsx)|*.xlsx";
+            d.InitialDirectory = Path.Combine(cur, "excel");
+            if (!load) new exc_jindo.Form1(1).save_jindo_excel(subj, hak, false, ayear);
+            if (d.ShowDialog() == DialogResult.OK)
+            {
+                if (!load) File.Copy(Path.Combine(cur, "excel", "sampexl.xlsx"), d.FileName, true);
+                else { re_select_cells(true); backup_temp(); new exc_jindo.Form1(1).load_jindo_excel(subj, hak, ayear, d.FileName); load_data(); data_changed = jucha_changed = true; }
+            }
+            Environment.CurrentDirectory = cur;
+        }
+
         private bool hwpMenuMode = false;
 
         private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)

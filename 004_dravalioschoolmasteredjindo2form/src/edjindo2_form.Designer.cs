@@ -142,11 +142,11 @@ namespace dravalio.schoolmaster.edjindo2_form {
                 우리반자료실에전과목올리기ToolStripMenuItem, 우리반전과목내려받기ToolStripMenuItem, 우리반자료전과목진도표삭제ToolStripMenuItem, toolStripSeparator8,
                 학교공유진도표내려받기ToolStripMenuItem, 학교공유진도표설정ToolStripMenuItem });
 
-            선택과목저장ToolStripMenuItem = I("선택과목 저장", null);
-            전과목저장ToolStripMenuItem = I("전과목 저장", null);
+            선택과목저장ToolStripMenuItem = I("선택과목 저장", (s, e) => excel(false, false));
+            전과목저장ToolStripMenuItem = I("전과목 저장", (s, e) => excel(true, false));
             contextMenuStrip4 = M(new ToolStripItem[] { 선택과목저장ToolStripMenuItem, 전과목저장ToolStripMenuItem });
-            선택과목불러오기ToolStripMenuItem = I("선택과목 불러오기", null);
-            전과목불러오기ToolStripMenuItem = I("전과목 불러오기", null);
+            선택과목불러오기ToolStripMenuItem = I("선택과목 불러오기", (s, e) => excel(false, true));
+            전과목불러오기ToolStripMenuItem = I("전과목 불러오기", (s, e) => excel(true, true));
             contextMenuStrip5 = M(new ToolStripItem[] { 선택과목불러오기ToolStripMenuItem, 전과목불러오기ToolStripMenuItem });
             EventHandler jj = 표준ToolStripMenuItem_Click;
             contextMenuStrip6 = M(new ToolStripItem[] { 표준ToolStripMenuItem = I("표준", jj), 증배ToolStripMenuItem = I("증배", jj), 감축ToolStripMenuItem = I("감축", jj),
