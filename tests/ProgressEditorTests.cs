@@ -499,5 +499,45 @@ namespace ssmain.Tests
             }
             Assert.Equal(Rows("sjall1.mdb", "3국"), Rows("sj1.mdb", "국"));
         }
+
+        [Fact]
+        public void ImportingTheSpecialistsTableTakesItIntoTheSubject()
+        {
+            TestData.NewFolder();
+            var s = SchoolScheduleTests.Serve();
+            try
+            {
+                SchoolScheduleTests.Sql("sj1.mdb", "select * into [3음_1] from 음 where 1 = 0");
+                SchoolScheduleTests.Sql("sj1.mdb", "insert into [3음_1] (sno, sdan, ssub) values (1, ?, ?)", "1. 노래해요", "리코더 불기");
+                System.IO.File.Copy("sj1.mdb", "1학기-3-음악"); // as the specialist's 002 uploads it
+                Assert.True(new dravalio.web_hamsu.Form1(1).up_one_file_zip("gong/time/", "1학기-3-음악", "0", "1학기-3-음악", "", ""));
+                using (var f = Open())
+                    Fill<Form>(() => Call(f, "button_damimload_Click", null, EventArgs.Empty), p => { });
+                Assert.Equal(new[] { "리코더 불기" }, Rows("sj1.mdb", "음"));
+            }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void LastYearsTableReplacesTheSubject()
+        {
+            TestData.NewFolder();
+            var s = SchoolScheduleTests.Serve();
+            try
+            {
+                Rows("sj1.mdb", "국");
+                System.IO.Directory.CreateDirectory("last");
+                System.IO.File.Copy("sj1.mdb", System.IO.Path.Combine("last", "sj1.mdb"));
+                SchoolScheduleTests.Sql(System.IO.Path.Combine("last", "sj1.mdb"), "update 국 set ssub = ? where sno = 1", "작년 단원 도입");
+                Assert.True(new dravalio.web_hamsu.Form1(1) { Ee_lastyear = true }.up_file_zip("ban/3/", new List<string> { System.IO.Path.Combine("last", "sj1.mdb") }, "0", new List<string> { "b_1_a" }, true, "", ""));
+                using (var f = Open())
+                {
+                    Fill<dravalio.schoolmaster.edjindo2_form.pop_lastdb>(() => Call(f, "button_lastyear_Click", null, EventArgs.Empty), p => Get<ListBox>(p, "list").SelectedIndex = 0);
+                    Assert.Equal("작년 단원 도입", Grid(f).Rows[0].Cells["Column2"].Value);
+                }
+                Assert.Equal("작년 단원 도입", Rows("sj1.mdb", "국")[0]);
+            }
+            finally { s.Stop(); }
+        }
     }
 }
