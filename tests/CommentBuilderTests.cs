@@ -344,7 +344,7 @@ namespace ssmain.Tests
             using (inputsub f = Open())
                 try { Button(f, "button_hwp_Click", d => d.Close()); }
                 catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { } // no program opens .hwp here; the file is written before
-            string doc = File.ReadAllText(Directory.GetFiles("hwp").Single());
+            string doc = File.ReadAllText(Directory.GetFiles("hwp", "*.hwp").Single());
             Assert.Contains("국어과 학기말 종합의견", doc);
             Assert.Contains("3학년 1반", doc);
             Assert.Contains("시를 잘 읽음.", doc);
