@@ -153,5 +153,179 @@ namespace ssmain.Tests
             Assert.DoesNotContain("인물의 마음 짐작하기", l);
             Assert.Contains("실감 나게 낭독하기", l);
         }
-    }
+    
+        // Opens 026 in its theme mode on the term's first theme (봄 이야기), with 국 on six slots, and runs the action in it.
+        static void Theme(Action<Pop, DataGridView> act, string sj2 = null)
+        {
+            TestData.NewFolder();
+            ProgressEditorTests.Timetable();
+            if (sj2 != null) Exec("sj2.mdb", sj2);
+            Exec("sj1.mdb", "insert into tong (big_title, sigi, hakgi, bigo) values ('봄 이야기', '3월', '1학기', '')");
+            using (new ProgressEditorTests.Beside())
+            using (var p = new Pop("주제 통합 학습", "", "1"))
+            {
+                p.Show();
+                Application.DoEvents();
+                act(p, (DataGridView)typeof(Pop).GetField("dataGridView2", Any).GetValue(p));
+            }
+        }
+
+        static T Get<T>(Pop p, string name) => (T)typeof(Pop).GetField(name, Any).GetValue(p);
+
+        static void Select(DataGridView g, int row)
+        {
+            g.ClearSelection();
+            g.Rows[row].Cells["Column6"].Selected = true;
+        }
+
+        // Runs the action, via BeginInvoke, on each modal window of type T that comes up, and then clicks its OK button if it has one.
+        static Timer When<T>(Action<T> act) where T : Form
+        {
+            var t = new Timer { Interval = 200 };
+            var done = new System.Collections.Generic.HashSet<Form>();
+            t.Tick += (o, e) =>
+            {
+                foreach (var f in Application.OpenForms.OfType<T>().Where(x => x.Visible && !done.Contains(x)).ToList())
+                {
+                    done.Add(f);
+                    f.BeginInvoke((Action)(() => { act(f); (f.AcceptButton as Button)?.PerformClick(); }));
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+        static string Cells(DataGridView g, int row) => string.Join(",", g.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue));
+
+        [Fact]
+        public void PickingTermThemeAndSubjectShowsTheirLessons()
+        {
+            Theme((p, g) =>
+            {
+                var c2 = Get<ComboBox>(p, "comboBox2");
+                c2.SelectedIndex = c2.Items.IndexOf("국어");
+                Assert.Equal(6, g.Rows.Count);
+                Get<ComboBox>(p, "comboBox3").SelectedIndex = 1;
+                Assert.Equal(new object[] { "2학기 - 가을 이야기" }, Get<ComboBox>(p, "comboBox1").Items.Cast<object>());
+            }, "insert into tong (big_title, sigi, hakgi, bigo) values ('가을 이야기', '9월', '2학기', '')");
+        }
+
+        [Fact]
+        public void TheBigThemeManagerRenamesAndAddsThemes()
+        {
+            Theme((p, g) =>
+            {
+                using (When<dravalio.schoolmaster.tonghap_grid.Form1>(f =>
+                {
+                    var fg = Field<DataGridView>(f, "grid");
+                    fg[1, 0].Value = "봄과 여름";
+                    f.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<Button>().First(b => b.Text == "추가").PerformClick();
+                    fg[1, 1].Value = "가족";
+                    f.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<Button>().First(b => b.Text == "저장").PerformClick();
+                    f.Close();
+                }))
+                    ProgressEditorTests.Call(p, "button2_Click", null, EventArgs.Empty);
+                Assert.Equal(new object[] { "1학기 - 가족", "1학기 - 봄과 여름" }, Get<ComboBox>(p, "comboBox1").Items.Cast<object>());
+            });
+            Assert.Equal(new[] { "봄과 여름", "가족" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
+        }
+
+        [Fact]
+        public void ALessonAndAnEventJoinTheThemeAndTheLessonLeavesIt()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "", "", "1", "", "", "" }, ProgressEditorTests.Rows("sj1.mdb", "국", "sp_i"));
+                Assert.Equal(new[] { "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
+                Exec("year_table.mdb", "update year_table set ailsu = '4' where anow = '0101'");
+                using (When<dravalio.schoolmaster.subj_tong.pop_addHangsail>(f => f.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<ListBox>().Concat(new[] { c as ListBox })).First(x => x != null).SelectedIndex = 0))
+                    ProgressEditorTests.Call(p, "button7_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "101" }, ProgressEditorTests.Rows("sj1.mdb", "tong_h", "sgno", "seno"));
+                Select(g, 12);
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "주제통합학습에서제외ToolStripMenuItem_Click", null, EventArgs.Empty);
+            });
+            Assert.Empty(ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
+            Assert.All(ProgressEditorTests.Rows("sj1.mdb", "국", "sp_i"), v => Assert.Equal("", v));
+        }
+
+        [Fact]
+        public void DraggingALessonToAnotherSlotMovesItThere()
+        {
+            Theme((p, g) =>
+            {
+                typeof(Pop).GetField("dragging", Any).SetValue(p, true);
+                typeof(Pop).GetField("downsell_X", Any).SetValue(p, 12);
+                Select(g, 13);
+                ProgressEditorTests.Call(p, "dataGridView2_CellMouseUp", g, new DataGridViewCellMouseEventArgs(5, 13, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                Assert.Equal("인물의 마음 짐작하기", g[3, 13].FormattedValue);
+            });
+            Assert.Equal(new[] { "0100", "0110", "0121", "0130", "0140", "0200" }, ProgressEditorTests.Rows("sj1.mdb", "국", "sgno"));
+        }
+
+        [Fact]
+        public void UndoTakesBackAThemeLessonAndRedoPutsItAgain()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                ProgressEditorTests.Call(p, "pictureBox_undo_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Assert.Empty(ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
+                ProgressEditorTests.Call(p, "pictureBox_redo_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            });
+            Assert.Equal(new[] { "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
+        }
+
+        [Fact]
+        public void HoursPerSubjectCountTheThemeLessons()
+        {
+            string label = null;
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                ProgressEditorTests.Call(p, "toolStripMenuItem2_Click", null, EventArgs.Empty);
+                label = Get<ToolStripStatusLabel>(p, "toolStripStatusLabel_newsisu").Text;
+            });
+            Assert.Equal("국(1) ●총계: 1", label);
+        }
+
+        [Fact]
+        public void MergingTwoThemeLessonsMakesOne()
+        {
+            Theme((p, g) =>
+            {
+                foreach (int r in new[] { 12, 18 })
+                {
+                    Select(g, r);
+                    ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+                var g1 = Get<DataGridView>(p, "dataGridView1");
+                g1.ClearSelection();
+                g1[4, 1].Selected = true;
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "이전차시와합치기ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(1, g1.Rows.Count);
+            });
+            Assert.Equal(new[] { "인물의 마음 짐작하기, 실감 나게 낭독하기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
+            Assert.DoesNotContain("실감 나게 낭독하기", ProgressEditorTests.Rows("sj1.mdb", "국"));
+        }
+
+        [Fact]
+        public void InsertingANewLessonAtASlotPutsItBeforeTheSlotsLesson()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                using (When<dravalio.schoolmaster.subj_tong.pop_insert_newSj>(f => Field<TextBox>(f, "nae").Text = "새 차시"))
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "선택한시간에새차시삽입ToolStripMenuItem_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(new[] { "단원 도입", "시를 읽고 느낌 말하기", "새 차시", "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "국").Take(4));
+        }
+}
 }

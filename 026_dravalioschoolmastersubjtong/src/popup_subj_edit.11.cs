@@ -164,8 +164,8 @@ namespace dravalio.schoolmaster.subj_tong
                 create_param_command("update tongnae set ssub = ?, wwsub = ?, bigo = ? where seno = ?", ConnSj, orginal_nae1, this.make_naep(str1, naep1), text, seno1).ExecuteNonQuery();
                 create_param_command("update " + tbnm1 + " set ssub = ? where sp_i = ?", ConnSj, orginal_nae1, seno1).ExecuteNonQuery();
                 // Only the rows with idx -1 or -3 in the "cc" table that still hold the first
-                // lesson's old ssub and sdan are renamed.
-                create_param_command("update " + tbnm1 + "cc set nae = ? where nae = ? and dan = ? and idx in (-1, -3)", ConnSj, orginal_nae1, nae_ttnae, nae_tong).ExecuteNonQuery();
+                // lesson's old ssub and sdan are renamed (a file without that table has none).
+                try { create_param_command("update " + tbnm1 + "cc set nae = ? where nae = ? and dan = ? and idx in (-1, -3)", ConnSj, orginal_nae1, nae_ttnae, nae_tong).ExecuteNonQuery(); } catch (OleDbException) { }
                 this.delete_sjindo_selected_spi(seno2, tbnm2, ConnSj);
                 create_param_command("delete from tongnae where seno = ?", ConnSj, seno2).ExecuteNonQuery();
             }
