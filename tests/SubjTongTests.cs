@@ -327,5 +327,31 @@ namespace ssmain.Tests
             });
             Assert.Equal(new[] { "단원 도입", "시를 읽고 느낌 말하기", "새 차시", "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "국").Take(4));
         }
+
+        [Fact]
+        public void ThemesDownloadedFromTheServerComeIntoTheTerm()
+        {
+            Theme((p, g) =>
+            {
+                Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
+                Directory.CreateDirectory("up");
+                new dravalio.schoolmaster.kju_zip_class.kju_zip().zip_files(new[] { "sj1.mdb", "sj2.mdb", "usd.ini" }, Path.Combine("up", "봄.smjt"), "ok" + "scm" + "g" + "ood" + "scm" + "~!");
+                Exec("sj1.mdb", "delete from tong");
+                Exec("sj1.mdb", "delete from tongnae");
+                var web = SchoolScheduleTests.Serve();
+                try
+                {
+                    // The school shares its file (placed where an upload to jujae3/ lands).
+                    Assert.True(new dravalio.web_hamsu.Form1(1).up_one_file_zip("jujae3/", "usd.ini", "", "봄.smjt", "", ""));
+                    File.Copy(Path.Combine("up", "봄.smjt"), Directory.GetFiles("web", "봄.smjt", SearchOption.AllDirectories).Single(), true);
+                    using (When<dravalio.schoolmaster.subj_tong.pop_cloud>(f => Field<ListBox>(f, "lb").SelectedIndex = 0))
+                    using (Dialogs(""))
+                        ProgressEditorTests.Call(p, "button_cloud_Click", null, EventArgs.Empty);
+                }
+                finally { web.Stop(); }
+            });
+            Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
+            Assert.Contains("봄 노래", ProgressEditorTests.Rows("sj1.mdb", "tongnae", "so_title", "seno"));
+        }
 }
 }
