@@ -353,5 +353,38 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows("sj1.mdb", "tong", "big_title", "ano"));
             Assert.Contains("봄 노래", ProgressEditorTests.Rows("sj1.mdb", "tongnae", "so_title", "seno"));
         }
+
+        [Fact]
+        public void EditingALessonOnItsSlotSavesItsText()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                using (When<dravalio.schoolmaster.edjindo2_form.pop_edit_nae>(f => Field<ComboBox>(f, "cnae").Text = "인물의 마음 헤아리기"))
+                    ProgressEditorTests.Call(p, "진ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("인물의 마음 헤아리기", g[3, 12].FormattedValue);
+            });
+            Assert.Equal("인물의 마음 헤아리기", ProgressEditorTests.Rows("sj1.mdb", "국")[2]);
+        }
+
+        [Fact]
+        public void MovingAThemeLessonUpSwapsItsPeriodWithThePreviousOne()
+        {
+            Theme((p, g) =>
+            {
+                foreach (int r in new[] { 12, 18 })
+                {
+                    Select(g, r);
+                    ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+                var g1 = Get<DataGridView>(p, "dataGridView1");
+                g1.ClearSelection();
+                g1[4, 1].Selected = true;
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "button8_Click", null, EventArgs.Empty);
+                Assert.Equal("실감 나게 낭독하기", g1[4, 0].FormattedValue);
+            });
+            Assert.Equal(new[] { "실감 나게 낭독하기", "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "sgno"));
+        }
 }
 }
