@@ -386,5 +386,20 @@ namespace ssmain.Tests
             });
             Assert.Equal(new[] { "실감 나게 낭독하기", "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "sgno"));
         }
+
+        // The HWP writer (hf_save_subjyearplan) is a stand-in that writes nothing: checks the copies it is given, where theme periods read 주.
+        [Fact]
+        public void PrintingMarksTheThemePeriodsInTheCopiesThePrintReads()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "button_print_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal("주", ProgressEditorTests.Rows(Path.Combine("bin", "year_table.mdb"), "year_table", "asubj", "ano")[20]); // 0120
+            Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows(Path.Combine("bin", "sj1.mdb"), "주", "big_title", "seno"));
+        }
 }
 }
