@@ -188,15 +188,15 @@ namespace ssmain.Tests
                 foreach (var f in Application.OpenForms.OfType<T>().Where(x => x.Visible && !done.Contains(x)).ToList())
                 {
                     done.Add(f);
-                    f.BeginInvoke((Action)(() => { act(f); (f.AcceptButton as Button)?.PerformClick(); }));
+                    f.BeginInvoke((Action)(() => { act(f); (f.AcceptButton as Button ?? Buttons(f).FirstOrDefault(b => b.Text == "확 인"))?.PerformClick(); }));
                 }
             };
             t.Start();
             return t;
         }
 
+        static System.Collections.Generic.IEnumerable<Button> Buttons(Control c) => c.Controls.OfType<Button>().Concat(c.Controls.Cast<Control>().SelectMany(Buttons));
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-        static string Cells(DataGridView g, int row) => string.Join(",", g.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue));
 
         [Fact]
         public void PickingTermThemeAndSubjectShowsTheirLessons()
