@@ -48,13 +48,10 @@ namespace ssmain.Tests
             const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
             var owner = (FileDialog)dialog.GetType().GetField("owner", any).GetValue(dialog);
             Settle(dialog);
-            if (owner is SaveFileDialog)
-            {
-                object view = typeof(FileDialog).GetField("mwfFileView", any).GetValue(owner);
-                view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
-                Settle(dialog);
-            }
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = owner is SaveFileDialog ? Path.GetFileName(path) : path;
+            object view = typeof(FileDialog).GetField("mwfFileView", any).GetValue(owner);
+            view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
+            Settle(dialog);
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = Path.GetFileName(path);
             typeof(FileDialog).GetMethod("OnClickOpenSaveButton", any).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
     }
