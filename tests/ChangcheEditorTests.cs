@@ -16,16 +16,7 @@ namespace ssmain.Tests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-        internal static void Exec(string db, string sql, params object[] values)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object v in values) cmd.Parameters.AddWithValue("?", v);
-                cmd.ExecuteNonQuery();
-            }
-        }
+        internal static void Exec(string db, string sql, params object[] values) => TestData.Exec(db, sql, values);
 
         internal static List<string> Rows(string db, string sql)
         {

@@ -33,16 +33,7 @@ namespace ssmain.Tests
             return s;
         }
 
-        internal static object Sql(string db, string sql, params object[] values)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object v in values) cmd.Parameters.AddWithValue("?", v);
-                return cmd.ExecuteScalar();
-            }
-        }
+        internal static object Sql(string db, string sql, params object[] values) => TestData.Scalar(db, sql, values);
 
         static T Field<T>(object o, string name)
         {

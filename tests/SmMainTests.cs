@@ -13,27 +13,9 @@ namespace ssmain.Tests
     {
         const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-        internal static object Scalar(string db, string sql, params object[] args)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
-                return cmd.ExecuteScalar();
-            }
-        }
+        internal static object Scalar(string db, string sql, params object[] args) => TestData.Scalar(db, sql, args);
 
-        internal static void Exec(string db, string sql, params object[] args)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
-                cmd.ExecuteNonQuery();
-            }
-        }
+        internal static void Exec(string db, string sql, params object[] args) => TestData.Exec(db, sql, args);
 
         internal static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, F).GetValue(o); }
         internal static object Call(object o, string name, params object[] args)

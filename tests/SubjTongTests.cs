@@ -85,14 +85,7 @@ namespace ssmain.Tests
             return t;
         }
 
-        static void Exec(string db, string sql)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                new OleDbCommand(sql, con).ExecuteNonQuery();
-            }
-        }
+        static void Exec(string db, string sql) => TestData.Exec(db, sql);
 
         [Fact]
         public void AnExportedSmjtImportsItsThemeBack()

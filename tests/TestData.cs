@@ -1,8 +1,10 @@
+extern alias program;
 using System;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using program::System.Data.OleDb;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,6 +15,23 @@ namespace ssmain.Tests
     static class TestData
     {
         static string last;
+
+        // One statement on a database of the test's folder, with ? parameters in order.
+        static OleDbCommand Command(OleDbConnection con, string sql, object[] args)
+        {
+            con.Open();
+            var cmd = new OleDbCommand(sql, con);
+            foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
+            return cmd;
+        }
+        public static object Scalar(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db)) return Command(con, sql, args).ExecuteScalar();
+        }
+        public static int Exec(string db, string sql, params object[] args)
+        {
+            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db)) return Command(con, sql, args).ExecuteNonQuery();
+        }
 
         // The folder of the test before goes (Mono's file dialog stalls on a crowded temp folder), and its windows are hidden.
         public static string NewFolder()

@@ -46,26 +46,8 @@ namespace ssmain.Tests
         }
         public static void CloseAll(Action body) => Dialogs(f => f.Close(), body);
 
-        public static object Scalar(string db, string sql, params object[] args)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
-                return cmd.ExecuteScalar();
-            }
-        }
-        public static void Exec(string db, string sql, params object[] args)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public static object Scalar(string db, string sql, params object[] args) => TestData.Scalar(db, sql, args);
+        public static void Exec(string db, string sql, params object[] args) => TestData.Exec(db, sql, args);
     }
 
     // 032 (with 034): the weekly screen as the main window hosts it, on the shipped year plan of grade 3.

@@ -13,16 +13,7 @@ namespace ssmain.Tests
     // The document writers 017 and 018 call: each writes HML into hwp\ from the databases made from db/ and the templates in data/prt_db.
     public class WriterTests
     {
-        public static void Sql(string db, string sql, params object[] args)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object a in args) cmd.Parameters.AddWithValue("?", a);
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public static void Sql(string db, string sql, params object[] args) => TestData.Exec(db, sql, args);
 
         // Runs a writer; it ends by opening its file with the program set for .hwp, which this machine lacks.
         public static string Written(Action writer, string file)

@@ -22,16 +22,7 @@ namespace ssmain.Tests
         // 021's table: semester-1 hours per subject of orid.ini [subjlong] 3 (국 … 창체), then the total.
         static int[] Hours1(Form f) => (int[])Get(Get(f, "sisu1"), "z1");
 
-        static object Db(string file, string sql, params object[] ps)
-        {
-            using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + file))
-            {
-                con.Open();
-                var cmd = new OleDbCommand(sql, con);
-                foreach (object p in ps) cmd.Parameters.AddWithValue("?", p);
-                return sql.StartsWith("select") ? cmd.ExecuteScalar() : cmd.ExecuteNonQuery();
-            }
-        }
+        static object Db(string file, string sql, params object[] ps) => sql.StartsWith("select") ? TestData.Scalar(file, sql, ps) : TestData.Exec(file, sql, ps);
         static object Y(string sql, params object[] ps) => Db("year_table.mdb", sql, ps);
         static string Subj(int ano) => Y("select asubj from year_table where ano = ?", ano).ToString();
         static string Kind(int ano) => Y("select ailsu from year_table where ano = ?", ano).ToString();
