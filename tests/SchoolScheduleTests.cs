@@ -18,20 +18,7 @@ namespace ssmain.Tests
     // 019: the login list of school_schedule.exe (Form_ss_start) against the replacement web server.
     public class SchoolScheduleTests
     {
-        internal static WebServer Serve()
-        {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            string address = "127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            IniControl.setIni(".\\liju", "serv", "s1", address);
-            IniControl.setIni(".\\liju", "serv", "w2", address);
-            foreach (string f in Directory.GetFiles(".", "lijuso*.uuu"))
-                File.WriteAllText(f, "ロヲレ98" + address, Encoding.Unicode);
-            var s = new WebServer("web", WebServer.Port());
-            s.Start();
-            return s;
-        }
+        internal static WebServer Serve() => TestData.Serve();
 
         internal static object Sql(string db, string sql, params object[] values) => TestData.Scalar(db, sql, values);
 

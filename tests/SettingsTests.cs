@@ -68,18 +68,7 @@ namespace ssmain.Tests
         static string Set(string key) => IniControl.getIni(".\\sett.ini", "set", key);
 
         // The replacement web server on a free port, as liju [serv] s1 names it.
-        static WebServer Serve()
-        {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            string address = "127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            IniControl.setIni(".\\liju", "serv", "s1", address);
-            foreach (string l in Directory.GetFiles(".", "lijuso*.uuu")) File.WriteAllText(l, "ロヲレ98" + address, Encoding.Unicode);
-            var s = new WebServer("web", WebServer.Port());
-            s.Start();
-            return s;
-        }
+        static WebServer Serve() => TestData.Serve();
 
         [Fact]
         public void TheVisibleSettingsGoIntoSettIniAndMarchHoursAreAskedFor()

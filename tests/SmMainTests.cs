@@ -341,20 +341,7 @@ namespace ssmain.Tests
             }
         }
 
-        internal static ssmain.WebServer Serve()
-        {
-            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            free.Start();
-            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "s1", address);
-            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "w2", address);
-            foreach (string n in System.IO.Directory.GetFiles(".", "lijuso*.uuu"))
-                System.IO.File.WriteAllText(n, "ロヲレ98" + address, System.Text.Encoding.Unicode);
-            var s = new ssmain.WebServer("web", ssmain.WebServer.Port());
-            s.Start();
-            return s;
-        }
+        internal static ssmain.WebServer Serve() => TestData.Serve();
 
         [Fact]
         public void TheCalendarGoesUpToTheSchoolCloudAndComesBackDown()

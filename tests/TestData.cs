@@ -73,5 +73,20 @@ namespace ssmain.Tests
             ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = Path.GetFileName(path);
             typeof(FileDialog).GetMethod("OnClickOpenSaveButton", any).Invoke(owner, new object[] { null, EventArgs.Empty });
         }
+
+        // The replacement web server on a free port, as liju [serv] s1/w2 and the lijuso files name it.
+        public static program::ssmain.WebServer Serve()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "s1", address);
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\liju", "serv", "w2", address);
+            foreach (string f in Directory.GetFiles(".", "lijuso*.uuu")) File.WriteAllText(f, "ロヲレ98" + address, System.Text.Encoding.Unicode);
+            var s = new program::ssmain.WebServer("web", program::ssmain.WebServer.Port());
+            s.Start();
+            return s;
+        }
     }
 }

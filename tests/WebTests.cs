@@ -14,17 +14,7 @@ namespace ssmain.Tests
         static WebServer Serve()
         {
             TestData.NewFolder();
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            string address = "127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            IniControl.setIni(".\\liju", "serv", "s1", address);
-            IniControl.setIni(".\\liju", "serv", "w2", address);
-            foreach (string f in Directory.GetFiles(".", "lijuso*.uuu"))
-                File.WriteAllText(f, "ロヲレ98" + address, Encoding.Unicode);
-            var s = new WebServer("web", WebServer.Port());
-            s.Start();
-            return s;
+            return TestData.Serve();
         }
 
         [Fact]

@@ -326,14 +326,7 @@ namespace ssmain.Tests
         public void TheClassTimetableGoesUpToTheSpecialistsAndTheirChangesComeBack()
         {
             TestData.NewFolder();
-            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            free.Start();
-            string address = "127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            IniControl.setIni(".\\liju", "serv", "s1", address);
-            foreach (string l in Directory.GetFiles(".", "lijuso*.uuu")) File.WriteAllText(l, "ロヲレ98" + address, System.Text.Encoding.Unicode);
-            var server = new WebServer("web", WebServer.Port());
-            server.Start();
+            var server = TestData.Serve();
             try
             {
                 using (Form f = Open())
