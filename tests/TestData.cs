@@ -88,5 +88,19 @@ namespace ssmain.Tests
             s.Start();
             return s;
         }
+
+        // Runs act; each modal window it opens is handed to answer (once) and closed with the result answer gives.
+        public static void Answer(Action act, Func<Form, DialogResult> answer)
+        {
+            var done = new System.Collections.Generic.HashSet<Form>();
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form m in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (m.Modal && m.Visible && done.Add(m)) m.DialogResult = answer(m);
+            };
+            t.Start();
+            try { act(); } finally { t.Stop(); t.Dispose(); }
+        }
     }
 }

@@ -36,21 +36,7 @@ namespace ssmain.Tests
         }
 
         // Runs act; each modal window it opens is handed to answer (once) and closed with the result answer gives.
-        static void Answer(Action act, Func<Form, DialogResult> answer)
-        {
-            var done = new HashSet<Form>();
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form m in Application.OpenForms.Cast<Form>().Where(m => m.Modal && m.Visible && !done.Contains(m)).ToList())
-                {
-                    done.Add(m);
-                    m.DialogResult = answer(m);
-                }
-            };
-            t.Start();
-            try { act(); } finally { t.Stop(); t.Dispose(); }
-        }
+        static void Answer(Action act, Func<Form, DialogResult> answer) => TestData.Answer(act, answer);
         static DialogResult Ok(Form m) => DialogResult.OK;
 
         static void Change(Form f, int cell, string subj) =>
