@@ -134,5 +134,51 @@ namespace ssmain.Tests
             var c = Cells("창의적체험활동_영역별_시수계획.hwp");
             Assert.Equal(new[] { "자율활동", "적응활동", "0", "0", "10", "0", "0", "0", "1학년(0) 2학년(0) 3학년(10) 4학년(0) 5학년(0) 6학년(0)" }, c.Skip(Array.IndexOf(c, "6학년") + 1));
         }
+
+        [Fact]
+        public void WholeSchoolHoursSheetsOneToThreeGiveEachTermAndTheYear()
+        {
+            TestData.NewFolder();
+            using (var f = new Adm())
+            {
+                f.Show();
+                foreach (string b in new[] { "button16_Click", "button9_Click", "button25_Click" })
+                {
+                    Run(f, b);
+                    var c = Cells("0학년_연간수업일수및시수책정표.hwp");
+                    int y = Array.IndexOf(c, "연간 계"), t1 = Array.LastIndexOf(c, "1학기 계", y), t2 = Array.LastIndexOf(c, "2학기 계");
+                    Assert.Contains("2026학년도 1학기 수업일수 및 시수 책정표", c);
+                    int[] Row(int at) => c.Skip(at + 1).Take(6).Select(int.Parse).ToArray();
+                    Assert.Equal(Row(y), Row(t1).Zip(Row(t2), (a, d) => a + d));
+                    Assert.True(Row(y).Sum() > 150);
+                }
+            }
+        }
+
+        static readonly string SubjectEvent = "insert into huhangsa (huno, shmd, nayoung, huha, husubj, huchasi, huyear, y1, y2, y3, y4, y5, y6, yuil) values (?, ?, ?, '4', ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";
+
+        [Fact]
+        public void EventPlansTwoAndThreeListTheYearsEventsAndTheirLessonsByGrade()
+        {
+            TestData.NewFolder();
+            WriterTests.Sql("sm_md.mdb", SubjectEvent, 20, "3.27", "과학관 견학", "과학", "0,1", "3,4", "0", "0", "1", "1", "0", "0", "금");
+            WriterTests.Sql("sm_md.mdb", SubjectEvent, 150, "9.15", "학예회", "음악", "2", "4", "0", "0", "0", "1", "0", "0", "화");
+            using (var f = new Adm())
+            {
+                f.Show();
+                Run(f, "button26_Click");
+                Run(f, "button27_Click");
+            }
+            var h2 = Cells("행사운영계획[2].hwp");
+            Assert.Equal(new[] { "3", "3.27(금)", "과학관 견학", "", "", "", "", "", "", "", "", "", "", "", "", "과", "과" }, h2.Skip(Array.IndexOf(h2, "3.27(금)") - 1).Take(17));
+            Assert.Contains("9.15(화)", h2);
+            string[] Grade(string g) => h2.Skip(Array.LastIndexOf(h2, g) + 1).Take(18).ToArray();
+            Assert.Equal("2", Grade("3학년")[4]);
+            Assert.Equal(new[] { "2", "1", "3" }, new[] { Grade("4학년")[4], Grade("4학년")[7], Grade("4학년")[17] });
+            var h3 = Cells("행사운영계획.hwp");
+            Assert.Equal(new[] { "3", "3.27(금)", "과학관 견학", "3,4", "4", "", "", "○", "○", "", "", "1,2", "1" }, h3.Skip(Array.IndexOf(h3, "3.27(금)") - 1).Take(13));
+            Assert.Contains("9.15(화)", h3);
+            Assert.Contains("◈ 4학년: 과학(2), 음악(1), 합계(3)", h3);
+        }
     }
 }

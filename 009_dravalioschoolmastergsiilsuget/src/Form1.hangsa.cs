@@ -163,10 +163,24 @@ namespace dravalio.schoolmaster.g_siilsu_get
             return m;
         }
 
+        static readonly string[] mok = { "국어", "사회", "도덕", "수학", "과학", "실과", "체육", "음악", "미술", "영어", "바", "슬", "즐", "자율", "동아리", "봉사", "진로", "A", "B" };
+
+        /// <summary>Event lessons (kind 4) by grade [0..5] and subject (022's 20 columns: 국어 … 진로, A, B, 합계), counted in periods.</summary>
+        static string[][] event_hours(IEnumerable<string[]> ev)
+        {
+            int[][] n = Enumerable.Range(0, 6).Select(i => new int[20]).ToArray();
+            foreach (string[] x in ev.Where(x => x[7] == "4"))
+            {
+                int k = Array.FindIndex(mok, t => x[5].StartsWith(t)), p = Math.Max(1, x[6].Split(',').Count(s => s != ""));
+                foreach (char ch in x[4].Where(c => c >= '1' && c <= '6')) { if (k >= 0) n[ch - '1'][k] += p; n[ch - '1'][19] += p; }
+            }
+            return n.Select(r => r.Select(v => v.ToString()).ToArray()).ToArray();
+        }
+
         /// <summary>
-        /// Events of term hakgi by grade. Keys "hunoレnameレdateレweekday"; values one token a grade joined by 'レ':
+        /// Events of term hakgi (0: the year) by grade. Keys "hunoレnameレdateレweekday"; values one token a grade joined by 'レ':
         /// "0" none, "6" whole day, "11" monthly, else the subject at each period "국,국,0,0,…" (max_gysi_hangsa long).
-        /// saca holds the whole-day and monthly events, byda the subject events; sfjs [0] keys, [1] names; jobals the names.
+        /// saca holds the whole-day and monthly events, byda the subject events; sfjs the event lessons by grade (event_hours); jobals the names.
         /// </summary>
         public void get_hangsa_info(string syear, int hakgi, out Dictionary<string, string> saca, out Dictionary<string, string> byda, out string[][] sfjs, out List<string> jobals, OleDbConnection Conn)
         {
@@ -174,7 +188,8 @@ namespace dravalio.schoolmaster.g_siilsu_get
             int s2 = ni(get_st2_mdno(Conn)), mx = Math.Max(6, max_gysi_hangsa(syear, Conn));
             Dictionary<string, string[]> t = new Dictionary<string, string[]>();
             List<string> keys = new List<string>();
-            foreach (string[] x in events(Conn, syear, "'4', '6', '11'").Where(x => (ni(x[0]) < s2 ? 1 : 2) == hakgi))
+            List<string[]> ev = events(Conn, syear, "'4', '6', '11'").Where(x => hakgi == 0 || (ni(x[0]) < s2 ? 1 : 2) == hakgi).ToList();
+            foreach (string[] x in ev)
             {
                 string k = conv_3_int(x[0]) + "レ" + x[1] + "レ" + x[2] + "レ" + x[3];
                 if (!t.ContainsKey(k)) { t[k] = Enumerable.Repeat("0", 6).ToArray(); keys.Add(k); }
@@ -189,29 +204,29 @@ namespace dravalio.schoolmaster.g_siilsu_get
                 }
             }
             foreach (string k in keys) (t[k].Any(v => v.Contains(",")) ? byda : saca)[k] = string.Join("レ", t[k]);
-            sfjs = new[] { keys.ToArray(), keys.Select(k => k.Split('レ')[1]).ToArray() };
-            jobals = sfjs[1].Distinct().ToList();
+            sfjs = event_hours(ev);
+            jobals = keys.Select(k => k.Split('レ')[1]).Distinct().ToList();
         }
 
         /// <summary>
         /// Event rows of term hakgi, fields joined by 'も': [0] huno, [1] name, [2] grades, [3] month, [4] date(weekday),
         /// [5] subject, [6] kind, [7]..[12] "○" for grades 1..6, [13] periods, [14] term, [15] week, [16] class dates.
-        /// list31 [0] dates, [1] names; list32 the names.
+        /// list31 the event lessons by grade (event_hours); list32 the names. Term 0: the year.
         /// </summary>
         public List<string> get_hangsa3_info(string syear, int hakgi, out string[][] list31, out List<string> list32, OleDbConnection Conn)
         {
             int s2 = ni(get_st2_mdno(Conn));
             List<string> r = new List<string>();
             string bn = get_banh_nae2(syear, Conn);
-            List<string[]> ev = events(Conn, syear, "'3', '4', '6', '11', '0', '31', '50'").Where(x => (ni(x[0]) < s2 ? 1 : 2) == hakgi).ToList();
+            List<string[]> ev = events(Conn, syear, "'3', '4', '6', '11', '0', '31', '50'").Where(x => hakgi == 0 || (ni(x[0]) < s2 ? 1 : 2) == hakgi).ToList();
             foreach (string[] x in ev)
             {
                 string[] v = { x[0], x[1], x[4], x[2].Split('.')[0], x[2] + "(" + x[3] + ")", x[5], x[7] };
                 string oo = string.Join("も", Enumerable.Range(1, 6).Select(g => x[4].Contains(g.ToString()) ? "○" : "").ToArray());
                 string bl = string.Join("\r\n", bn.Split(new[] { "\r\n" }, StringSplitOptions.None).Where(s => s.StartsWith(x[1] + "(")).ToArray());
-                r.Add(string.Join("も", v) + "も" + oo + "も" + periods(x[6]) + "も" + hakgi + "も" + one(Conn, "Select huweek From huhangsa Where huno = " + ni(x[0])) + "も" + bl);
+                r.Add(string.Join("も", v) + "も" + oo + "も" + periods(x[6]) + "も" + (ni(x[0]) < s2 ? 1 : 2) + "も" + one(Conn, "Select huweek From huhangsa Where huno = " + ni(x[0])) + "も" + bl);
             }
-            list31 = new[] { ev.Select(x => x[2]).ToArray(), ev.Select(x => x[1]).ToArray() };
+            list31 = event_hours(ev);
             list32 = ev.Select(x => x[1]).Distinct().ToList();
             return r;
         }
