@@ -8,12 +8,13 @@ namespace dravalio.schoolmaster.setting_ban
         public Form1(int a) { }
 
         /// <summary>
-        /// Class names by grade, index 0 the specialists and 1–6 the grades, from the archives
+        /// Class names by grade, index 0 the specialists, 1–6 the grades and 7 (unused) after them, from the archives
         /// ban/&lt;grade&gt;/b_&lt;class&gt;_a on the web; null when the web folder cannot be read.
         /// </summary>
         public List<string>[] get_baninfo(bool a, bool b)
         {
-            List<string>[] bans = new List<string>[7];
+            List<string>[] bans = new List<string>[8];
+            bans[7] = new List<string>();
             dravalio.web_hamsu.Form1 web = new dravalio.web_hamsu.Form1(1);
             for (int g = 0; g < 7; g++)
             {

@@ -212,7 +212,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             foreach (string nm in allban)
             {
                 cnt++;
-                string nm_dir = "allban\\" + nm;
+                string nm_dir = ".\\allban\\" + nm;
                 if (File.Exists(nm_dir))
                 {
                     string[] yhakgi_d = nm.Split(new char[] { '_' });
@@ -224,7 +224,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         {
                             // r_idx grows by two for each archive, so the folders never repeat
                             // within one run.
-                            string c_path = "bin2\\" + r_idx.ToString();
+                            string c_path = ".\\bin2\\" + r_idx.ToString();
                             // A failure to create the folder is ignored; unzipping into it then
                             // fails and the archive is skipped.
                             try { Directory.CreateDirectory(c_path); } catch { }

@@ -44,7 +44,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 cnt++;
                 // Names are expected as "grade_class…". Files with grade "0" or with no class part
                 // are skipped.
-                String fn = "allban\\" + r;
+                String fn = ".\\allban\\" + r;
                 if (!File.Exists(fn))
                     continue;
                 var fa = r.Split('_');
@@ -56,7 +56,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 String bannm = conv_isnum_string(fa[1]);
                 // Each archive gets a fresh folder. ii goes up by two per archive whatever hakgi
                 // is, so folders are never reused within one run.
-                String binpath = "bin2\\" + ii.ToString();
+                String binpath = ".\\bin2\\" + ii.ToString();
                 try { Directory.CreateDirectory(binpath); } catch { }
 
                 if (zipcl.unzip_files(fn, binpath, pass))

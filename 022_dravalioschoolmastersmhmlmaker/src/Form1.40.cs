@@ -954,7 +954,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             foreach (string zipfile in zipfiles_arr)
             {
                 mm++;
-                string zipf = "allban\\" + zipfile;
+                string zipf = ".\\allban\\" + zipfile;
                 if (System.IO.File.Exists(zipf))
                 {
                     // Archive names are split on '_'. The first part is the grade (grade "0" is
@@ -970,16 +970,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             // under bin2. gags only advances on success, so a failed unpack leaves
                             // its folder to be reused. Errors from creating the folder are
                             // ignored, for example when it already exists.
-                            string gg = "bin2\\" + gags.ToString();
+                            string gg = ".\\bin2\\" + gags.ToString();
                             try
                             {
-                                System.IO.Directory.CreateDirectory("bin2\\" + gags.ToString());
+                                System.IO.Directory.CreateDirectory(".\\bin2\\" + gags.ToString());
                             }
                             catch
                             {
                             }
 
-                            if (zipc.unzip_files(zipf, "bin2\\" + gags.ToString(), xys))
+                            if (zipc.unzip_files(zipf, ".\\bin2\\" + gags.ToString(), xys))
                             {
                                 // The plan builder reads sj_dbpath, which points it at this
                                 // class's unpacked data; it keeps pointing at the last class after

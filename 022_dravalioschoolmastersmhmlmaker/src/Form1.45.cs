@@ -450,8 +450,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 			string text9 = "";
 			if (syear == "0")
 			{
-				// The loop stops at array.Length - 1, so the last entry of array is never used;
-				// with seven entries this covers grades 1 to 6.
+				// The loop stops at array.Length - 1, so the last entry of array is never used.
 				for (int j = 1; j < array.Length - 1; j++)
 				{
 					foreach (string str in array[j])
@@ -601,7 +600,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 						List<string> list18 = new List<string>();
 						for (int n = 0; n < list4.Count; n++)
 						{
-							string text10 = "allban\\" + list4[n];
+							string text10 = ".\\allban\\" + list4[n];
 							// A file under 2000 bytes is treated as a failed download and is
 							// fetched again under its b_ name from list3.
 							if (!File.Exists(text10) || new FileInfo(text10).Length < 2000L)

@@ -952,7 +952,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             foreach (string s in ss)
             {
                 uusd++;
-                string outfile = "allban\\" + s;
+                string outfile = ".\\allban\\" + s;
                 if (File.Exists(outfile))
                 {
                     string[] bans = s.Split('_');
@@ -963,7 +963,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         {
                             // Each successfully unpacked archive gets its own numbered folder, so
                             // the counter only advances on success.
-                            string dbfolder_ = "bin2\\" + gokgoki;
+                            string dbfolder_ = ".\\bin2\\" + gokgoki;
 
                             try
                             {

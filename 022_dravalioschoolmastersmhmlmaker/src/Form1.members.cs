@@ -240,10 +240,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
             foreach (string s in ss)
             {
                 string[] bans = s.Split('_');
-                string dir = "bin2\\" + n;
-                if (bans[0] == "0" || bans.Length < 2 || !File.Exists("allban\\" + s)) continue;
+                string dir = ".\\bin2\\" + n;
+                if (bans[0] == "0" || bans.Length < 2 || !File.Exists(".\\allban\\" + s)) continue;
                 Directory.CreateDirectory(dir);
-                if (!new kju_zip_class.kju_zip().unzip_files("allban\\" + s, dir, "<zip-password>")) continue;
+                if (!new kju_zip_class.kju_zip().unzip_files(".\\allban\\" + s, dir, "<zip-password>")) continue;
                 sj_dbpath = dir;
                 List<string> li = new List<string>();
                 foreach (string h in hakgi == "1" || hakgi == "2" ? new[] { hakgi } : new[] { "1", "2" })

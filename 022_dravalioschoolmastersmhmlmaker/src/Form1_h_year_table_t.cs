@@ -63,7 +63,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             foreach (string kks in downfilename)
             {
                 ton_i++;
-                string kkd = "allban\\" + kks;
+                string kkd = ".\\allban\\" + kks;
                 if (File.Exists(kkd))
                 {
                     // Archive names are split on '_': part 0 is the grade, where "0" is skipped,
@@ -78,7 +78,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                         if (hwang.Length >= 2)
                         {
-                            string changgopath = "bin2\\" + rr.ToString();
+                            string changgopath = ".\\bin2\\" + rr.ToString();
                             try
                             {
                                 // A failure to create the folder is ignored; unzip_files then
