@@ -503,5 +503,20 @@ namespace ssmain.Tests
             finally { t.Stop(); }
             Assert.Equal("방침=학년 교육과정 운영 방침", File.ReadAllText(Path.Combine("hdb", "g1")));
         }
+
+        [Fact]
+        public void BookIsSavedToTheFileChosenInTheSaveDialog()
+        {
+            TestData.NewFolder();
+            string to = Path.GetFullPath("내 교육과정.hwp");
+            using (var f = Open())
+            {
+                Hwp(f).Run("MoveDocEnd");
+                var a = Hwp(f).CreateAction("InsertText"); var p = a.CreateSet(); p.SetItem("Text", " 및 중점"); a.Execute(p);
+                var said = SchoolScheduleTests.Answering(() => Run(f, "button_savefile_Click"), d => TestData.Choose(d, to));
+                Assert.Equal(new[] { "교육과정을 파일로 저장했습니다.\r\n저장된 파일을 클라우드에 파일 올리기를 하시기 바랍니다." }, said);
+            }
+            Assert.Contains("<CHAR>2. 교육과정 편성</CHAR><CHAR> 및 중점</CHAR>", File.ReadAllText("내 교육과정.hwp"));
+        }
     }
 }
