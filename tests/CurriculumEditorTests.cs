@@ -518,5 +518,35 @@ namespace ssmain.Tests
             }
             Assert.Contains("<CHAR>2. 교육과정 편성</CHAR><CHAR> 및 중점</CHAR>", File.ReadAllText("내 교육과정.hwp"));
         }
+
+        // A form received from another school goes up under an id of the user's own, with the title given.
+        [Fact]
+        public void ReceivedUserFormIsUploadedToTheCloudUnderANewIdOfTheUser()
+        {
+            var s = Serve();
+            var t = FormTitle("현장체험학습 계획");
+            const string other = "$#u_2601010101_부산해운3_2";
+            Directory.CreateDirectory("hdbu");
+            File.WriteAllText(Path.Combine("hdbu", other + "レ" + other), "받은 양식");
+            string[] cloud = { };
+            try
+            {
+                using (var f = Open())
+                {
+                    var g3 = Field<DataGridView>(f, "dataGridView_g3");
+                    g3.CurrentCell = g3[0, 0];
+                    Run(f, "클라우드에올리기ToolStripMenuItem2_Click");
+                    Pump(() => (cloud = Directory.GetFiles(Path.Combine("web", "files"), "*", SearchOption.AllDirectories)
+                        .Where(x => Path.GetFileName(Path.GetDirectoryName(x)) == "hdbu").Select(Path.GetFileName).ToArray()).Length > 0);
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+            string id = Assert.Single(cloud);
+            Assert.Matches(@"^\$#u_\d{12}_서울한빛1$", id);
+            Assert.Equal("받은 양식", File.ReadAllText(Path.Combine("hdbw", id)));
+            var record = File.ReadAllLines(Path.Combine("web", "db", "geditu")).Select(l => l.Split('&').Select(WebUtility.UrlDecode).ToArray()).Single();
+            Assert.Contains("s1=현장체험학습 계획", record);
+            Assert.Contains("s2=" + id, record);
+        }
     }
 }

@@ -661,6 +661,8 @@ namespace dravalio.schoolmaster.hmake_hamsu
             f2.Dispose();
 
             string[] pps = yesno.Split('レ');
+            // The upload's record, as make_gyangsic_new sends it.
+            Func<pop_gyangsiccs, string, string> up_nae = (d, id) => d.Nae + "レ" + id + "レ" + d.Nae3.Replace("'", "") + "レ" + aban + "_" + aname + "_" + d.Keyword + "レ" + d.Nae2 + "レ0レ" + jiyuk + "_" + hakgyu + "レ" + ayear;
             // A reply with six or more 'レ' fields means this user already has an entry for the id.
             // Fields 1, 3, 4 and 5 prefill the dialog.
             if (pps.Length >= 6)
@@ -698,6 +700,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
                     }
 
                 }
+                else upload_web_useryangsic(indata, up_nae(f, named2));
 
             }
             else
@@ -710,7 +713,12 @@ namespace dravalio.schoolmaster.hmake_hamsu
                 f.Nae2 = "";
                 f.Nae3 = "";
                 f.Keyword = "";
-                f.ShowDialog();
+                if (f.ShowDialog() == DialogResult.OK)
+                {
+                    Directory.CreateDirectory("hdbw");
+                    File.Copy(fileopenname, "hdbw\\" + pppjj, true);
+                    upload_web_useryangsic("hdbw\\" + pppjj, up_nae(f, pppjj));
+                }
             }
         }
 
