@@ -190,6 +190,8 @@ namespace dravalio.schoolmaster.simple_hy
             if (f == "") f = Edit_filename;
             if (File.Exists(f) && Edit_savefilename != "") File.Copy(f, Edit_savefilename, true);
             axHwpCtrl1.Open(Edit_savefilename);
+            // As the form makers do with their jgiho: the first cell takes the form's id, by which 015 finds it to update.
+            if (Pjj_yid != "" && axHwpCtrl1.MoveToField("0_0")) { axHwpCtrl1.SetCurFieldName(Pjj_yid); axHwpCtrl1.Save(); }
             FormSendEvent?.Invoke(5);
         }
 

@@ -427,7 +427,7 @@ namespace ssmain.Tests
             foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), form); }
             WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
             var t = new Timer { Interval = 200 };
-            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) { Console.WriteLine(d.GetType() + ": " + string.Join("|", d.Controls.Cast<Control>().Select(c => c.Text))); } foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
             t.Start();
             try
             {
@@ -547,6 +547,35 @@ namespace ssmain.Tests
             var record = File.ReadAllLines(Path.Combine("web", "db", "geditu")).Select(l => l.Split('&').Select(WebUtility.UrlDecode).ToArray()).Single();
             Assert.Contains("s1=현장체험학습 계획", record);
             Assert.Contains("s2=" + id, record);
+        }
+
+        // 양식 업데이트: a grade's standard form inserted in the book is made anew from the changed form.
+        [Fact]
+        public void InsertedStandardFormIsUpdatedFromTheChangedForm()
+        {
+            TestData.NewFolder();
+            string Form(string text) => "<HWPML><BODY><SECTION><P><TEXT><TABLE RowCount=\"1\" ColCount=\"1\"><ROW><CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"0_0\"><PARALIST><P><TEXT><CHAR>" + text + "</CHAR></TEXT></P></PARALIST></CELL></ROW></TABLE></TEXT></P></SECTION></BODY></HWPML>";
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), Form("운영 방침")); }
+            WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var g1 = Field<DataGridView>(f, "dataGridView_g1");
+                    Hwp(f).Run("MoveDocEnd");
+                    f.GetType().GetMethod("dataGridView_g1_CellClick", Own).Invoke(f, new object[] { g1, new DataGridViewCellEventArgs(0, 0) });
+                    File.WriteAllText(Path.Combine("hdb", "g1"), Form("바뀐 운영 방침"));
+                    Run(f, "button5_Click_1");
+                    Run(f, "button_save_Click");
+                }
+            }
+            finally { t.Stop(); }
+            string book = File.ReadAllText("book.hwp");
+            Assert.DoesNotContain(">운영 방침<", book);
+            Assert.Contains("<CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"gbang@3^1\"><PARALIST><P><TEXT><CHAR>바뀐 운영 방침</CHAR>", book);
         }
     }
 }
