@@ -427,7 +427,7 @@ namespace ssmain.Tests
             foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), form); }
             WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
             var t = new Timer { Interval = 200 };
-            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) { Console.WriteLine(d.GetType() + ": " + string.Join("|", d.Controls.Cast<Control>().Select(c => c.Text))); } foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
             t.Start();
             try
             {
@@ -508,7 +508,8 @@ namespace ssmain.Tests
         public void BookIsSavedToTheFileChosenInTheSaveDialog()
         {
             TestData.NewFolder();
-            string to = Path.GetFullPath("내 교육과정.hwp");
+            Directory.CreateDirectory("보관");
+            string here = Environment.CurrentDirectory, to = Path.GetFullPath(Path.Combine("보관", "내 교육과정.hwp"));
             using (var f = Open())
             {
                 Hwp(f).Run("MoveDocEnd");
@@ -516,7 +517,8 @@ namespace ssmain.Tests
                 var said = SchoolScheduleTests.Answering(() => Run(f, "button_savefile_Click"), d => TestData.Choose(d, to));
                 Assert.Equal(new[] { "교육과정을 파일로 저장했습니다.\r\n저장된 파일을 클라우드에 파일 올리기를 하시기 바랍니다." }, said);
             }
-            Assert.Contains("<CHAR>2. 교육과정 편성</CHAR><CHAR> 및 중점</CHAR>", File.ReadAllText("내 교육과정.hwp"));
+            Assert.Equal(here, Environment.CurrentDirectory);
+            Assert.Contains("<CHAR>2. 교육과정 편성</CHAR><CHAR> 및 중점</CHAR>", File.ReadAllText(to));
         }
 
         // A form received from another school goes up under an id of the user's own, with the title given.
@@ -549,16 +551,16 @@ namespace ssmain.Tests
             Assert.Contains("s2=" + id, record);
         }
 
-        // 양식 업데이트: a grade's standard form inserted in the book is made anew from the changed form.
-        [Fact]
-        public void InsertedStandardFormIsUpdatedFromTheChangedForm()
+        static string Template(string text) => "<HWPML><BODY><SECTION><P><TEXT><TABLE RowCount=\"1\" ColCount=\"1\"><ROW><CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"0_0\"><PARALIST><P><TEXT><CHAR>" + text + "</CHAR></TEXT></P></PARALIST></CELL></ROW></TABLE></TEXT></P></SECTION></BODY></HWPML>";
+
+        // The grade's standard form inserted into the book at its end, then the form changed; each update prompt answered with answer.
+        static void Updating(DialogResult answer, Action<Editor> update)
         {
             TestData.NewFolder();
-            string Form(string text) => "<HWPML><BODY><SECTION><P><TEXT><TABLE RowCount=\"1\" ColCount=\"1\"><ROW><CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"0_0\"><PARALIST><P><TEXT><CHAR>" + text + "</CHAR></TEXT></P></PARALIST></CELL></ROW></TABLE></TEXT></P></SECTION></BODY></HWPML>";
-            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), Form("운영 방침")); }
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), Template("운영 방침")); }
             WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
             var t = new Timer { Interval = 200 };
-            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d is program::dravalio.schoolmaster.hmake_hamsu.pop_update_select ? answer : d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
             t.Start();
             try
             {
@@ -567,15 +569,37 @@ namespace ssmain.Tests
                     var g1 = Field<DataGridView>(f, "dataGridView_g1");
                     Hwp(f).Run("MoveDocEnd");
                     f.GetType().GetMethod("dataGridView_g1_CellClick", Own).Invoke(f, new object[] { g1, new DataGridViewCellEventArgs(0, 0) });
-                    File.WriteAllText(Path.Combine("hdb", "g1"), Form("바뀐 운영 방침"));
-                    Run(f, "button5_Click_1");
+                    File.WriteAllText(Path.Combine("hdb", "g1"), Template("바뀐 운영 방침"));
+                    update(f);
                     Run(f, "button_save_Click");
                 }
             }
             finally { t.Stop(); }
+        }
+
+        // 양식 업데이트: a grade's standard form inserted in the book is made anew from the changed form.
+        [Fact]
+        public void InsertedStandardFormIsUpdatedFromTheChangedForm()
+        {
+            Updating(DialogResult.OK, f => Run(f, "button5_Click_1"));
             string book = File.ReadAllText("book.hwp");
             Assert.DoesNotContain(">운영 방침<", book);
             Assert.Contains("<CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"gbang@3^1\"><PARALIST><P><TEXT><CHAR>바뀐 운영 방침</CHAR>", book);
+        }
+
+        // An updated form is found by its id again: updated once more, then deleted from the book (its 삭제).
+        [Fact]
+        public void UpdatedStandardFormIsFoundAgainAndDeleted()
+        {
+            Updating(DialogResult.OK, f =>
+            {
+                Run(f, "button5_Click_1");
+                File.WriteAllText(Path.Combine("hdb", "g1"), Template("다시 바뀐 운영 방침"));
+                Run(f, "button5_Click_1");
+                Assert.Contains("다시 바뀐 운영 방침", Hwp(f).GetFieldText("gbang@3^1"));
+            });
+            Updating(DialogResult.Yes, f => Run(f, "button5_Click_1"));
+            Assert.DoesNotContain("<TABLE", File.ReadAllText("book.hwp"));
         }
     }
 }
