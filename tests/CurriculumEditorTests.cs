@@ -503,5 +503,103 @@ namespace ssmain.Tests
             finally { t.Stop(); }
             Assert.Equal("방침=학년 교육과정 운영 방침", File.ReadAllText(Path.Combine("hdb", "g1")));
         }
+
+        [Fact]
+        public void BookIsSavedToTheFileChosenInTheSaveDialog()
+        {
+            TestData.NewFolder();
+            Directory.CreateDirectory("보관");
+            string here = Environment.CurrentDirectory, to = Path.GetFullPath(Path.Combine("보관", "내 교육과정.hwp"));
+            using (var f = Open())
+            {
+                Hwp(f).Run("MoveDocEnd");
+                var a = Hwp(f).CreateAction("InsertText"); var p = a.CreateSet(); p.SetItem("Text", " 및 중점"); a.Execute(p);
+                var said = SchoolScheduleTests.Answering(() => Run(f, "button_savefile_Click"), d => TestData.Choose(d, to));
+                Assert.Equal(new[] { "교육과정을 파일로 저장했습니다.\r\n저장된 파일을 클라우드에 파일 올리기를 하시기 바랍니다." }, said);
+            }
+            Assert.Equal(here, Environment.CurrentDirectory);
+            Assert.Contains("<CHAR>2. 교육과정 편성</CHAR><CHAR> 및 중점</CHAR>", File.ReadAllText(to));
+        }
+
+        // A form received from another school goes up under an id of the user's own, with the title given.
+        [Fact]
+        public void ReceivedUserFormIsUploadedToTheCloudUnderANewIdOfTheUser()
+        {
+            var s = Serve();
+            var t = FormTitle("현장체험학습 계획");
+            const string other = "$#u_2601010101_부산해운3_2";
+            Directory.CreateDirectory("hdbu");
+            File.WriteAllText(Path.Combine("hdbu", other + "レ" + other), "받은 양식");
+            string[] cloud = { };
+            try
+            {
+                using (var f = Open())
+                {
+                    var g3 = Field<DataGridView>(f, "dataGridView_g3");
+                    g3.CurrentCell = g3[0, 0];
+                    Run(f, "클라우드에올리기ToolStripMenuItem2_Click");
+                    Pump(() => (cloud = Directory.GetFiles(Path.Combine("web", "files"), "*", SearchOption.AllDirectories)
+                        .Where(x => Path.GetFileName(Path.GetDirectoryName(x)) == "hdbu").Select(Path.GetFileName).ToArray()).Length > 0);
+                }
+            }
+            finally { t.Stop(); s.Stop(); }
+            string id = Assert.Single(cloud);
+            Assert.Matches(@"^\$#u_\d{12}_서울한빛1$", id);
+            Assert.Equal("받은 양식", File.ReadAllText(Path.Combine("hdbw", id)));
+            var record = File.ReadAllLines(Path.Combine("web", "db", "geditu")).Select(l => l.Split('&').Select(WebUtility.UrlDecode).ToArray()).Single();
+            Assert.Contains("s1=현장체험학습 계획", record);
+            Assert.Contains("s2=" + id, record);
+        }
+
+        static string Template(string text) => "<HWPML><BODY><SECTION><P><TEXT><TABLE RowCount=\"1\" ColCount=\"1\"><ROW><CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"0_0\"><PARALIST><P><TEXT><CHAR>" + text + "</CHAR></TEXT></P></PARALIST></CELL></ROW></TABLE></TEXT></P></SECTION></BODY></HWPML>";
+
+        // The grade's standard form inserted into the book at its end, then the form changed; each update prompt answered with answer.
+        static void Updating(DialogResult answer, Action<Editor> update)
+        {
+            TestData.NewFolder();
+            foreach (string d in new[] { "hdb", "hdb2" }) { Directory.CreateDirectory(d); File.WriteAllText(Path.Combine(d, "g1"), Template("운영 방침")); }
+            WriterTests.Sql("hdb.mdb", "insert into hdb (yid, fname, yname, pjj, vy, y3, hakgi, allyear, myy, sun) values ('gbang', 'g1', '운영 방침', 'gbang', '1', '3', '1', '1', '1', '1')");
+            var t = new Timer { Interval = 200 };
+            t.Tick += (o, e) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) d.DialogResult = d is program::dravalio.schoolmaster.hmake_hamsu.pop_update_select ? answer : d.AcceptButton != null ? DialogResult.OK : DialogResult.Yes; };
+            t.Start();
+            try
+            {
+                using (var f = Open())
+                {
+                    var g1 = Field<DataGridView>(f, "dataGridView_g1");
+                    Hwp(f).Run("MoveDocEnd");
+                    f.GetType().GetMethod("dataGridView_g1_CellClick", Own).Invoke(f, new object[] { g1, new DataGridViewCellEventArgs(0, 0) });
+                    File.WriteAllText(Path.Combine("hdb", "g1"), Template("바뀐 운영 방침"));
+                    update(f);
+                    Run(f, "button_save_Click");
+                }
+            }
+            finally { t.Stop(); }
+        }
+
+        // 양식 업데이트: a grade's standard form inserted in the book is made anew from the changed form.
+        [Fact]
+        public void InsertedStandardFormIsUpdatedFromTheChangedForm()
+        {
+            Updating(DialogResult.OK, f => Run(f, "button5_Click_1"));
+            string book = File.ReadAllText("book.hwp");
+            Assert.DoesNotContain(">운영 방침<", book);
+            Assert.Contains("<CELL ColAddr=\"0\" RowAddr=\"0\" Name=\"gbang@3^1\"><PARALIST><P><TEXT><CHAR>바뀐 운영 방침</CHAR>", book);
+        }
+
+        // An updated form is found by its id again: updated once more, then deleted from the book (its 삭제).
+        [Fact]
+        public void UpdatedStandardFormIsFoundAgainAndDeleted()
+        {
+            Updating(DialogResult.OK, f =>
+            {
+                Run(f, "button5_Click_1");
+                File.WriteAllText(Path.Combine("hdb", "g1"), Template("다시 바뀐 운영 방침"));
+                Run(f, "button5_Click_1");
+                Assert.Contains("다시 바뀐 운영 방침", Hwp(f).GetFieldText("gbang@3^1"));
+            });
+            Updating(DialogResult.Yes, f => Run(f, "button5_Click_1"));
+            Assert.DoesNotContain("<TABLE", File.ReadAllText("book.hwp"));
+        }
     }
 }
