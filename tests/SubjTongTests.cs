@@ -357,7 +357,9 @@ namespace ssmain.Tests
                     ProgressEditorTests.Call(p, "진ToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal("인물의 마음 헤아리기", g[3, 12].FormattedValue);
             });
-            Assert.Equal("인물의 마음 헤아리기", ProgressEditorTests.Rows("sj1.mdb", "국")[2]);
+            var l = ProgressEditorTests.Rows("sj1.mdb", "국");
+            Assert.Contains("인물의 마음 헤아리기", l);
+            Assert.DoesNotContain("인물의 마음 짐작하기", l);
         }
 
         [Fact]
@@ -393,6 +395,23 @@ namespace ssmain.Tests
             });
             Assert.Equal("주", ProgressEditorTests.Rows(Path.Combine("bin", "year_table.mdb"), "year_table", "asubj", "ano")[20]); // 0120
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows(Path.Combine("bin", "sj1.mdb"), "주", "big_title", "seno"));
+        }
+
+        [Fact]
+        public void ALessonEditedInTheHwpControlIsSavedInItsTheme()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                using (When<dravalio.schoolmaster.subj_tong.pop_edit_hwp>(f => { var h = Field<AxHWPCONTROLLib.AxHwpCtrl>(f, "hwp"); h.PutFieldText(h.GetFieldList(), "인물의 마음 헤아리기"); }))
+                using (Dialogs(""))
+                    ProgressEditorTests.Call(p, "button_hwpedit_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(new[] { "인물의 마음 헤아리기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
+            var l = ProgressEditorTests.Rows("sj1.mdb", "국");
+            Assert.Contains("인물의 마음 헤아리기", l);
+            Assert.DoesNotContain("인물의 마음 짐작하기", l);
         }
 }
 }

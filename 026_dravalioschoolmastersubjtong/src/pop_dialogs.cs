@@ -360,17 +360,48 @@ namespace dravalio.schoolmaster.subj_tong
     }
 
     // Stand-in for the HWP theme editor, an outside host this machine lacks: it edits nothing, so Ee_nn stays empty.
+    /// <summary>A big theme of the term in the HWP control, a field per lesson (named by its seno) holding its content; OK writes the
+    /// edited lessons into a copy of the term's file (Ee_nn) from which the caller loads the theme (Ee_info) back.</summary>
     public class pop_edit_hwp : pop_base
     {
+        AxHWPCONTROLLib.AxHwpCtrl hwp = new AxHWPCONTROLLib.AxHwpCtrl { Size = new System.Drawing.Size(700, 400) };
+        ComboBox theme = combo();
+        List<string[]> themes = new List<string[]>(), lessons = new List<string[]>();
         public string Ee_ano { get; set; }
         public string Ee_hakgi { get; set; }
         public string Ee_ayear { get; set; }
-        public string Ee_nn { get { return ""; } }
-        public string Ee_info { get { return ""; } }
+        public string Ee_nn { get; private set; } = "";
+        public string Ee_info { get; private set; } = "";
         public pop_edit_hwp() : base("한글에서 편집")
         {
-            wide(new Label { Text = "한글 편집기가 없어 편집할 수 없습니다.", AutoSize = true });
-            buttons(null);
+            add("대주제", theme);
+            wide(hwp);
+            Load += (s, e) =>
+            {
+                using (OleDbConnection c = open("sj" + Ee_hakgi + ".mdb"))
+                    themes = rows(c, "Select ano, big_title, sigi, bigo From tong Where hakgi = ? order by sigi, ano", Ee_hakgi + "학기");
+                foreach (string[] t in themes) theme.Items.Add(t[1]);
+                if (themes.Count > 0) theme.SelectedIndex = Math.Max(0, themes.FindIndex(t => t[0] == Ee_ano));
+            };
+            theme.SelectedIndexChanged += (s, e) =>
+            {
+                string f = Path.Combine(Directory.CreateDirectory("bin").Name, "jujae_edit.hwp");
+                using (OleDbConnection c = open("sj" + Ee_hakgi + ".mdb"))
+                    lessons = rows(c, "Select seno, ssub From tongnae Where ano = ? order by sgno, seno", int.Parse(themes[theme.SelectedIndex][0]));
+                File.WriteAllLines(f, new[] { theme.Text }.Concat(lessons.Select(l => l[0] + "=" + l[1])));
+                hwp.Open(f);
+            };
+            buttons(() =>
+            {
+                if (theme.SelectedIndex < 0) return false;
+                string[] t = themes[theme.SelectedIndex];
+                Ee_nn = Path.Combine("bin", "sj" + Ee_hakgi + ".mdb");
+                File.Copy("sj" + Ee_hakgi + ".mdb", Ee_nn, true);
+                using (OleDbConnection c = open(Ee_nn))
+                    foreach (string[] l in lessons) exec(c, "update tongnae set ssub = ? where seno = ?", hwp.GetFieldText(l[0]), int.Parse(l[0]));
+                Ee_info = "0" + Ee_hakgi + "학기レ" + t[1] + "レ" + t[2] + "レ" + t[3];
+                return true;
+            });
         }
     }
 

@@ -45,7 +45,7 @@ namespace dravalio.schoolmaster.subj_tong
         {
             // -1 means no year_table row has this anow.
             int resi = -1;
-            OleDbCommand com = new OleDbCommand("Select ano From year_table Where anow = '" + anow + "'", Conny);
+            OleDbCommand com = new OleDbCommand("Select ano From year_table Where anow = '" + anow.PadLeft(4, '0') + "'", Conny);
             OleDbDataReader Reader = com.ExecuteReader();
             if (Reader.HasRows == true)
             {
@@ -61,7 +61,7 @@ namespace dravalio.schoolmaster.subj_tong
         private bool isok_year_table_suupil(string anow, OleDbConnection Conny)
         {
             string resi = "";
-            OleDbCommand com = new OleDbCommand("Select ailsu From year_table Where anow = '" + anow + "'", Conny);
+            OleDbCommand com = new OleDbCommand("Select ailsu From year_table Where anow = '" + anow.PadLeft(4, '0') + "'", Conny);
             OleDbDataReader Reader = com.ExecuteReader();
             if (Reader.HasRows == true)
             {
