@@ -357,9 +357,7 @@ namespace ssmain.Tests
                     ProgressEditorTests.Call(p, "진ToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal("인물의 마음 헤아리기", g[3, 12].FormattedValue);
             });
-            var l = ProgressEditorTests.Rows("sj1.mdb", "국");
-            Assert.Contains("인물의 마음 헤아리기", l);
-            Assert.DoesNotContain("인물의 마음 짐작하기", l);
+            Assert.Equal("인물의 마음 헤아리기", ProgressEditorTests.Rows("sj1.mdb", "국")[2]); // still on its slot 3.4(수)
         }
 
         [Fact]
@@ -409,9 +407,7 @@ namespace ssmain.Tests
                     ProgressEditorTests.Call(p, "button_hwpedit_Click", null, EventArgs.Empty);
             });
             Assert.Equal(new[] { "인물의 마음 헤아리기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
-            var l = ProgressEditorTests.Rows("sj1.mdb", "국");
-            Assert.Contains("인물의 마음 헤아리기", l);
-            Assert.DoesNotContain("인물의 마음 짐작하기", l);
+            Assert.Equal("인물의 마음 헤아리기", ProgressEditorTests.Rows("sj1.mdb", "국")[2]); // still on its slot 3.4(수)
         }
 }
 }

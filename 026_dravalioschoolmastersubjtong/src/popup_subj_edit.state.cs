@@ -91,11 +91,7 @@ namespace dravalio.schoolmaster.subj_tong
             int.TryParse(IniControl.getIni(".\\smm.ini", "jugan", "maxgysi"), out mg);
             comboBox4.SelectedIndex = Math.Max(0, Math.Min(mg, comboBox4.Items.Count - 1));
             maxgysi = comboBox4.SelectedIndex + 6;
-            if (ee_subjedit_all)
-            {
-                splitContainer2.Panel1Collapsed = true;
-                button3.Text = "연계 시수";
-            }
+            if (ee_subjedit_all) button3.Text = "연계 시수";
             else if (IniControl.getIni(".\\smm.ini", "setm", "yeartable_ex") == "0") button_ex_Click(null, null);
             load_hak_gijunsisu();
             try { get_hakja_sungchigijun(); } catch { }
