@@ -54,9 +54,7 @@ namespace dravalio.schoolmaster.subj_tong
                     this.stok = true;
                     try
                     {
-                        // ee_info holds a number and a title joined by the separator character;
-                        // they are rebuilt into the combo text, e.g. "012" + sep + "Art" becomes
-                        // "12 - Art".
+                        // ee_info is "0" + term + sep + title + ...: "01학기" + sep + "봄" becomes "1학기 - 봄".
                         string[] strArray = stringList2[0].Split(new char[1]
                         {
                             '\x30EC'
