@@ -61,6 +61,25 @@ namespace ssmain.Tests
                 var c = Doc(g + "학년_" + g + "반_1학기_교과_창체_시수책정표");
                 int w = c.IndexOf("3.1~3.7");
                 Assert.Equal(new[] { "5", "0", "5", g.ToString() }, c.Skip(w + 1).Take(4));
+                Assert.Equal(g.ToString(), c[c.Count - 2]);
+            }
+        }
+
+        // 양식2: the first week's lesson days, the school's hours by weekday (none set), then 국어; the term total ends the last row.
+        [Fact]
+        public void ClassHoursSheetsByWeekdayCountEachClassesOwnTimetable()
+        {
+            TestData.NewFolder();
+            WebServer s = Classes();
+            try { Run("button46_Click", "학기ToolStripMenuItem2"); }
+            finally { s.Stop(); }
+            for (int g = 1; g <= 6; g++)
+            {
+                var c = Doc(g + "학년_" + g + "반_1학기_교과_창체_시수책정표");
+                Assert.Contains(g + "학년 " + g + "반", c[1]);
+                int w = c.IndexOf("3.1~3.7");
+                Assert.Equal(new[] { "5", "0", "0", "0", "0", "0", g.ToString() }, c.Skip(w + 1).Take(7));
+                Assert.Equal(g.ToString(), c[c.Count - 2]);
             }
         }
 
