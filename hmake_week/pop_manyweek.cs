@@ -44,18 +44,25 @@ namespace dravalio.schoolmaster.hmake_week
             c.Close();
         }
 
-        /// <summary>The ticked weeks' documents of the login class.</summary>
+        /// <summary>The classes to make, each with its data folder ("" the working folder): the login class.</summary>
+        protected virtual List<string[]> Classes()
+        {
+            return new List<string[]> { new[] { IniControl.getIni(".\\usd.ini", "login", "aban"), "" } };
+        }
+
+        /// <summary>The ticked weeks' documents of each class.</summary>
         void make()
         {
             Cursor.Current = Cursors.WaitCursor;
+            foreach (string[] c in Classes())
             foreach (int i in list.CheckedIndices)
                 try
                 {
                     new Form1
                 {
                     Week_hakgi = Hakgi_com, Week_weekt = pw[i], Week_syear = IniControl.getIni(".\\usd.ini", "login", "ayear"),
-                    Week_aban = IniControl.getIni(".\\usd.ini", "login", "aban"), Week_gigan = "<" + Hakgi_com + "학기> " + list.Items[i],
-                    Week_adjust_height = true, Week_dbpath = "", Week_yangsicmy = true, Week_jj = Jj_com == "1" ? 1 : 0
+                    Week_aban = c[0], Week_gigan = "<" + Hakgi_com + "학기> " + list.Items[i],
+                    Week_adjust_height = true, Week_dbpath = c[1], Week_yangsicmy = true, Week_jj = Jj_com == "1" ? 1 : 0
                     }.make();
                 }
                 catch (System.ComponentModel.Win32Exception) { } // no program to open the written .hwp: the next week still gets its own

@@ -130,6 +130,34 @@ namespace ssmain.Tests
             });
         }
 
+        // 전체 학급 변환: class 2 of the grade saved its week to the cloud (its backup b_2_a, by 002's upload as that class);
+        // with both classes ticked, each class's document holds its own week.
+        [Fact]
+        public void AllClassesExportHoldsEachClassesWeek()
+        {
+            Run(w =>
+            {
+                WebServer s = SchoolScheduleTests.Serve();
+                try
+                {
+                    dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "aban", "2");
+                    Put(w, 0, "과학ToolStripMenuItem");
+                    Ui.Scalar("sj1.mdb", "select count(*) from 국"); // a class's sj1.mdb, as every class has one
+                    new dravalio.schoolmaster.arrange_ending.Form1(1, "demo_1").copy_userdir();
+                    new dravalio.schoolmaster.db_out_in.Form1(1).auto_backupdb_cloud(false);
+                    dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "aban", "1");
+                    Put(w, 0, "국어ToolStripMenuItem");
+                    Ui.Dialogs(f => { if (f is dravalio.schoolmaster.week_allprint.Form1) PrintTests.Press(f, "변환"); else f.Close(); },
+                        () => Ui.Call(w, "button46_Click", null, EventArgs.Empty));
+                }
+                finally { s.Stop(); }
+                string[] d = Docs().Select(Path.GetFileName).OrderBy(x => x).ToArray();
+                Assert.Equal(2, d.Length);
+                Assert.StartsWith("주간학습안내_3학년_2반_", d[1]);
+                Assert.Equal(new[] { "국어", "과학" }, d.Select(x => Cell(x, 4, 1)));
+            });
+        }
+
         // 028: the usable width of the home-letter cell (#$g3) of the weekly guide document hdb\weektable1.
         [Fact]
         public void HomeLetterCellWidthIsReadFromTheWeeklyDocument()

@@ -96,6 +96,7 @@ namespace weekmain_com
             dravalio.schoolmaster.week_allprint.Form1 tempform =
                         new dravalio.schoolmaster.week_allprint.Form1
                         {
+                            Hakgi_com = get_hakgi(),
                             Weektidx_com = comboBox1.SelectedIndex
                         };
             tempform.ShowDialog();
