@@ -54,9 +54,9 @@ namespace ssmain.Tests
     public class WeekMainTests
     {
         // A base timetable (Mondays' first two periods) and Monday's first period of the shown week as 국, then the main window.
-        static W Open(out Form main)
+        static W Open(out Form main, bool fresh = true)
         {
-            TestData.NewFolder();
+            if (fresh) TestData.NewFolder();
             Ui.Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수'");
             main = new ssmain.Form_main(false);
             main.Show();
@@ -174,6 +174,31 @@ namespace ssmain.Tests
                 Ui.Click(w, "국어ToolStripMenuItem");
                 Assert.Equal("2", sisu.Ab[i]);
                 Assert.Equal("2", sisu.Tt2);
+            }
+        }
+
+        // The school's planned hours, set in the annual timetable's hours table (021's 기준 시수, as 035 hosts it), are the hours table's planned row for the shown semester.
+        [Fact]
+        public void PlannedHoursSetInTheYearTableAreTheHoursTablesPlannedRow()
+        {
+            TestData.NewFolder();
+            using (var y = new year_main.Form1())
+            {
+                y.Show();
+                Application.DoEvents();
+                Ui.Dialogs(f =>
+                {
+                    var g = f.Controls.OfType<DataGridView>().Single();
+                    g.Rows[0].Cells[1].Value = "102";
+                    g.Rows[0].Cells[2].Value = "96";
+                    f.Controls.OfType<Button>().Single().PerformClick();
+                }, () => Ui.Call(Ui.Get<object>(y, "sisu1"), "button1_Click", null, EventArgs.Empty));
+            }
+            var w = Open(out Form main, false);
+            using (main)
+            {
+                var sisu = Ui.Get<weeksisu_com.weeksisu_comcs>(w, "weeksisu_comcs1");
+                Assert.Equal((string)Ui.Call(w, "get_hakgi") == "1" ? "102" : "96", sisu.Aa[Array.IndexOf(sisu.Sa, "국어")]);
             }
         }
 

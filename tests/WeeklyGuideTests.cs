@@ -92,6 +92,22 @@ namespace ssmain.Tests
             });
         }
 
+        // A slot whose subject has no lesson of the plan on it (the plan used up) keeps its column: its subject, no lesson text.
+        [Fact]
+        public void SlotWithoutALessonExportsItsSubjectOnly()
+        {
+            Run(w =>
+            {
+                Ui.Exec("year_table.mdb", "update year_table set asubj = '국' where anow = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]);
+                Put(w, 12, "수학ToolStripMenuItem");
+                string f = null;
+                Ui.CloseAll(() => f = Export(w));
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal("", Cell(f, 5, 1));
+                Assert.Equal("수학", Cell(f, 10, 2));
+            });
+        }
+
         // 전체 주 변환: the ticked weeks of the term, one document each, each with its own week's lessons.
         [Fact]
         public void ManyWeeksExportOneDocumentAWeek()

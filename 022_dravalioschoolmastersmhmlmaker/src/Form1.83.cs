@@ -657,6 +657,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     if (!found)
                     {
                         contentByDay[dayIndex].Add("");
+                        pageByDay[dayIndex].Add("");
                     }
                 }
             }
