@@ -177,7 +177,7 @@ namespace ssmain.Tests
             }
         }
 
-        // The school's planned hours, set in the annual timetable's hours table (021's 기준 시수, as 035 hosts it), are the hours table's planned row for the shown semester.
+        // The school's planned hours, set with the annual timetable's 기준 시수 (021's hours table, as 035 hosts it), are the hours table's planned row for the shown semester.
         [Fact]
         public void PlannedHoursSetInTheYearTableAreTheHoursTablesPlannedRow()
         {
@@ -192,7 +192,7 @@ namespace ssmain.Tests
                     g.Rows[0].Cells[1].Value = "102";
                     g.Rows[0].Cells[2].Value = "96";
                     f.Controls.OfType<Button>().Single().PerformClick();
-                }, () => Ui.Call(Ui.Get<object>(y, "sisu1"), "button1_Click", null, EventArgs.Empty));
+                }, () => Ui.Get<Button>(Ui.Get<object>(y, "sisu1"), "button1").PerformClick());
             }
             var w = Open(out Form main, false);
             using (main)

@@ -1223,9 +1223,15 @@ namespace sisucom
             base.Dispose(disposing);
         }
 
+        private System.Windows.Forms.Button button1;
+
         private void InitializeComponent()
         {
             this.SuspendLayout();
+            // button1: the school's target hours (form_gijun); its handler was there, the button not
+            this.button1 = new System.Windows.Forms.Button { Text = "기준 시수", Location = new System.Drawing.Point(519, 0), Size = new System.Drawing.Size(78, 18), FlatStyle = System.Windows.Forms.FlatStyle.Flat, Padding = new System.Windows.Forms.Padding(0), Font = new System.Drawing.Font(System.Windows.Forms.Control.DefaultFont.FontFamily, 8F) };
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.Controls.Add(this.button1);
             // 
             // sisu
             // 
