@@ -92,6 +92,22 @@ namespace ssmain.Tests
             });
         }
 
+        // A slot whose subject has no lesson of the plan on it (the plan used up) keeps its column: its subject, no lesson text.
+        [Fact]
+        public void SlotWithoutALessonExportsItsSubjectOnly()
+        {
+            Run(w =>
+            {
+                Ui.Exec("year_table.mdb", "update year_table set asubj = '국' where anow = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]);
+                Put(w, 12, "수학ToolStripMenuItem");
+                string f = null;
+                Ui.CloseAll(() => f = Export(w));
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal("", Cell(f, 5, 1));
+                Assert.Equal("수학", Cell(f, 10, 2));
+            });
+        }
+
         // 전체 주 변환: the ticked weeks of the term, one document each, each with its own week's lessons.
         [Fact]
         public void ManyWeeksExportOneDocumentAWeek()
@@ -127,6 +143,34 @@ namespace ssmain.Tests
                     () => Ui.Call(w, "button46_Click", null, EventArgs.Empty));
                 Assert.Contains("정식 사용자", said);
                 Assert.Empty(Docs());
+            });
+        }
+
+        // 전체 학급 변환: class 2 of the grade saved its week to the cloud (its backup b_2_a, by 002's upload as that class);
+        // with both classes ticked, each class's document holds its own week.
+        [Fact]
+        public void AllClassesExportHoldsEachClassesWeek()
+        {
+            Run(w =>
+            {
+                WebServer s = SchoolScheduleTests.Serve();
+                try
+                {
+                    dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "aban", "2");
+                    Put(w, 0, "과학ToolStripMenuItem");
+                    Ui.Scalar("sj1.mdb", "select count(*) from 국"); // a class's sj1.mdb, as every class has one
+                    new dravalio.schoolmaster.arrange_ending.Form1(1, "demo_1").copy_userdir();
+                    new dravalio.schoolmaster.db_out_in.Form1(1).auto_backupdb_cloud(false);
+                    dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "aban", "1");
+                    Put(w, 0, "국어ToolStripMenuItem");
+                    Ui.Dialogs(f => { if (f is dravalio.schoolmaster.week_allprint.Form1) PrintTests.Press(f, "변환"); else f.Close(); },
+                        () => Ui.Call(w, "button46_Click", null, EventArgs.Empty));
+                }
+                finally { s.Stop(); }
+                string[] d = Docs().Select(Path.GetFileName).OrderBy(x => x).ToArray();
+                Assert.Equal(2, d.Length);
+                Assert.StartsWith("주간학습안내_3학년_2반_", d[1]);
+                Assert.Equal(new[] { "국어", "과학" }, d.Select(x => Cell(x, 4, 1)));
             });
         }
 
