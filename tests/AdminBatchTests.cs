@@ -138,5 +138,28 @@ namespace ssmain.Tests
                     Assert.DoesNotContain((g % 6 + 1) + "반단원", string.Join("|", c));
                 }
         }
+
+        // 학급별 주간학습: the classes of the coordinator's grade (3) come from their archives; class 3's week counts its own 국어 lessons.
+        [Fact]
+        public void ClassWeeklyPlansAreWrittenForTheGradesClasses()
+        {
+            TestData.NewFolder();
+            WebServer s = Classes();
+            Ini.setIni(".\\usd.ini", "login", "ayear", "3");
+            try
+            {
+                using (var f = new Adm())
+                {
+                    f.Show();
+                    Ui.Dialogs(d => { if (d is dravalio.schoolmaster.week_allprint.Form1) PrintTests.Press(d, "변환"); else d.Close(); },
+                        () => Ui.Call(f, "button_jagan_all_Click", f, EventArgs.Empty));
+                }
+            }
+            finally { s.Stop(); }
+            string doc = Directory.GetFiles("hwp", "주간학습안내_3학년_3반_*.hwp").Single();
+            var c = WriterTests.Cells(File.ReadAllText(doc));
+            Assert.Contains(c, x => x.Contains("3학년 3반"));
+            Assert.Equal("3", c[c.IndexOf("실시") + 1]);
+        }
     }
 }
