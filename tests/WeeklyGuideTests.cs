@@ -174,6 +174,25 @@ namespace ssmain.Tests
             });
         }
 
+        // 주간학습(줄) tab → 한글로 변환 (data/prt_db2/weektable2j): after the morning row a row per lesson with its unit
+        // and lesson text, the day merged down its rows.
+        [Fact]
+        public void ListExportHoldsTheWeeksRows()
+        {
+            Run(w =>
+            {
+                Put(w, 0, "국어ToolStripMenuItem");
+                Put(w, 1, "수학ToolStripMenuItem");
+                Ui.Get<TabControl>(w, "tabControl1").SelectedIndex = 1;
+                string f = Export(w);
+                Assert.Contains("(월)", Cell(f, 3, 0));
+                Assert.Equal("4", At(f, 3, 0).Attribute("RowSpan").Value);
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal(Ui.Scalar("sj2.mdb", "select ssub from 국 where sgno = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]).ToString(), Cell(f, 4, 3));
+                Assert.Equal("수학", Cell(f, 5, 1));
+            });
+        }
+
         // 028: the usable width of the home-letter cell (#$g3) of the weekly guide document hdb\weektable1.
         [Fact]
         public void HomeLetterCellWidthIsReadFromTheWeeklyDocument()

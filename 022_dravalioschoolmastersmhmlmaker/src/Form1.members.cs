@@ -22,7 +22,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
         DataGridView dg = new DataGridView();
 
         int st2num1 = -1;
-        string weekc = "", weekc2 = "";
+        string weekc = "", weekc2 = "ノ"; // the separator the unit/lesson text is split on
         int summer_bang_last_anow = 0;
         string tonghap_bookname = "통합";
         List<string> tonghapsubjname = new List<string>();
