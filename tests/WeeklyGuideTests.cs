@@ -193,6 +193,21 @@ namespace ssmain.Tests
             });
         }
 
+        // With 단원·차시 unticked the list export is made from data/prt_db2/weektable2jn: no unit column.
+        [Fact]
+        public void ListExportWithoutUnitsHoldsTheWeeksRows()
+        {
+            Run(w =>
+            {
+                Put(w, 0, "국어ToolStripMenuItem");
+                Ui.Get<CheckBox>(w, "checkBox5").Checked = false;
+                Ui.Get<TabControl>(w, "tabControl1").SelectedIndex = 1;
+                string f = Export(w);
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal(Ui.Scalar("sj2.mdb", "select ssub from 국 where sgno = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]).ToString(), Cell(f, 4, 2));
+            });
+        }
+
         // 028: the usable width of the home-letter cell (#$g3) of the weekly guide document hdb\weektable1.
         [Fact]
         public void HomeLetterCellWidthIsReadFromTheWeeklyDocument()
