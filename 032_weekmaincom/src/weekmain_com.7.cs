@@ -703,7 +703,7 @@ namespace weekmain_com
             string bbb = cc1 + "ヲ" + cc2;
             event_webthred ew1 = new event_webthred(do_working_threadwork);
             // Invoke blocks this worker until the text boxes on the UI thread are filled; a closed window takes none.
-            try { this.Invoke(ew1, new object[] { bbb }); } catch (InvalidOperationException) { }
+            try { this.Invoke(ew1, new object[] { bbb }); } catch (Exception e) when (e is InvalidOperationException || IsDisposed || Disposing) { }
         }
         void do_working_threadwork(string aaa)
         {
