@@ -828,13 +828,15 @@ toolStripSeparator2,
                 dn = false;
                 time_label.BackColor = Color.GreenYellow;
 
-                // DoDragDrop blocks until the drop finishes, so the target's DragDrop handler has
-                // already run when it returns. A target that received the text puts its own old
+                // Windows' DoDragDrop returns after the target's DragDrop, Mono's before it (the loop
+                // below waits for it). A target that received the text puts its own old
                 // text on the clipboard, or "빈것" if it was empty. This cell then takes that text,
                 // so a drag swaps two cells. Any other drop target must follow the same clipboard
                 // protocol.
+                Clipboard.Clear();
                 if ( DoDragDrop( (Object) ( time_label.Text ), DragDropEffects.Move ) == DragDropEffects.Move )
                 {
+                    for ( int i = 0; i < 100 && !Clipboard.ContainsText(); i++ ) { Application.DoEvents(); System.Threading.Thread.Sleep( 10 ); }
                     string st2 = Clipboard.GetText();
                     if ( st2 != "빈것" )
                     {
