@@ -58,5 +58,28 @@ namespace ssmain.Tests
                 Assert.Equal("국어", Clipboard.GetText());
             }
         }
+
+        // A real drag (xdotool on the test's X server) of 국어 onto 수학 swaps them: Mono's DoDragDrop returns before the drop.
+        [Fact]
+        public void DraggingOneFilledCellOntoAnotherSwapsThem()
+        {
+            TestData.NewFolder();
+            using (var form = new time_table.time_table_form())
+            {
+                var cells = form.Controls.OfType<time_table.time_table>().Where(c => c.Hakgi == '1').ToList();
+                Click(cells[0], "국어ToolStripMenuItem");
+                Click(cells[1], "수학ToolStripMenuItem");
+                form.Show();
+                Application.DoEvents();
+                System.Drawing.Point a = cells[0].PointToScreen(new System.Drawing.Point(20, 10)), b = cells[1].PointToScreen(new System.Drawing.Point(20, 10));
+                for (int i = 0; i < 4; i++)
+                {
+                    var p = System.Diagnostics.Process.Start("xdotool", $"mousemove {a.X} {a.Y} mousedown 1 sleep 0.2 mousemove {a.X} {a.Y + 8} sleep 0.2 mousemove {b.X} {b.Y} sleep 0.2 mouseup 1");
+                    for (int t = 0; t < 50 || !p.HasExited; t++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                    Assert.Equal(i % 2 == 0 ? "수" : "국", Stored("a0", "1"));
+                    Assert.Equal(i % 2 == 0 ? "국" : "수", Stored("a1", "1"));
+                }
+            }
+        }
     }
 }
