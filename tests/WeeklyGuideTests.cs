@@ -208,6 +208,31 @@ namespace ssmain.Tests
             });
         }
 
+        // With 준비물 unticked the list export is made from data/prt_db2/weektable2 (no supplies column); with 단원·차시
+        // also unticked from weektable2n, whose rows (022's hml_maker_weektable2n) each take their own row address.
+        [Fact]
+        public void ListExportWithoutSuppliesHoldsTheWeeksRows()
+        {
+            Run(w =>
+            {
+                Put(w, 0, "국어ToolStripMenuItem");
+                Put(w, 10, "수학ToolStripMenuItem");
+                Ui.Get<CheckBox>(w, "checkBox2").Checked = false;
+                Ui.Get<TabControl>(w, "tabControl1").SelectedIndex = 1;
+                string f = Export(w), ssub = Ui.Scalar("sj2.mdb", "select ssub from 국 where sgno = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]).ToString();
+                Assert.Equal("6", At(f, 2, 0).Parent.Parent.Attribute("ColCount").Value);
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal(ssub, Cell(f, 4, 3));
+                File.Delete(Path.Combine("hwp", f));
+                Ui.Get<CheckBox>(w, "checkBox5").Checked = false;
+                f = Export(w);
+                Assert.Equal("5", At(f, 2, 0).Parent.Parent.Attribute("ColCount").Value);
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal(ssub, Cell(f, 4, 2));
+                Assert.Equal("수학", Cell(f, 8, 1));
+            });
+        }
+
         // 028: the usable width of the home-letter cell (#$g3) of the weekly guide document hdb\weektable1.
         [Fact]
         public void HomeLetterCellWidthIsReadFromTheWeeklyDocument()

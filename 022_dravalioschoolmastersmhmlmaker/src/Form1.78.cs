@@ -127,6 +127,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             System.Text.StringBuilder sbb = new System.Text.StringBuilder(100000); //쪽수
             System.Text.StringBuilder sbbb = new System.Text.StringBuilder(10000); //셀
             System.Text.StringBuilder tmpbuilder = new System.Text.StringBuilder(50000); //섹션/표부분
+            System.Text.StringBuilder rowb = new System.Text.StringBuilder(10000);
             string t0 = get_fromfile(nu + "t0");
             string t1 = get_fromfile(nu + "t1");
             string t2 = "";
@@ -694,10 +695,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 setmine = true;
                             }
 
-                            tmpbuilder.Append(sbbb);
+                            rowb.Append(sbbb);
                             sbbb.Clear();
                         }
-                        sbbb.Append("</ROW>");
+                        sbbb.Append(rowb).Append("</ROW>");
+                        rowb.Clear();
                     }
                     else
                     {
