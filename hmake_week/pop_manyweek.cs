@@ -59,10 +59,10 @@ namespace dravalio.schoolmaster.hmake_week
                 try
                 {
                     new Form1
-                {
-                    Week_hakgi = Hakgi_com, Week_weekt = pw[i], Week_syear = IniControl.getIni(".\\usd.ini", "login", "ayear"),
-                    Week_aban = c[0], Week_gigan = "<" + Hakgi_com + "학기> " + list.Items[i],
-                    Week_adjust_height = true, Week_dbpath = c[1], Week_yangsicmy = true, Week_jj = Jj_com == "1" ? 1 : 0
+                    {
+                        Week_hakgi = Hakgi_com, Week_weekt = pw[i], Week_syear = IniControl.getIni(".\\usd.ini", "login", "ayear"),
+                        Week_aban = c[0], Week_gigan = "<" + Hakgi_com + "학기> " + list.Items[i],
+                        Week_adjust_height = true, Week_dbpath = c[1], Week_yangsicmy = true, Week_jj = Jj_com == "1" ? 1 : 0
                     }.make();
                 }
                 catch (System.ComponentModel.Win32Exception) { } // no program to open the written .hwp: the next week still gets its own
