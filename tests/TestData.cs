@@ -89,6 +89,19 @@ namespace ssmain.Tests
             return s;
         }
 
+        // 019's main window as Program opens it behind the sign-in: ssj.ini [login] as login_hak and the user pick leave it.
+        public static dravalio.schoolmaster.school_schedule.Form1 ScheduleMain(string name = "홍길동(3-1)", string sno = "1")
+        {
+            foreach (var kv in new[] { ("jiyuk", "서울"), ("ahak", "한빛"), ("hak_sno", "1"), ("sno", sno), ("aname", name) })
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\ssj.ini", "login", kv.Item1, kv.Item2);
+            string dir = Environment.CurrentDirectory;
+            var f = new dravalio.schoolmaster.school_schedule.Form1();
+            Environment.CurrentDirectory = dir;   // the program runs in its data folder; a test's is its own
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
         // Runs act; each modal window it opens is handed to answer (once) and closed with the result answer gives.
         public static void Answer(Action act, Func<Form, DialogResult> answer)
         {
