@@ -7,7 +7,10 @@ namespace dravalio.schoolmaster.hf_save_subjyearplan
 {
     public partial class Form1 : Form
     {
-        public Form1(int ahakgi) { }
+        public Form1(int ahakgi) { hakgi = ahakgi; }
+
+        // The term the theme plans are of.
+        int hakgi;
 
         static string ayear { get { return inicls.IniControl.getIni(".\\usd.ini", "login", "ayear"); } }
         static string[] terms(int hakgi) { return hakgi == 1 || hakgi == 2 ? new[] { hakgi.ToString() } : new[] { "1", "2" }; }

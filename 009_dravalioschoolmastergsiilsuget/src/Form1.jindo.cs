@@ -258,16 +258,18 @@ namespace dravalio.schoolmaster.g_siilsu_get
         }
 
         /// <summary>
-        /// Theme-integration lessons (tongnae) of plan ano ("": all), fields joined by 'も': [0] plan, [1] theme,
-        /// [2] sub-theme, [3] date(weekday), [4] subject, [5] unit, [6] lesson, [7] lesson n/m, [8] pages, [9] note,
-        /// [10] period, [11] slot, [12] content. gwa_sihu the lessons of each subject, total_time all of them.
+        /// Theme-integration lessons (tongnae) of plan ano ("": all), fields joined by 'も' as 022's plans read them: [0] plan,
+        /// [1] big theme (tong), [2] sub-theme, [3] date(weekday), [4] subject, [5] unit, [6] lesson, [7] wc, [8] lesson n/m,
+        /// [9] pages, [10] achievement standard, [11] lesson before and [12] after the rework, [13] period, [14] slot, [15] note,
+        /// [16] keywords. gwa_sihu the lessons of each subject, total_time all of them.
         /// </summary>
         public List<string> jujaetong_nae(string hakgi, string jj, out Dictionary<string, int> gwa_sihu, out int total_time, string ano, OleDbConnection Connsj)
         {
-            List<string[]> l = rdt(Connsj, "Select ano, w_ssub, so_title, mmdd, yuil, subj, sdan, ssub, scs, sct, sgs, bigo, gyosi, sgno, w_nae From tongnae" + (ano == "" ? "" : " Where ano = " + ni(ano)) + " order by ano, seno");
-            gwa_sihu = l.GroupBy(x => x[5]).ToDictionary(g => g.Key, g => g.Count());
+            Dictionary<string, string> big = rdt(Connsj, "Select ano, big_title From tong").ToDictionary(x => x[0], x => x[1]);
+            List<string[]> l = rdt(Connsj, "Select ano, so_title, mmdd, yuil, subj, sdan, ssub, w_chasi, scs, sct, sgs, sp3, w_ssub, gyosi, sgno, stjun, sp_t From tongnae" + (ano == "" ? "" : " Where ano = " + ni(ano)) + " order by ano, seno");
+            gwa_sihu = l.GroupBy(x => x[4]).ToDictionary(g => g.Key, g => g.Count());
             total_time = l.Count;
-            return l.Select(x => string.Join("も", new[] { x[0], x[1], x[2], x[3] + (x[4] == "" ? "" : "(" + x[4] + ")"), x[5], x[6], x[7], x[8] + "/" + x[9], x[10], x[11], x[12], x[13], x[14] })).ToList();
+            return l.Select(x => string.Join("も", new[] { x[0], big.ContainsKey(x[0]) ? big[x[0]] : "", x[1], x[2] + (x[3] == "" ? "" : "(" + x[3] + ")"), x[4], x[5], x[6], x[7], x[8] + "/" + x[9], x[10], x[11], x[12], x[6], x[13], x[14], x[15], x[16] })).ToList();
         }
 
         /// <summary>A specialist's classes "grade-class-subject" in jundam order; a class's year_table code is its index there.</summary>

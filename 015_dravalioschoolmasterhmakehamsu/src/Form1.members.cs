@@ -339,8 +339,8 @@ namespace dravalio.schoolmaster.hmake_hamsu
             }
         }
 
-        // The test button's save of the progress table into this document; the maker it hands on to
-        // (hf_save_subjyearplan) is not in the build, so nothing is written.
+        // The test button's (button1_Click) save of the progress table into this document; that button is not on
+        // 015's screen, so nothing reaches it and it writes nothing.
         private void save_sisucheck_jindo_nal_hml_selectedsubj_f_hwpctrl(List<string> subj, int hakgi, string[] ban, bool b1, bool b2, string s1, bool b3, string s2, string s3, string s4)
         {
         }

@@ -359,7 +359,7 @@ namespace dravalio.schoolmaster.subj_tong
         }
     }
 
-    // Stand-in for the HWP theme editor, an outside host this machine lacks: it edits nothing, so Ee_nn stays empty.
+    // 한글에서 편집: the theme's lessons edited in the HWP control (stubs/Hwp here), written back through Ee_nn.
     /// <summary>A big theme of the term in the HWP control, a field per lesson (named by its seno) holding its content; OK writes the
     /// edited lessons into a copy of the term's file (Ee_nn) from which the caller loads the theme (Ee_info) back.</summary>
     public class pop_edit_hwp : pop_base
