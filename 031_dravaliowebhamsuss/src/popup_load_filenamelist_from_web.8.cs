@@ -30,6 +30,7 @@ namespace dravalio.web_hamsu_ss
         internal bool ee_lastyear = false;
         internal bool ee_data = false;
         internal bool ee_zip = false;
+        internal bool ee_ss = false;   // files of the schedule's data folder (get_cafe_dbsv)
         /// <summary>
         /// One entry a file: down {server path, local folder, local name, password}; up {server
         /// folder, server name, password, local files...}. Password "0" or "" means none.
@@ -83,7 +84,7 @@ namespace dravalio.web_hamsu_ss
         }
         private string get_base_url()
         {
-            return ee_data ? get_data_server_url_direct() : get_hak_server_url();
+            return ee_ss ? get_cafe_dbsv() : ee_data ? get_data_server_url_direct() : get_hak_server_url();
         }
         private static string local(string p)
         {

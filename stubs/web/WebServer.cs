@@ -15,7 +15,7 @@ namespace ssmain
     public class WebServer
     {
         // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields,
-        // then the columns a select answers with (a trailing comma adds a trailing レ) or an insert's reply.
+        // then the columns a select answers with (a trailing comma adds a trailing レ) or an insert's reply ("sno": the new record's).
         const string Spec = @"
 select_ssall_byymd2 S ss tn,s1 sno,s1-20
 select_ssall_byhakyundo S ss tn,s1 sno,s1-20
@@ -25,6 +25,8 @@ select_ssall_byhakyundo_writer S ss tn,s1 sno,s1-20
 select_ssall_byusername S ss tn,s1,s2,s11,s16 sno,s1-20
 select_ssall_reply S ss tn,s14 sno,s1-20
 update_ss_hakdone U ss tn,sno
+insert_ss I ss - sno
+update_ss U ss tn,sno
 dell_sss D ss tn,sno
 select_bokmuall_byymd S bokmu yundo,s1,s2 sno,s1-20
 dell_bokmu D bokmu yundo,s1,sno
@@ -180,6 +182,9 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
                     if (File.Exists(F("ddir"))) { File.Delete(F("ddir")); return "1"; }
                     if (Directory.Exists(F("ddir"))) { Directory.Delete(F("ddir"), true); return "1"; }
                     return "0";
+                case "del_files":
+                    foreach (string f in q["darr"].Split('る').Select(p => Local(folder + p)).Where(File.Exists)) File.Delete(f);
+                    return "1";
                 case "edit_file":
                     Directory.CreateDirectory(Path.GetDirectoryName(F("ffile")));
                     File.WriteAllText(F("ffile"), q["nae"], new UTF8Encoding(false));
@@ -248,8 +253,9 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
                 if (q["dsno"] != null) t.RemoveAll(r => r["sno"] == q["dsno"]);
                 NameValueCollection n = new NameValueCollection(q);
                 n["sno"] = (t.Select(r => int.Parse(r["sno"])).DefaultIfEmpty(0).Max() + 1).ToString();
+                n["s15"] = n["s15"] ?? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");   // the time written, which the clients leave to the server
                 t.Add(n);
-                ret = cols;
+                ret = cols == "sno" ? n["sno"] : cols;
             }
             else if (op == "U")
             {
