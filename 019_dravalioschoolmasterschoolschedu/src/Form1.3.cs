@@ -313,6 +313,7 @@ namespace dravalio.schoolmaster.school_schedule
                         if (fm.Ea_changed_userbibun)
                         {
                             this.Close();
+                            return;
                         }
 
                         string gg = fm.Ee_user_color;

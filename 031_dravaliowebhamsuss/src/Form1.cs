@@ -27,6 +27,12 @@ namespace dravalio.web_hamsu_ss
         public string ss_select_user_naeyoung(string usersno, string yundo) { return run("do_ss_select_user_naeyoung", usersno, yundo); }
         public string ss_update_user_naeyoung(string usersno, string yundo, string jj, string hide, string done, string memo) { return run("do_ss_update_user_naeyoung", usersno, yundo, jj, hide, done, memo); }
         public void ss_update_user_s8(string sno, string yundo, string color) { run("do_ss_update_user_s8", sno, yundo, color); }
+        public string ss_select_userlist(string haksno, string yundo) { return run("do_ss_select_userlist", haksno, yundo); }
+        public string ss_insert_user(string nae, string haksno, string yundo) { return run("do_ss_insert_user", nae, haksno, yundo); }
+        public string ss_update_usertable_usernamebibun(string yundo, string haksno, string sno, string nae) { return run("do_ss_update_usertable_usernamebibun", yundo, haksno, sno, nae); }
+        public string ss_update_bunryu(string haksno, string yundo, string nae) { return run("do_ss_update_bunryu", haksno, yundo, nae); }
+        public string ss_update_group(string haksno, string yundo, string nae) { return run("do_ss_update_group", haksno, yundo, nae); }
+        public string ss_update_port(string haksno, string yundo, string nae) { return run("do_ss_update_port", haksno, yundo, nae); }
         public string ss_select_userlist_name(string haksno, string yundo) { return run("do_ss_select_userlist_nameonly", haksno, yundo); }
         public string ss_select_userpass2(string userpass, string yundo) { return run("do_ss_select_userpass2", userpass, yundo); }
         public string ss_select_ssall_usergul(string hakyundo, string haksno, string jj, string user) { return run("do_ss_select_ssall_usergul", hakyundo, haksno, jj, user); }

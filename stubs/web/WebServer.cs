@@ -33,10 +33,16 @@ select_hak_bunryu2 S1 hak s1,yundo z1
 select_hak_group2 S1 hak s1,yundo z2
 select_hak_done2 S1 hak s1,yundo z4
 update_hak_done2 U hak s1,yundo
-select_user_nae S1 user sno,yundo s5-9
+update_hak_bunryu2 U hak s1,yundo
+update_hak_group2 U hak s1,yundo
+update_hak_port2 U hak s1,yundo
+select_user_nae S1 user sno,yundo s5-8,s3
 update_user_nae U user sno,yundo
 update_user_naes8 U user sno,yundo
 select_userlist_name S user s1,yundo sno,s2
+select_userlist_pass S user s1,yundo s2,sno,s3,s4
+insert_user I user - 1
+update_user_namebibun U user sno
 select_userpassonly2 S1 user sno,yundo,s1,s2 sno,s1-9
 select_suhap_replyall S suhap yundo,n1,n6 sno,n1-8
 select_suhap_reply_hak S suhap n1 sno,n1-8
@@ -255,7 +261,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
             {
                 List<NameValueCollection> hit = t.Where(r => match(r, q)).ToList();
                 if (hit.Count == 0 && !keys.Contains("sno")) { hit.Add(new NameValueCollection()); t.Add(hit[0]); foreach (string k in keys) hit[0][k] = q[k]; }
-                foreach (NameValueCollection r in hit) foreach (string k in q.AllKeys) r[k] = q[k];
+                foreach (NameValueCollection r in hit) foreach (string k in q.AllKeys.Where(k => name != "user" || q["jj"] == null || !k.StartsWith("s") || q["jj"].Contains(k.Substring(1)))) r[k] = q[k];   // a user's jj names the fields s5-s7 it changes
                 ret = hit.Count > 0 ? "1" : "0";
             }
             else
