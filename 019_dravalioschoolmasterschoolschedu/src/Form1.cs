@@ -401,7 +401,7 @@ namespace dravalio.schoolmaster.school_schedule
             this.tabControl1.TabPages.Remove(this.tabPage9);
             this.load_regi();
             this.sound_player = new SoundPlayer();
-            this.sound_player.SoundLocation = "soun\\month_receive";
+            this.sound_player.SoundLocation = ".\\soun\\month_receive";   // ".\\" lets Mono find the file (see README)
             this.set_amh();
             this.load_image();
             this.set_g1_grid_ini();
