@@ -27,6 +27,19 @@ namespace ssmain.Tests
             return TestData.Serve();
         }
 
+        // A program the window starts by name, here a script that leaves the file "restarted".
+        static void Marker(string exe)
+        {
+            File.WriteAllText(exe, "#!/bin/sh\ntouch restarted\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + exe).WaitForExit();
+        }
+
+        static bool Restarted()
+        {
+            for (int i = 0; i < 50 && !File.Exists("restarted"); i++) System.Threading.Thread.Sleep(100);
+            return File.Exists("restarted");
+        }
+
         static string Record(string table, int line) => Uri.UnescapeDataString(File.ReadAllLines("web/db/" + table)[line]);
 
         // The settings of 019 opened from Form1's button, answered by answer for each modal form (messages are answered OK).
@@ -109,6 +122,22 @@ namespace ssmain.Tests
                 Assert.StartsWith("sno=1&yundo=26&s1=1&s2=홍길동(3-1)&s3=5678&s4=파랑", Record("user", 0));
                 Assert.True(f.IsDisposed);
                 Assert.Equal("", IniControl.getIni(".\\ssj.ini", "login", "sno"));
+            }
+            finally { s.Stop(); }
+        }
+
+        // 업데이트 closes the window and starts the updater (aaup2.exe, an outside program: here a script that marks it).
+        [Fact]
+        public void TheUpdateClosesTheWindowAndStartsTheUpdater()
+        {
+            var s = Server();
+            try
+            {
+                Marker("aaup2.exe");
+                Form1 f = TestData.ScheduleMain();
+                Setting(f, d => { if (d is pop_setting) Button(d, "업데이트").PerformClick(); });
+                Assert.True(f.IsDisposed);
+                Assert.True(Restarted());
             }
             finally { s.Stop(); }
         }
@@ -201,16 +230,14 @@ namespace ssmain.Tests
             var s = Server();
             try
             {
-                File.WriteAllText("school_schedule.exe", "#!/bin/sh\ntouch restarted\n");
-                System.Diagnostics.Process.Start("chmod", "+x school_schedule.exe").WaitForExit();
+                Marker("school_schedule.exe");
                 Form1 f = TestData.ScheduleMain();
                 var said = SchoolScheduleTests.Answering(() => Get<Button>(f, "button_user").PerformClick(), d => { });
                 Assert.Equal("로그아웃 하시겠습니까?", said.Single());
                 Assert.True(f.IsDisposed);
                 Assert.Equal("1", IniControl.getIni(".\\ssj.ini", "login", "loginout"));
                 Assert.Equal("", IniControl.getIni(".\\ssj.ini", "login", "aname"));
-                for (int i = 0; i < 50 && !File.Exists("restarted"); i++) System.Threading.Thread.Sleep(100);
-                Assert.True(File.Exists("restarted"));
+                Assert.True(Restarted());
             }
             finally { s.Stop(); }
         }
