@@ -312,6 +312,7 @@ namespace dravalio.schoolmaster.school_schedule
             button_pass.Click += button_pass_Click;
             button_ok.Click += button_ok_Click;
             grid_bunryu.CellDoubleClick += grid_bunryu_CellDoubleClick;
+            grid_bunryu.DefaultValuesNeeded += (s, e) => e.Row.Cells[0].Value = ((DataGridViewComboBoxColumn)grid_bunryu.Columns[0]).Items[0];
             Load += pop_setting_Load;
         }
     }
