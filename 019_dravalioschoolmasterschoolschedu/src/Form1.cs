@@ -127,6 +127,9 @@ namespace dravalio.schoolmaster.school_schedule
         private int port_spare = 62394;
         private bool sand_spare;
         private int port = 53871;
+        // This machine's loopback broadcast address: every window here that listens on the port
+        // hears a message, and none leaves the machine.
+        private System.Net.IPAddress udp_address = System.Net.IPAddress.Parse("127.255.255.255");
         private string udp_head = "ロss";
         private string udp_head2 = "";
         private bool udp_start;

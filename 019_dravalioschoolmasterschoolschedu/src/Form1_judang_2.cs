@@ -1079,10 +1079,10 @@ namespace dravalio.schoolmaster.school_schedule
             // Broadcasting is skipped entirely when start_udp_searve could not bind the port, so
             // peers get no alert in that case.
             if (!use_udp_message) return;
-            int remote_port = port_default;
+            int remote_port = port;
             try
             {
-                IPEndPoint remote_point = new IPEndPoint(IPAddress.Loopback, remote_port);
+                IPEndPoint remote_point = new IPEndPoint(udp_address, remote_port);
                 Socket server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
                 server.EnableBroadcast = true;
@@ -1099,7 +1099,7 @@ namespace dravalio.schoolmaster.school_schedule
                 if (sand_spare)
                 {
                     //spare
-                    IPEndPoint remote_point2 = new IPEndPoint(IPAddress.Loopback, port_spare);
+                    IPEndPoint remote_point2 = new IPEndPoint(udp_address, port_spare);
                     server.SendTo(msg, remote_point2);
                 }
             }
@@ -1150,7 +1150,7 @@ namespace dravalio.schoolmaster.school_schedule
             {
                 // Binding the same port twice throws, which is why this runs only at startup. A
                 // failure leaves udp_start false.
-                udpClient = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+                udpClient = new UdpClient(new IPEndPoint(udp_address, port));
 
                 myDelegate = new ShowMessage(ShowMessageMethod);
                 thread = new Thread(new ThreadStart(ReceiveMessage));

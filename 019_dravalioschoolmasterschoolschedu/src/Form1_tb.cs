@@ -31,7 +31,7 @@ namespace dravalio.schoolmaster.school_schedule
             string yy = combobox_tb_name.Text;
             List<List<string>> view_list = new List<List<string>>();
             List<int> uebbul= new List<int>();
-            for(int i=0; i<tb_tweekt_list.Count; i++)
+            for(int i=0; i<50; i++)
             {
                 view_list.Add(new List<string>());
             }
@@ -128,6 +128,7 @@ namespace dravalio.schoolmaster.school_schedule
                         kk++;
                     }
                 }
+                else kk += 10;
             }
         }
         private List<string> set_yuil_mmdd()
@@ -810,6 +811,9 @@ namespace dravalio.schoolmaster.school_schedule
         }
         protected override void Dispose(bool disposing)
         {
+            // A window disposed without closing stops listening too: its receiver would otherwise
+            // call Invoke on the disposed window.
+            stop_udp_searve();
             if (disposing && (components != null))
             {
                 components.Dispose();

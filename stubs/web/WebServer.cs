@@ -14,8 +14,9 @@ namespace ssmain
 {
     public class WebServer
     {
-        // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields,
-        // then the columns a select answers with (a trailing comma adds a trailing レ) or an insert's reply.
+        // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields
+        // (a key k=v is a fixed value: matched, or set by an insert), then the columns a select answers
+        // with (a trailing comma adds a trailing レ) or an insert's reply.
         const string Spec = @"
 select_ssall_byymd2 S ss tn,s1 sno,s1-20
 select_ssall_byhakyundo S ss tn,s1 sno,s1-20
@@ -47,10 +48,10 @@ update_suhap2 U suhap n1,n6
 dell_suhap_all D suhap n1,n6
 insert_sstb I sstb - 1
 dell_sstb D sstb tn,s6,s4,s7
-select_sstb_by_ymd S sstb tn,s6,s7 sno,s1-10
-insert_sstb_name I sstbname - 1
-select_sstb_name S sstbname tn,s6 sno,s2,s4,s6
-update_sstb_name U sstbname tn,s6,sno
+select_sstb_by_ymd S sstb tn,s6 sno,s1-5,s7-10
+insert_sstb_name I sstb s1=t 1
+select_sstb_name S sstb tn,s6,s1=t sno,s2,s4,s6
+update_sstb_name U sstb tn,s6,sno
 select_school_gul_reg S1 schoolreg s1,s2,yundo r1-3
 select_school_name_like_reg S1 schoolreg s1,s2,yundo r1-3
 gumjung_select_webnae S1 gumjung yundo,s1,s2 nn,
@@ -235,7 +236,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
         string Records(string op, string name, string[] keys, string cols, NameValueCollection q)
         {
             List<NameValueCollection> t = Table(name);
-            Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x => r[x] == k[x]);
+            Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x => x.Contains("=") ? r[x.Split('=')[0]] == x.Split('=')[1] : r[x] == k[x]);
             if (op == "S" || op == "S1")
             {
                 var found = t.Where(r => match(r, q)).Select(r => string.Join("レ", Columns(cols).Select(x => x == "" ? "" : r[x] ?? "")));
@@ -248,6 +249,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
                 if (q["dsno"] != null) t.RemoveAll(r => r["sno"] == q["dsno"]);
                 NameValueCollection n = new NameValueCollection(q);
                 n["sno"] = (t.Select(r => int.Parse(r["sno"])).DefaultIfEmpty(0).Max() + 1).ToString();
+                foreach (string x in keys.Where(x => x.Contains("="))) n[x.Split('=')[0]] = x.Split('=')[1];
                 t.Add(n);
                 ret = cols;
             }
