@@ -221,7 +221,7 @@ namespace dravalio.schoolmaster.school_schedule
             this.예약하ToolStripMenuItem = new ToolStripMenuItem("예약하기", null, this.예약하ToolStripMenuItem_Click);
             this.예약취소ToolStripMenuItem = new ToolStripMenuItem("예약취소", null, this.예약취소ToolStripMenuItem_Click);
             this.contextMenuStrip3.Items.AddRange(new ToolStripItem[] { this.예약하ToolStripMenuItem, this.예약취소ToolStripMenuItem });
-            this.dataGridView_tb = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false, MultiSelect = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            this.dataGridView_tb = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 40, MultiSelect = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             this.dataGridView_tb.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             this.dataGridView_tb.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
             this.Column1 = new DataGridViewTextBoxColumn { Name = "Column1", HeaderText = "월" };

@@ -77,7 +77,7 @@ namespace dravalio.schoolmaster.school_schedule
 
         private void InitializeComponent()
         {
-            this.dataGridView1 = new DataGridView { Location = new Point(8, 8), Size = new Size(330, 260), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AllowUserToResizeRows = false, RowHeadersVisible = false, MultiSelect = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            this.dataGridView1 = new DataGridView { Location = new Point(8, 8), BackgroundColor = Color.White, Size = new Size(330, 260), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AllowUserToResizeRows = false, RowHeadersVisible = false, MultiSelect = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             this.dataGridView1.Columns.Add("Column1", "특별실");
             this.dataGridView1.Columns.Add("Column2", "요일");
             this.dataGridView1.Columns.Add("Column3", "교시");

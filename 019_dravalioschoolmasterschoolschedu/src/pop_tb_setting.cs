@@ -49,7 +49,7 @@ namespace dravalio.schoolmaster.school_schedule
 
         private void InitializeComponent()
         {
-            this.dataGridView1 = new DataGridView { Height = 220, AllowUserToResizeRows = false, RowHeadersVisible = false, ColumnHeadersVisible = false, MultiSelect = false };
+            this.dataGridView1 = new DataGridView { Height = 220, BackgroundColor = Color.White, AllowUserToResizeRows = false, RowHeadersVisible = false, ColumnHeadersVisible = false, MultiSelect = false };
             this.Column1 = new DataGridViewTextBoxColumn { Name = "Column1", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, SortMode = DataGridViewColumnSortMode.NotSortable };
             this.dataGridView1.Columns.Add(this.Column1);
             Button button1 = ss_dlg.Lay(this, "특별실 종류 설정", "확 인", "취 소", "특별실 이름", this.dataGridView1);
