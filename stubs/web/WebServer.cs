@@ -260,7 +260,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
                 if (q["dsno"] != null) t.RemoveAll(r => r["sno"] == q["dsno"]);
                 NameValueCollection n = new NameValueCollection(q);
                 n["sno"] = (t.Select(r => int.Parse(r["sno"])).DefaultIfEmpty(0).Max() + 1).ToString();
-                n["s15"] = n["s15"] ?? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");   // the time written, which the clients leave to the server
+                if (name == "ss") n["s15"] = n["s15"] ?? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");   // an event's time written, which the clients leave to the server
                 foreach (string x in keys.Where(x => x.Contains("="))) n[x.Split('=')[0]] = x.Split('=')[1];
                 t.Add(n);
                 ret = cols == "sno" ? n["sno"] : cols;
