@@ -107,6 +107,7 @@ namespace dravalio.schoolmaster.school_schedule
             this.checkBox1_pulchigi = new CheckBox();
             Panel bar = new Panel { Height = 26, Dock = DockStyle.Top };
             bar.Controls.AddRange(new[] { R(this.radioButton_iljung1, "관련"), R(this.radioButton_iljung2, "내글"), R(this.radioButton_iljung3, "전체"), R(this.checkBox1_hide, "숨김보기"), R(this.checkBox1_pulchigi, "펼치기") });
+            this.radioButton_iljung1.Checked = true;
             foreach (RadioButton r in new[] { this.radioButton_iljung1, this.radioButton_iljung2, this.radioButton_iljung3 })
             {
                 r.CheckedChanged += this.radioButton_iljung1_CheckedChanged;

@@ -587,6 +587,13 @@ namespace dravalio.schoolmaster.school_schedule
                 return;
             }
             this.load_ini();
+            // load_ini closes the form when inis.ini gives no school year: nothing more is loaded
+            // into the closed form, and Form1_Shown ends at the empty name.
+            if (this.IsDisposed)
+            {
+                this.aa_name = "";
+                return;
+            }
             this.load_ini_setting();
             this.set_iljungjuncheckboxall_color();
             if (this.tabControl1.SelectedIndex == 0)

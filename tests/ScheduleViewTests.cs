@@ -1,0 +1,75 @@
+extern alias program;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.school_schedule;
+using TenTec.Windows.iGridLib;
+using Xunit;
+
+namespace ssmain.Tests
+{
+    // 019's main window (Form1) opened behind the sign-in: the day list, its filters, the period and calendar views, print.
+    public class ScheduleViewTests
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+
+        static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
+
+        // A click on a check box or radio button of the form (it toggles, then its handler runs).
+        static void Click(Form1 f, string name) => typeof(Control).GetMethod("OnClick", Any).Invoke(Field<Control>(f, name), new object[] { EventArgs.Empty });
+
+        // Events of school 1 on the server as insert_ss stores them: s3 title, s4 the line under it, s5 whom it is for,
+        // s6 its dates, s7 its category, s11 its writer.
+        static void Seed(params string[][] events)
+        {
+            Directory.CreateDirectory("web/db");
+            File.WriteAllLines("web/db/ss", events.Select((e, i) => "sno=" + (i + 1) + "&tn=1&s1=1&s2=&s3=" + Uri.EscapeDataString(e[0]) + "&s4=" + Uri.EscapeDataString(e[1])
+                + "&s5=" + Uri.EscapeDataString(e[2]) + "&s6=" + e[3] + "&s7=" + Uri.EscapeDataString("행사") + "&s8=&s9=&s10=&s11=" + Uri.EscapeDataString(e[4])
+                + "&s12=&s13=&s14=&s15=2026-12-01+09:00:00&s16=&s17=&s18=&s19=0&s20="));
+        }
+
+        // The titles of the events a list shows (rows with a record number in c8).
+        static List<string> Titles(iGrid g) => g.Rows.Cast<iGRow>().Where(r => !new[] { null, "-1" }.Contains(Convert.ToString(r.Cells["c8"].Value))).Select(r => Convert.ToString(r.Cells["c1"].Value)).ToList();
+
+        [Fact]
+        public void TheDayListShowsTheDaysEventsByTheFilters()
+        {
+            TestData.NewFolder();
+            WebServer s = TestData.Serve();
+            try
+            {
+                Seed(new[] { "내 행사", "", "5학년", "20261214", "홍길동(3-1)" },
+                     new[] { "5학년 행사", "", "5학년", "20261214", "김교사(5-1)" },
+                     new[] { "3학년 공지", "운동장에 모입니다", "3학년", "20261214", "김교사(5-1)" },
+                     new[] { "숨긴 행사", "", "", "20261214", "김교사(5-1)" },
+                     new[] { "다음날 행사", "", "", "20261215", "김교사(5-1)" });
+                File.WriteAllText("web/db/user", "sno=1&yundo=26&s5=4&s6=&s7=&s8=&s9=");
+                using (Form1 f = TestData.ScheduleMain())
+                {
+                    var g = Field<iGrid>(f, "iGrid1");
+                    Field<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2026, 12, 14);
+                    Assert.Equal(new[] { "내 행사", "3학년 공지" }, Titles(g));
+                    Click(f, "radioButton_iljung2");
+                    Assert.Equal(new[] { "내 행사" }, Titles(g));
+                    Click(f, "radioButton_iljung3");
+                    Assert.Equal(new[] { "내 행사", "5학년 행사", "3학년 공지" }, Titles(g));
+                    Click(f, "checkBox1_hide");
+                    Assert.Contains("숨긴 행사", Titles(g));
+                    iGRow row = g.Rows.Cast<iGRow>().First(r => Convert.ToString(r.Cells["c1"].Value) == "3학년 공지");
+                    int folded = row.Height;
+                    Click(f, "checkBox1_pulchigi");
+                    Assert.True(row.Height > folded);
+                    Call(f, "pictureBox_redo_MouseUp", null, null);
+                    Assert.Equal(new[] { "다음날 행사" }, Titles(g));
+                }
+            }
+            finally { s.Stop(); }
+        }
+    }
+}
