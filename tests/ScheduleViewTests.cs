@@ -1,6 +1,7 @@
 extern alias program;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -50,6 +51,10 @@ namespace ssmain.Tests
                      new[] { "숨긴 행사", "", "", "20261214", "김교사(5-1)" },
                      new[] { "다음날 행사", "", "", "20261215", "김교사(5-1)" });
                 File.WriteAllText("web/db/user", "sno=1&yundo=26&s5=4&s6=&s7=&s8=&s9=");
+                TestData.Exec("sm_md.mdb", "update sm_md_haksa set bcolor = ? where amd = ?", "24", "12.16");   // 12.16 a holiday
+                TestData.Scalar("sm_md_old.mdb", "select count(*) from sm_mdm");
+                Directory.CreateDirectory("bin_ss");   // the school calendars where Form_ss_start copies them
+                foreach (string db in new[] { "sm_md.mdb", "sm_md_old.mdb" }) File.Copy(db, "bin_ss/" + db);
                 using (Form1 f = TestData.ScheduleMain())
                 {
                     var g = Field<iGrid>(f, "iGrid1");
@@ -65,6 +70,15 @@ namespace ssmain.Tests
                     int folded = row.Height;
                     Click(f, "checkBox1_pulchigi");
                     Assert.True(row.Height > folded);
+                    var views = Field<TabControl>(f, "tabControl_0");
+                    views.SelectedIndex = 1;
+                    Assert.Equal(new[] { "내 행사", "5학년 행사", "3학년 공지", "숨긴 행사", "다음날 행사" }, Titles(Field<iGrid>(f, "iGrid1c")));
+                    views.SelectedIndex = 2;
+                    var cal = Field<iGrid>(f, "iGrid1c2");
+                    Func<string, iGCell> day = d => cal.Rows.Cast<iGRow>().SelectMany(r => Enumerable.Range(0, 7).Select(c => r.Cells[c])).First(c => Equals(c.AuxValue, "m_" + d));
+                    Assert.Equal(new[] { Color.Red, Color.Red, Color.Empty }, new[] { "20261213", "20261216", "20261215" }.Select(d => day(d).ForeColor));
+                    Assert.Contains(cal.Rows.Cast<iGRow>(), r => Convert.ToString(r.Cells["c2"].Value) == "다음날 행사");
+                    views.SelectedIndex = 0;
                     Call(f, "pictureBox_redo_MouseUp", null, null);
                     Assert.Equal(new[] { "다음날 행사" }, Titles(g));
                 }
