@@ -32,6 +32,9 @@ insert into sm_md (mdno, amd, ay, atweek, bcolor, toolnaeyoung)
  when n + 1 > 144 and n + 1 < 176 then '12' when n + 1 > 312 and n + 1 < 365 then '13'
  when strftime('%w', day) in ('0', '6') then '0' else '1' end, '' from d;
 insert into sm_md_haksa select * from sm_md;
+-- The school calendar's days as 019's print reads them.
+create table sm_mdm (mdno number, amd text, ay text, atweek text, bcolor text);
+insert into sm_mdm select mdno, amd, ay, atweek, bcolor from sm_md;
 -- Weeks of each term with their first and last dates (ypone up to the break, yptwo after it to week 52), as 001's ypmakeone lays them out.
 insert into ypone (pm, pw, pd) select substr(f.amd, 1, instr(f.amd, '.') - 1), w, f.amd || '~' || l.amd from
  (select cast(atweek as integer) w, min(mdno) a, max(mdno) b from sm_md where mdno < 177 and cast(atweek as integer) <= 25 group by atweek) join sm_md f on f.mdno = a join sm_md l on l.mdno = b;

@@ -85,5 +85,44 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
-    }
+    
+
+        // 인쇄: the print choice answered with a kind of plan and a day of its week.
+        static void Print(Form1 f, int kind, DateTime day)
+        {
+            TestData.Answer(() =>
+            {
+                try { Call(f, "button_print_Click", null, EventArgs.Empty); }
+                catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { } // no program opens .hwp here; the file is written before
+            }, d =>
+            {
+                if (!(d is print_iljungForm)) return DialogResult.OK;
+                var boxes = d.Controls.OfType<ComboBox>().ToList();
+                boxes[2].SelectedIndex = kind;
+                d.Controls.OfType<DateTimePicker>().Single().Value = day;
+                return DialogResult.OK;
+            });
+        }
+
+        [Fact]
+        public void ThePlansPrintTheirEvents()
+        {
+            TestData.NewFolder();
+            WebServer s = TestData.Serve();
+            try
+            {
+                Seed(new[] { "학부모 상담", "", "", "20261214,20261215", "홍길동(3-1)" },
+                     new[] { "현장 체험", "", "", "20261216", "홍길동(3-1)" });
+                using (Form1 f = TestData.ScheduleMain())
+                {
+                    Print(f, 2, new DateTime(2026, 12, 14));
+                    Print(f, 3, new DateTime(2026, 12, 16));
+                    Print(f, 1, new DateTime(2026, 12, 16));
+                    Print(f, 0, new DateTime(2026, 12, 16));
+                    foreach (string h in Directory.GetFiles("hwp")) Console.WriteLine(h + "\n" + File.ReadAllText(h));
+                }
+            }
+            finally { s.Stop(); }
+        }
+}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the missing print choice: month and school year, or a week or a day from a date, and the kind of plan.
+// The print choice (missing, written from print_month_plane_calender): the month and school year, or a week or a day
+// from a date, the kind of plan, and for the weekly plan by category the categories to print.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,19 +26,19 @@ namespace dravalio.schoolmaster.school_schedule
             ss_dlg.Lay(this, "일정 인쇄", "인 쇄", "취 소", "월", month, "학년도", year, "인쇄할 것", kind, "주/날짜", day, "", bunryu, "분류", jj);
         }
 
-        public string Ee_month { get { return month.Text; } set { month.SelectedItem = value; } }
+        public string Ee_month { get { return month.Text.TrimEnd('월'); } set { month.SelectedItem = value; } }   // in "3월", out "3"
         public int Ee_hakyundidx { get { return year.SelectedIndex; } set { year.SelectedIndex = value; } }
         public List<string> Ee_jj_list { set { foreach (string s in value) jj.Items.Add(s, true); } }
         public string Ee_ppjj { get { return ppjj[kind.SelectedIndex]; } }
         public string Ee_jjbb { get { return bunryu.Checked ? "1" : ""; } }
-        // The days printed: the week (Monday to Sunday) of the chosen date, or that date alone, as yyyyMMdd.
+        // The days printed: the week (Sunday to Saturday, as the school calendar's weeks) of the chosen date, or that date alone, as yyyyMMdd.
         public List<string> Ee_ymdlist
         {
             get
             {
                 DateTime d = day.Value.Date;
                 if (Ee_ppjj == "2") return new List<string> { d.ToString("yyyyMMdd") };
-                d = d.AddDays(-(((int)d.DayOfWeek + 6) % 7));
+                d = d.AddDays(-(int)d.DayOfWeek);
                 return Enumerable.Range(0, 7).Select(i => d.AddDays(i).ToString("yyyyMMdd")).ToList();
             }
         }
