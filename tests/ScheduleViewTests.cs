@@ -30,8 +30,8 @@ namespace ssmain.Tests
         static void Seed(params string[][] events)
         {
             Directory.CreateDirectory("web/db");
-            File.WriteAllLines("web/db/ss", events.Select((e, i) => "sno=" + (i + 1) + "&tn=1&s1=1&s2=&s3=" + Uri.EscapeDataString(e[0]) + "&s4=" + Uri.EscapeDataString(e[1])
-                + "&s5=" + Uri.EscapeDataString(e[2]) + "&s6=" + e[3] + "&s7=" + Uri.EscapeDataString("행사") + "&s8=&s9=&s10=&s11=" + Uri.EscapeDataString(e[4])
+            File.WriteAllLines("web/db/ss", events.Select((e, i) => "sno=" + (i + 1) + "&tn=1&s1=1&s2=0&s3=" + Uri.EscapeDataString(e[0]) + "&s4=" + Uri.EscapeDataString(e[1])
+                + "&s5=" + Uri.EscapeDataString(e[2]) + "&s6=" + e[3] + "&s7=" + Uri.EscapeDataString("행사") + "&s8=&s9=&s10=0&s11=" + Uri.EscapeDataString(e[4])
                 + "&s12=&s13=&s14=&s15=2026-12-01+09:00:00&s16=&s17=&s18=&s19=0&s20="));
         }
 
@@ -104,8 +104,11 @@ namespace ssmain.Tests
             });
         }
 
+        // A written document's text: HML without its tags (the head's styles left out).
+        static string Text(string file) => System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file).Split(new[] { "</HEAD>" }, StringSplitOptions.None).Last(), "<[^>]*>", " "), "\\s+", " ");
+
         [Fact]
-        public void ThePlansPrintTheirEvents()
+        public void ThePlansPrintTheirEventsThroughHmlAndTheHwpControl()
         {
             TestData.NewFolder();
             WebServer s = TestData.Serve();
@@ -113,16 +116,38 @@ namespace ssmain.Tests
             {
                 Seed(new[] { "학부모 상담", "", "", "20261214,20261215", "홍길동(3-1)" },
                      new[] { "현장 체험", "", "", "20261216", "홍길동(3-1)" });
-                using (Form1 f = TestData.ScheduleMain())
+                using (Form1 f = TestData.ScheduleMain())   // orid.ini [hml] hmlp=1: HML files in hwp\
                 {
-                    Print(f, 2, new DateTime(2026, 12, 14));
-                    Print(f, 3, new DateTime(2026, 12, 16));
-                    Print(f, 1, new DateTime(2026, 12, 16));
                     Print(f, 0, new DateTime(2026, 12, 16));
-                    foreach (string h in Directory.GetFiles("hwp")) Console.WriteLine(h + "\n" + File.ReadAllText(h));
+                    Print(f, 1, new DateTime(2026, 12, 16));
+                    Print(f, 2, new DateTime(2026, 12, 16));
+                    Print(f, 3, new DateTime(2026, 12, 16));
                 }
+                Assert.Contains("현장 체험", File.ReadAllText("hwp/2026_12_monthp.hwp"));
+                Assert.Contains("일 ( 12.13 )", Text("hwp/주간일정_12.13-12.19.hwp"));
+                Assert.Matches("월 \\( 12.14 \\).*▪학부모 상담.*▪현장 체험", Text("hwp/주간일정_12.13-12.19.hwp"));
+                Assert.Matches("12.14\\(월\\).*학부모 상담\\(14~15일\\).*12.16\\(수\\).*현장 체험", Text("hwp/주간일정_2026년12월13일~12월19일.hwp"));
+                Assert.Matches("12월 16일 \\(수\\).*현장 체험", Text("hwp/오늘의일정_12월16일(수).hwp"));
+                Assert.DoesNotContain("학부모 상담", Text("hwp/오늘의일정_12월16일(수).hwp"));
+
+                IniControl.setIni(".\\syss.ini", "set", "hmlp", "0");   // through the HWP control: a Form_hwp window each
+                IniControl.setIni(".\\print_monp.ini", "ssmonth", "srr", "300");   // the month as a calendar
+                var docs = new List<string>();
+                using (Form1 f = TestData.ScheduleMain())
+                    for (int kind = 0; kind < 4; kind++)
+                    {
+                        Print(f, kind, new DateTime(2026, 12, 16));
+                        Form_hwp h = Application.OpenForms.OfType<Form_hwp>().Single();
+                        Field<AxHWPCONTROLLib.AxHwpCtrl>(h, "axHwpCtrl1").SaveAs("plan" + kind + ".hml");
+                        h.Close();
+                        docs.Add(Text("plan" + kind + ".hml"));
+                    }
+                Assert.Matches("12월 학사 일정.*12.16.*▪현장 체험", docs[0]);
+                Assert.Matches("일 월 화 수 목 금 토.*12.13 .*▪학부모 상담.*▪현장 체험", docs[1]);
+                Assert.Matches("2026년 12월 13일 ~ 12월 19일.*12.14\\(월\\).*학부모 상담\\(14~15일\\).*현장 체험", docs[2]);
+                Assert.Matches("12월 16일 \\(수\\).*현장 체험", docs[3]);
             }
             finally { s.Stop(); }
         }
-}
+    }
 }
