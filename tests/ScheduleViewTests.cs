@@ -38,6 +38,23 @@ namespace ssmain.Tests
         // The titles of the events a list shows (rows with a record number in c8).
         static List<string> Titles(iGrid g) => g.Rows.Cast<iGRow>().Where(r => !new[] { null, "-1" }.Contains(Convert.ToString(r.Cells["c8"].Value))).Select(r => Convert.ToString(r.Cells["c1"].Value)).ToList();
 
+        // Form1 closes in its Load when inis.ini gives no school year; Mono disposes it there and then, and the rest of
+        // load_user went on into load_ini_setting, whose grid had lost its columns.
+        [Fact]
+        public void WithoutASchoolYearTheWindowClosesWithoutLoading()
+        {
+            TestData.NewFolder();
+            WebServer s = TestData.Serve();
+            try
+            {
+                File.WriteAllText("inis.ini", File.ReadAllText("inis.ini").Replace("ayear=2026", ""));
+                Form1 f = TestData.ScheduleMain();
+                Assert.True(f.IsDisposed);
+                Assert.Equal("", IniControl.getIni(".\\ssj.ini", "login", "sno"));
+            }
+            finally { s.Stop(); }
+        }
+
         [Fact]
         public void TheDayListShowsTheDaysEventsByTheFilters()
         {
