@@ -105,7 +105,7 @@ namespace ssmain.Tests
     
 
         // 인쇄: the print choice answered with a kind of plan and a day of its week.
-        static void Print(Form1 f, int kind, DateTime day)
+        static void Print(Form1 f, int kind, DateTime day, bool byCategory = false)
         {
             TestData.Answer(() =>
             {
@@ -117,6 +117,7 @@ namespace ssmain.Tests
                 var boxes = d.Controls.OfType<ComboBox>().ToList();
                 boxes[2].SelectedIndex = kind;
                 d.Controls.OfType<DateTimePicker>().Single().Value = day;
+                d.Controls.OfType<CheckBox>().Single().Checked = byCategory;
                 return DialogResult.OK;
             });
         }
@@ -133,17 +134,21 @@ namespace ssmain.Tests
             {
                 Seed(new[] { "학부모 상담", "", "", "20261214,20261215", "홍길동(3-1)" },
                      new[] { "현장 체험", "", "", "20261216", "홍길동(3-1)" });
+                File.WriteAllText("web/db/hak", "s1=1&yundo=26&z1=" + Uri.EscapeDataString("일정コ행사よ-983041よ0ム공지よ-2302756よ0") + "&z2=&z3=&z4=");   // the school's categories
                 using (Form1 f = TestData.ScheduleMain())   // orid.ini [hml] hmlp=1: HML files in hwp\
                 {
                     Print(f, 0, new DateTime(2026, 12, 16));
                     Print(f, 1, new DateTime(2026, 12, 16));
                     Print(f, 2, new DateTime(2026, 12, 16));
                     Print(f, 3, new DateTime(2026, 12, 16));
+                    File.Move("hwp/주간일정_2026년12월13일~12월19일.hwp", "hwp/weekplan.hwp");
+                    Print(f, 2, new DateTime(2026, 12, 16), true);
                 }
+                Assert.Matches("날짜 행사 공지 비고 .*12.14\\(월\\) ◈학부모 상담\\(14~15일\\)", Text("hwp/주간일정_2026년12월13일~12월19일.hwp"));
                 Assert.Contains("현장 체험", File.ReadAllText("hwp/2026_12_monthp.hwp"));
                 Assert.Contains("일 ( 12.13 )", Text("hwp/주간일정_12.13-12.19.hwp"));
                 Assert.Matches("월 \\( 12.14 \\).*▪학부모 상담.*▪현장 체험", Text("hwp/주간일정_12.13-12.19.hwp"));
-                Assert.Matches("12.14\\(월\\).*학부모 상담\\(14~15일\\).*12.16\\(수\\).*현장 체험", Text("hwp/주간일정_2026년12월13일~12월19일.hwp"));
+                Assert.Matches("12.14\\(월\\).*학부모 상담\\(14~15일\\).*12.16\\(수\\).*현장 체험", Text("hwp/weekplan.hwp"));
                 Assert.Matches("12월 16일 \\(수\\).*현장 체험", Text("hwp/오늘의일정_12월16일(수).hwp"));
                 Assert.DoesNotContain("학부모 상담", Text("hwp/오늘의일정_12월16일(수).hwp"));
 
