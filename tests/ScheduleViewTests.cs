@@ -95,6 +95,11 @@ namespace ssmain.Tests
                     Func<string, iGCell> day = d => cal.Rows.Cast<iGRow>().SelectMany(r => Enumerable.Range(0, 7).Select(c => r.Cells[c])).First(c => Equals(c.AuxValue, "m_" + d));
                     Assert.Equal(new[] { Color.Red, Color.Red, Color.Empty }, new[] { "20261213", "20261216", "20261215" }.Select(d => day(d).ForeColor));
                     Assert.Contains(cal.Rows.Cast<iGRow>(), r => Convert.ToString(r.Cells["c2"].Value) == "다음날 행사");
+                    Call(f, "button_printscreen_Click", null, EventArgs.Empty);
+                    Form_hwp h = Application.OpenForms.OfType<Form_hwp>().Single();
+                    Field<AxHWPCONTROLLib.AxHwpCtrl>(h, "axHwpCtrl1").SaveAs("screen.hml");
+                    h.Close();
+                    Assert.Matches("일 월 화 수 목 금 토 12.13 .* 12.19 내 행사 다음날 행사", Text("screen.hml"));   // 화면 인쇄
                     views.SelectedIndex = 0;
                     Call(f, "pictureBox_redo_MouseUp", null, null);
                     Assert.Equal(new[] { "다음날 행사" }, Titles(g));
