@@ -69,7 +69,7 @@ namespace ssmain.Tests
                      new[] { "다음날 행사", "", "", "20261215", "김교사(5-1)" });
                 File.WriteAllText("web/db/user", "sno=1&yundo=26&s5=4&s6=&s7=&s8=&s9=");
                 TestData.Exec("sm_md.mdb", "update sm_md_haksa set bcolor = ? where amd = ?", "24", "12.16");   // 12.16 a holiday
-                TestData.Scalar("sm_md_old.mdb", "select count(*) from sm_mdm");
+                TestData.Scalar("sm_md_old.mdb", "select count(*) from sm_mdm");   // last year's, made from its schema
                 Directory.CreateDirectory("bin_ss");   // the school calendars where Form_ss_start copies them
                 foreach (string db in new[] { "sm_md.mdb", "sm_md_old.mdb" }) File.Copy(db, "bin_ss/" + db);
                 using (Form1 f = TestData.ScheduleMain())
@@ -107,7 +107,6 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
-    
 
         // 인쇄: the print choice answered with a kind of plan and a day of its week.
         static void Print(Form1 f, int kind, DateTime day, bool byCategory = false)
