@@ -92,9 +92,11 @@ namespace ssmain.Tests
                 {
                     Assert.Equal("학부모 상담", Field<TextBox>(a, "textBox_title").Text);
                     Field<TextBox>(a, "textBox_title").Text = "학부모 상담 주간";
+                    Field<DateTimePicker>(a, "dateTimePicker2").Value = DateTime.Today.AddDays(1);
                 });
                 string[] e = Events(f).Single();
-                Assert.Equal(new[] { sno, "학부모 상담 주간", "3학년", "내용" }, new[] { e[0], e[3], e[5], e[4] });
+                string next = DateTime.Today.AddDays(1).ToString("yyyyMMdd");   // each day of the event, as the day list matches them
+                Assert.Equal(new[] { sno, "학부모 상담 주간", "3학년", "내용", Today + "," + next, next }, new[] { e[0], e[3], e[5], e[4], e[6], e[18] });
             });
         }
 

@@ -1,7 +1,7 @@
 // The add/edit/copy event dialog (missing), written from its callers in Form1 (add_gong_iljung, edit_iljung,
 // copy_iljung), the record Form1 parses and web_hamsu_ss posts (fields split on レ, 21 of them):
 // 0 sno, 1 school, 2 "0" shared (peers are told) / "1" 내일정, 3 title, 4 content, 5 targets, 6 days
-// (yyyyMMdd or yyyyMMdd~yyyyMMdd), 7 category, 8 colours, 9 reply deadline, 10, 11 writer, 12 files,
+// (each yyyyMMdd, comma-joined, as the day list matches them), 7 category, 8 colours, 9 reply deadline, 10, 11 writer, 12 files,
 // 13 assignees, 14 parent of a reply, 15 time written, 16 school year, 17 first day, 18 last day, 19 done by
 // the school, 20. A 취합 (collection) item keeps its template on the server as c<year>/<school>_<sno>.
 using System;
@@ -151,7 +151,7 @@ namespace dravalio.schoolmaster.school_schedule
             rr[3] = textBox_title.Text.Trim();
             rr[4] = textBox_nae.Text;
             rr[5] = string.Join(",", checkedListBox_daesang.CheckedItems.Cast<string>());
-            rr[6] = ymd1 == ymd2 ? ymd1 : ymd1 + "~" + ymd2;
+            rr[6] = string.Join(",", Enumerable.Range(0, (d2 - d1).Days + 1).Select(i => d1.AddDays(i).ToString("yyyyMMdd")));
             rr[7] = bunryu;
             rr[8] = ff[8];
             rr[9] = dateTimePicker_reply.Checked ? dateTimePicker_reply.Value.ToString("yyyyMMdd") : "";
