@@ -48,6 +48,7 @@ namespace dravalio.web_hamsu_ss
         public string sstb_insert_name(string yundo, string haksno, string user, string nae) { return run("do_sstb_insert_name", yundo, haksno, user, nae); }
         public string sstb_select_tb_name(string haksno, string yundo) { return run("do_sstb_select_name", haksno, yundo); }
         public string sstb_update_tb_name(string haksno, string yundo, string dbsno, string nae) { return run("do_sstb_update_tb_name", haksno, yundo, dbsno, nae); }
+        public string ss_insert_iljung_webdb(string nae) { return run("do_ss_insert_iljung_webdb", nae); }
         public string read_web_textfile_nae(string f, string jiyuk, string hak)
         {
             return new popup_load_filenamelist_from_web("read_web_textfile_nae_do", f) { nojiyuk = false, jiyuk_com = jiyuk, ahak_com = hak }.run().Ft;

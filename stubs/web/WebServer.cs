@@ -14,7 +14,7 @@ namespace ssmain
 {
     public class WebServer
     {
-        // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields,
+        // script: operation (S list, SR list newest first, S1 one record, U update, I insert, D delete), table, key fields,
         // then the columns a select answers with (a trailing comma adds a trailing レ) or an insert's reply.
         const string Spec = @"
 select_ssall_byymd2 S ss tn,s1 sno,s1-20
@@ -25,6 +25,7 @@ select_ssall_byhakyundo_writer S ss tn,s1 sno,s1-20
 select_ssall_byusername S ss tn,s1,s2,s11,s16 sno,s1-20
 select_ssall_reply S ss tn,s14 sno,s1-20
 update_ss_hakdone U ss tn,sno
+insert_ss I ss - sno
 dell_sss D ss tn,sno
 select_bokmuall_byymd S bokmu yundo,s1,s2 sno,s1-20
 dell_bokmu D bokmu yundo,s1,sno
@@ -38,7 +39,7 @@ update_user_nae U user sno,yundo
 update_user_naes8 U user sno,yundo
 select_userlist_name S user s1,yundo sno,s2
 select_userpassonly2 S1 user sno,yundo,s1,s2 sno,s1-9
-select_suhap_replyall S suhap yundo,n1,n6 sno,n1-8
+select_suhap_replyall SR suhap yundo,n1,n6 sno,n1-8
 select_suhap_reply_hak S suhap n1 sno,n1-8
 insert_suhap2 I suhap - 1
 insert_suhap2_dell I suhap - 1
@@ -236,10 +237,11 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
         {
             List<NameValueCollection> t = Table(name);
             Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x => r[x] == k[x]);
-            if (op == "S" || op == "S1")
+            if (op[0] == 'S')
             {
                 var found = t.Where(r => match(r, q)).Select(r => string.Join("レ", Columns(cols).Select(x => x == "" ? "" : r[x] ?? "")));
-                if (op == "S") return string.Concat(found.Select(r => r + "ヲ"));
+                if (op == "SR") found = found.Reverse();
+                if (op != "S1") return string.Concat(found.Select(r => r + "ヲ"));
                 return found.FirstOrDefault() ?? "ロ";
             }
             string ret = "";

@@ -1,0 +1,81 @@
+extern alias program;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using dravalio.schoolmaster.inicls;
+using dravalio.schoolmaster.school_schedule;
+using TenTec.Windows.iGridLib;
+using Xunit;
+
+namespace ssmain.Tests
+{
+    // 019 behind the sign-in: open an item and reply, the collection reply (cchh_replyForm), the 회신 tab, done/undo, hide/show.
+    public class ScheduleReplyTests
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
+        static readonly string Today = DateTime.Now.ToString("yyyyMMdd");
+
+        // Board records of school 1 (fields s1-20 of the schedule record) in the server's table "ss".
+        static void Seed(params string[][] records)
+        {
+            Directory.CreateDirectory("web/db");
+            File.WriteAllLines("web/db/ss", records.Select((r, i) => "sno=" + (i + 1) + "&tn=1" +
+                string.Concat(r.Select((v, k) => "&s" + (k + 1) + "=" + Uri.EscapeDataString(v)))));
+        }
+
+        // A request for replies of category bun by writer, dated today (s3 title, s4 body, s6 period, s9 reply due).
+        static string[] Item(string title, string bun, string writer)
+        {
+            return new[] { "1", "0", title, "본문 " + title, "", Today, bun, "", Today, "0", writer, "", "", "", "2026-12-01 09:00:00", "1", "", "", "0", "" };
+        }
+
+        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+        static void Click(object o, string name) => o.GetType().GetMethod(name, Any).Invoke(o, new object[] { null, EventArgs.Empty });
+
+        static void Pick(iGrid g, string sno)
+        {
+            for (int i = 0; i < g.Rows.Count; i++)
+                if (g.Cells[i, "c8"].Value.ToString() == sno) { g.Rows[i].Selected = true; return; }
+            throw new Exception("no row " + sno);
+        }
+
+        // Form1 opened behind the sign-in on the server's records, handed to act.
+        static void Main(Action<Form1> act)
+        {
+            IniControl.setIni(".\\ssj.ini", "ssset", "iljung_checked", "100");   // 관련 (a user who chose it before)
+            var s = TestData.Serve();
+            try { using (Form1 f = TestData.ScheduleMain()) act(f); }
+            finally { s.Stop(); }
+        }
+
+        [Fact]
+        public void AReplyWrittenInTheViewIsStoredAndOffersToMarkTheItemDone()
+        {
+            TestData.NewFolder();
+            Seed(Item("운동회 참가 인원", "행사", "김교사(1-1)"));
+            Main(f =>
+            {
+                iGrid g = F<iGrid>(f, "iGrid1");
+                Pick(g, "1");
+                var said = SchoolScheduleTests.Answering(() => Click(f, "내용보기ToolStripMenuItem_Click"), d =>
+                {
+                    Assert.Contains("운동회 참가 인원", d.Text);
+                    F<TextBox>(d, "textBox_reply").Text = "3명 참가합니다.";
+                    F<Button>(d, "button_reply").PerformClick();
+                    Assert.Equal(new[] { "홍길동(3-1) : 3명 참가합니다." }, F<ListBox>(d, "listBox_reply").Items.Cast<string>());
+                    d.Close();
+                });
+                Assert.Equal(new[] { "완료처리 할까요?" }, said);
+                Assert.Contains("1", F<List<string>>(f, "aa_done"));
+                Assert.Equal("", IniControl.getIni(".\\ssj.ini", "ssset", "replysno"));
+                string reply = File.ReadAllLines("web/db/ss")[1];
+                Assert.Contains("s14=1", reply);
+                Pick(g, "1");
+                Assert.Equal("1", g.Cells[g.SelectedRows[0].Index, "c3"].Value);
+            });
+        }
+    }
+}
