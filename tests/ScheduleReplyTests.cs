@@ -77,5 +77,37 @@ namespace ssmain.Tests
                 Assert.Equal("1", g.Cells[g.SelectedRows[0].Index, "c3"].Value);
             });
         }
+
+        [Fact]
+        public void ACollectionIsAnsweredInItsTemplateFromTheView()
+        {
+            TestData.NewFolder();
+            Seed(Item("수련회 명단", "취합", "김교사(1-1)"));
+            Directory.CreateDirectory("web/files/schoolschedule/data/c2026");   // the template the item's writer put up (Form_add_injung)
+            File.WriteAllLines("web/files/schoolschedule/data/c2026/1_1", new[] { "#zw_0=이름", "#zw_1=인원", "#zw_2=", "#zw_3=" });
+            Main(f =>
+            {
+                Assert.True(new cchh_replyForm(1).insert_suhap_db2("1", "1", "2026", "이름ム인원ムム", "수련회 명단", "김교사(1-1)", "1"));
+                Pick(F<iGrid>(f, "iGrid1"), "1");
+                var said = SchoolScheduleTests.Answering(() => Click(f, "내용보기ToolStripMenuItem_Click"), d =>
+                {
+                    if (d is cchh_replyForm)
+                    {
+                        var hwp = F<AxHWPCONTROLLib.AxHwpCtrl>(d, "axHwpCtrl1");
+                        Assert.Equal("인원", hwp.GetFieldText("#zw_1"));
+                        hwp.PutFieldText("#zw_2", "3-1");
+                        hwp.PutFieldText("#zw_3", "25");
+                        F<Button>(d, "button1").PerformClick();
+                        return;
+                    }
+                    Assert.False(F<Button>(d, "button_reply").Visible);
+                    F<Button>(d, "button_cchh").PerformClick();
+                    d.Close();
+                });
+                Assert.Equal(new[] { "완료처리 할까요?" }, said);
+                string[] mine = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae("1", "1", "2026").Split('ヲ')[0].Split('レ');
+                Assert.Equal(new[] { "홍길동(3-1)", "1" }, new[] { mine[3], mine[8] });
+            });
+        }
     }
 }

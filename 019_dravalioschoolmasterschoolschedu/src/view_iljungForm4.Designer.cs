@@ -7,7 +7,7 @@ namespace dravalio.schoolmaster.school_schedule
     {
         private void InitializeComponent()
         {
-            this.textBox_nae = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Location = new Point(10, 10), Size = new Size(460, 220), BackColor = Color.White };
+            this.textBox_nae = new TextBox { Multiline = true, ReadOnly = true, TabStop = false, ScrollBars = ScrollBars.Vertical, Location = new Point(10, 10), Size = new Size(460, 220), BackColor = Color.White };
             this.listBox_reply = new ListBox { Location = new Point(10, 238), Size = new Size(460, 100) };
             this.textBox_reply = new TextBox { Location = new Point(10, 346), Size = new Size(370, 24) };
             this.button_reply = new Button { Text = "회신", Location = new Point(388, 344), Size = new Size(82, 26) };

@@ -89,6 +89,7 @@ namespace dravalio.schoolmaster.school_schedule
             rr[7] = ee_nn[7];
             rr[11] = ee_name;
             rr[14] = ee_nn[0];
+            rr[16] = ee_hakyundo;
             web_hamsu_ss.Form1 wf1 = new web_hamsu_ss.Form1(1);
             string ok = wf1.ss_insert_iljung_webdb(string.Join("レ", rr));
             wf1.Dispose();
