@@ -35,6 +35,25 @@ namespace ssmain.Tests
         static T F<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
         static void Click(object o, string name) => o.GetType().GetMethod(name, Any).Invoke(o, new object[] { null, EventArgs.Empty });
 
+        // A check box clicked as the user does.
+        static void Tick(CheckBox c)
+        {
+            bool was = c.Checked;
+            typeof(CheckBox).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
+            Assert.NotEqual(was, c.Checked);
+        }
+
+        // The entry numbers a grid shows (placeholder rows left out).
+        static string[] Shown(iGrid g) => Enumerable.Range(0, g.Rows.Count).Select(i => g.Cells[i, "c8"].Value.ToString()).Where(v => v != "" && v[0] != '-').ToArray();
+
+        static string[] Reply(string parent, string writer)
+        {
+            string[] r = Item("", "공문", writer);
+            r[3] = "참석합니다.";
+            r[13] = parent;
+            return r;
+        }
+
         static void Pick(iGrid g, string sno)
         {
             for (int i = 0; i < g.Rows.Count; i++)
@@ -107,6 +126,38 @@ namespace ssmain.Tests
                 Assert.Equal(new[] { "완료처리 할까요?" }, said);
                 string[] mine = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae("1", "1", "2026").Split('ヲ')[0].Split('レ');
                 Assert.Equal(new[] { "홍길동(3-1)", "1" }, new[] { mine[3], mine[8] });
+            });
+        }
+
+        [Fact]
+        public void TheReplyTabListsRequestsToMeMineAndAnsweredOnesAndTheIconJumpsThere()
+        {
+            TestData.NewFolder();
+            Seed(Item("체험학습 신청서", "공문", "김교사(1-1)"), Item("학부모 상담 일정", "행사", "홍길동(3-1)"),
+                Item("교과서 수량 조사", "공문", "김교사(1-1)"), Reply("3", "홍길동(3-1)"));
+            Main(f =>
+            {
+                var mun = F<PictureBox>(f, "pictureBox_mun");
+                iGrid g = F<iGrid>(f, "iGrid_reply");
+                Assert.True(mun.Visible);
+                Click(f, "pictureBox_mun_Click");
+                Assert.Equal("회신", F<TabControl>(f, "tabControl1").SelectedTab.Text);
+                Assert.Equal(new[] { "1" }, Shown(g));
+                F<RadioButton>(f, "radioButton_r1").PerformClick();
+                Assert.Equal(new[] { "2" }, Shown(g));
+                F<RadioButton>(f, "radioButton_r2").PerformClick();
+                Assert.Equal(new[] { "3" }, Shown(g));
+                Assert.Equal("1", g.Cells[Array.IndexOf(Enumerable.Range(0, g.Rows.Count).Select(i => g.Cells[i, "c8"].Value.ToString()).ToArray(), "3"), "c3"].Value);
+                F<RadioButton>(f, "radioButton_r0").PerformClick();
+                Pick(g, "1");
+                Click(f, "숨기기ToolStripMenuItem_Click");
+                Assert.Empty(Shown(g));
+                Assert.False(mun.Visible);
+                Tick(F<CheckBox>(f, "checkBox1_hide2"));
+                Assert.Equal(new[] { "1" }, Shown(g));
+                Tick(F<CheckBox>(f, "checkBox1_pulchigi2"));
+                Pick(g, "1");
+                Assert.True(g.SelectedRows[0].Height > 24);
             });
         }
     }

@@ -84,7 +84,7 @@ namespace dravalio.schoolmaster.school_schedule
             // Lists: c0 category, c1-c6 shown, c7-c10 kept hidden (c8 the record number).
             Func<int, iGrid> G = n => { iGrid g = new iGrid { Dock = DockStyle.Fill }; for (int i = 0; i < n; i++) g.Cols.Add("c" + i, "", i == 3 ? 240 : 70).Visible = i < 7; return g; };
             int rx = 3, ry = 3;
-            Func<Control, string, Control> R = (c, t) => { c.Text = t; c.Location = new Point(rx, ry); c.AutoSize = true; rx += 80; return c; };
+            Func<Control, string, Control> R = (c, t) => { c.Text = t; c.Location = new Point(rx, ry); c.Size = new Size(76, 22); rx += 80; return c; };
             this.contextMenuStrip1 = new ContextMenuStrip(this.components);
             this.내용보기ToolStripMenuItem = new ToolStripMenuItem("내용보기", null, this.내용보기ToolStripMenuItem_Click);
             this.toolStripSeparator1 = new ToolStripSeparator();
