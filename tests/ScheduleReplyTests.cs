@@ -18,10 +18,12 @@ namespace ssmain.Tests
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
         static readonly string Today = DateTime.Now.ToString("yyyyMMdd");
 
-        // Board records of school 1 (fields s1-20 of the schedule record) in the server's table "ss".
+        // Board records of school 1 (fields s1-20 of the schedule record) in the server's table "ss";
+        // the signed-in user's record (school year 2026 kept as "26") as the sign-up left it.
         static void Seed(params string[][] records)
         {
             Directory.CreateDirectory("web/db");
+            File.WriteAllText("web/db/user", "sno=1&yundo=26&s1=1&s2=" + Uri.EscapeDataString("홍길동(3-1)") + "\n");
             File.WriteAllLines("web/db/ss", records.Select((r, i) => "sno=" + (i + 1) + "&tn=1" +
                 string.Concat(r.Select((v, k) => "&s" + (k + 1) + "=" + Uri.EscapeDataString(v)))));
         }
@@ -66,7 +68,7 @@ namespace ssmain.Tests
         {
             IniControl.setIni(".\\ssj.ini", "ssset", "iljung_checked", "100");   // 관련 (a user who chose it before)
             var s = TestData.Serve();
-            try { using (Form1 f = TestData.ScheduleMain()) act(f); }
+            try { using (Form1 f = TestData.ScheduleMain()) try { act(f); } finally { f.Close(); } }   // closed, its refresh listener stops
             finally { s.Stop(); }
         }
 
@@ -108,12 +110,13 @@ namespace ssmain.Tests
             {
                 Assert.True(new cchh_replyForm(1).insert_suhap_db2("1", "1", "2026", "이름ム인원ムム", "수련회 명단", "김교사(1-1)", "1"));
                 Pick(F<iGrid>(f, "iGrid1"), "1");
+                string head = null;
                 var said = SchoolScheduleTests.Answering(() => Click(f, "내용보기ToolStripMenuItem_Click"), d =>
                 {
                     if (d is cchh_replyForm)
                     {
                         var hwp = F<AxHWPCONTROLLib.AxHwpCtrl>(d, "axHwpCtrl1");
-                        Assert.Equal("인원", hwp.GetFieldText("#zw_1"));
+                        head = hwp.GetFieldText("#zw_1");
                         hwp.PutFieldText("#zw_2", "3-1");
                         hwp.PutFieldText("#zw_3", "25");
                         F<Button>(d, "button1").PerformClick();
@@ -123,6 +126,7 @@ namespace ssmain.Tests
                     F<Button>(d, "button_cchh").PerformClick();
                     d.Close();
                 });
+                Assert.Equal("인원", head);
                 Assert.Equal(new[] { "완료처리 할까요?" }, said);
                 string[] mine = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae("1", "1", "2026").Split('ヲ')[0].Split('レ');
                 Assert.Equal(new[] { "홍길동(3-1)", "1" }, new[] { mine[3], mine[8] });
@@ -158,6 +162,55 @@ namespace ssmain.Tests
                 Tick(F<CheckBox>(f, "checkBox1_pulchigi2"));
                 Pick(g, "1");
                 Assert.True(g.SelectedRows[0].Height > 24);
+            });
+        }
+
+        [Fact]
+        public void DoneStrikesAnItemOutForMeAndAReportForTheSchoolAndUndoTakesItBack()
+        {
+            TestData.NewFolder();
+            Seed(Item("운동회", "행사", "김교사(1-1)"), Item("학교폭력 실태조사", "공문보고", "김교사(1-1)"));
+            Main(f =>
+            {
+                iGrid g = F<iGrid>(f, "iGrid1");
+                Func<string, bool> struck = sno => { Pick(g, sno); return g.Cells[g.SelectedRows[0].Index, "c1"].Font?.Strikeout == true; };
+                Func<string> flag = () => File.ReadAllLines("web/db/ss")[1].Split('&').Single(v => v.StartsWith("s19="));
+                foreach (string sno in new[] { "1", "2" }) { Pick(g, sno); Click(f, "완료처리ToolStripMenuItem_Click"); }
+                Assert.True(struck("1") && struck("2"));
+                Assert.Equal(new[] { "1" }, F<List<string>>(f, "aa_done"));
+                Assert.Equal("s19=1", flag());
+                Click(f, "Form1_Deactivate");
+                Assert.Contains("s6=1", File.ReadAllText("web/db/user"));
+                foreach (string sno in new[] { "1", "2" }) { Pick(g, sno); Click(f, "완료취소ToolStripMenuItem_Click"); }
+                Assert.False(struck("1") || struck("2"));
+                Assert.Empty(F<List<string>>(f, "aa_done"));
+                Assert.Equal("s19=0", flag());
+            });
+        }
+
+        [Fact]
+        public void AHiddenItemStaysHiddenAfterARestartUntilShownAgain()
+        {
+            TestData.NewFolder();
+            Seed(Item("운동회", "행사", "김교사(1-1)"));
+            Main(f =>
+            {
+                iGrid g = F<iGrid>(f, "iGrid1");
+                Pick(g, "1");
+                Click(f, "숨기기ToolStripMenuItem_Click");
+                Assert.Empty(Shown(g));
+                Click(f, "Form1_Deactivate");   // the user turns to another window: the hidden list goes up
+            });
+            Main(f =>
+            {
+                iGrid g = F<iGrid>(f, "iGrid1");
+                Assert.Empty(Shown(g));
+                Tick(F<CheckBox>(f, "checkBox1_hide"));
+                Pick(g, "1");
+                Assert.Equal(System.Drawing.Color.Silver, g.Cells[g.SelectedRows[0].Index, "c4"].BackColor);
+                Click(f, "보이기ToolStripMenuItem_Click");
+                Tick(F<CheckBox>(f, "checkBox1_hide"));
+                Assert.Equal(new[] { "1" }, Shown(g));
             });
         }
     }
