@@ -14,7 +14,7 @@ namespace ssmain
 {
     public class WebServer
     {
-        // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields
+        // script: operation (S list, SR list newest first, S1 one record, U update, I insert, D delete), table, key fields
         // (a key k=v is a fixed value: matched, or set by an insert), then the columns a select answers
         // with (a trailing comma adds a trailing レ) or an insert's reply ("sno": the new record's).
         const string Spec = @"
@@ -47,7 +47,7 @@ select_userlist_pass S user s1,yundo s2,sno,s3,s4
 insert_user I user - 1
 update_user_namebibun U user sno
 select_userpassonly2 S1 user sno,yundo,s1,s2 sno,s1-9
-select_suhap_replyall S suhap yundo,n1,n6 sno,n1-8
+select_suhap_replyall SR suhap yundo,n1,n6 sno,n1-8
 select_suhap_reply_hak S suhap n1 sno,n1-8
 insert_suhap2 I suhap - 1
 insert_suhap2_dell I suhap - 1
@@ -248,10 +248,11 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
         {
             List<NameValueCollection> t = Table(name);
             Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x => x.Contains("=") ? r[x.Split('=')[0]] == x.Split('=')[1] : r[x] == k[x]);
-            if (op == "S" || op == "S1")
+            if (op[0] == 'S')
             {
                 var found = t.Where(r => match(r, q)).Select(r => string.Join("レ", Columns(cols).Select(x => x == "" ? "" : r[x] ?? "")));
-                if (op == "S") return string.Concat(found.Select(r => r + "ヲ"));
+                if (op == "SR") found = found.Reverse();
+                if (op != "S1") return string.Concat(found.Select(r => r + "ヲ"));
                 return found.FirstOrDefault() ?? "ロ";
             }
             string ret = "";
