@@ -25,7 +25,7 @@ namespace dravalio.schoolmaster.school_schedule
 				return ; // 재수행방지
 			}
 
-            if (ww_iljung.Count == 0)
+            if (ww_bokmu.Count == 0)
             {
                 return;
             }

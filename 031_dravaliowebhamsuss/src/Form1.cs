@@ -42,6 +42,9 @@ namespace dravalio.web_hamsu_ss
         public string ss_update_suhap_webdb2(string haksno, string dbsno, string nae) { return run("do_ss_update_suhap_webdb2", haksno, dbsno, nae); }
         public void ss_del_suhap_all_webdb(string dbsnos, string haksno, string c) { run("do_ss_del_suhap_all_webdb", dbsnos, haksno, c); }
         public string ss_gg_bokmu_webdb(string sno, string yundo, string haksno) { return run("do_ss_gg_bokmue", sno, yundo, haksno); }
+        public string ss_insert_bokmu(string nae) { return run("do_ss_insert_bokmu", nae); }
+        public string ss_update_bokmu_webdb(string nae) { return run("do_ss_update_bokmu_webdb", nae); }
+        public string ss_select_all_ical(string ymd1, string ymd2, string haksno, string user) { return run("do_ss_select_all_ical", ymd1, ymd2, haksno, user); }
         public string sstb_insert(string yundo, string nae) { return run("do_sstb_insert", yundo, nae); }
         public string sstb_del_a(string haksno, string yundo, string hakban, string t) { return run("do_sstb_del_a", haksno, yundo, hakban, t); }
         public string sstb_select_all_tb(string haksno, string t, string yundo) { return run("do_ss_select_all_tb", haksno, t, yundo); }

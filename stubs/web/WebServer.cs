@@ -14,20 +14,24 @@ namespace ssmain
 {
     public class WebServer
     {
-        // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields,
+        // script: operation (S list, S1 one record, U update, I insert, D delete), table, key fields
+        // (a~b: the field holds b as sent; a=b|c: the field is b or c as sent),
         // then the columns a select answers with (a trailing comma adds a trailing レ) or an insert's reply.
         const string Spec = @"
 select_ssall_byymd2 S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo_title S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo_nae S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo_writer S ss tn,s1 sno,s1-20
+select_ssall_byhakyundo S ss tn,s1,s16=h1|h2 sno,s1-20
+select_ssall_byhakyundo_title S ss tn,s1,s16=h1|h2,s3~nn sno,s1-20
+select_ssall_byhakyundo_nae S ss tn,s1,s16=h1|h2,s4~nn sno,s1-20
+select_ssall_byhakyundo_writer S ss tn,s1,s16=h1|h2,s11~nn sno,s1-20
+select_ssall_by_ical S ss tn,s1 sno,s1-20
 select_ssall_byusername S ss tn,s1,s2,s11,s16 sno,s1-20
 select_ssall_reply S ss tn,s14 sno,s1-20
 update_ss_hakdone U ss tn,sno
 dell_sss D ss tn,sno
 select_bokmuall_byymd S bokmu yundo,s1,s2 sno,s1-20
 dell_bokmu D bokmu yundo,s1,sno
+insert_bokmu I bokmu - 1
+update_bokmu_all U bokmu yundo,sno
 select_hak_settings2 S1 hak s1,yundo z1-4
 select_hak_bunryu2 S1 hak s1,yundo z1
 select_hak_group2 S1 hak s1,yundo z2
@@ -235,7 +239,9 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
         string Records(string op, string name, string[] keys, string cols, NameValueCollection q)
         {
             List<NameValueCollection> t = Table(name);
-            Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x => r[x] == k[x]);
+            Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x =>
+                x.Contains("~") ? (r[x.Split('~')[0]] ?? "").Contains(k[x.Split('~')[1]] ?? "")
+                : x.Contains("=") ? x.Split('=')[1].Split('|').Any(y => r[x.Split('=')[0]] == k[y]) : r[x] == k[x]);
             if (op == "S" || op == "S1")
             {
                 var found = t.Where(r => match(r, q)).Select(r => string.Join("レ", Columns(cols).Select(x => x == "" ? "" : r[x] ?? "")));
@@ -248,6 +254,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
                 if (q["dsno"] != null) t.RemoveAll(r => r["sno"] == q["dsno"]);
                 NameValueCollection n = new NameValueCollection(q);
                 n["sno"] = (t.Select(r => int.Parse(r["sno"])).DefaultIfEmpty(0).Max() + 1).ToString();
+                n["s15"] = n["s15"] ?? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");   // the record's log time, as the server keeps it
                 t.Add(n);
                 ret = cols;
             }
