@@ -15,14 +15,15 @@ namespace ssmain
     public class WebServer
     {
         // script: operation (S list, SR list newest first, S1 one record, U update, I insert, D delete), table, key fields
-        // (a key k=v is a fixed value: matched, or set by an insert), then the columns a select answers
-        // with (a trailing comma adds a trailing レ) or an insert's reply ("sno": the new record's).
+        // (a:v a fixed value, matched or set by an insert; a~b: the field holds b as sent; a=b|c: the field is b or c as sent),
+        // then the columns a select answers with (a trailing comma adds a trailing レ) or an insert's reply ("sno": the new record's).
         const string Spec = @"
 select_ssall_byymd2 S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo_title S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo_nae S ss tn,s1 sno,s1-20
-select_ssall_byhakyundo_writer S ss tn,s1 sno,s1-20
+select_ssall_byhakyundo S ss tn,s1,s16=h1|h2 sno,s1-20
+select_ssall_byhakyundo_title S ss tn,s1,s16=h1|h2,s3~nn sno,s1-20
+select_ssall_byhakyundo_nae S ss tn,s1,s16=h1|h2,s4~nn sno,s1-20
+select_ssall_byhakyundo_writer S ss tn,s1,s16=h1|h2,s11~nn sno,s1-20
+select_ssall_by_ical S ss tn,s1 sno,s1-20
 select_ssall_byusername S ss tn,s1,s2,s11,s16 sno,s1-20
 select_ssall_reply S ss tn,s14 sno,s1-20
 update_ss_hakdone U ss tn,sno
@@ -31,6 +32,8 @@ update_ss U ss tn,sno
 dell_sss D ss tn,sno
 select_bokmuall_byymd S bokmu yundo,s1,s2 sno,s1-20
 dell_bokmu D bokmu yundo,s1,sno
+insert_bokmu I bokmu - 1
+update_bokmu_all U bokmu yundo,sno
 select_hak_settings2 S1 hak s1,yundo z1-4
 select_hak_bunryu2 S1 hak s1,yundo z1
 select_hak_group2 S1 hak s1,yundo z2
@@ -57,8 +60,8 @@ dell_suhap_all D suhap n1,n6
 insert_sstb I sstb - 1
 dell_sstb D sstb tn,s6,s4,s7
 select_sstb_by_ymd S sstb tn,s6 sno,s1-5,s7-10
-insert_sstb_name I sstb s1=t 1
-select_sstb_name S sstb tn,s6,s1=t sno,s2,s4,s6
+insert_sstb_name I sstb s1:t 1
+select_sstb_name S sstb tn,s6,s1:t sno,s2,s4,s6
 update_sstb_name U sstb tn,s6,sno
 select_school_gul_reg S1 schoolreg s1,s2,yundo r1-3
 select_school_name_like_reg S1 schoolreg s1,s2,yundo r1-3
@@ -247,7 +250,10 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
         string Records(string op, string name, string[] keys, string cols, NameValueCollection q)
         {
             List<NameValueCollection> t = Table(name);
-            Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x => x.Contains("=") ? r[x.Split('=')[0]] == x.Split('=')[1] : r[x] == k[x]);
+            Func<NameValueCollection, NameValueCollection, bool> match = (r, k) => keys.Where(x => x != "-").All(x =>
+                x.Contains(":") ? r[x.Split(':')[0]] == x.Split(':')[1]
+                : x.Contains("~") ? (r[x.Split('~')[0]] ?? "").Contains(k[x.Split('~')[1]] ?? "")
+                : x.Contains("=") ? x.Split('=')[1].Split('|').Any(y => r[x.Split('=')[0]] == k[y]) : r[x] == k[x]);
             if (op[0] == 'S')
             {
                 var found = t.Where(r => match(r, q)).Select(r => string.Join("レ", Columns(cols).Select(x => x == "" ? "" : r[x] ?? "")));
@@ -262,7 +268,7 @@ select_myedit S subjmal s1,y1 s1-8,a1-3,y1";
                 NameValueCollection n = new NameValueCollection(q);
                 n["sno"] = (t.Select(r => int.Parse(r["sno"])).DefaultIfEmpty(0).Max() + 1).ToString();
                 if (name == "ss") n["s15"] = n["s15"] ?? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");   // an event's time written, which the clients leave to the server
-                foreach (string x in keys.Where(x => x.Contains("="))) n[x.Split('=')[0]] = x.Split('=')[1];
+                foreach (string x in keys.Where(x => x.Contains(":"))) n[x.Split(':')[0]] = x.Split(':')[1];
                 t.Add(n);
                 ret = cols == "sno" ? n["sno"] : cols;
             }
