@@ -37,6 +37,10 @@ namespace ssmain
                 using (var d = new OpenFileDialog { Filter = "HWP|*.hwp;*.hml|*|*.*" })
                     if (d.ShowDialog(this) == DialogResult.OK) new dravalio.schoolmaster.hmake_hamsu.Form1(d.FileName).Show(this);
             });
+            AddButton("주제 통합", () =>
+            {
+                using (var f = new dravalio.schoolmaster.subj_tong.popup_subj_edit("주제 통합 학습", "", dravalio.schoolmaster.inicls.IniControl.getIni(".\\usd.ini", "login", "hakgi"))) f.ShowDialog(this);
+            });
             AddButton("기초시간표", () => new time_table.time_table_form().ShowDialog(this));
             AddButton("학교 일정", () => StartProgram("school_schedule.exe", false));
             AddButton("환경 설정", () => { using (var f = new dravalio.schoolmaster.setting_enb.Form1()) f.ShowDialog(this); });

@@ -205,6 +205,24 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void TheMainWindowOpensItInItsThemeModeOnTheProgramsTerm()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "hakgi", "2");
+            Exec("sj2.mdb", "insert into tong (big_title, sigi, hakgi, bigo) values ('가을 이야기', '9월', '2학기', '')");
+            Exec("year_table.mdb", "update time_table set a0 = '국'");
+            object[] themes = null;
+            using (new ProgressEditorTests.Beside())
+            using (var main = new ssmain.Form_main(false))
+            {
+                main.Show();
+                Ui.Dialogs(d => { if (d is Pop p && !p.Ee_subjedit_all) themes = Get<ComboBox>(p, "comboBox1").Items.Cast<object>().ToArray(); d.Close(); },
+                    () => main.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "주제 통합").PerformClick());
+            }
+            Assert.Equal(new object[] { "2학기 - 가을 이야기" }, themes);
+        }
+
+        [Fact]
         public void TheBigThemeManagerRenamesAndAddsThemes()
         {
             Theme((p, g) =>
