@@ -422,6 +422,39 @@ namespace ssmain.Tests
             Assert.Equal("시 낭송", Rows("sj1.mdb", "국", "sp_t")[1]);
         }
 
+        // 주제어 일괄 입력 from the keyword editor: the example's registered keywords into 국어 and 수학 of term 1, then all deleted.
+        [Fact]
+        public void BulkKeywordsGoIntoTheTickedSubjectsAndAreDeleted()
+        {
+            TestData.NewFolder();
+            TestData.Exec("sjall1_j.mdb", "insert into [3국] (sno, sgs, ssub, sp_t) values (1, '8-9', '단원 도입', '독도교육, 인권교육, 미술관')");
+            TestData.Exec("sjall1_j.mdb", "insert into [3수a] (sno, sgs, ssub, sp_t) values (1, '6-7', '덧셈', '통일교육')");
+            TestData.Exec("sj1.mdb", "insert into 수 (sno, sdan, ssub, sgs) values (1, '1. 덧셈과 뺄셈', '덧셈', '6-7')");
+            bool delete = false;
+            var put = new List<string>();
+            using (var f = Open())
+                SchoolScheduleTests.Answering(() => Call(f, "button_jujae_Click", null, EventArgs.Empty), d =>
+                {
+                    if (d is dravalio.schoolmaster.edjindo2_form.pop_copy_jujaeall c)
+                    {
+                        foreach (ListViewItem i in Get<ListView>(c, "listView_subjlist").Items) i.Checked = i.Text == "국어" || i.Text == "수학";
+                        Get<RadioButton>(c, "radioButton_1hak").Checked = true;
+                        Get<RadioButton>(c, "radioButton_o3").Checked = delete;
+                        Get<Button>(c, "button1").PerformClick();
+                        return;
+                    }
+                    var bulk = d.Controls.OfType<Button>().First(b => b.Text == "주제어 일괄 입력");
+                    bulk.PerformClick();
+                    put.Add(Get<DataGridView>(d, "grid").Rows[0].Cells[2].Value.ToString());
+                    put.AddRange(Rows("sj1.mdb", "수", "sp_t"));
+                    delete = true;
+                    bulk.PerformClick();
+                    d.Close();
+                });
+            Assert.Equal(new[] { "독도교육, 인권교육", "통일교육" }, put);
+            Assert.All(Rows("sj1.mdb", "국", "sp_t").Concat(Rows("sj1.mdb", "수", "sp_t")), v => Assert.Equal("", v));
+        }
+
         [Fact]
         public void TheTwoSemesterViewSavesAnEditedSecondSemesterLesson()
         {

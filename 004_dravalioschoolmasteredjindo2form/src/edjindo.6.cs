@@ -891,6 +891,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             pop_jujae_editform f1 = new pop_jujae_editform();
             f1.Ee_hakgi = get_hakgi();
             f1.Ee_subj = comboBox1.Text;
+            f1.Ee_jundam = isjundam;
             f1.ShowDialog();
 
             bool changed = f1.Ee_changed_apply;

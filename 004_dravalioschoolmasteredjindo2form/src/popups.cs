@@ -140,6 +140,7 @@ namespace dravalio.schoolmaster.edjindo2_form
         public string Ee_hakgi { get; set; }
         public string Ee_subj { get; set; }
         public bool Ee_changed_apply { get; private set; }
+        public bool Ee_jundam { get; set; }
         public pop_jujae_editform() : base("주제어 입력")
         {
             grid = add("주제어", new DataGridView { Size = new Size(560, 360), AllowUserToAddRows = false, RowHeadersVisible = false });
@@ -150,14 +151,33 @@ namespace dravalio.schoolmaster.edjindo2_form
             grid.Columns[1].ReadOnly = true;
             grid.Columns[1].Width = 300;
             grid.Columns[2].Width = 220;
-            Load += (s, e) =>
+            Action load = () =>
             {
+                grid.Rows.Clear();
                 using (OleDbConnection c = open("sj" + Ee_hakgi + ".mdb"))
                 {
                     OleDbDataReader r = new OleDbCommand("Select sno2, ssub, sp_t From " + Ee_subj.Substring(0, 1) + " order by sno", c).ExecuteReader();
                     while (r.Read()) grid.Rows.Add(r[0].ToString(), r[1].ToString(), r[2].ToString());
                     r.Close();
                 }
+            };
+            Load += (s, e) => load();
+            // 주제어 일괄 입력: the registered keywords (020's list, and the 범교과 and 7대 안전 lists jujaea and anjuns) into the ticked subjects' lessons.
+            Button bulk = add("", new Button { Text = "주제어 일괄 입력" });
+            bulk.Click += (s, e) =>
+            {
+                ComboBox fix = new ComboBox();
+                using (setting_enb.pop_set_jujaea ps = new setting_enb.pop_set_jujaea()) ps.jujae_item = fix;
+                using (pop_copy_jujaeall p = new pop_copy_jujaeall())
+                {
+                    p.Ee_jujae_list_fix = fix.Items.Cast<string>().Select(x => x.Replace(" ", "")).ToList();
+                    p.Ee_jujae_list_fix_bum = keywords("jujaea");
+                    p.Ee_jujae_list_fix_an = keywords("anjuns");
+                    p.Ee_jundam = Ee_jundam;
+                    if (p.ShowDialog() != DialogResult.OK) return;
+                }
+                load();
+                Ee_changed_apply = true;
             };
             buttons(() =>
             {
@@ -172,6 +192,12 @@ namespace dravalio.schoolmaster.edjindo2_form
                     }
                 return Ee_changed_apply = true;
             });
+        }
+
+        /// <summary>The themes of a list file, the first field of each line, without spaces as pop_copy_jujaeall compares them.</summary>
+        static List<string> keywords(string file)
+        {
+            return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split(',')[0].Replace(" ", "")).Where(l => l != "").ToList() : new List<string>();
         }
     }
 
