@@ -10,7 +10,7 @@ using Pop = dravalio.schoolmaster.subj_tong.popup_subj_edit;
 
 namespace ssmain.Tests
 {
-    // 026: the theme-integration editor, as 004 opens it (전과목편집) and in its theme mode (whose launcher is missing).
+    // 026: the theme-integration editor, as 004 opens it (전과목편집) and in its theme mode (the main window's 주제 통합 button).
     public class SubjTongTests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
