@@ -10,7 +10,7 @@ using Pop = dravalio.schoolmaster.subj_tong.popup_subj_edit;
 
 namespace ssmain.Tests
 {
-    // 026: the theme-integration editor, as 004 opens it (전과목편집) and in its theme mode (whose launcher is missing).
+    // 026: the theme-integration editor, as 004 opens it (전과목편집) and in its theme mode (the main window's 주제 통합 button).
     public class SubjTongTests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
@@ -202,6 +202,24 @@ namespace ssmain.Tests
                 Get<ComboBox>(p, "comboBox3").SelectedIndex = 1;
                 Assert.Equal(new object[] { "2학기 - 가을 이야기" }, Get<ComboBox>(p, "comboBox1").Items.Cast<object>());
             }, "insert into tong (big_title, sigi, hakgi, bigo) values ('가을 이야기', '9월', '2학기', '')");
+        }
+
+        [Fact]
+        public void TheMainWindowOpensItInItsThemeModeOnTheProgramsTerm()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "hakgi", "2");
+            Exec("sj2.mdb", "insert into tong (big_title, sigi, hakgi, bigo) values ('가을 이야기', '9월', '2학기', '')");
+            Exec("year_table.mdb", "update time_table set a0 = '국'");
+            object[] themes = null;
+            using (new ProgressEditorTests.Beside())
+            using (var main = new ssmain.Form_main(false))
+            {
+                main.Show();
+                Ui.Dialogs(d => { if (d is Pop p && !p.Ee_subjedit_all) themes = Get<ComboBox>(p, "comboBox1").Items.Cast<object>().ToArray(); d.Close(); },
+                    () => main.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "주제 통합").PerformClick());
+            }
+            Assert.Equal(new object[] { "2학기 - 가을 이야기" }, themes);
         }
 
         [Fact]
