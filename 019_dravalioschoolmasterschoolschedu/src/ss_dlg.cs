@@ -1,4 +1,4 @@
-// Plain layout shared by the stand-in dialogs of 019 (their layouts are missing), and the images it reads from files.
+// Plain layout shared by the dialogs of 019 whose layouts are missing, and the images it reads from files.
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
