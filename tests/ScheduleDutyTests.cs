@@ -8,6 +8,7 @@ using dravalio.schoolmaster.school_schedule;
 using program::ssmain;
 using TenTec.Windows.iGridLib;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -15,10 +16,6 @@ namespace ssmain.Tests
     // sign-in, against the replacement web server.
     public class ScheduleDutyTests
     {
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        static void Call(object o, string name) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(o, new object[] { null, EventArgs.Empty });
-
         // The school's settings, users and events on the server (its table files: one record a line, as sent).
         static WebServer Serve(params string[] events)
         {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using dravalio.schoolmaster.school_schedule;
 using TenTec.Windows.iGridLib;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -15,12 +16,6 @@ namespace ssmain.Tests
     // behind the sign-in, against the replacement web server.
     public class ScheduleEventTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-
-        static void Call(object o, string name) => o.GetType().GetMethod(name, Any).Invoke(o, new object[] { null, EventArgs.Empty });
-
         static string Today => DateTime.Today.ToString("yyyyMMdd");
 
         // An event of user 홍길동(3-1) for today, as the server keeps it (fields 0–20).

@@ -9,6 +9,7 @@ using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.school_schedule;
 using TenTec.Windows.iGridLib;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -34,8 +35,6 @@ namespace ssmain.Tests
             return new[] { "1", "0", title, "본문 " + title, "", Today, bun, "", Today, "0", writer, "", "", "", "2026-12-01 09:00:00", "1", "", "", "0", "" };
         }
 
-        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-        static void Click(object o, string name) => o.GetType().GetMethod(name, Any).Invoke(o, new object[] { null, EventArgs.Empty });
 
         // A check box clicked as the user does.
         static void Tick(CheckBox c)
@@ -79,18 +78,18 @@ namespace ssmain.Tests
             Seed(Item("운동회 참가 인원", "행사", "김교사(1-1)"));
             Main(f =>
             {
-                iGrid g = F<iGrid>(f, "iGrid1");
+                iGrid g = Field<iGrid>(f, "iGrid1");
                 Pick(g, "1");
-                var said = SchoolScheduleTests.Answering(() => Click(f, "내용보기ToolStripMenuItem_Click"), d =>
+                var said = SchoolScheduleTests.Answering(() => Call(f, "내용보기ToolStripMenuItem_Click"), d =>
                 {
                     Assert.Contains("운동회 참가 인원", d.Text);
-                    F<TextBox>(d, "textBox_reply").Text = "3명 참가합니다.";
-                    F<Button>(d, "button_reply").PerformClick();
-                    Assert.Equal(new[] { "홍길동(3-1) : 3명 참가합니다." }, F<ListBox>(d, "listBox_reply").Items.Cast<string>());
+                    Field<TextBox>(d, "textBox_reply").Text = "3명 참가합니다.";
+                    Field<Button>(d, "button_reply").PerformClick();
+                    Assert.Equal(new[] { "홍길동(3-1) : 3명 참가합니다." }, Field<ListBox>(d, "listBox_reply").Items.Cast<string>());
                     d.Close();
                 });
                 Assert.Equal(new[] { "완료처리 할까요?" }, said);
-                Assert.Contains("1", F<List<string>>(f, "aa_done"));
+                Assert.Contains("1", Field<List<string>>(f, "aa_done"));
                 Assert.Equal("", IniControl.getIni(".\\ssj.ini", "ssset", "replysno"));
                 string reply = File.ReadAllLines("web/db/ss")[1];
                 Assert.Contains("s14=1", reply);
@@ -109,21 +108,21 @@ namespace ssmain.Tests
             Main(f =>
             {
                 Assert.True(new cchh_replyForm(1).insert_suhap_db2("1", "1", "2026", "이름ム인원ムム", "수련회 명단", "김교사(1-1)", "1"));
-                Pick(F<iGrid>(f, "iGrid1"), "1");
+                Pick(Field<iGrid>(f, "iGrid1"), "1");
                 string head = null;
-                var said = SchoolScheduleTests.Answering(() => Click(f, "내용보기ToolStripMenuItem_Click"), d =>
+                var said = SchoolScheduleTests.Answering(() => Call(f, "내용보기ToolStripMenuItem_Click"), d =>
                 {
                     if (d is cchh_replyForm)
                     {
-                        var hwp = F<AxHWPCONTROLLib.AxHwpCtrl>(d, "axHwpCtrl1");
+                        var hwp = Field<AxHWPCONTROLLib.AxHwpCtrl>(d, "axHwpCtrl1");
                         head = hwp.GetFieldText("#zw_1");
                         hwp.PutFieldText("#zw_2", "3-1");
                         hwp.PutFieldText("#zw_3", "25");
-                        F<Button>(d, "button1").PerformClick();
+                        Field<Button>(d, "button1").PerformClick();
                         return;
                     }
-                    Assert.False(F<Button>(d, "button_reply").Visible);
-                    F<Button>(d, "button_cchh").PerformClick();
+                    Assert.False(Field<Button>(d, "button_reply").Visible);
+                    Field<Button>(d, "button_cchh").PerformClick();
                     d.Close();
                 });
                 Assert.Equal("인원", head);
@@ -141,25 +140,25 @@ namespace ssmain.Tests
                 Item("교과서 수량 조사", "공문", "김교사(1-1)"), Reply("3", "홍길동(3-1)"));
             Main(f =>
             {
-                var mun = F<PictureBox>(f, "pictureBox_mun");
-                iGrid g = F<iGrid>(f, "iGrid_reply");
+                var mun = Field<PictureBox>(f, "pictureBox_mun");
+                iGrid g = Field<iGrid>(f, "iGrid_reply");
                 Assert.True(mun.Visible);
-                Click(f, "pictureBox_mun_Click");
-                Assert.Equal("회신", F<TabControl>(f, "tabControl1").SelectedTab.Text);
+                Call(f, "pictureBox_mun_Click");
+                Assert.Equal("회신", Field<TabControl>(f, "tabControl1").SelectedTab.Text);
                 Assert.Equal(new[] { "1" }, Shown(g));
-                F<RadioButton>(f, "radioButton_r1").PerformClick();
+                Field<RadioButton>(f, "radioButton_r1").PerformClick();
                 Assert.Equal(new[] { "2" }, Shown(g));
-                F<RadioButton>(f, "radioButton_r2").PerformClick();
+                Field<RadioButton>(f, "radioButton_r2").PerformClick();
                 Assert.Equal(new[] { "3" }, Shown(g));
                 Assert.Equal("1", g.Cells[Array.IndexOf(Enumerable.Range(0, g.Rows.Count).Select(i => g.Cells[i, "c8"].Value.ToString()).ToArray(), "3"), "c3"].Value);
-                F<RadioButton>(f, "radioButton_r0").PerformClick();
+                Field<RadioButton>(f, "radioButton_r0").PerformClick();
                 Pick(g, "1");
-                Click(f, "숨기기ToolStripMenuItem_Click");
+                Call(f, "숨기기ToolStripMenuItem_Click");
                 Assert.Empty(Shown(g));
                 Assert.False(mun.Visible);
-                Tick(F<CheckBox>(f, "checkBox1_hide2"));
+                Tick(Field<CheckBox>(f, "checkBox1_hide2"));
                 Assert.Equal(new[] { "1" }, Shown(g));
-                Tick(F<CheckBox>(f, "checkBox1_pulchigi2"));
+                Tick(Field<CheckBox>(f, "checkBox1_pulchigi2"));
                 Pick(g, "1");
                 Assert.True(g.SelectedRows[0].Height > 24);
             });
@@ -172,18 +171,18 @@ namespace ssmain.Tests
             Seed(Item("운동회", "행사", "김교사(1-1)"), Item("학교폭력 실태조사", "공문보고", "김교사(1-1)"));
             Main(f =>
             {
-                iGrid g = F<iGrid>(f, "iGrid1");
+                iGrid g = Field<iGrid>(f, "iGrid1");
                 Func<string, bool> struck = sno => { Pick(g, sno); return g.Cells[g.SelectedRows[0].Index, "c1"].Font?.Strikeout == true; };
                 Func<string> flag = () => File.ReadAllLines("web/db/ss")[1].Split('&').Single(v => v.StartsWith("s19="));
-                foreach (string sno in new[] { "1", "2" }) { Pick(g, sno); Click(f, "완료처리ToolStripMenuItem_Click"); }
+                foreach (string sno in new[] { "1", "2" }) { Pick(g, sno); Call(f, "완료처리ToolStripMenuItem_Click"); }
                 Assert.True(struck("1") && struck("2"));
-                Assert.Equal(new[] { "1" }, F<List<string>>(f, "aa_done"));
+                Assert.Equal(new[] { "1" }, Field<List<string>>(f, "aa_done"));
                 Assert.Equal("s19=1", flag());
-                Click(f, "Form1_Deactivate");
+                Call(f, "Form1_Deactivate");
                 Assert.Contains("s6=1", File.ReadAllText("web/db/user"));
-                foreach (string sno in new[] { "1", "2" }) { Pick(g, sno); Click(f, "완료취소ToolStripMenuItem_Click"); }
+                foreach (string sno in new[] { "1", "2" }) { Pick(g, sno); Call(f, "완료취소ToolStripMenuItem_Click"); }
                 Assert.False(struck("1") || struck("2"));
-                Assert.Empty(F<List<string>>(f, "aa_done"));
+                Assert.Empty(Field<List<string>>(f, "aa_done"));
                 Assert.Equal("s19=0", flag());
             });
         }
@@ -195,21 +194,21 @@ namespace ssmain.Tests
             Seed(Item("운동회", "행사", "김교사(1-1)"));
             Main(f =>
             {
-                iGrid g = F<iGrid>(f, "iGrid1");
+                iGrid g = Field<iGrid>(f, "iGrid1");
                 Pick(g, "1");
-                Click(f, "숨기기ToolStripMenuItem_Click");
+                Call(f, "숨기기ToolStripMenuItem_Click");
                 Assert.Empty(Shown(g));
-                Click(f, "Form1_Deactivate");   // the user turns to another window: the hidden list goes up
+                Call(f, "Form1_Deactivate");   // the user turns to another window: the hidden list goes up
             });
             Main(f =>
             {
-                iGrid g = F<iGrid>(f, "iGrid1");
+                iGrid g = Field<iGrid>(f, "iGrid1");
                 Assert.Empty(Shown(g));
-                Tick(F<CheckBox>(f, "checkBox1_hide"));
+                Tick(Field<CheckBox>(f, "checkBox1_hide"));
                 Pick(g, "1");
                 Assert.Equal(System.Drawing.Color.Silver, g.Cells[g.SelectedRows[0].Index, "c4"].BackColor);
-                Click(f, "보이기ToolStripMenuItem_Click");
-                Tick(F<CheckBox>(f, "checkBox1_hide"));
+                Call(f, "보이기ToolStripMenuItem_Click");
+                Tick(Field<CheckBox>(f, "checkBox1_hide"));
                 Assert.Equal(new[] { "1" }, Shown(g));
             });
         }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.school_schedule;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -16,12 +17,9 @@ namespace ssmain.Tests
     // one open window sends the others on this machine.
     public class ScheduleRoomTests
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
         static readonly DateTime Monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
         static string Year => (Monday.Month <= 2 ? Monday.Year - 1 : Monday.Year).ToString();
 
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
         static string Md(DateTime d) => d.Month + "." + d.Day;
 
         // A folder whose school year has a Tuesday-to-Friday week and the full week after it, and a server
@@ -54,17 +52,17 @@ namespace ssmain.Tests
 
         static Form1 RoomTab(Form1 f)
         {
-            TabControl t = Get<TabControl>(f, "tabControl1");
+            TabControl t = Field<TabControl>(f, "tabControl1");
             t.SelectedTab = t.TabPages.Cast<TabPage>().Single(p => p.Text == "특별실");
             return f;
         }
         static Form1 RoomTab(string name = "홍길동(3-1)", string sno = "1") => RoomTab(TestData.ScheduleMain(name, sno));
 
-        static string Cell(Form1 f, int c, int r) => Get<DataGridView>(f, "dataGridView_tb")[c, r].Value.ToString();
+        static string Cell(Form1 f, int c, int r) => Field<DataGridView>(f, "dataGridView_tb")[c, r].Value.ToString();
 
         static void Pick(Form1 f, int c, int r)
         {
-            DataGridView g = Get<DataGridView>(f, "dataGridView_tb");
+            DataGridView g = Field<DataGridView>(f, "dataGridView_tb");
             g.ClearSelection();
             g[c, r].Selected = true;
         }
@@ -91,7 +89,7 @@ namespace ssmain.Tests
                         });
                     Assert.Single(Stored().Split('\n'), l => l.Contains("s1=t"));
                     RoomTab(f);
-                    Assert.Equal(new[] { "과학실", "미술실" }, Get<ComboBox>(f, "combobox_tb_name").Items.Cast<string>());
+                    Assert.Equal(new[] { "과학실", "미술실" }, Field<ComboBox>(f, "combobox_tb_name").Items.Cast<string>());
                 }
             }
             finally { s.Stop(); }
@@ -157,7 +155,7 @@ namespace ssmain.Tests
                     Assert.Equal(new object[] { "과학실", "화 (" + Md(Monday.AddDays(1)) + ")", "6교시" }, g.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
                     Assert.Equal(1, g.Rows.Count);
                     Call(my, "DataGridView1_CellDoubleClick", g, new DataGridViewCellEventArgs(0, 0));
-                    Assert.Equal(1, Get<ComboBox>(f, "comboBox_tb_gigan").SelectedIndex);
+                    Assert.Equal(1, Field<ComboBox>(f, "comboBox_tb_gigan").SelectedIndex);
                     Assert.Equal("● 3-1", Cell(f, 4, 5));
                     g.Rows[0].Selected = true;
                     var said = SchoolScheduleTests.Answering(() => my.Controls.OfType<Button>().Single(b => b.Text == "예약취소").PerformClick(), d => { });

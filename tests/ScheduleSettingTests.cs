@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.school_schedule;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -15,7 +16,6 @@ namespace ssmain.Tests
     {
         const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, any).GetValue(o);
         static Button Button(Form f, string text) => f.Controls.OfType<Button>().First(b => b.Text == text);
 
         // A folder with the signed-in user's record on the school's server (this year's, the records the code reads), then the server.
@@ -45,7 +45,7 @@ namespace ssmain.Tests
         // The settings of 019 opened from Form1's button, answered by answer for each modal form (messages are answered OK).
         static System.Collections.Generic.List<string> Setting(Form1 f, Action<Form> answer)
         {
-            return SchoolScheduleTests.Answering(() => Get<Button>(f, "button_setting").PerformClick(), answer);
+            return SchoolScheduleTests.Answering(() => Field<Button>(f, "button_setting").PerformClick(), answer);
         }
 
         [Fact]
@@ -76,12 +76,12 @@ namespace ssmain.Tests
                     Button(d, "확 인").PerformClick();
                 });
                 Assert.Equal("s1=1&yundo=26&z1=일정コ학년회의よ-6943よも양식コ&z2=3학년コ홍길동(3-1),김교사(3-2)&z3=53999", Record("hak", 0));
-                Assert.Equal("홍길동(3-1),김교사(3-2)", Get<System.Collections.Generic.Dictionary<string, string>>(f, "gg_group_user")["3학년"]);
-                Assert.Equal(new[] { "학년회의" }, Get<System.Collections.Generic.List<string>>(f, "gg_injung_bunryu_list"));
-                Assert.Equal(53999, Get<int>(f, "port"));
-                Assert.Equal("-984833", Get<string>(f, "myschedule_color"));
+                Assert.Equal("홍길동(3-1),김교사(3-2)", Field<System.Collections.Generic.Dictionary<string, string>>(f, "gg_group_user")["3학년"]);
+                Assert.Equal(new[] { "학년회의" }, Field<System.Collections.Generic.List<string>>(f, "gg_injung_bunryu_list"));
+                Assert.Equal(53999, Field<int>(f, "port"));
+                Assert.Equal("-984833", Field<string>(f, "myschedule_color"));
                 Assert.Contains("s8=-984833", Record("user", 0));
-                Assert.False(Get<TenTec.Windows.iGridLib.iGrid>(f, "iGrid1c2").Cols["c6"].Visible);
+                Assert.False(Field<TenTec.Windows.iGridLib.iGrid>(f, "iGrid1c2").Cols["c6"].Visible);
                 Assert.Equal("수업,동아리", IniControl.getIni(".\\ssj.ini", "ssset", "myhangmok"));
                 // with the sound on, a message of another user plays it (the file is a blank placeholder) and reloads the duty list
                 f.GetType().GetMethod("ShowMessageMethod", any).Invoke(f, new object[] { "ロss_김교사(3-2)_a" });
@@ -189,16 +189,16 @@ namespace ssmain.Tests
             try
             {
                 Form1 f = TestData.ScheduleMain();
-                Get<CheckBox>(f, "checkBox_memo").Checked = true;
-                Assert.False(Get<SplitContainer>(f, "splitContainer1").Panel2Collapsed);
-                Get<TextBox>(f, "textBox_memo").Text = "분필사기";
+                Field<CheckBox>(f, "checkBox_memo").Checked = true;
+                Assert.False(Field<SplitContainer>(f, "splitContainer1").Panel2Collapsed);
+                Field<TextBox>(f, "textBox_memo").Text = "분필사기";
                 f.GetType().GetMethod("OnDeactivate", any).Invoke(f, new object[] { EventArgs.Empty });
                 Assert.Contains("s7=분필사기", Record("user", 0));
                 Assert.Contains("s5=12", Record("user", 0));   // only the memo changed
                 f.Close();
                 f = TestData.ScheduleMain();
-                Assert.Equal("분필사기", Get<TextBox>(f, "textBox_memo").Text);
-                Assert.True(Get<CheckBox>(f, "checkBox_memo").Checked);
+                Assert.Equal("분필사기", Field<TextBox>(f, "textBox_memo").Text);
+                Assert.True(Field<CheckBox>(f, "checkBox_memo").Checked);
                 f.Close();
             }
             finally { s.Stop(); }
@@ -215,9 +215,9 @@ namespace ssmain.Tests
                 var w = new dravalio.web_hamsu_ss.Form1(1);
                 w.ss_update_group("1", "2026", "교무부コ홍길동(3-1)");
                 w.ss_insert_user("김교사(3-2)レabcdレkim", "1", "2026");
-                Get<Button>(f, "button_refresh").PerformClick();
-                Assert.Equal("홍길동(3-1)", Get<System.Collections.Generic.Dictionary<string, string>>(f, "gg_group_user")["교무부"]);
-                Assert.Equal(2, Get<System.Collections.Generic.List<string>>(f, "gg_web_userlist").Count);
+                Field<Button>(f, "button_refresh").PerformClick();
+                Assert.Equal("홍길동(3-1)", Field<System.Collections.Generic.Dictionary<string, string>>(f, "gg_group_user")["교무부"]);
+                Assert.Equal(2, Field<System.Collections.Generic.List<string>>(f, "gg_web_userlist").Count);
                 f.Close();
             }
             finally { s.Stop(); }
@@ -232,7 +232,7 @@ namespace ssmain.Tests
             {
                 Marker("school_schedule.exe");
                 Form1 f = TestData.ScheduleMain();
-                var said = SchoolScheduleTests.Answering(() => Get<Button>(f, "button_user").PerformClick(), d => { });
+                var said = SchoolScheduleTests.Answering(() => Field<Button>(f, "button_user").PerformClick(), d => { });
                 Assert.Equal("로그아웃 하시겠습니까?", said.Single());
                 Assert.True(f.IsDisposed);
                 Assert.Equal("1", IniControl.getIni(".\\ssj.ini", "login", "loginout"));

@@ -10,6 +10,7 @@ using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.school_schedule;
 using TenTec.Windows.iGridLib;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -17,10 +18,6 @@ namespace ssmain.Tests
     public class ScheduleViewTests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-
-        static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
 
         // A click on a check box or radio button of the form (it toggles, then its handler runs).
         static void Click(Form1 f, string name) => typeof(Control).GetMethod("OnClick", Any).Invoke(Field<Control>(f, name), new object[] { EventArgs.Empty });

@@ -12,6 +12,7 @@ using dravalio.schoolmaster.inicls;
 using dravalio.schoolmaster.school_schedule;
 using program::System.Data.OleDb;
 using Xunit;
+using static ssmain.Tests.TestData;
 
 namespace ssmain.Tests
 {
@@ -21,16 +22,6 @@ namespace ssmain.Tests
         internal static WebServer Serve() => TestData.Serve();
 
         internal static object Sql(string db, string sql, params object[] values) => TestData.Scalar(db, sql, values);
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static void Call(object o, string name)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty }.Take(o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).GetParameters().Length).ToArray());
-        }
 
         // Runs act while a timer answers each modal dialog once (answer returns the messages shown).
         internal static List<string> Answering(Action act, Action<Form> answer)

@@ -89,6 +89,18 @@ namespace ssmain.Tests
             return s;
         }
 
+        const BindingFlags Member = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        // A field of a window by its name, whatever its access.
+        public static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Member).GetValue(o);
+
+        // A method of a window by its name; an event handler called without arguments gets (null, EventArgs.Empty).
+        public static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethod(name, Member);
+            return m.Invoke(o, args.Length == 0 && m.GetParameters().Length == 2 ? new object[] { null, EventArgs.Empty } : args);
+        }
+
         // 019's main window as Program opens it behind the sign-in: ssj.ini [login] as login_hak and the user pick leave it.
         public static dravalio.schoolmaster.school_schedule.Form1 ScheduleMain(string name = "홍길동(3-1)", string sno = "1")
         {
