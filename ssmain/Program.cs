@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace ssmain
@@ -18,9 +19,19 @@ namespace ssmain
             }
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += ShowException;
             Form form = FormFor(Path.GetFileNameWithoutExtension(Environment.GetCommandLineArgs()[0]).ToLowerInvariant());
             if (form != null)
                 Application.Run(form);
+        }
+
+        // An exception on the UI thread that nothing catches: Mono would end the message loop; this is what WinForms
+        // does by default (its dialog; Continue/Ignore goes on, Quit/Abort exits).
+        public static void ShowException(object sender, ThreadExceptionEventArgs e)
+        {
+            using (var dialog = new ThreadExceptionDialog(e.Exception))
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                    Application.Exit();
         }
 
         public static Form FormFor(string name)
