@@ -17,18 +17,19 @@ namespace ssmain.Tests
     // one open window sends the others on this machine.
     public class ScheduleRoomTests
     {
-        static readonly DateTime Monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
-        static string Year => (Monday.Month <= 2 ? Monday.Year - 1 : Monday.Year).ToString();
+        // The tab opens on the shipped school week (data/inis.ini [ayear] week1…: Monday to Friday from 3.2) that ends today or
+        // later: this week, from Saturday on the next; Week is its place in the list, the week bookings name.
+        static readonly DateTime Monday = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? 2 : 1 - (int)DateTime.Today.DayOfWeek);
+        static int Week => (Monday - new DateTime(int.Parse(Year), 3, 2)).Days / 7;
+        static string Year => IniControl.getIni(".\\inis.ini", "ayear", "ayear");
 
         static string Md(DateTime d) => d.Month + "." + d.Day;
 
-        // A folder whose school year has a Tuesday-to-Friday week and the full week after it, and a server
-        // where the school's settings give a free refresh port (no other run's windows hear this one's).
+        // A folder with the shipped settings, and a server where the school's settings give a free refresh port
+        // (no other run's windows hear this one's).
         static WebServer Folder()
         {
             TestData.NewFolder();
-            IniControl.setIni(".\\inis.ini", "ayear", "ayear", Year);
-            IniControl.setIni(".\\inis.ini", "ayear", "week1", Md(Monday.AddDays(1)) + "~" + Md(Monday.AddDays(4)) + "_" + Md(Monday.AddDays(7)) + "~" + Md(Monday.AddDays(11)));
             var free = new UdpClient(0);
             Directory.CreateDirectory("web/db");
             File.WriteAllText("web/db/hak", "s1=1&yundo=" + Year.Substring(2) + "&z3=" + ((IPEndPoint)free.Client.LocalEndPoint).Port + "\n");
@@ -44,10 +45,10 @@ namespace ssmain.Tests
             return s;
         }
 
-        // A booking of teacher in week w (0 or 1) at column c, row r, as 예약하기 writes it.
+        // A booking of teacher in the week the tab opens on (w 0) or the next (w 1) at column c, row r, as 예약하기 writes it.
         static void Book(string teacher, int w, int c, int r)
         {
-            new dravalio.web_hamsu_ss.Form1(1).sstb_insert(Year, "aレ과학실レ" + (c * 10 + r) + "レ" + teacher + "レ" + w + "レ1レ10" + w + c + r + "レ화 (" + Md(Monday.AddDays(1)) + ")レレ");
+            new dravalio.web_hamsu_ss.Form1(1).sstb_insert(Year, "aレ과학실レ" + (c * 10 + r) + "レ" + teacher + "レ" + (Week + w) + "レ1レ1" + (Week + w).ToString("00") + c + r + "レ화 (" + Md(Monday.AddDays(1)) + ")レレ");
         }
 
         static Form1 RoomTab(Form1 f)
@@ -95,8 +96,8 @@ namespace ssmain.Tests
             finally { s.Stop(); }
         }
 
-        // 예약하기 on a slot another teacher holds asks to wait behind; the week starts on a Tuesday, so
-        // Monday's column is blank and the Tuesday booking shows in Tuesday's column.
+        // 예약하기 on a slot another teacher holds asks to wait behind; the Tuesday booking shows in Tuesday's
+        // column, Monday's slot stays free.
         [Fact]
         public void BookingATakenSlotWaitsBehindItsHolder()
         {

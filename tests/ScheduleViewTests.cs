@@ -138,6 +138,9 @@ namespace ssmain.Tests
                 File.WriteAllText("web/db/hak", "s1=1&yundo=26&z1=" + Uri.EscapeDataString("일정コ행사よ-983041よ0ム공지よ-2302756よ0") + "&z2=&z3=&z4=");   // the school's categories
                 using (Form1 f = TestData.ScheduleMain())   // orid.ini [hml] hmlp=1: HML files in hwp\
                 {
+                    Print(f, 0, new DateTime(2026, 12, 16));   // the month as a calendar (print_monp.ini [ssmonth] srr as shipped)
+                    File.Move("hwp/월중계획_2026학년도_12월.hwp", "hwp/month.hwp");
+                    IniControl.setIni(".\\print_monp.ini", "ssmonth", "srr", "100");   // the month a row a day
                     Print(f, 0, new DateTime(2026, 12, 16));
                     Print(f, 1, new DateTime(2026, 12, 16));
                     Print(f, 2, new DateTime(2026, 12, 16));
@@ -146,7 +149,10 @@ namespace ssmain.Tests
                     Print(f, 2, new DateTime(2026, 12, 16), true);
                 }
                 Assert.Matches("날짜 행사 공지 비고 .*12.14\\(월\\) ◈학부모 상담\\(14~15일\\)", Text("hwp/주간일정_2026년12월13일~12월19일.hwp"));
-                Assert.Contains("현장 체험", File.ReadAllText("hwp/2026_12_monthp.hwp"));
+                Assert.Matches("일 월 화 수 목 금 토 40주 1 2 .* 42주 13 14 ●학부모 상담\\(14~15일\\) 15 16 ●현장 체험 17 18 19 43주", Text("hwp/month.hwp"));
+                Assert.Matches(">16<(?:(?!</CELL>).)*>●현장 체험<", File.ReadAllText("hwp/month.hwp"));   // in its day's cell
+                Assert.DoesNotContain("ロ", Text("hwp/month.hwp"));
+                Assert.Matches("날짜 요일 행사 내용 비고 1 화 .* 14 월 ●학부모 상담\\(14~15일\\) 15 화 16 수 ●현장 체험 17 목", Text("hwp/월중계획_2026학년도_12월.hwp"));
                 Assert.Contains("일 ( 12.13 )", Text("hwp/주간일정_12.13-12.19.hwp"));
                 Assert.Matches("월 \\( 12.14 \\).*▪학부모 상담.*▪현장 체험", Text("hwp/주간일정_12.13-12.19.hwp"));
                 Assert.Matches("12.14\\(월\\).*학부모 상담\\(14~15일\\).*12.16\\(수\\).*현장 체험", Text("hwp/weekplan.hwp"));
