@@ -16,6 +16,7 @@ namespace ssmain
                 WebServer.Run();
                 return;
             }
+            System.Data.OleDb.OleDbConnection.MakeMissing();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Form form = FormFor(Path.GetFileNameWithoutExtension(Environment.GetCommandLineArgs()[0]).ToLowerInvariant());

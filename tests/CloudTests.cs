@@ -271,5 +271,20 @@ namespace ssmain.Tests
             }
             finally { s.Stop(); }
         }
+
+        // The start makes the databases a fresh data folder lacks, so the plan's copy of sj1.mdb finds it before any window opened it.
+        [Fact]
+        public void TheStartMakesTheDatabasesTheCreativeActivitiesUploadCopies()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                program::System.Data.OleDb.OleDbConnection.MakeMissing();
+                using (Form2 f = Open())
+                    Assert.Contains("성공적으로 올렸습니다", Click(f, "button12_Click", "checkBox_hcc1").Last());
+            }
+            finally { s.Stop(); }
+        }
     }
 }

@@ -111,6 +111,17 @@ namespace System.Data.OleDb
             return Path.Combine(dir, name);
         }
 
+        // At the start every database of db/ that the data folder lacks is made, as the installed program has them all (its file copies need them).
+        public static void MakeMissing()
+        {
+            foreach (string r in typeof(OleDbConnection).Assembly.GetManifestResourceNames())
+                if (r.StartsWith("db/") && r.EndsWith(".sql"))
+                {
+                    string f = Resolve(r.Substring(3, r.Length - 7));
+                    if (!File.Exists(f)) OpenFile(f).Dispose();
+                }
+        }
+
         // A database missing from the data folder is made from its script db/<file name>.sql; elsewhere it is an error as in Jet.
         internal static SqliteConnection OpenFile(string file)
         {
