@@ -55,13 +55,16 @@ namespace ssmain.Tests
                     Assert.Contains("성공적으로 올렸습니다", Click(f, "button12_Click", "checkBox_hccyangsic").Last());
                     Assert.True(File.Exists("web/files/서울/한빛/gong/gsisup/printh"));
                 }
+                string weektable = File.ReadAllText("hdb/weektable1");
                 File.WriteAllText("hdb/주간.sjhex", "바뀜");
+                File.WriteAllText("hdb/weektable1", "바뀜");
                 using (Form2 f = Open())
                 {
                     Assert.True(Get<CheckBox>(f, "checkBox_h4").Enabled);
                     Assert.Contains("성공적으로 내려받았습니다", Click(f, "button_h1_Click", "checkBox_h4").Last());
                 }
                 Assert.Equal("양식 1", File.ReadAllText("hdb/주간.sjhex"));
+                Assert.Equal(weektable, File.ReadAllText("hdb/weektable1"));
             }
             finally { s.Stop(); }
         }

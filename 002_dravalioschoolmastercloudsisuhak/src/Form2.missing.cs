@@ -86,12 +86,14 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             {
                 dirs.Add(IniControl.getIni(".\\inis.ini", "server", "gong_time")); names.Add("0학기-0-창체"); times.Add(label_hm2.Tag.ToString());
             }
-            if (!new web_hamsu.Form1(1).down_file_fromweb(dirs, ".\\webdown\\", names, names, true, "0"))
-            {
-                show_popup_message("선택한 자료를 내려받는 데 실패했습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", Form1.image_selection.CAUTION);
-                Cursor = Cursors.Default;
-                return false;
-            }
+            // printh (every file of the school's hdb\) unpacks apart from the others, into webdown\printh\.
+            for (int i = 0; i < names.Count; i++)
+                if (!new web_hamsu.Form1(1).down_file_fromweb(dirs[i], names[i] == "printh" ? ".\\webdown\\printh\\" : ".\\webdown\\", names.GetRange(i, 1), names.GetRange(i, 1), true, "0"))
+                {
+                    show_popup_message("선택한 자료를 내려받는 데 실패했습니다. 인터넷 연결을 확인하신 후에 다시 시도해 보세요.", Form1.image_selection.CAUTION);
+                    Cursor = Cursors.Default;
+                    return false;
+                }
             if (checkBox_h1.Checked)
                 apply_sisup_hakja("webdown\\gsisup.mdb", "gsisup.mdb", ayear, true);
             if (calendar || checkBox_h3.Checked)
@@ -123,7 +125,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             }
             if (checkBox_h4.Checked)
             {
-                foreach (string sa in Directory.GetFiles("webdown", "*.sjhex", SearchOption.TopDirectoryOnly))
+                foreach (string sa in Directory.GetFiles(Path.Combine("webdown", "printh")))
                     File.Copy(sa, "hdb\\" + Path.GetFileName(sa), true);
                 down_printh = true;
             }
