@@ -274,5 +274,25 @@ namespace ssmain.Tests
                 Assert.Equal(new[] { "학급 세우기", "동아리 조직", "학급 회의", "동아리활동하기" }, Table());
             }
         }
+
+        // In one area's view the merge (made in 창) shows at once: the view's copy 창y is taken again.
+        [Fact]
+        public void AMergeInOneAreasViewShowsInItsGrid()
+        {
+            Seed();
+            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '0104'");
+            Exec("sj1.mdb", "update 창 set ssub = '동아리 조직 -1-' where sgs = '동아리활동'");
+            Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, scs, sct, sjun, stjun, sp_t, ayoung, sgt, sgno, sp1, sp2, sp3, h) values (4, '동아리활동', '조직', '동아리 조직 -2-', '1', '1', '', '', '', '', '', '', '', '', '', '')");
+            using (new ProgressEditorTests.Beside())
+            using (Editor f = Open())
+            {
+                Get<ComboBox>(f, "comboBox2").SelectedItem = "동아리활동";
+                Assert.Equal(new[] { "동아리 조직 -1-", "동아리 조직 -2-" }, Grid(f, "Column2"));
+                Select(f, 0);
+                Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                using (Answer()) Click(f, "다음차시와합치기ToolStripMenuItem");
+                Assert.Equal("동아리 조직", Grid(f, "Column2")[0]);
+            }
+        }
     }
 }

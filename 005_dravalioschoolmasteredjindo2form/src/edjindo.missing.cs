@@ -266,9 +266,11 @@ namespace dravalio.schoolmaster.edjindo2_form2
             try { dataGridView1.FirstDisplayedScrollingRowIndex = n; } catch { }
         }
 
+        // The merge, the split and the save change 창: an area's view takes its copy 창y from it again.
         private void re_load_data(OleDbConnection Conn)
         {
             int n = dataGridView1.FirstDisplayedScrollingRowIndex;
+            copy_selected_yungyuk(Conn);
             load_data(Conn);
             try { dataGridView1.FirstDisplayedScrollingRowIndex = n; } catch { }
         }
