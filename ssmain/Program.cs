@@ -17,6 +17,7 @@ namespace ssmain
                 WebServer.Run();
                 return;
             }
+            System.Data.OleDb.OleDbConnection.MakeMissing();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.ThreadException += ShowException;
