@@ -212,7 +212,7 @@ namespace ssmain.Tests
             f.Close();
             Assert.Contains("국어과 수행평가 성취도 결과", c);
             int i = Array.IndexOf(c, "김민준");
-            Assert.Equal(new[] { "1", "김민준", Level(f, "button2"), "", "2", "이서연", Level(f, "button3") }, c.Skip(i - 1).Take(7));
+            Assert.Equal(new[] { "1", "김민준", B(f, "button2").Text, "", "2", "이서연", B(f, "button3").Text }, c.Skip(i - 1).Take(7));
         }
 
         [Fact]
@@ -223,7 +223,8 @@ namespace ssmain.Tests
             var c = Print(f, "학생별출력ToolStripMenuItem");
             f.Close();
             Assert.Contains(c, x => x.Contains("1번 이름: 김민준"));
-            Assert.Contains(Level(f, "button2"), c);
+            Assert.Contains(B(f, "button2").Text, c);
+            Assert.Contains(c, x => x.StartsWith("◈" + B(f, "button2").Text + ": 1 ")); // the 합계 line counts the level names of suh.ini
         }
 
         [Fact]

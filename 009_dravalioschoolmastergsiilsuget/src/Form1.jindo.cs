@@ -122,6 +122,9 @@ namespace dravalio.schoolmaster.g_siilsu_get
 
         static string val(Dictionary<string, string> d, string k) { string v; return d != null && d.TryGetValue(k, out v) ? v : ""; }
 
+        /// <summary>A stored result "1잘함" (027: the level's order, then its name) as its level name of suh.ini, "잘함".</summary>
+        static string level(string v) { return v == "" ? "" : v.Substring(1); }
+
         /// <summary>"subj" or a specialist's "subj_grade_class": the item table in suh_s.mdb and the result table in bname.mdb.</summary>
         static string[] suh_tables(string subj)
         {
@@ -131,20 +134,20 @@ namespace dravalio.schoolmaster.g_siilsu_get
 
         /// <summary>
         /// Results of one subject: one row a student, "numberもnameもresult…"; suh_list the items "areaもunitもcontent", as 022's sheet splits them.
-        /// A result is the student's column r{prim} of the subject's table in bname.mdb.
+        /// A result is the level name of the student's column r{prim} of the subject's table in bname.mdb.
         /// </summary>
         public List<string> suh_result_subj(string subj, string hakgi, out List<string> suh_list, OleDbConnection Conn_suhs, OleDbConnection Conn_ban)
         {
             string[] t = suh_tables(subj);
             List<string[]> it = rdt(Conn_suhs, "Select prim, sdan, anae, ayung From " + t[0] + " Where ahak = ? order by sgno, sdan", hakgi);
             suh_list = it.Select(x => x[3] + "も" + x[1] + "も" + x[2]).ToList();
-            return rows_by_name(Conn_ban, t[1], it.Select(x => "r" + x[0])).Select(d => val(d, "bno") + "も" + val(d, "bname") + string.Concat(it.Select(x => "も" + val(d, "r" + x[0])))).ToList();
+            return rows_by_name(Conn_ban, t[1], it.Select(x => "r" + x[0])).Select(d => val(d, "bno") + "も" + val(d, "bname") + string.Concat(it.Select(x => "も" + level(val(d, "r" + x[0]))))).ToList();
         }
 
         /// <summary>
-        /// One student's results in the subjects ppnn: [0] subject, [1] unit, [2] content, [3] standard, [4] result,
-        /// [5] method, [6] area, [7] time, [8] the class's results of the item joined by ','. name the student's
-        /// name, pdic the count of each result.
+        /// One student's results in the subjects ppnn: [0] subject, [1] unit, [2] content, [3] standard, [4] result
+        /// (its level name), [5] method, [6] area, [7] time, [8] the class's results of the item joined by ','. name the
+        /// student's name, pdic the count of each level name.
         /// </summary>
         public List<string> suh_result_st(string ayear, string bno, string hakgi, string pdan, out string name, out Dictionary<string, int> pdic, List<string> ppnn, OleDbConnection Conn_suhs, OleDbConnection Conn_ban)
         {
@@ -160,7 +163,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
                 if (me != null) name = val(me, "bname");
                 foreach (string[] x in it)
                 {
-                    string v = val(me, "r" + x[0]);
+                    string v = level(val(me, "r" + x[0]));
                     if (v != "") pdic[v] = (pdic.ContainsKey(v) ? pdic[v] : 0) + 1;
                     r.Add(string.Join("も", new[] { s, x[1], x[2], x[3], v, x[4], x[5], x[6], string.Join(",", st.Select(d => val(d, "r" + x[0])).ToArray()) }));
                 }
