@@ -114,7 +114,7 @@ namespace ssmain.Tests
             var c = Cells("교육과정_시수편제표.hwp").Where(x => x != "").ToArray();
             Assert.Equal(new[] { "1학년", "2학년", "3학년", "4학년", "5학년", "6학년" }, c.Where(x => x.Length == 3 && x.EndsWith("학년")));
             Assert.Equal(new[] { "112", "64", "32", "48", "96", "42", "394", "5" }, c.Skip(Array.IndexOf(c, "1학년 1학기") + 1).Take(8));
-            Assert.Equal(new[] { "2176", "2176", "⋅" }, new[] { "5~6학년 계", "기준 시수", "증감" }.Select(h => c[Array.LastIndexOf(c, h) + 9]));
+            Assert.Equal(new[] { "2176", "2176", "⋅", "⋅" }, new[] { "5~6학년 계", "기준 시수", "증감", "비율" }.Select(h => c[Array.LastIndexOf(c, h) + 9]));
         }
 
         [Fact]
@@ -153,6 +153,22 @@ namespace ssmain.Tests
                     Assert.True(Row(y).Sum() > 150);
                 }
             }
+        }
+
+        [Fact]
+        public void WholeSchoolHoursSheetOneSplitsEachTermsSchoolDaysAtItsVacation()
+        {
+            TestData.NewFolder();
+            WriterTests.Sql("sm_md.mdb", "update sm_md_haksa set bcolor = '1' where amd in ('8.17', '8.18', '8.19', '8.20', '8.21')"); // a school week of term 1 after the summer vacation
+            using (var f = new Adm())
+            {
+                f.Show();
+                Run(f, "button16_Click");
+            }
+            var c = Cells("0학년_연간수업일수및시수책정표.hwp");
+            int[] g3 = c.Skip(Array.IndexOf(c, "1학기 계") + 13).Take(3).Select(int.Parse).ToArray(); // grade 3: 방학 전, 방학 후, 계
+            Assert.Equal(5, g3[1]);
+            Assert.Equal(g3[2], g3[0] + g3[1]);
         }
 
         static readonly string SubjectEvent = "insert into huhangsa (huno, shmd, nayoung, huha, husubj, huchasi, huyear, y1, y2, y3, y4, y5, y6, yuil) values (?, ?, ?, '4', ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)";

@@ -63,6 +63,8 @@ namespace dravalio.schoolmaster.g_siilsu_get
                 return h == 0 ? new[] { g == 1 ? B("8", B("1", 1)) : B("1", 1), st2 - 1 } : new[] { st2, g == 6 ? B("7", B("9", 100000)) : B("9", 100000) };
             }
             public int hk(string[] x) { return ni(x[0]) < st2 ? 0 : 1; }
+            /// <summary>Closing day of term h's vacation (its last school day before it): the summer's (key date 2), the winter's (key date 5).</summary>
+            public int vac(int h) { return h == 0 ? B("2", st2) : B("5", 100000); }
 
             /// <summary>0 no school for grade g, 1 lesson day, 2 whole-day event day, within [lo, hi] of term h.</summary>
             public int kind(string[] x, int g, int h, int lo, int hi)

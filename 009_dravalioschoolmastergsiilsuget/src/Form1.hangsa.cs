@@ -315,9 +315,9 @@ namespace dravalio.schoolmaster.g_siilsu_get
         }
 
         /// <summary>
-        /// Per term and week: d[term][k][grade-1][week] with k 0 school days, 1 lesson days, 2 whole-day event days,
-        /// 3 lesson hours; sum[term 0, 1, 2 year][k][grade-1]; c2[term] [0] month, [1] week label, [2] the dates of
-        /// Mon..Sat, [3] their day colours, [4] the school's school days; week_holiday the summer, winter and
+        /// Per term and week: d[term][k][grade-1][week] with k 0 school days, 1 those before the term's vacation (Cal.vac),
+        /// 2 those after it, 3 lesson hours; sum[term 0, 1, 2 year][k][grade-1]; c2[term] [0] month, [1] week label, [2] the
+        /// dates of Mon..Sat, [3] their day colours, [4] the school's school days; week_holiday the summer, winter and
         /// end-of-year vacation days and the short vacation days of term 1 and 2, [7] [8] the closure days (kind 3) of term 1
         /// and 2, [9] the three vacations together (022's hours sheet). Vacation weeks come only with
         /// view_banhak and without except_banghakweek; start_2hak1 numbers term 2 from 1.
@@ -340,8 +340,8 @@ namespace dravalio.schoolmaster.g_siilsu_get
                     List<string[]> wd = c.d.Where(x => x[3] == w[1] && c.hk(x) == h).ToList();
                     for (int g = 1; g < 7; g++)
                     {
-                        int[] k = c.count(g, h, x => x[3] == w[1]);
-                        int[] v = { k[2], k[0], k[1], k[3] };
+                        int[] k = c.count(g, h, x => x[3] == w[1]), b = c.count(g, h, x => x[3] == w[1] && ni(x[0]) <= c.vac(h));
+                        int[] v = { k[2], b[2], k[2] - b[2], k[3] };
                         for (int i = 0; i < 4; i++) { d[h][i][g - 1].Add(v[i].ToString()); sum[h][i][g - 1] += v[i]; sum[2][i][g - 1] += v[i]; }
                     }
                     c2[h][0].Add(w[0]);
