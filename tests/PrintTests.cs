@@ -323,6 +323,7 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "102", "51", "17", "68", "51", "51", "34", "34", "34", "51", "493", "9" }, c.Skip(Array.IndexOf(c, "3학년 1학기") + 1).Take(12));
             Assert.Equal(new[] { "204", "102", "34", "136", "102", "102", "68", "68", "68", "102", "986" }, c.Skip(Array.IndexOf(c, "3학년 계") + 1).Take(11));
             Assert.Equal(new[] { "408", "272", "272", "204", "204", "272", "136", "204", "1972" }, c.Skip(Array.IndexOf(c, "3~4학년 계") + 1).Take(9));
+            Assert.Equal(Enumerable.Repeat("⋅", 9), c.Skip(Array.IndexOf(c, "비율") + 1).Take(9)); // planned as the standard: no ratio
         }
     }
 }
