@@ -1,2 +1,4 @@
 -- Textbook publishers per grade and subject.
 create table subjlist (ano number, ayear text, subj text, chulpansa text, anum text);
+-- One row a publisher table of sjall*.mdb (the a tables: 3체a … 6과a), anum its letter in smm.ini [gumjung] subj; the published names come with the installed program, so chulpansa is the letter.
+insert into subjlist (ano, ayear, subj, chulpansa, anum) values (1, '34', '체육', 'A', 'A'), (2, '34', '음악', 'A', 'A'), (3, '34', '미술', 'A', 'A'), (4, '34', '영어', 'A', 'A'), (5, '34', '사회', 'A', 'A'), (6, '34', '수학', 'A', 'A'), (7, '34', '과학', 'A', 'A'), (8, '56', '실과', 'A', 'A'), (9, '56', '체육', 'A', 'A'), (10, '56', '음악', 'A', 'A'), (11, '56', '미술', 'A', 'A'), (12, '56', '영어', 'A', 'A'), (13, '56', '사회', 'A', 'A'), (14, '56', '수학', 'A', 'A'), (15, '56', '과학', 'A', 'A');

@@ -310,6 +310,24 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "봄 노래 부르기" }, Rows("sj1.mdb", "음"));
         }
 
+        // The 검정교과 box lists a subject's publishers from schooldata.mdb subjlist as shipped; choosing one loads its table.
+        [Fact]
+        public void ThePublisherBoxListsTheShippedPublishersAndChoosingOneLoadsItsTable()
+        {
+            TestData.NewFolder();
+            TestData.Exec("sjall1.mdb", "insert into [3체a] (sno, sdan, ssub) values (1, '1. 몸 풀기', '걷기와 달리기')");
+            using (new Beside())
+            using (var f = Open())
+            {
+                var cb = Get<ComboBox>(f, "comboBox1");
+                cb.SelectedIndex = cb.Items.IndexOf("체육");
+                Assert.Equal(new[] { "A" }, Get<ComboBox>(f, "comboBox_gumjung").Items.Cast<string>());
+                Call(f, "comboBox_gumjung_Click", null, EventArgs.Empty);
+                Call(f, "comboBox_gumjung_SelectedIndexChanged", null, EventArgs.Empty);
+            }
+            Assert.Equal(new[] { "걷기와 달리기" }, Rows("sj1.mdb", "체"));
+        }
+
         [Fact]
         public void MergingTwoPeriodsMakesOneAndSplittingMakesTwoAgain()
         {

@@ -37,10 +37,8 @@ namespace ssmain.Tests
                 File.Delete("sjall1.mdb");
                 Exec("sjall2.mdb", "select 1");
                 Zip("sjall2.mdb", "web/files/data/sjall/2");
-                string school = "1111111_1111111_11111111_11111111";
+                string school = "BAAAAAA_AAAAAAA_AAAAAAAA_AAAAAAAA"; // 체육 differs from mine (data/smm.ini); the publishers listed are the ones schooldata.mdb ships
                 File.WriteAllLines("web/db/gumjung", new[] { "yundo=2026&s1=서울&s2=한빛&nn=" + school, "yundo=2026&ano=1&nn=" + school });
-                Exec("schooldata.mdb", "insert into subjlist (ano, ayear, subj, chulpansa, anum) values (1, '34', '체육', '가출판', 'a')");
-                Exec("schooldata.mdb", "insert into subjlist (ano, ayear, subj, chulpansa, anum) values (2, '34', '체육', '나출판', '1')");
                 string asked = null;
                 using (var f = new dravalio.schoolmaster.edjindoini.Form1("3", true))
                 {
