@@ -290,16 +290,21 @@ namespace ssmain.Tests
         }
 
         [Fact]
-        public void PrintAndItsOptionWindowsRun()
+        public void PrintWritesTheGradesYearTableOfTheChosenSubjectAndTheOptionWindowsRun()
         {
             TestData.NewFolder();
             using (Form f = Open())
             {
-                Click(f, "button3_Click");
+                Click(f, "button1_Click");
+                Change(f, 1, "사");
+                Change(f, 2, "국");
                 var seen = new List<string>();
-                Answer(() => Click(f, "button10_Click"), m => { seen.Add(m.GetType().Name); return DialogResult.OK; });
-                Assert.Equal("pop_print", seen[0]);
-                Assert.Equal(961, Cells(f)[0].Ano);
+                try { Answer(() => Click(f, "button10_Click"), m => { seen.Add(m.GetType().Name); ((ComboBox)Get(m, "subj")).SelectedItem = "사"; return DialogResult.OK; }); }
+                catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { } // no program opens .hwp here; the file is written before
+                Assert.Equal(new[] { "pop_print" }, seen);
+                var c = WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", "3학년_반_연간시간표.hwp")));
+                Assert.Equal("2026학년도 1학기 3학년 1반 연간 시간표", c[1]);
+                Assert.Equal(new[] { "1", "사", "", "", "", "", "2", "" }, c.Skip(c.IndexOf("1주 (3.1~3.7)") + 7).Take(8)); // 국 of the 2nd period left out
             }
             using (var p = new year_main.pop_dongprint())
             {

@@ -1,10 +1,8 @@
 // The annual timetable editor's constructor, handlers and helpers: the year's slots (year_table.mdb, 60 a week) shown eight weeks at a time, the grade's events, closures and shortened days (sm_md.mdb), undo/redo over copies of year_table.mdb and sm_md.mdb.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data.OleDb;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -585,49 +583,14 @@ namespace year_main
             }
         }
 
-        /// <summary>Prints the year, a page per range as it looks on the screen (only the chosen subject, when one is).</summary>
+        /// <summary>Prints the grade's year table through 022, as 017's 연간시간표 does: Ee_jj "1" the vertical layout, Ee_nn the subject only ("" all).</summary>
         private void button10_Click(object sender, EventArgs e)
         {
-            string nn, jj;
             using (var p = new pop_print { Ee_ayear = ayear })
             {
                 if (p.ShowDialog(this) != DialogResult.OK) return;
-                nn = p.Ee_nn;
-                jj = p.Ee_jj;
-            }
-            int keep = whatbutton;
-            var pages = new List<Bitmap>();
-            for (int n = 1; n <= 7; n++)
-            {
-                if (!range_buttons()[n - 1].Enabled) continue;
-                whatbutton = n;
-                reload_whatbutton();
-                if (nn != "") foreach (year_table t in yearTables) if (t.Label_text != nn) t.Label_text = "";
-                var bmp = new Bitmap(panel1.Width, panel1.Height);
-                panel1.DrawToBitmap(bmp, new Rectangle(0, 0, panel1.Width, panel1.Height));
-                pages.Add(bmp);
-            }
-            whatbutton = keep;
-            reload_whatbutton();
-            if (pages.Count == 0) return;
-            int pg = 0;
-            var doc = new PrintDocument { DocumentName = "연간시간표" };
-            doc.DefaultPageSettings.Landscape = jj != "1";
-            doc.PrintPage += (o, a) =>
-            {
-                Rectangle m = a.MarginBounds;
-                float z = Math.Min((float)m.Width / pages[pg].Width, (float)(m.Height - 30) / pages[pg].Height);
-                a.Graphics.DrawString(ayear + "학년 " + aban + "반 연간시간표 " + range_buttons()[pg].Text + (nn == "" ? "" : " (" + nn + ")"), Font, Brushes.Black, m.Left, m.Top);
-                a.Graphics.DrawImage(pages[pg], m.Left, m.Top + 30, pages[pg].Width * z, pages[pg].Height * z);
-                a.HasMorePages = ++pg < pages.Count;
-            };
-            try
-            {
-                using (var pv = new PrintPreviewDialog { Document = doc }) pv.ShowDialog(this);
-            }
-            catch (Exception ex) when (ex is InvalidPrinterException || ex is Win32Exception)
-            {
-                message("프린터를 찾을 수 없습니다.");
+                if (p.Ee_jj == "1") new dravalio.schoolmaster.sm_hml_maker.Form1(1).h_year_table_t(ayear, "0", p.Ee_nn);
+                else new dravalio.schoolmaster.sm_hml_maker.Form1(1).h_year_table(ayear, "0", p.Ee_nn);
             }
         }
 
