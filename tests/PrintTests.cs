@@ -288,6 +288,7 @@ namespace ssmain.Tests
                     }
                 }
             });
+            Assert.Contains("2026학년도 1학기 3학년 국어과 교수·학습 및 평가 계획", c);
             int i1 = Array.IndexOf(c, "3월 2주");
             Assert.Equal(new[] { "시 낭송하기", "잘함", "운율을 살려 읽음", "보통", "끝까지 읽음", "노력요함", "도움 받아 읽음" }, c.Skip(i1 + 1).Take(7)); // the levels of suh.ini [suhang] pgijun
             Assert.True(Array.IndexOf(c, "4월 1주") > i1);
