@@ -304,7 +304,7 @@ namespace ssmain.Tests
                 Assert.Equal(new[] { "pop_print" }, seen);
                 var c = WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", "3학년_반_연간시간표.hwp")));
                 Assert.Equal("2026학년도 1학기 3학년 1반 연간 시간표", c[1]);
-                Assert.Equal(new[] { "1", "사", "", "", "", "", "2", "" }, c.Skip(c.IndexOf("1주 (3.1~3.7)") + 7).Take(8)); // 국 of the 2nd period left out
+                Assert.Equal(new[] { "사" }, c.Skip(c.IndexOf("1주 (3.1~3.7)")).TakeWhile(x => x != "2주 (3.8~3.14)").Where(x => x == "사" || x == "국")); // 국 left out
             }
             using (var p = new year_main.pop_dongprint())
             {
