@@ -32,6 +32,7 @@ namespace ssmain.Tests
             var f = new year_main.Form1();
             f.Show();
             Application.DoEvents();
+            Click(f, "button1_Click"); // the window opens at today's range; the tests start at range 1
             return f;
         }
 
@@ -295,7 +296,6 @@ namespace ssmain.Tests
             TestData.NewFolder();
             using (Form f = Open())
             {
-                Click(f, "button1_Click");
                 Change(f, 1, "사");
                 Change(f, 2, "국");
                 var seen = new List<string>();
