@@ -108,7 +108,7 @@ namespace ssmain.Tests
         }
 
         // Korean on Monday first periods of the shipped year.
-        static void MondayKorean() => Sql("year_table.mdb", "update year_table set asubj = '국' where aday = '월' and achasi = '1' and ailsu = '1'");
+        static void MondayKorean() => Sql("year_table.mdb", "update year_table set asubj = '국' where aday = '월' and achasi = '0' and ailsu = '1'"); // 1교시
 
         [Fact]
         public void TermProgressTablesGiveEachSubjectItsWeeksLessonAndTheTermsHours()

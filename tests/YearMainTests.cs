@@ -296,15 +296,15 @@ namespace ssmain.Tests
             TestData.NewFolder();
             using (Form f = Open())
             {
-                Change(f, 1, "사");
-                Change(f, 2, "국");
+                Change(f, 0, "사");
+                Change(f, 1, "국");
                 var seen = new List<string>();
                 try { Answer(() => Click(f, "button10_Click"), m => { seen.Add(m.GetType().Name); ((ComboBox)Get(m, "subj")).SelectedItem = "사"; return DialogResult.OK; }); }
                 catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception) { } // no program opens .hwp here; the file is written before
                 Assert.Equal(new[] { "pop_print" }, seen);
                 var c = WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", "3학년_반_연간시간표.hwp")));
                 Assert.Equal("2026학년도 1학기 3학년 1반 연간 시간표", c[1]);
-                Assert.Equal(new[] { "사" }, c.Skip(c.IndexOf("1주 (3.1~3.7)")).TakeWhile(x => x != "2주 (3.8~3.14)").Where(x => x == "사" || x == "국")); // 국 left out
+                Assert.Equal(new[] { "1", "사", "", "", "", "", "2", "" }, c.Skip(c.IndexOf("1주 (3.1~3.7)") + 7).Take(8)); // Monday 1교시; 국 (2교시) left out
             }
             using (var p = new year_main.pop_dongprint())
             {
