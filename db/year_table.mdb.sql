@@ -9,11 +9,12 @@ create table gajungtongsin (aweekt number, hakgi text, naeyoung text);
 -- Semester 2 starts on Monday 8.24 (week 26), the first slot of that week.
 insert into time_table (u1, st2, stw) values ('1', '1', '25');
 insert into time_table (u1, st2, stw) values ('2', '1501', '26');
+-- Slots as applying the shipped calendar (sm_md) with no base timetable writes them: the vacation days (bcolor 12, 13) '9', every other slot '8'.
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 3119),
  d(n, w, dd, p, day) as (select n, n / 60 + 1, n / 10 % 6, n % 10, date('2026-03-02', '+' || (n / 60 * 7 + n / 10 % 6) || ' days') from s)
 insert into year_table (ano, anow, aweekt, adate, aday, achasi, ailsu, asubj, amm, sjg)
  select n + 1, printf('%04d', w * 100 + dd * 10 + p), w, cast(strftime('%m', day) as integer) || '.' || cast(strftime('%d', day) as integer), substr('월화수목금토', dd + 1, 1), p,
- case when dd < 5 and p < 6 then '1' else '8' end, '', cast(strftime('%m', day) as integer), '' from d;
+ case when day between '2026-07-23' and '2026-08-22' or day between '2027-01-07' and '2027-02-27' then '9' else '8' end, '', cast(strftime('%m', day) as integer), '' from d;
 -- casear: every day; wno = last slot of its week, yno = first slot of the day (Sunday: last slot of its week '.' first of the next).
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 364),
  d(n, w, dow, day) as (select n, (n + 6) / 7, (n + 6) % 7, date('2026-03-01', '+' || n || ' days') from s)

@@ -15,8 +15,6 @@ namespace ssmain.Tests
         // Grade 3: 국 and 수 on Monday periods 1 and 2 of both semesters, 창 on Tuesday period 1; 40 국 lessons and 10 창 lessons planned in semester 1.
         internal static void Seed()
         {
-            // set_conchasi_fix reads these beside the program (Application.StartupPath), the run folder when it runs.
-            foreach (string n in new[] { "orid.ini", "smm.ini" }) System.IO.File.Copy(n, System.IO.Path.Combine(Application.StartupPath, n), true);
             Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수', b0 = '창'");
             for (int i = 1; i <= 40; i++)
                 Exec("sj1.mdb", "insert into 국 (sno, sdan, ssub, sgno, sp1, sp_t) values (?, '1', ?, '', '', '')", i, "국어 " + i);
@@ -38,6 +36,8 @@ namespace ssmain.Tests
 
         internal static void Run(int mode)
         {
+            // set_conchasi_fix reads these beside the program (Application.StartupPath), the run folder when it runs.
+            foreach (string n in new[] { "orid.ini", "smm.ini" }) System.IO.File.Copy(n, System.IO.Path.Combine(Application.StartupPath, n), true);
             using (var f = new dravalio.schoolmaster.apply_alldata.Form1(mode)) f.ShowDialog();
         }
 
@@ -90,9 +90,21 @@ namespace ssmain.Tests
             Exec("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, huyear, y1, y2, y3, y4, y5, y6) values (9, '3.9', '재량휴업일', '3', '1,2,3,4,5,6', '1', '1', '1', '1', '1', '1')");
             Exec("sm_md.mdb", "update sm_md set bcolor = '3' where amd = '3.9'");
             Run(510);
-            Assert.Equal("8", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal("3", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
             Assert.Equal(Slot("3.16"), Slots("sj1.mdb", "국")[1]);
             Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.17' and achasi = '0'").ToString(), Slots("sj1.mdb", "창")[2]);
+        }
+
+        // The shipped year_table is what applying the shipped calendar writes with no base timetable: no lesson, the vacations '9'.
+        [Fact]
+        public void TheShippedYearIsTheShippedCalendarApplied()
+        {
+            TestData.NewFolder();
+            string Year() => Scalar("year_table.mdb", "select group_concat(ailsu || asubj, ',') from (select ailsu, asubj from year_table order by ano)").ToString();
+            string shipped = Year();
+            Run(510);
+            Assert.Equal(shipped, Year());
+            Assert.Equal("9", Scalar("year_table.mdb", "select ailsu from year_table where adate = '7.23' and achasi = '0'"));
         }
 
         [Fact]

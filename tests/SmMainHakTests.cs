@@ -156,7 +156,7 @@ namespace ssmain.Tests
             var f = WithClosure("3.9");
             Click(f, "button4_Click");
             using (new Dialogs(null)) f.Close();
-            Assert.Equal("8", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
+            Assert.Equal("3", Scalar("year_table.mdb", "select ailsu from year_table where adate = '3.9' and achasi = '0'"));
             Assert.Equal(Scalar("year_table.mdb", "select anow from year_table where adate = '3.16' and achasi = '0'").ToString(), ApplyAllDataTests.Slots("sj1.mdb", "국")[1]);
         }
 

@@ -32,6 +32,8 @@ namespace ssmain.Tests
         {
             using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + db)) return Command(con, sql, args).ExecuteNonQuery();
         }
+        // The shipped year has no lessons (no base timetable): weekdays of six lesson periods without subjects, as applying the calendar makes them for six periods a day.
+        public static void SixPeriods() => Exec("year_table.mdb", "update year_table set ailsu = '1' where ailsu = '8' and aday <> '토' and achasi < '6'");
 
         // The folder of the test before goes (Mono's file dialog stalls on a crowded temp folder), and its windows are hidden.
         public static string NewFolder()

@@ -27,6 +27,12 @@ namespace ssmain.Tests
         static string Subj(int ano) => Y("select asubj from year_table where ano = ?", ano).ToString();
         static string Kind(int ano) => Y("select ailsu from year_table where ano = ?", ano).ToString();
 
+        static void NewYear()
+        {
+            TestData.NewFolder();
+            TestData.SixPeriods();
+        }
+
         static Form Open()
         {
             var f = new year_main.Form1();
@@ -45,7 +51,7 @@ namespace ssmain.Tests
         [Fact]
         public void ACellTakesASubjectTheHoursTableCountsItAndTheRangesMoveOverTheYear()
         {
-            TestData.NewFolder();
+            NewYear();
             using (Form f = Open())
             {
                 Assert.Equal("3.2~4.25", ((Button)Get(f, "button1")).Text);
@@ -61,26 +67,31 @@ namespace ssmain.Tests
             }
         }
 
+        // 적용 on a fresh folder with the calendar applied (a closure on Thursday 3.19): a subject added to the base timetable
+        // lands on its period of every school day from one date to the other, not on the closure day or in the vacation.
         [Fact]
-        public void TheBaseTimetableFillsTheLessonsBetweenTwoDates()
+        public void TheBaseTimetableFillsTheEmptyPeriodsOfSchoolDaysOnly()
         {
             TestData.NewFolder();
-            Y("update time_table set a0 = '국', b1 = '수' where u1 = '1'");
+            Db("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, huyear, y1, y2, y3, y4, y5, y6) values (19, '3.19', '재량휴업일', '3', '1,2,3,4,5,6', '1', '1', '1', '1', '1', '1')");
+            ApplyAllDataTests.Run(510);
+            Y("update time_table set d0 = '과' where u1 = '1'");
             using (Form f = Open())
             {
-                Call(f, "userControl11_app", "3.2", "3.14");
-                Assert.Equal("국", Subj(1));
-                Assert.Equal("1", Kind(1));
-                Assert.Equal("수", Subj(12));
-                Assert.Equal("", Subj(121));
-                Assert.Equal(new[] { 2, 2 }, Hours1(f).Take(2));
+                Call(f, "userControl11_app", "3.2", "7.31");
+                string At(string md, int p) => Y("select asubj || ailsu from year_table where adate = ? and achasi = ?", md, p.ToString()).ToString();
+                Assert.Equal("과1", At("3.12", 0));
+                Assert.Equal("8", At("3.12", 1));
+                Assert.Equal("3", At("3.19", 0));
+                Assert.Equal("9", At("7.23", 0));
+                Assert.Equal(19, Convert.ToInt32(Y("select count(*) from year_table where asubj = '과' and ailsu = '1'")));
             }
         }
 
         [Fact]
         public void AnEventTakesItsPeriodsMovesWhenEditedAndLeavesWhenDeleted()
         {
-            TestData.NewFolder();
+            NewYear();
             using (Form f = Open())
             {
                 Cells(f)[10].Selected = true;
@@ -121,7 +132,7 @@ namespace ssmain.Tests
         [Fact]
         public void TheMonthMemoKeepsANoteForALessonOfTheMonth()
         {
-            TestData.NewFolder();
+            NewYear();
             using (Form f = Open())
             {
                 Answer(() => Click(f, "button_memo_Click"), m =>
@@ -141,7 +152,7 @@ namespace ssmain.Tests
         [Fact]
         public void ShortenedDaysKeepOnlyTheirPeriods()
         {
-            TestData.NewFolder();
+            NewYear();
             Y("update year_table set asubj = '국' where adate = '3.3'");
             Db("sm_md.mdb", "insert into dan (mdno, md, chasi, y0) values (3, '3.3', '0,1,2,3', '3456')");
             using (Form f = Open())
@@ -162,7 +173,7 @@ namespace ssmain.Tests
         [Fact]
         public void TheIntegratedSubjectsSplitIntoTheirThreeAndJoinAgain()
         {
-            TestData.NewFolder();
+            NewYear();
             IniControl.setIni(".\\usd.ini", "login", "ayear", "1");
             Y("update year_table set asubj = '통' where ano in (1, 2, 3)");
             using (Form f = Open())
@@ -182,7 +193,7 @@ namespace ssmain.Tests
         [Fact]
         public void TheVerticalViewShowsADayARow()
         {
-            TestData.NewFolder();
+            NewYear();
             Y("update year_table set asubj = '수' where ano = 12");
             using (Form f = Open())
             {
@@ -200,7 +211,7 @@ namespace ssmain.Tests
         [Fact]
         public void TheSameGradeViewShowsEachClassFromItsCopy()
         {
-            TestData.NewFolder();
+            NewYear();
             Directory.CreateDirectory("temp2");
             Y("update year_table set asubj = '국' where ano = 1");
             File.Copy("year_table.mdb", Path.Combine("temp2", "3_02_year_table.mdb"));
@@ -221,9 +232,9 @@ namespace ssmain.Tests
         [Fact]
         public void AutoFitMovesLessonsToTheSubjectsBelowTheSchoolsHours()
         {
-            TestData.NewFolder();
+            NewYear();
             Y("update year_table set asubj = '국' where ailsu = '1' and ano < 1501");
-            int[] want = { 430, 80, 40, 40, 30, 30, 30, 40, 30, 0 };
+            int[] want = { 298, 80, 40, 40, 30, 30, 30, 40, 30, 0 };
             foreach (string h in new[] { "1", "2" })
                 for (int i = 0; i < want.Length; i++)
                     Db("gsisup.mdb", "insert into gsisup (gyear, ghakgi, gsisuin) values ('3', ?, ?)", h, h == "1" ? want[i] : 0);
@@ -238,7 +249,7 @@ namespace ssmain.Tests
         [Fact]
         public void SavedChangesStayWhenTheEditorCloses()
         {
-            TestData.NewFolder();
+            NewYear();
             Form f = Open();
             Change(f, 0, "국");
             Click(f, "button12_Click");
@@ -249,7 +260,7 @@ namespace ssmain.Tests
         [Fact]
         public void ClosingWithoutSavingPutsTheYearBack()
         {
-            TestData.NewFolder();
+            NewYear();
             Form f = Open();
             Change(f, 0, "국");
             Answer(f.Close, m => DialogResult.No);
@@ -260,7 +271,7 @@ namespace ssmain.Tests
         [Fact]
         public void UndoAndRedoStepThroughTheChangesEventsToo()
         {
-            TestData.NewFolder();
+            NewYear();
             using (Form f = Open())
             {
                 Change(f, 0, "국");
@@ -292,7 +303,7 @@ namespace ssmain.Tests
         [Fact]
         public void PrintAndItsOptionWindowsRun()
         {
-            TestData.NewFolder();
+            NewYear();
             using (Form f = Open())
             {
                 Click(f, "button3_Click");
@@ -311,7 +322,7 @@ namespace ssmain.Tests
             [Fact]
         public void TheClassTimetableGoesUpToTheSpecialistsAndTheirChangesComeBack()
         {
-            TestData.NewFolder();
+            NewYear();
             var server = TestData.Serve();
             try
             {
@@ -335,7 +346,7 @@ namespace ssmain.Tests
         [Fact]
         public void ActivityHoursCountOnceInTheTotal()
         {
-            TestData.NewFolder();
+            NewYear();
             Y("update year_table set asubj = '창' where ano = 1");
             Y("update year_table set asubj = '자' where ano in (2, 1502)");
             var s = new sisucom.sisu();

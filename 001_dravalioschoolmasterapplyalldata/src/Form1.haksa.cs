@@ -11,14 +11,18 @@ namespace dravalio.schoolmaster.apply_alldata
     {
         // sm_md.bcolor of the days that have lessons (first semester 14, 15, 28; second 20-27).
         const string lesson_days = ",1,3,4,5,6,14,15,28,20,21,22,25,26,27,";
+        // sm_md.bcolor of the vacation days (8-13; 12 summer, 13 winter), as 009 counts them; after the closing day 30.
+        const string vacation_days = ",8,9,10,11,12,13,";
 
         /// <summary>
         /// Puts the school calendar (sm_md.mdb) onto the slots of year_table. On a lesson day the periods of
-        /// the semester's base timetable (time_table) are lessons, '1' (an empty slot takes the base subject);
-        /// every other slot is '8'. With hangsa, the grade's events (huhangsa, y«grade» = '1') apply: kind 3
-        /// closes the day, kinds 6, 0, 31, 50, 7 take the whole day, kind 4 makes its periods (huchasi) event
-        /// lessons '4' of subject husubj. With dan, a shortened day of the grade (dan, grade in y0) keeps only
-        /// its periods (chasi) and the event ones. Lessons a day loses are '7'. Grades 1 and 6 then lose the
+        /// the semester's base timetable (time_table) up to the weekday's last subject are lessons, '1' (an
+        /// empty slot takes the base subject); the periods after it are '8'. Vacation days are '9' (after
+        /// the closing day '19') on every slot. With hangsa, the grade's events (huhangsa, y«grade» = '1')
+        /// apply: a closure (kind 3) or a whole-day kind (6, 0, 31, 50, 7) gives the day's slots its kind,
+        /// kind 4 makes its periods (huchasi) event lessons '4' of subject husubj. With dan, a shortened day
+        /// of the grade (dan, grade in y0) keeps only its periods (chasi) and the event ones. Periods a day
+        /// loses are '7'; other days (weekends) are '8'. Grades 1 and 6 then lose the
         /// days before entrance / after graduation, and the 창 lessons left get their areas. Grade 0 (진도형)
         /// takes the lesson days and the base timetable, then its classes' entrance/graduation cut.
         /// </summary>
@@ -32,14 +36,13 @@ namespace dravalio.schoolmaster.apply_alldata
             OleDbDataReader dr = new OleDbCommand("Select amd, mdno, bcolor From sm_md", Conn_smmd).ExecuteReader();
             while (dr.Read()) days[dr[0].ToString()] = new string[] { dr[1].ToString(), dr[2].ToString() };
             dr.Close();
-            List<string> closed = new List<string>();
-            Dictionary<string, string> evsubj = new Dictionary<string, string>(), danchasi = new Dictionary<string, string>();
+            Dictionary<string, string> whole = new Dictionary<string, string>(), evsubj = new Dictionary<string, string>(), danchasi = new Dictionary<string, string>();
             if (hangsa)
             {
-                dr = new OleDbCommand("Select huno, huha, huchasi, husubj From huhangsa Where huha in ('3', '4') and y" + ayear + " = '1'", Conn_smmd).ExecuteReader();
+                dr = new OleDbCommand("Select huno, huha, huchasi, husubj From huhangsa Where huha in ('3', '4', '6', '0', '31', '50', '7') and y" + ayear + " = '1'", Conn_smmd).ExecuteReader();
                 while (dr.Read())
                 {
-                    if (dr[1].ToString() == "3") closed.Add(dr[0].ToString());
+                    if (dr[1].ToString() != "4") whole[dr[0].ToString()] = dr[1].ToString();
                     else foreach (string c in dr[2].ToString().Split(',')) evsubj[dr[0] + "_" + c.Trim()] = dr[3].ToString();
                 }
                 dr.Close();
@@ -61,16 +64,20 @@ namespace dravalio.schoolmaster.apply_alldata
             {
                 int t = int.Parse(s[0]) < st2 ? 0 : 1, wd = "월화수목금토".IndexOf(s[2]), p;
                 if (!int.TryParse(s[3], out p) || p < 0 || p > 9 || s[2] == "") wd = -1;
-                string bsubj = wd < 0 ? "" : bt[t][wd * 10 + p], k = "8", subj = s[5];
-                string[] d;
-                if (wd >= 0 && days.TryGetValue(s[1], out d) && lesson_days.Contains("," + d[1] + ",") && !closed.Contains(d[0]))
+                string bsubj = wd < 0 ? "" : bt[t][wd * 10 + p], k = "8", subj = s[5], w;
+                string[] d = null;
+                bool day = wd >= 0 && days.TryGetValue(s[1], out d);
+                if (day && vacation_days.Contains("," + d[1] + ",")) k = "9";
+                else if (day && d[1] == "30") k = "19";
+                else if (day && whole.TryGetValue(d[0], out w)) k = w;
+                else if (day && lesson_days.Contains("," + d[1] + ","))
                 {
                     List<string> h;
                     if (!held.TryGetValue(d[0] + "_" + t, out h))
                     {
                         List<string> dchi = new List<string>();
                         if (danchasi.ContainsKey(d[0])) dchi.AddRange(danchasi[d[0]].Split(','));
-                        else for (int i = 0; i < 10; i++) if (bt[t][wd * 10 + i] != "") dchi.Add(i.ToString());
+                        else for (int i = 0; i <= last_period(bt[t], wd); i++) dchi.Add(i.ToString());
                         held[d[0] + "_" + t] = h = new List<string>((hangsa ? get_hangsachasi_hap(dchi.ToArray(), d[0], ayear, Conn_smmd) : string.Join(",", dchi)).Split(','));
                     }
                     if (h.Contains(s[3]))
@@ -79,7 +86,7 @@ namespace dravalio.schoolmaster.apply_alldata
                         if (evsubj.TryGetValue(d[0] + "_" + s[3], out es)) { k = "4"; if (es != "") subj = es; }
                         else { k = s[4] == "5" ? "5" : "1"; if (subj == "") subj = bsubj; }
                     }
-                    else if (bsubj != "") k = "7";
+                    else if (p <= last_period(bt[t], wd)) k = "7";
                 }
                 if (k != s[4] || subj != s[5])
                 {
@@ -134,30 +141,45 @@ namespace dravalio.schoolmaster.apply_alldata
             return bt;
         }
 
+        /// <summary>The last period (0-based) of weekday wd with a subject in a base timetable row; -1 when none.</summary>
+        static int last_period(string[] b, int wd)
+        {
+            int l = -1;
+            for (int i = 0; i < 10; i++) if (b[wd * 10 + i] != "") l = i;
+            return l;
+        }
+
         /// <summary>
-        /// Applies the base timetable to the lesson slots dated aaa to bbb ("m.d", in calendar order): each
-        /// takes its semester's base subject ('1'); then the changed-subject flags and the progress tables
-        /// are refreshed. False when a date is not in the calendar.
+        /// Applies the base timetable to the lesson slots dated aaa to bbb ("m.d", in calendar order), and to
+        /// the empty periods ('8') of school days up to the weekday's last base subject: each takes its
+        /// semester's base subject ('1'); then the changed-subject flags and the progress tables are
+        /// refreshed. False when a date is not in the calendar.
         /// </summary>
         public bool apply_yeartable(string aaa, string bbb, OleDbConnection Conny, OleDbConnection Conn_smmd, OleDbConnection Conn_sj1, OleDbConnection Conn_sj2)
         {
             Dictionary<string, int> mdno = new Dictionary<string, int>();
-            OleDbDataReader dr = new OleDbCommand("Select amd, mdno From sm_md", Conn_smmd).ExecuteReader();
-            while (dr.Read()) mdno[dr[0].ToString()] = Convert.ToInt32(dr[1]);
+            List<string> school = new List<string>();
+            OleDbDataReader dr = new OleDbCommand("Select amd, mdno, bcolor From sm_md", Conn_smmd).ExecuteReader();
+            while (dr.Read())
+            {
+                mdno[dr[0].ToString()] = Convert.ToInt32(dr[1]);
+                if (lesson_days.Contains("," + dr[2] + ",")) school.Add(dr[0].ToString());
+            }
             dr.Close();
             int from, to, st2, n;
             if (!mdno.TryGetValue(aaa, out from) || !mdno.TryGetValue(bbb, out to)) return false;
             string[][] bt = get_base_table(Conny, out st2);
             List<string[]> slots = new List<string[]>();
-            dr = new OleDbCommand("Select ano, adate, aday, achasi From year_table Where ailsu in ('1', '5') order by ano", Conny).ExecuteReader();
-            while (dr.Read()) slots.Add(new string[] { dr[0].ToString(), dr[1].ToString(), dr[2].ToString(), dr[3].ToString() });
+            dr = new OleDbCommand("Select ano, adate, aday, achasi, ailsu From year_table Where ailsu in ('1', '5', '8') order by ano", Conny).ExecuteReader();
+            while (dr.Read()) slots.Add(new string[] { dr[0].ToString(), dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), dr[4].ToString() });
             dr.Close();
             foreach (string[] s in slots)
             {
-                int wd = "월화수목금토".IndexOf(s[2]), p;
+                int wd = "월화수목금토".IndexOf(s[2]), p, t = int.Parse(s[0]) < st2 ? 0 : 1;
                 if (s[2] == "" || wd < 0 || !int.TryParse(s[3], out p) || !mdno.TryGetValue(s[1], out n) || n < from || n > to) continue;
+                if (s[4] == "8" && (!school.Contains(s[1]) || p > last_period(bt[t], wd))) continue;
                 OleDbCommand cmd = new OleDbCommand("update year_table set ailsu = '1', asubj = ? where ano = " + s[0], Conny);
-                cmd.Parameters.AddWithValue("?", bt[int.Parse(s[0]) < st2 ? 0 : 1][wd * 10 + p]);
+                cmd.Parameters.AddWithValue("?", bt[t][wd * 10 + p]);
                 cmd.ExecuteNonQuery();
             }
             set_ilsu_changedsubj(Conny);

@@ -266,18 +266,28 @@ namespace year_main
             return y.Length == 2 ? int.Parse(y[last ? 0 : 1]) : int.Parse(y[0]) + (last ? 9 : 0);
         }
 
-        /// <summary>The base timetable goes into every lesson slot (not event slots) from one date to another.</summary>
+        /// <summary>
+        /// The base timetable goes into every lesson slot (not event slots) from one date to another, and into
+        /// the empty periods ('8') of school days up to the weekday's last base subject.
+        /// </summary>
         private void userControl11_app(string from_md, string to_md)
         {
-            int a = slot_of(from_md, false), b = slot_of(to_md, true);
+            int a = slot_of(from_md, false), b = slot_of(to_md, true), k;
             if (a == 0 || b == 0 || a > b)
             {
                 message("날짜를 월.일로 적어 주세요. (예: 3.2 ~ 7.20)");
                 return;
             }
+            Dictionary<string, int> days = day_kinds(), last = new Dictionary<string, int>();
             OleDbConnection Conn = open(ConStr);
-            foreach (string[] r in rows(Conn, "Select ano, aday, achasi From year_table Where ano >= ? and ano <= ? and ailsu in ('1', '5') order by ano", a, b))
-                set_subj(Conn, int.Parse(r[0]), base_subj(Conn, int.Parse(r[0]), r[1], r[2]));
+            foreach (string[] r in rows(Conn, "Select ano, aday, achasi, ailsu, adate From year_table Where ano >= ? and ano <= ? and ailsu in ('1', '5', '8') order by ano", a, b))
+            {
+                int ano = int.Parse(r[0]);
+                string t = (ano < st2 ? "1" : "2") + r[1];
+                if (!last.ContainsKey(t)) last[t] = Enumerable.Range(0, 10).Where(p => base_subj(Conn, ano, r[1], p.ToString()) != "").DefaultIfEmpty(-1).Max();
+                if (r[3] != "8" || days.TryGetValue(r[4], out k) && k == 7 && int.Parse(r[2]) <= last[t])
+                    set_subj(Conn, ano, base_subj(Conn, ano, r[1], r[2]));
+            }
             Conn.Close();
             after_change();
         }
