@@ -17,6 +17,7 @@ namespace ssmain.Tests
         static WebServer Classes()
         {
             WebServer s = SchoolScheduleTests.Serve();
+            TestData.SixPeriods();
             for (int g = 1; g <= 6; g++)
             {
                 Ini.setIni(".\\usd.ini", "login", "ayear", g.ToString());

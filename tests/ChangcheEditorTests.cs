@@ -35,6 +35,7 @@ namespace ssmain.Tests
         internal static void Seed()
         {
             TestData.NewFolder();
+            TestData.SixPeriods();
             Exec("year_table.mdb", "update year_table set asubj = '자' where anow in ('0101', '0103')");
             Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '0102'");
             string[][] rows = { new[] { "자율⋅자치활동", "적응", "학급 세우기" }, new[] { "동아리활동", "조직", "동아리 조직" }, new[] { "자율⋅자치활동", "자치", "학급 회의" } };

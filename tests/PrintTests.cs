@@ -54,7 +54,7 @@ namespace ssmain.Tests
         [Fact]
         public void WeekdayHoursSheetTotalsEachWeeksDays()
         {
-            var c = Print("button48_Click", "요일별 시수 책정표_3학년_1반.hwp");
+            var c = Print("button48_Click", "요일별 시수 책정표_3학년_1반.hwp", before: TestData.SixPeriods);
             int w = Array.IndexOf(c, "1주");
             var row = c.Skip(w + 1).Take(7).Select(int.Parse).ToArray();
             Assert.Equal(row.Take(6).Sum(), row[6]);

@@ -65,6 +65,7 @@ namespace ssmain.Tests
         // Gives 국 the first period of the first six school days in year_table (a timetable applied), so lessons get dates.
         internal static void Timetable()
         {
+            TestData.SixPeriods();
             using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=year_table.mdb"))
             {
                 con.Open();

@@ -92,6 +92,7 @@ namespace ssmain.Tests
         {
             string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "smjt-" + Guid.NewGuid().ToString("N"))).FullName, "주제통합.smjt");
             TestData.NewFolder();
+            TestData.SixPeriods();
             Exec("sj1.mdb", "insert into tong (ano, big_title, sigi, hakgi, bigo) values (1, '봄 이야기', '3월', '1학기', '')");
             Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
             try

@@ -19,6 +19,7 @@ namespace ssmain.Tests
         {
             TestData.NewFolder();
             Ui.Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수'");
+            TestData.SixPeriods();
             using (Form main = new ssmain.Form_main(false))
             {
                 main.Show();

@@ -28,6 +28,7 @@ namespace ssmain.Tests
         // A specialist teaching science to class 3-1 on Monday first periods, with two lessons in its progress plan.
         public static void SpecialistData()
         {
+            TestData.SixPeriods();
             Sql("jundam.mdb", "insert into jundam (jyear, jban, jsubj) values ('3', '1', '과학')");
             Sql("year_table.mdb", "update year_table set asubj = '0' where aday = '월' and achasi = '1' and ailsu = '1'");
             Sql("sj1.mdb", "create table [3과] (sno number, sdan text, ssub text, scs text, sct text, sgs text)");
@@ -108,7 +109,11 @@ namespace ssmain.Tests
         }
 
         // Korean on Monday first periods of the shipped year.
-        static void MondayKorean() => Sql("year_table.mdb", "update year_table set asubj = '국' where aday = '월' and achasi = '1' and ailsu = '1'");
+        static void MondayKorean()
+        {
+            TestData.SixPeriods();
+            Sql("year_table.mdb", "update year_table set asubj = '국' where aday = '월' and achasi = '1' and ailsu = '1'");
+        }
 
         [Fact]
         public void TermProgressTablesGiveEachSubjectItsWeeksLessonAndTheTermsHours()
@@ -136,7 +141,7 @@ namespace ssmain.Tests
             string[] Hours(int days, int korean) => new[] { days, 0, days, korean, 0, 0, 0, 0, 0, 0, 0, 0, korean, 0, 0, 0, 0, korean }.Select(n => n.ToString()).ToArray();
             Assert.Equal(Hours(5, 1), Row("3.1~3.7"));
             Assert.Equal(Hours(103, 21), Row("1학기 계"));
-            Assert.Equal(Hours(200, 52), Row("연간 계"));
+            Assert.Equal(Hours(200, 41), Row("연간 계"));
         }
 
         [Fact]
@@ -146,7 +151,7 @@ namespace ssmain.Tests
             MondayKorean();
             var cells = Cells(Written(() => new dravalio.schoolmaster.hf_save_yeartable.Form1("3"), "3학년_1반_연간시간표.hwp"));
             Assert.Equal("2026학년도 1학기 3학년 1반 연간 시간표", cells[1]);
-            Assert.StartsWith("◈1학기: 25시간 ▶국어(25) 수학(0)", cells[2]);
+            Assert.StartsWith("◈1학기: 21시간 ▶국어(21) 수학(0)", cells[2]);
             Assert.Equal(new[] { "1주 (3.1~3.7)", "교시", "월", "화", "수", "목", "금", "1", "국", "" }, cells.Skip(3).Take(10));
         }
     }
