@@ -1,4 +1,4 @@
--- Year plan of the 2026 school year (3.1.2026 to 2.28.2027): slots (anow = week, weekday, period as 4 digits), base timetable, calendar to week, notes.
+-- Year plan of the 2026 school year (3.1.2026 to 2.28.2027): slots (anow = week, weekday, period as a number: week 1's Monday period 0 is 100), base timetable, calendar to week, notes.
 create table year_table (ano number, anow text, aweekt text, adate text, aday text, achasi text, ailsu text, asubj text, amm text, sjg text, sp1 text, sp2 text, sp3 text, mweek text);
 create table time_table (a0 text, a1 text, a2 text, a3 text, a4 text, a5 text, a6 text, a7 text, a8 text, a9 text, b0 text, b1 text, b2 text, b3 text, b4 text, b5 text, b6 text, b7 text, b8 text, b9 text, c0 text, c1 text, c2 text, c3 text, c4 text, c5 text, c6 text, c7 text, c8 text, c9 text, d0 text, d1 text, d2 text, d3 text, d4 text, d5 text, d6 text, d7 text, d8 text, d9 text, e0 text, e1 text, e2 text, e3 text, e4 text, e5 text, e6 text, e7 text, e8 text, e9 text, f0 text, f1 text, f2 text, f3 text, f4 text, f5 text, f6 text, f7 text, f8 text, f9 text, u1 text, st2 text, stw text);
 create table casear (amd text, wno number, weekt text, yno text);
@@ -12,7 +12,7 @@ insert into time_table (u1, st2, stw) values ('2', '1501', '26');
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 3119),
  d(n, w, dd, p, day) as (select n, n / 60 + 1, n / 10 % 6, n % 10, date('2026-03-02', '+' || (n / 60 * 7 + n / 10 % 6) || ' days') from s)
 insert into year_table (ano, anow, aweekt, adate, aday, achasi, ailsu, asubj, amm, sjg)
- select n + 1, printf('%04d', w * 100 + dd * 10 + p), w, cast(strftime('%m', day) as integer) || '.' || cast(strftime('%d', day) as integer), substr('월화수목금토', dd + 1, 1), p,
+ select n + 1, w * 100 + dd * 10 + p, w, cast(strftime('%m', day) as integer) || '.' || cast(strftime('%d', day) as integer), substr('월화수목금토', dd + 1, 1), p,
  case when dd < 5 and p < 6 then '1' else '8' end, '', cast(strftime('%m', day) as integer), '' from d;
 -- casear: every day; wno = last slot of its week, yno = first slot of the day (Sunday: last slot of its week '.' first of the next).
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 364),

@@ -35,8 +35,8 @@ namespace ssmain.Tests
         internal static void Seed()
         {
             TestData.NewFolder();
-            Exec("year_table.mdb", "update year_table set asubj = '자' where anow in ('0101', '0103')");
-            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '0102'");
+            Exec("year_table.mdb", "update year_table set asubj = '자' where anow in ('101', '103')");
+            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '102'");
             string[][] rows = { new[] { "자율⋅자치활동", "적응", "학급 세우기" }, new[] { "동아리활동", "조직", "동아리 조직" }, new[] { "자율⋅자치활동", "자치", "학급 회의" } };
             for (int i = 0; i < rows.Length; i++)
                 Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, scs, sct, sjun, stjun, sp_t, ayoung, sgt, sgno, sp1, sp2, sp3, h) values (?, ?, ?, ?, '1', '1', '', '', '', '', '', '', '', '', '', '')",
@@ -161,7 +161,7 @@ namespace ssmain.Tests
         public void EventHoursEditedInTheirWindowShowInTheTable()
         {
             Seed();
-            Exec("sj1.mdb", "insert into 행 (sno, sgno, subj, sub, nae) values (1, '0104', '자', '입학식', '입학식 참석')");
+            Exec("sj1.mdb", "insert into 행 (sno, sgno, subj, sub, nae) values (1, '104', '자', '입학식', '입학식 참석')");
             using (Editor f = Open())
             {
                 Assert.Contains("입학식 참석", Grid(f, "Column2"));
@@ -259,7 +259,7 @@ namespace ssmain.Tests
         public void ASplitLessonBecomesTwoNumberedHalvesAndAMergeJoinsThemAgain()
         {
             Seed();
-            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '0104'");
+            Exec("year_table.mdb", "update year_table set asubj = '동' where anow = '104'");
             using (new ProgressEditorTests.Beside())
             using (Editor f = Open())
             {
@@ -267,7 +267,7 @@ namespace ssmain.Tests
                 Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
                 using (Answer()) Click(f, "차시늘리기ToolStripMenuItem");
                 Assert.Equal(new[] { "학급 세우기", "동아리 조직 -1-", "학급 회의", "동아리 조직 -2-" }, Table());
-                Assert.Equal(new[] { "0102", "0104" }, Rows("sj1.mdb", "select sgno from 창 where sgs = '동아리활동' order by sno"));
+                Assert.Equal(new[] { "102", "104" }, Rows("sj1.mdb", "select sgno from 창 where sgs = '동아리활동' order by sno"));
                 Select(f, 1, 3);
                 Call(f, "dataGridView1_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
                 using (Answer()) Click(f, "선택한차시합치기감축ToolStripMenuItem");

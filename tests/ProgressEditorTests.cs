@@ -68,7 +68,7 @@ namespace ssmain.Tests
             using (var con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=year_table.mdb"))
             {
                 con.Open();
-                new OleDbCommand("update year_table set asubj = '국' where anow in ('0100', '0110', '0120', '0130', '0140', '0200')", con).ExecuteNonQuery();
+                new OleDbCommand("update year_table set asubj = '국' where anow in ('100', '110', '120', '130', '140', '200')", con).ExecuteNonQuery();
             }
             new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
         }
@@ -215,7 +215,7 @@ namespace ssmain.Tests
                     Call(f, "button6_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "1", "2", "3", "4", "5", "1" }, Rows("sj1.mdb", "국", "scs"));
                 Assert.Equal(new[] { "5", "5", "5", "5", "5", "1" }, Rows("sj1.mdb", "국", "sct"));
-                Assert.Equal("0120", Rows("sj1.mdb", "국", "sgno")[2]);
+                Assert.Equal("120", Rows("sj1.mdb", "국", "sgno")[2]);
                 Assert.StartsWith("1주 3.4(수)-1", (string)Grid(f).Rows[2].HeaderCell.Value);
             }
         }
@@ -388,7 +388,7 @@ namespace ssmain.Tests
                 Fill<dravalio.schoolmaster.edjindo2_form.pop_change_mmdd>(() => Menu(f, "날짜교시옮기기ToolStripMenuItem"),
                     p => Get<MonthCalendar>(p, "cal").SetDate(new DateTime(2026, 3, 9)));
                 var l = Rows("sj1.mdb", "국");
-                Assert.Equal("0200", Rows("sj1.mdb", "국", "sgno")[l.IndexOf("인물의 마음 짐작하기")]);
+                Assert.Equal("200", Rows("sj1.mdb", "국", "sgno")[l.IndexOf("인물의 마음 짐작하기")]);
             }
         }
 
@@ -407,7 +407,7 @@ namespace ssmain.Tests
                 });
                 int i = Rows("sj1.mdb", "국").IndexOf("새로 넣은 차시");
                 Assert.Equal("g", Rows("sj1.mdb", "국", "sp1")[i]);
-                Assert.Equal("0120", Rows("sj1.mdb", "국", "sgno")[i]);
+                Assert.Equal("120", Rows("sj1.mdb", "국", "sgno")[i]);
                 Assert.Contains("새로 넣은 차시", Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Column2"].Value));
             }
         }

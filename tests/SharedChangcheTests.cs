@@ -254,8 +254,8 @@ namespace ssmain.Tests
             WebServer s = Serve();
             try
             {
-                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (1, '자율⋅자치활동', '적응', '학급 세우기', '모둠별', '적응활동', '0101')");
-                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (2, '동아리활동', '조직', '동아리 조직', '', '동아리', '0102')");
+                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (1, '자율⋅자치활동', '적응', '학급 세우기', '모둠별', '적응활동', '101')");
+                Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (2, '동아리활동', '조직', '동아리 조직', '', '동아리', '102')");
                 using (Settings f = Open())
                     Get<Button>(f, "button_print").PerformClick();
                 string doc = File.ReadAllText(Path.Combine("hwp", "창의적체험활동_활동별_지도계획.hwp"));

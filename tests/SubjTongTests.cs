@@ -93,7 +93,7 @@ namespace ssmain.Tests
             string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "smjt-" + Guid.NewGuid().ToString("N"))).FullName, "주제통합.smjt");
             TestData.NewFolder();
             Exec("sj1.mdb", "insert into tong (ano, big_title, sigi, hakgi, bigo) values (1, '봄 이야기', '3월', '1학기', '')");
-            Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
+            Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
             try
             {
                 using (new ProgressEditorTests.Beside())
@@ -251,7 +251,7 @@ namespace ssmain.Tests
                 ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "", "", "1", "", "", "" }, ProgressEditorTests.Rows("sj1.mdb", "국", "sp_i"));
                 Assert.Equal(new[] { "인물의 마음 짐작하기" }, ProgressEditorTests.Rows("sj1.mdb", "tongnae", "ssub", "seno"));
-                Exec("year_table.mdb", "update year_table set ailsu = '4' where anow = '0101'");
+                Exec("year_table.mdb", "update year_table set ailsu = '4' where anow = '101'");
                 using (When<dravalio.schoolmaster.subj_tong.pop_addHangsail>(f => f.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<ListBox>().Concat(new[] { c as ListBox })).First(x => x != null).SelectedIndex = 0))
                     ProgressEditorTests.Call(p, "button7_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "101" }, ProgressEditorTests.Rows("sj1.mdb", "tong_h", "sgno", "seno"));
@@ -274,7 +274,7 @@ namespace ssmain.Tests
                 ProgressEditorTests.Call(p, "dataGridView2_CellMouseUp", g, new DataGridViewCellMouseEventArgs(5, 13, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
                 Assert.Equal("인물의 마음 짐작하기", g[3, 13].FormattedValue);
             });
-            Assert.Equal(new[] { "0100", "0110", "0121", "0130", "0140", "0200" }, ProgressEditorTests.Rows("sj1.mdb", "국", "sgno"));
+            Assert.Equal(new[] { "100", "110", "121", "130", "140", "200" }, ProgressEditorTests.Rows("sj1.mdb", "국", "sgno"));
         }
 
         [Fact]
@@ -344,7 +344,7 @@ namespace ssmain.Tests
         {
             Theme((p, g) =>
             {
-                Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '0100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
+                Exec("sj1.mdb", "insert into tongnae (ano, sgno, mmdd, yuil, gyosi, subj, sno, sdan, ssub, so_title, big_title) values (1, '100', '3.2', '월', '0', '국', 1, '1. 느낌을 살려 읽기', '단원 도입', '봄 노래', '봄 이야기')");
                 Directory.CreateDirectory("up");
                 new dravalio.schoolmaster.kju_zip_class.kju_zip().zip_files(new[] { "sj1.mdb", "sj2.mdb", "usd.ini" }, Path.Combine("up", "봄.smjt"), "ok" + "scm" + "g" + "ood" + "scm" + "~!");
                 Exec("sj1.mdb", "delete from tong");
@@ -409,7 +409,7 @@ namespace ssmain.Tests
                 using (Dialogs(""))
                     ProgressEditorTests.Call(p, "button_print_Click", null, EventArgs.Empty);
             });
-            Assert.Equal("주", ProgressEditorTests.Rows(Path.Combine("bin", "year_table.mdb"), "year_table", "asubj", "ano")[20]); // 0120
+            Assert.Equal("주", ProgressEditorTests.Rows(Path.Combine("bin", "year_table.mdb"), "year_table", "asubj", "ano")[20]); // 120
             Assert.Equal(new[] { "봄 이야기" }, ProgressEditorTests.Rows(Path.Combine("bin", "sj1.mdb"), "주", "big_title", "seno"));
         }
 

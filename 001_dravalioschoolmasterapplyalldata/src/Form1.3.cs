@@ -739,7 +739,7 @@ namespace dravalio.schoolmaster.apply_alldata
             OleDbDataReader vdr = iddr.ExecuteReader();
             while (vdr.Read())
             {
-                string sgno = vdr[0].ToString() == "" ? "" : conv_4num_sgno(vdr[0].ToString()); // 026 stores it as a number (0120 as 120)
+                string sgno = vdr[0].ToString();
                 string s_subj = vdr[1].ToString();
                 string seno = vdr[2].ToString();
                 bool change_jConY = false;

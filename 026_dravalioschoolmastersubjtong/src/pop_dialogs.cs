@@ -483,7 +483,7 @@ namespace dravalio.schoolmaster.subj_tong
                     if (les[i][1] == slots[i][0]) continue;
                     Ee_changed = true;
                     exec(c, "update tongnae set sgno = ?, mmdd = ?, yuil = ?, gyosi = ? where seno = ?", slots[i][0], slots[i][1], slots[i][2], slots[i][3], int.Parse(les[i][0]));
-                    exec(y, "update year_table set asubj = ? where anow = ?", les[i][5], slots[i][0].PadLeft(4, '0'));
+                    exec(y, "update year_table set asubj = ? where anow = ?", les[i][5], slots[i][0]);
                 }
             return true;
         }

@@ -396,7 +396,7 @@ namespace dravalio.schoolmaster.subj_tong
 				OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
 				while (oleDbDataReader.Read())
 				{
-					OleDbCommand oleDbCommand2 = new OleDbCommand("Select sno From " + text + " Where sp_i = " + oleDbDataReader[0].ToString() + " and sgno = '" + conv_4num(oleDbDataReader[1].ToString()) + "' and sdan = '" + oleDbDataReader[2].ToString().Replace("'", "''") + "'", ConnSj);
+					OleDbCommand oleDbCommand2 = new OleDbCommand("Select sno From " + text + " Where sp_i = " + oleDbDataReader[0].ToString() + " and sgno = '" + oleDbDataReader[1].ToString() + "' and sdan = '" + oleDbDataReader[2].ToString().Replace("'", "''") + "'", ConnSj);
 					OleDbDataReader oleDbDataReader2 = oleDbCommand2.ExecuteReader();
 					if (!oleDbDataReader2.HasRows)
 					{

@@ -661,8 +661,8 @@ public partial class popup_subj_edit : Form
 		string end_sub = dataGridView1[2, end_idx].FormattedValue.ToString().Trim();
 		if (!(st_sub == "") || !(end_sub == ""))
 		{
-			string st_sgno = dataGridView1[9, st_idx].FormattedValue.ToString().Trim();
-			string end_sgno = dataGridView1[9, end_idx].FormattedValue.ToString().Trim();
+			string st_sgno = dataGridView1[8, st_idx].FormattedValue.ToString().Trim();
+			string end_sgno = dataGridView1[8, end_idx].FormattedValue.ToString().Trim();
 			string st_sno2 = dataGridView1[senoColumn.Name, st_idx].FormattedValue.ToString().Trim();
 			string end_sno2 = dataGridView1[senoColumn.Name, end_idx].FormattedValue.ToString().Trim();
 			backup_db_undoredo();

@@ -334,7 +334,7 @@ namespace dravalio.schoolmaster.subj_tong
                 // Each sgno in tongnae marks the year_table row whose anow matches it. The update
                 // runs on Conn3 while the reader stays open on another connection.
                 System.Data.OleDb.OleDbCommand commp = new System.Data.OleDb.OleDbCommand("update year_table set asubj = '주' where anow = ?", Conn3);
-                commp.Parameters.AddWithValue("@anow", conv_4num(rsk[0].ToString()));
+                commp.Parameters.AddWithValue("@anow", rsk[0].ToString());
                 commp.ExecuteNonQuery();
             }
             rsk.Close();
@@ -345,7 +345,7 @@ namespace dravalio.schoolmaster.subj_tong
             while (rsk.Read())
             {
                 System.Data.OleDb.OleDbCommand commp2 = new System.Data.OleDb.OleDbCommand("update year_table set asubj = '주' where anow = ?", Conn3);
-                commp2.Parameters.AddWithValue("@anow", conv_4num(rsk[0].ToString()));
+                commp2.Parameters.AddWithValue("@anow", rsk[0].ToString());
                 commp2.ExecuteNonQuery();
             }
             rsk.Close();

@@ -45,7 +45,7 @@ namespace dravalio.schoolmaster.subj_tong
         {
             // -1 means no year_table row has this anow.
             int resi = -1;
-            OleDbCommand com = new OleDbCommand("Select ano From year_table Where anow = '" + conv_4num(anow) + "'", Conny);
+            OleDbCommand com = new OleDbCommand("Select ano From year_table Where anow = '" + anow + "'", Conny);
             OleDbDataReader Reader = com.ExecuteReader();
             if (Reader.HasRows == true)
             {
@@ -61,7 +61,7 @@ namespace dravalio.schoolmaster.subj_tong
         private bool isok_year_table_suupil(string anow, OleDbConnection Conny)
         {
             string resi = "";
-            OleDbCommand com = new OleDbCommand("Select ailsu From year_table Where anow = '" + conv_4num(anow) + "'", Conny);
+            OleDbCommand com = new OleDbCommand("Select ailsu From year_table Where anow = '" + anow + "'", Conny);
             OleDbDataReader Reader = com.ExecuteReader();
             if (Reader.HasRows == true)
             {
@@ -727,7 +727,7 @@ namespace dravalio.schoolmaster.subj_tong
                         spi = "null";
                     query = "insert into " + subjsave + "( sno, sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sil, sgno, aweekt, ayoung, sp_t, sp_i, sp3) values(" + to.ToString() + ", '" + chunk[0].Replace("'", "''") + "', '" + chunk[1].Replace("'", "''") + "', '"
                                         + chunk[2].Replace("'", "''") + "', '" + chunk[3].Replace("'", "''") + "', '" + chunk[4].Replace("'", "''") + "', '" + chunk[5].Replace("'", "''") + "', '"
-                                        + chunk[6].Replace("'", "''") + "', '" + chunk[7].Replace("'", "''") + "', '" + chunk[8].Replace("'", "''") + "', '" + conv_4num(chunk[9]) + "', '"
+                                        + chunk[6].Replace("'", "''") + "', '" + chunk[7].Replace("'", "''") + "', '" + chunk[8].Replace("'", "''") + "', '" + chunk[9].Replace("'", "''") + "', '"
                                         + chunk[10].Replace("'", "''") + "', '" + chunk[11].Replace("'", "''") + "', '" + chunk[12].Replace("'", "''") + "', " + spi
                                         + ", '" + chunk[14].Replace("'", "''") + "')";
                     OleDbCommand com = new OleDbCommand(query, Conn);
@@ -860,7 +860,7 @@ namespace dravalio.schoolmaster.subj_tong
             {
                 // The count of earlier periods of the same subject group gives the position of
                 // sgno in the plan, so the first period returns 0.
-                if (Reader[0].ToString() == conv_4num(sgno))
+                if (Reader[0].ToString() == sgno)
                 {
                     // 창체의 경우 뒤에 있으면...
                     if (ishghan == "1창")
