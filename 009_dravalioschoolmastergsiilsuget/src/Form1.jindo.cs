@@ -261,15 +261,17 @@ namespace dravalio.schoolmaster.g_siilsu_get
         /// Theme-integration lessons (tongnae) of plan ano ("": all), fields joined by 'も' as 022's plans read them: [0] plan,
         /// [1] big theme (tong), [2] sub-theme, [3] date(weekday), [4] subject, [5] unit, [6] lesson, [7] wc, [8] lesson n/m,
         /// [9] pages, [10] achievement standard, [11] lesson before and [12] after the rework, [13] period, [14] slot, [15] note,
-        /// [16] keywords. gwa_sihu the lessons of each subject, total_time all of them.
+        /// [16] keywords. The lesson n/m is the one 026 numbers before a print (set_chasi_jujae_tonghap, table 주 of the print copy
+        /// bin\sjN.mdb). gwa_sihu the lessons of each subject, total_time all of them.
         /// </summary>
         public List<string> jujaetong_nae(string hakgi, string jj, out Dictionary<string, int> gwa_sihu, out int total_time, string ano, OleDbConnection Connsj)
         {
-            Dictionary<string, string> big = rdt(Connsj, "Select ano, big_title From tong").ToDictionary(x => x[0], x => x[1]);
-            List<string[]> l = rdt(Connsj, "Select ano, so_title, mmdd, yuil, subj, sdan, ssub, w_chasi, scs, sct, sgs, sp3, w_ssub, gyosi, sgno, stjun, sp_t From tongnae" + (ano == "" ? "" : " Where ano = " + ni(ano)) + " order by ano, seno");
+            Dictionary<string, string> big = rdt(Connsj, "Select ano, big_title From tong").ToDictionary(x => x[0], x => x[1]), chasi;
+            using (OleDbConnection b = op(Path.Combine("bin", "sj" + (hakgi == "2" ? "2" : "1") + ".mdb"))) chasi = rdt(b, "Select seno, scs, sct From 주").ToDictionary(x => x[0], x => x[1] + "/" + x[2]);
+            List<string[]> l = rdt(Connsj, "Select ano, so_title, mmdd, yuil, subj, sdan, ssub, w_chasi, scs, sct, sgs, sp3, w_ssub, gyosi, sgno, stjun, sp_t, seno From tongnae" + (ano == "" ? "" : " Where ano = " + ni(ano)) + " order by ano, seno");
             gwa_sihu = l.GroupBy(x => x[4]).ToDictionary(g => g.Key, g => g.Count());
             total_time = l.Count;
-            return l.Select(x => string.Join("も", new[] { x[0], big.ContainsKey(x[0]) ? big[x[0]] : "", x[1], x[2] + (x[3] == "" ? "" : "(" + x[3] + ")"), x[4], x[5], x[6], x[7], x[8] + "/" + x[9], x[10], x[11], x[12], x[6], x[13], x[14], x[15], x[16] })).ToList();
+            return l.Select(x => string.Join("も", new[] { x[0], big.ContainsKey(x[0]) ? big[x[0]] : "", x[1], x[2] + (x[3] == "" ? "" : "(" + x[3] + ")"), x[4], x[5], x[6], x[7], chasi.ContainsKey(x[17]) ? chasi[x[17]] : x[8] + "/" + x[9], x[10], x[11], x[12], x[6], x[13], x[14], x[15], x[16] })).ToList();
         }
 
         /// <summary>A specialist's classes "grade-class-subject" in jundam order; a class's year_table code is its index there.</summary>
