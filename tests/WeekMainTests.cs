@@ -220,11 +220,11 @@ namespace ssmain.Tests
             {
                 for (int i = 1; i <= 3; i++) Ui.Exec("sj2.mdb", "insert into 국 (sno, sgno, sdan, ssub, sgs, sgt) values (?, '', '1. 시', ?, '1', '1')", i, "차시" + i);
                 foreach (string tag in new[] { "0", "1", "10" }) { Ui.Set(w, "click_tag", tag); Ui.Click(w, "국어ToolStripMenuItem"); }
-                Assert.Equal(Slot(w, 0), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시1'"));
+                Assert.Equal(Slot(w, 0), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시1'").ToString());
                 Ui.Set(w, "click_tag", "0");
                 Ui.Set(w, "click_sub1", "국");
                 Ui.CloseAll(() => Ui.Click(w, "한차시뒤로ToolStripMenuItem"));
-                Assert.Equal(Slot(w, 1), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시1'"));
+                Assert.Equal(Slot(w, 1), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시1'").ToString());
                 Assert.Equal("차시3", Ui.Get<System.Collections.Generic.List<string>>(w, "arr_naeyoung")[0]);
             }
         }
@@ -248,7 +248,7 @@ namespace ssmain.Tests
                 }
                 finally { foreach (string b in beside) File.Delete(b); }
             Assert.Equal("차시1, 차시2", Ui.Scalar("sj2.mdb", "select ssub from 국 where sno = 1"));
-            Assert.Equal(Slot(w, 1), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시3'"));
+            Assert.Equal(Slot(w, 1), Ui.Scalar("sj2.mdb", "select sgno from 국 where ssub = '차시3'").ToString());
         }
 
         [Fact]

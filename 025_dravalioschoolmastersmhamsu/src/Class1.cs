@@ -229,7 +229,7 @@ namespace dravalio.schoolmaster.smhamsu
                     {
                         if (!have.Contains(p[0], StringComparer.OrdinalIgnoreCase)) { ok = false; continue; } // Jet's table names ignore case: 3체A is 3체a
                         if (!mine.Contains(p[1], StringComparer.OrdinalIgnoreCase))
-                            new OleDbCommand("create table [" + p[1] + "] (sno2 counter primary key, sno int, sgno text, sdan text, ssub text, sgs text, sgt text, sjun text, stjun text, scs text, sct text, sil text, sp_t memo, sp1 text, sp2 memo, sp3 text, sp_i int, ayoung text, aweekt text, h text)", c).ExecuteNonQuery();
+                            new OleDbCommand("create table [" + p[1] + "] (sno2 counter primary key, sno int, sgno number, sdan text, ssub text, sgs text, sgt text, sjun text, stjun text, scs text, sct text, sil text, sp_t memo, sp1 text, sp2 memo, sp3 text, sp_i int, ayoung text, aweekt text, h text)", c).ExecuteNonQuery();
                         else if (!done.Contains(p[1]))
                         {
                             if (!overwrite) continue;
