@@ -40,6 +40,7 @@ namespace ssmain.Tests
                 var lessons = new[] { new[] { "3.2(월)-1교시", "국", "봄 시 읽기" }, new[] { "3.3(화)-1교시", "음", "봄 노래 부르기" }, new[] { "3.2(월)-1교시", "음", "또 한 차시" } };
                 int n = 0;
                 TestData.Exec("year_table.mdb", "update time_table set a0 = '국'");
+                TestData.SixPeriods();
                 using (new ProgressEditorTests.Beside())
                 using (var main = new ssmain.Form_main(false))
                 {
