@@ -12,6 +12,7 @@ namespace ssmain.Tests
     // 033 (and 028): the home letter on the HWP control, opened from the weekly screen's letter box.
     public class HomeLetterTests
     {
+        // The main window, its weekly screen on week 42 of term 2.
         static W Open(out Form main)
         {
             TestData.NewFolder();
@@ -19,7 +20,9 @@ namespace ssmain.Tests
             main = new ssmain.Form_main(false);
             main.Show();
             Application.DoEvents();
-            return main.Controls.OfType<W>().Single();
+            var w = main.Controls.OfType<W>().Single();
+            Ui.ChooseWeek(w, "2학기", 42);
+            return w;
         }
 
         // The first sample sentence of the editor's list goes in by double click; it is returned.

@@ -31,6 +31,15 @@ namespace ssmain.Tests
         public static void Set(object o, string name, object v) => o.GetType().GetField(name, F).SetValue(o, v);
         public static void Click(object o, string item) => Get<ToolStripItem>(o, item).PerformClick();
 
+        // The weekly screen (032) opens on today's week; a test picks its own as a user does: the term, then the week ("42주 (12.13~12.19)").
+        public static void ChooseWeek(object w, string term, int week)
+        {
+            Get<ComboBox>(w, "comboBox2").SelectedItem = term;
+            var weeks = Get<ComboBox>(w, "comboBox1");
+            weeks.SelectedIndex = weeks.Items.Cast<object>().ToList().FindIndex(i => i.ToString().StartsWith(week + "주 "));
+            Application.DoEvents();
+        }
+
         // Each modal form that opens while body runs is handed to answer (which closes it), outside the timer's tick.
         public static void Dialogs(Action<Form> answer, Action body)
         {
@@ -53,7 +62,8 @@ namespace ssmain.Tests
     // 032 (with 034): the weekly screen as the main window hosts it, on the shipped year plan of grade 3.
     public class WeekMainTests
     {
-        // A base timetable (Mondays' first two periods) and Monday's first period of the shown week as 국, then the main window.
+        // A base timetable (Mondays' first two periods) and Monday's first period of the shown week as 국, then the main window,
+        // its weekly screen on week 42 of term 2 (a school week of the shipped year, not its last).
         static W Open(out Form main, bool fresh = true)
         {
             if (fresh) TestData.NewFolder();
@@ -61,7 +71,9 @@ namespace ssmain.Tests
             main = new ssmain.Form_main(false);
             main.Show();
             Application.DoEvents();
-            return main.Controls.OfType<W>().Single();
+            var w = main.Controls.OfType<W>().Single();
+            Ui.ChooseWeek(w, "2학기", 42);
+            return w;
         }
 
         static string Week(W w) => Ui.Get<int>(w, "CurrentWeekNumber").ToString();

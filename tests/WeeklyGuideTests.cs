@@ -13,8 +13,8 @@ namespace ssmain.Tests
     // 032's weekly study guide (주간학습안내) exports, written by 022 from data/prt_db2/weektable1, on the shipped grade-3 year plan.
     public class WeeklyGuideTests
     {
-        // Opens the main window's weekly screen on a base timetable, runs body, and closes the window once the screen's
-        // notice download (its own thread, started on each load of a week) has ended, so it never lands on a closed window.
+        // Opens the main window's weekly screen on a base timetable and week 42 of term 2, runs body, and closes the window once the
+        // screen's notice download (its own thread, started on each load of a week) has ended, so it never lands on a closed window.
         static void Run(Action<W> body)
         {
             TestData.NewFolder();
@@ -25,6 +25,7 @@ namespace ssmain.Tests
                 main.Show();
                 Application.DoEvents();
                 var w = main.Controls.OfType<W>().Single();
+                Ui.ChooseWeek(w, "2학기", 42);
                 try { body(w); }
                 finally
                 {
