@@ -17,11 +17,12 @@ namespace ssmain.Tests
     public class ScheduleEventTests
     {
         static string Today => DateTime.Today.ToString("yyyyMMdd");
+        static string Year => SchoolScheduleTests.Year;
 
         // An event of user 홍길동(3-1) for today, as the server keeps it (fields 0–20).
         static string Seed(string title, string bunryu = "학교행사", string parent = "")
         {
-            string rec = string.Join("レ", new[] { "", "1", "0", title, "내용", "3학년", Today, bunryu, "", "", "0", "홍길동(3-1)", "", "", parent, "", "2026", Today, Today, "0", "0" });
+            string rec = string.Join("レ", new[] { "", "1", "0", title, "내용", "3학년", Today, bunryu, "", "", "0", "홍길동(3-1)", "", "", parent, "", Year, Today, Today, "0", "0" });
             return new dravalio.web_hamsu_ss.Form1(1).ss_insert_iljung_webdb(rec);
         }
 
@@ -46,6 +47,7 @@ namespace ssmain.Tests
         static void Run(Action<Form1> job)
         {
             TestData.NewFolder();
+            SchoolScheduleTests.ThisYear();
             var s = TestData.Serve();
             try
             {
@@ -68,7 +70,7 @@ namespace ssmain.Tests
                 });
                 Assert.Empty(said);
                 string[] e = Events(f).Single();
-                Assert.Equal(new[] { "1", "0", "학부모 상담", "3학년", Today, "학교행사", "홍길동(3-1)", "2026", Today, Today },
+                Assert.Equal(new[] { "1", "0", "학부모 상담", "3학년", Today, "학교행사", "홍길동(3-1)", Year, Today, Today },
                     new[] { e[1], e[2], e[3], e[5], e[6], e[7], e[11], e[16], e[17], e[18] });
                 iGrid g = Field<iGrid>(f, "iGrid1");
                 Assert.Contains(Enumerable.Range(0, g.Rows.Count), r => (string)g.Cells[r, "c1"].Value == "학부모 상담" && (string)g.Cells[r, "c8"].Value == e[0]);
@@ -118,8 +120,8 @@ namespace ssmain.Tests
             {
                 string sno = Seed("명단 취합", "취합");
                 Seed("회신", "", sno);
-                new cchh_replyForm(1).insert_suhap_db2(sno, "1", "2026", "이름ム", "명단 취합", "홍길동(3-1)", "1");
-                string template = Path.Combine("web", "files", "schoolschedule", "data", "c2026", "1_" + sno);
+                new cchh_replyForm(1).insert_suhap_db2(sno, "1", Year, "이름ム", "명단 취합", "홍길동(3-1)", "1");
+                string template = Path.Combine("web", "files", "schoolschedule", "data", "c" + Year, "1_" + sno);
                 Directory.CreateDirectory(Path.GetDirectoryName(template));
                 File.WriteAllText(template, "<HWPML/>");
                 Call(f, "Button_refresh_Click");
@@ -127,7 +129,7 @@ namespace ssmain.Tests
                 var said = SchoolScheduleTests.Answering(() => Call(f, "삭제ToolStripMenuItem_Click"), d => { });
                 Assert.Contains("《명단 취합》을 삭제하시겠습니까?", said.Single());
                 Assert.Empty(Events(f));
-                Assert.Equal("", new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae(sno, "1", "2026"));
+                Assert.Equal("", new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae(sno, "1", Year));
                 Assert.False(File.Exists(template));
             });
         }
@@ -160,9 +162,9 @@ namespace ssmain.Tests
                 });
                 Assert.Empty(said);
                 string sno = Events(f).Single()[0];
-                string back = new Form_add_injung(1).down_suhap_file("2026", "1", sno);
+                string back = new Form_add_injung(1).down_suhap_file(Year, "1", sno);
                 Assert.Contains("Name=\"#zw_1\"", File.ReadAllText(back.Replace('\\', '/')));
-                string[] row = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae(sno, "1", "2026").Split('レ');
+                string[] row = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae(sno, "1", Year).Split('レ');
                 Assert.Equal(new[] { "홍길동(3-1)", "명단 취합" }, new[] { row[3], row[5] });
             });
         }

@@ -18,13 +18,14 @@ namespace ssmain.Tests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
         static readonly string Today = DateTime.Now.ToString("yyyyMMdd");
+        static string Year => SchoolScheduleTests.Year;
 
         // Board records of school 1 (fields s1-20 of the schedule record) in the server's table "ss";
-        // the signed-in user's record (school year 2026 kept as "26") as the sign-up left it.
+        // the signed-in user's record (the school year kept as its last two digits) as the sign-up left it.
         static void Seed(params string[][] records)
         {
             Directory.CreateDirectory("web/db");
-            File.WriteAllText("web/db/user", "sno=1&yundo=26&s1=1&s2=" + Uri.EscapeDataString("홍길동(3-1)") + "\n");
+            File.WriteAllText("web/db/user", "sno=1&yundo=" + Year.Substring(2) + "&s1=1&s2=" + Uri.EscapeDataString("홍길동(3-1)") + "\n");
             File.WriteAllLines("web/db/ss", records.Select((r, i) => "sno=" + (i + 1) + "&tn=1" +
                 string.Concat(r.Select((v, k) => "&s" + (k + 1) + "=" + Uri.EscapeDataString(v)))));
         }
@@ -62,9 +63,10 @@ namespace ssmain.Tests
             throw new Exception("no row " + sno);
         }
 
-        // Form1 opened behind the sign-in on the server's records, handed to act.
+        // Form1 opened behind the sign-in on the server's records, in the school year around today, handed to act.
         static void Main(Action<Form1> act)
         {
+            SchoolScheduleTests.ThisYear();
             IniControl.setIni(".\\ssj.ini", "ssset", "iljung_checked", "100");   // 관련 (a user who chose it before)
             var s = TestData.Serve();
             try { using (Form1 f = TestData.ScheduleMain()) try { act(f); } finally { f.Close(); } }   // closed, its refresh listener stops
@@ -103,11 +105,11 @@ namespace ssmain.Tests
         {
             TestData.NewFolder();
             Seed(Item("수련회 명단", "취합", "김교사(1-1)"));
-            Directory.CreateDirectory("web/files/schoolschedule/data/c2026");   // the template the item's writer put up (Form_add_injung)
-            File.WriteAllLines("web/files/schoolschedule/data/c2026/1_1", new[] { "#zw_0=이름", "#zw_1=인원", "#zw_2=", "#zw_3=" });
+            Directory.CreateDirectory("web/files/schoolschedule/data/c" + Year);   // the template the item's writer put up (Form_add_injung)
+            File.WriteAllLines("web/files/schoolschedule/data/c" + Year + "/1_1", new[] { "#zw_0=이름", "#zw_1=인원", "#zw_2=", "#zw_3=" });
             Main(f =>
             {
-                Assert.True(new cchh_replyForm(1).insert_suhap_db2("1", "1", "2026", "이름ム인원ムム", "수련회 명단", "김교사(1-1)", "1"));
+                Assert.True(new cchh_replyForm(1).insert_suhap_db2("1", "1", Year, "이름ム인원ムム", "수련회 명단", "김교사(1-1)", "1"));
                 Pick(Field<iGrid>(f, "iGrid1"), "1");
                 string head = null;
                 var said = SchoolScheduleTests.Answering(() => Call(f, "내용보기ToolStripMenuItem_Click"), d =>
@@ -127,7 +129,7 @@ namespace ssmain.Tests
                 });
                 Assert.Equal("인원", head);
                 Assert.Equal(new[] { "완료처리 할까요?" }, said);
-                string[] mine = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae("1", "1", "2026").Split('ヲ')[0].Split('レ');
+                string[] mine = new dravalio.web_hamsu_ss.Form1(1).ss_select_suhap_reply_allnae("1", "1", Year).Split('ヲ')[0].Split('レ');
                 Assert.Equal(new[] { "홍길동(3-1)", "1" }, new[] { mine[3], mine[8] });
             });
         }

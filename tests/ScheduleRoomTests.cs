@@ -17,11 +17,20 @@ namespace ssmain.Tests
     // one open window sends the others on this machine.
     public class ScheduleRoomTests
     {
-        // The tab opens on the shipped school week (data/inis.ini [ayear] week1…: Monday to Friday from 3.2) that ends today or
-        // later: this week, from Saturday on the next; Week is its place in the list, the week bookings name.
-        static readonly DateTime Monday = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? 2 : 1 - (int)DateTime.Today.DayOfWeek);
-        static int Week => (Monday - new DateTime(int.Parse(Year), 3, 2)).Days / 7;
-        static string Year => IniControl.getIni(".\\inis.ini", "ayear", "ayear");
+        // The tab opens on the first week of the school year's list (inis.ini [ayear] week1…) that ends today or later. The test
+        // lays that week and the next as the list, Monday to Friday, a week across the year's end cut at 12.31 as the shipped list
+        // cuts it (the program reads a week's end in the year of its start): this week, from Saturday on the next; in the last
+        // week of a school year the next year's first two, as installed before it starts.
+        static DateTime End(DateTime monday) => monday.AddDays(4).Year > monday.Year ? new DateTime(monday.Year, 12, 31) : monday.AddDays(4);
+        static int SchoolYear(DateTime d) => d.Month <= 2 ? d.Year - 1 : d.Year;
+        static readonly DateTime Monday = FirstMonday();
+        static DateTime FirstMonday()
+        {
+            DateTime m = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            if (End(m) < DateTime.Today) m = m.AddDays(7);
+            return SchoolYear(m) == SchoolYear(m.AddDays(7)) ? m : m.AddDays(7);
+        }
+        static string Year => SchoolYear(Monday).ToString();
 
         static string Md(DateTime d) => d.Month + "." + d.Day;
 
@@ -30,6 +39,9 @@ namespace ssmain.Tests
         static WebServer Folder()
         {
             TestData.NewFolder();
+            IniControl.setIni(".\\inis.ini", "ayear", "ayear", Year);
+            IniControl.setIni(".\\inis.ini", "ayear", "week1", string.Join("_", new[] { Monday, Monday.AddDays(7) }.Select(m => Md(m) + "~" + Md(End(m)))));
+            for (int i = 2; i < 8; i++) IniControl.setIni(".\\inis.ini", "ayear", "week" + i, "");
             var free = new UdpClient(0);
             Directory.CreateDirectory("web/db");
             File.WriteAllText("web/db/hak", "s1=1&yundo=" + Year.Substring(2) + "&z3=" + ((IPEndPoint)free.Client.LocalEndPoint).Port + "\n");
@@ -48,7 +60,7 @@ namespace ssmain.Tests
         // A booking of teacher in the week the tab opens on (w 0) or the next (w 1) at column c, row r, as 예약하기 writes it.
         static void Book(string teacher, int w, int c, int r)
         {
-            new dravalio.web_hamsu_ss.Form1(1).sstb_insert(Year, "aレ과학실レ" + (c * 10 + r) + "レ" + teacher + "レ" + (Week + w) + "レ1レ1" + (Week + w).ToString("00") + c + r + "レ화 (" + Md(Monday.AddDays(1)) + ")レレ");
+            new dravalio.web_hamsu_ss.Form1(1).sstb_insert(Year, "aレ과학실レ" + (c * 10 + r) + "レ" + teacher + "レ" + w + "レ1レ1" + w.ToString("00") + c + r + "レ화 (" + Md(Monday.AddDays(1)) + ")レレ");
         }
 
         static Form1 RoomTab(Form1 f)

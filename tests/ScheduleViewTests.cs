@@ -105,7 +105,8 @@ namespace ssmain.Tests
             finally { s.Stop(); }
         }
 
-        // 인쇄: the print choice answered with a kind of plan and a day of its week.
+        // 인쇄: the print choice answered with a kind of plan, a day of its week, and the day's month of this school year
+        // (the choice opens on the month and school year of the day shown, today's).
         static void Print(Form1 f, int kind, DateTime day, bool byCategory = false)
         {
             TestData.Answer(() =>
@@ -116,6 +117,8 @@ namespace ssmain.Tests
             {
                 if (!(d is print_iljungForm)) return DialogResult.OK;
                 var boxes = d.Controls.OfType<ComboBox>().ToList();
+                boxes[0].SelectedItem = day.Month + "월";
+                boxes[1].SelectedIndex = 1;
                 boxes[2].SelectedIndex = kind;
                 d.Controls.OfType<DateTimePicker>().Single().Value = day;
                 d.Controls.OfType<CheckBox>().Single().Checked = byCategory;

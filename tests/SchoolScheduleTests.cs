@@ -23,6 +23,12 @@ namespace ssmain.Tests
 
         internal static object Sql(string db, string sql, params object[] values) => TestData.Scalar(db, sql, values);
 
+        // The school year of today and the next day (3.1 to the end of February; on its last day the next, as installed before it
+        // starts), laid as inis.ini [ayear] ayear: 019's day and the event dialog's dates are held within it and the year before
+        // (Form1.set_yymmdd_max_min), so after the shipped year they stopped at its last day.
+        internal static string Year { get { DateTime d = DateTime.Today.AddDays(1); return (d.Month <= 2 ? d.Year - 1 : d.Year).ToString(); } }
+        internal static void ThisYear() => IniControl.setIni(".\\inis.ini", "ayear", "ayear", Year);
+
         // Runs act while a timer answers each modal dialog once (answer returns the messages shown).
         internal static List<string> Answering(Action act, Action<Form> answer)
         {
