@@ -22,15 +22,14 @@ namespace ssmain.Tests
         // cuts it (the program reads a week's end in the year of its start): this week, from Saturday on the next; in the last
         // week of a school year the next year's first two, as installed before it starts.
         static DateTime End(DateTime monday) => monday.AddDays(4).Year > monday.Year ? new DateTime(monday.Year, 12, 31) : monday.AddDays(4);
-        static int SchoolYear(DateTime d) => d.Month <= 2 ? d.Year - 1 : d.Year;
         static readonly DateTime Monday = FirstMonday();
         static DateTime FirstMonday()
         {
             DateTime m = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
             if (End(m) < DateTime.Today) m = m.AddDays(7);
-            return SchoolYear(m) == SchoolYear(m.AddDays(7)) ? m : m.AddDays(7);
+            return SchoolScheduleTests.SchoolYear(m) == SchoolScheduleTests.SchoolYear(m.AddDays(7)) ? m : m.AddDays(7);
         }
-        static string Year => SchoolYear(Monday).ToString();
+        static string Year => SchoolScheduleTests.SchoolYear(Monday).ToString();
 
         static string Md(DateTime d) => d.Month + "." + d.Day;
 

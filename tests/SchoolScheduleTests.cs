@@ -26,7 +26,8 @@ namespace ssmain.Tests
         // The school year of today and the next day (3.1 to the end of February; on its last day the next, as installed before it
         // starts), laid as inis.ini [ayear] ayear: 019's day and the event dialog's dates are held within it and the year before
         // (Form1.set_yymmdd_max_min), so after the shipped year they stopped at its last day.
-        internal static string Year { get { DateTime d = DateTime.Today.AddDays(1); return (d.Month <= 2 ? d.Year - 1 : d.Year).ToString(); } }
+        internal static int SchoolYear(DateTime d) => d.Month <= 2 ? d.Year - 1 : d.Year;
+        internal static string Year => SchoolYear(DateTime.Today.AddDays(1)).ToString();
         internal static void ThisYear() => IniControl.setIni(".\\inis.ini", "ayear", "ayear", Year);
 
         // Runs act while a timer answers each modal dialog once (answer returns the messages shown).
