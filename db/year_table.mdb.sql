@@ -6,8 +6,8 @@ create table guksun (aday text, achasi text, ayoung text, ayoung2 text);
 create table binn (weekt text, tagn text, nae text);
 create table junbimul (aweekt number, hakgi text, yuil text, naeyoung text, hang text, bang text);
 create table gajungtongsin (aweekt number, hakgi text, naeyoung text);
--- Semester 2 starts on Monday 8.24 (week 26), the first slot of that week.
-insert into time_table (u1, st2, stw) values ('1', '1', '25');
+-- Semester 2 starts on Monday 8.24 (week 26), as applying the shipped calendar (001's save_2stt) writes it: row u1 '1' holds that day's number in sm_md (basesmmd baseno 177) and the last week of semester 1, row u1 '2' the first slot of week 26 and that week.
+insert into time_table (u1, st2, stw) values ('1', '177', '25');
 insert into time_table (u1, st2, stw) values ('2', '1501', '26');
 -- Slots as applying the shipped calendar (sm_md) with no base timetable writes them: the vacation days (bcolor 12, 13) '9', every other slot '8'.
 with recursive s(n) as (select 0 union all select n + 1 from s where n < 3119),

@@ -154,7 +154,7 @@ namespace ssmain.Tests
             TestData.NewFolder();
             Exec("sm_md.mdb", "update basesmmd set basemd = '8.31', baseno = 184 where abase = '4'");
             Run(400);
-            Assert.Equal("1", Scalar("year_table.mdb", "select st2 from time_table where u1 = '1'"));
+            Assert.Equal("177", Scalar("year_table.mdb", "select st2 from time_table where u1 = '1'"));
             dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "ayear", "0");
             Run(400);
             Assert.Equal("184", Scalar("year_table.mdb", "select st2 from time_table where u1 = '1'"));

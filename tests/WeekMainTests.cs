@@ -79,6 +79,24 @@ namespace ssmain.Tests
         static string Week(W w) => Ui.Get<int>(w, "CurrentWeekNumber").ToString();
         static string Slot(W w, int cell) => Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[cell];
 
+        // Data of another school year (inis.ini ayear) opens on 3.2, term 1's first week, and the window it leaves in smm.ini opens again.
+        [Fact]
+        public void AnotherYearsDataOpensOnTheFirstWeekOfTerm1AndStartsAgain()
+        {
+            TestData.NewFolder();
+            dravalio.schoolmaster.inicls.IniControl.setIni(".\\inis.ini", "ayear", "ayear", "2000");
+            Ui.Exec("year_table.mdb", "update time_table set a0 = '국', a1 = '수'");
+            for (int start = 0; start < 2; start++)
+                using (var main = new ssmain.Form_main(false))
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    var w = main.Controls.OfType<W>().Single();
+                    Assert.Equal("1학기", Ui.Get<ComboBox>(w, "comboBox2").SelectedItem);
+                    Assert.StartsWith("1주 ", Ui.Get<ComboBox>(w, "comboBox1").SelectedItem.ToString());
+                }
+        }
+
         [Fact]
         public void NextWeekShowsThatWeeksHomeLetter()
         {
