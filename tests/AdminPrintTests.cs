@@ -29,7 +29,7 @@ namespace ssmain.Tests
             TestData.NewFolder();
             Form opened = null;
             var t = new Timer { Interval = 300 };
-            t.Tick += (s, e) => { opened = Application.OpenForms.OfType<Adm>().FirstOrDefault(); opened?.Close(); };
+            t.Tick += (s, e) => { var f = Application.OpenForms.OfType<Adm>().FirstOrDefault(); if (f != null) { opened = f; f.Close(); } };
             using (var main = (ssmain.Form_main)ssmain.Program.FormFor("ssmain_adm"))
             {
                 Button b = main.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(x => x.Text == "교육과정 출력(담당)");

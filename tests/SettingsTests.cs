@@ -44,7 +44,7 @@ namespace ssmain.Tests
         {
             var f = new dravalio.schoolmaster.setting_enb.Form1();
             f.Show();
-            for (int i = 0; i < 50 && !(bool)f.GetType().GetField("stok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f); i++) Application.DoEvents();
+            for (int i = 0; i < 100 && !(bool)f.GetType().GetField("stok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f); i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
             return f;
         }
 

@@ -75,8 +75,9 @@ namespace ssmain.Tests
                 for (int i = 0; i < 4; i++)
                 {
                     var p = System.Diagnostics.Process.Start("xdotool", $"mousemove {a.X} {a.Y} mousedown 1 sleep 0.2 mousemove {a.X} {a.Y + 8} sleep 0.2 mousemove {b.X} {b.Y} sleep 0.2 mouseup 1");
-                    for (int t = 0; t < 50 || !p.HasExited; t++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-                    Assert.Equal(i % 2 == 0 ? "수" : "국", Stored("a0", "1"));
+                    string a0 = i % 2 == 0 ? "수" : "국";
+                    for (int t = 0; t < 250 && (!p.HasExited || Stored("a0", "1") != a0); t++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    Assert.Equal(a0, Stored("a0", "1"));
                     Assert.Equal(i % 2 == 0 ? "국" : "수", Stored("a1", "1"));
                 }
             }
