@@ -43,6 +43,8 @@ namespace dravalio.schoolmaster.apply_alldata
             progressBar1.Value = 90;
             set_ilsu_changedsubj(Conn2);
 
+            Conny.Close();
+            Conn_sj2.Close();
             Conn2.Close();
             ConnGo.Close();
 
