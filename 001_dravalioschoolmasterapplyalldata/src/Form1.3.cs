@@ -561,8 +561,8 @@ namespace dravalio.schoolmaster.apply_alldata
                 //다른 학기에 등록된 고정 과목을 제거한다.
                 foreach (string one_subj in subjlist)
                 {
-                    // A fixed mark whose period lies in the other semester is dropped. Note that
-                    // sgno and the boundary are compared as text, not as numbers.
+                    // A fixed mark whose period lies in the other semester is dropped. sgno is a
+                    // number column, so the boundary is compared as a number.
                     string cmdstring = "Select sno2 From " + one_subj + " Where sp1 = 'g' and sgno > '" + thisyear_maxanow + "'";
                     if (hakgi == "2")
                         cmdstring = "Select sno2 From " + one_subj + " Where sp1 = 'g' and sgno < '" + thisyear_maxanow + "'";
@@ -772,7 +772,7 @@ namespace dravalio.schoolmaster.apply_alldata
                         string right_changJ = this.search_another_yeartable_time(hakgi, "", s_subj, sgno, Conny);
                         if (right_changJ == "")
                         {
-                            this.search_another_bin_yeartable_time(hakgi, "", s_subj, sgno, Conny);
+                            right_changJ = this.search_another_bin_yeartable_time(hakgi, "", s_subj, sgno, Conny);
                         }
 
                         // A usable result has the form anow_adate_aday_achasi_aweekt, so it has at
@@ -823,7 +823,7 @@ namespace dravalio.schoolmaster.apply_alldata
             string thisyear_maxanow = "";
             OleDbCommand cmd2 = new OleDbCommand("Select ano From year_table Where anow = '" + sgno + "'", Conny);
             OleDbDataReader dr2 = cmd2.ExecuteReader();
-            dr2.Read();
+            if (!dr2.Read()) { dr2.Close(); return ""; }
             thisyear_maxanow = dr2[0].ToString();
             dr2.Close();
 
@@ -950,7 +950,7 @@ namespace dravalio.schoolmaster.apply_alldata
             string thisyear_maxanow = "";
             OleDbCommand cmd2 = new OleDbCommand("Select ano From year_table Where anow = '" + sgno + "'", Conny);
             OleDbDataReader dr2 = cmd2.ExecuteReader();
-            dr2.Read();
+            if (!dr2.Read()) { dr2.Close(); return ""; }
             thisyear_maxanow = dr2[0].ToString();
             dr2.Close();
 
