@@ -310,10 +310,11 @@ namespace dravalio.schoolmaster.apply_alldata
 
             OleDbCommand cmd1a = new OleDbCommand("Select baseno From basesmmd  Where abase = '4'", Conn_smmd);
             OleDbDataReader dtr1 = cmd1a.ExecuteReader();
-            // Read() is not checked. If there is no base row, the indexer throws instead of
-            // leaving baseno empty.
-            dtr1.Read();
-            baseno = dtr1[0].ToString();
+            // If there is no base row, baseno is left empty.
+            if (dtr1.Read())
+            {
+                baseno = dtr1[0].ToString();
+            }
             dtr1.Close();
 
             // Without a base row (abase = '4') nothing is rebuilt, and the 행 tables keep their old
