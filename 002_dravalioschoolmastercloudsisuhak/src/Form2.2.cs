@@ -81,7 +81,7 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 				}
 				// The exact "smmd" and "smmd"+ayear checks come first, so only other names reach
 				// this prefix test.
-				if (ar[0].Length > 14 && ar[0].Substring(0, 6)== "ysmmd" + ayear)
+				if (ar[0].Length > 14 && ar[0].StartsWith("ysmmd" + ayear, StringComparison.Ordinal))
 				{
 					year_backup_smmd.Add(ar[0]);
 					// A name without '_' throws here. The catch below skips just that line.
@@ -465,7 +465,10 @@ public sealed partial class Form2 : System.Windows.Forms.Form
 		{
 			// The staging folder is emptied so that only this run's zips are uploaded. Errors are
 			// ignored.
-			Directory.Delete("webup", recursive: true);
+			if (Directory.Exists("webup"))
+			{
+				Directory.Delete("webup", recursive: true);
+			}
 			Directory.CreateDirectory("webup");
 		}
 		catch
