@@ -132,7 +132,7 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                     {
                         for (int i = 0; i < nns.Count; i++)
                         {
-                            if (a_nnjjs_fromdb.Contains(a_nnjjs[i]) == false)
+                            if (a_nnjjs_fromdb.Contains(nns[i] + "レ" + jjs[i]) == false)
                             {
                                 OleDbCommand cmd_fromdb_in = new OleDbCommand("insert into hakja" + syear + " (nn, jj) values(?, ?)", Conny_fromdb);
                                 cmd_fromdb_in.Parameters.AddWithValue("@nn", nns[i]);
