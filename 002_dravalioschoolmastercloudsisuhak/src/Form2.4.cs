@@ -21,10 +21,10 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form {
 				form.kju_Parent_size = base.Size;
 				form.kju_X_move = -10;
 				System.Windows.Forms.DialogResult dialogResult = form.ShowDialog();
-				if (dialogResult != System.Windows.Forms.DialogResult.Yes && dialogResult == System.Windows.Forms.DialogResult.No) {
+				form.Dispose();
+				if (dialogResult != System.Windows.Forms.DialogResult.Yes) {
 					return;
 				}
-				form.Dispose();
 			}
             inicls.IniControl.setIni(".\\tempset.ini", "set", "timem", "클라우드에 백업한자료 내려받기 전");
             Form2 form2 = new Form2(1);
