@@ -607,8 +607,14 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
                 // string are passed on.
                 var method = new Form2.event_webthred(this.do_working_threadwork);
                 // Invoke throws if the form's handle is already gone, for example when the form
-                // closed during the load. Nothing here catches that.
-                Invoke(method, new object[] { list, textfile});
+                // closed during the load. The results are then dropped.
+                try
+                {
+                    Invoke(method, new object[] { list, textfile});
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }
