@@ -101,10 +101,11 @@ namespace dravalio.schoolmaster.edjindo2_form
                         else
                         {
                             // In the class-teacher mode, event rows keep only their two count
-                            // columns. Those are written back to 행, matched by sgno.
+                            // columns. Those are written back to 행, matched by its sno.
                             OleDbCommand cmdx = new OleDbCommand("update 행 set scs =" + "'" + PP["Column5", i].FormattedValue.ToString().Replace("'", "''") + "', sct = " +
                                         "'" + PP["Column6", i].FormattedValue.ToString().Replace("'", "''") + "'" +
-                                        " where sgno = '" + PP["Column_sgno", i].FormattedValue.ToString().Replace("'", "''") + "'", Conn);
+                                        " where sno = ?", Conn);
+                            cmdx.Parameters.AddWithValue("@sno", int.Parse(PP["Column_sno2", i].FormattedValue.ToString()));
                             cmdx.ExecuteNonQuery();
                             // This records that event rows in 행 were changed during this save.
                             save_hangsa_chasi = true;
@@ -204,7 +205,8 @@ namespace dravalio.schoolmaster.edjindo2_form
                             {
                                 OleDbCommand cmdx = new OleDbCommand("update 행 set scs =" + "'" + PP["Column5", i].FormattedValue.ToString().Replace("'", "''") + "', sct = " +
                                             "'" + PP["Column6", i].FormattedValue.ToString().Replace("'", "''") + "'" +
-                                            " where sgno = '" + PP["Column_sgno", i].FormattedValue.ToString().Replace("'", "''") + "'", Conn);
+                                            " where sno = ?", Conn);
+                                cmdx.Parameters.AddWithValue("@sno", int.Parse(PP["Column_sno2", i].FormattedValue.ToString()));
                                 cmdx.ExecuteNonQuery();
                                 save_hangsa_chasi = true;
                             }
@@ -878,7 +880,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 {
                     // Integrated event rows are taken from the three area subjects. Their subj
                     // value fills the 영역 column.
-                    sqlstr = "Select sub, nae, sp_t, sgno, subj, sp3, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae From 행 where subj in ('바', '슬', '즐') order by sno ";
+                    sqlstr = "Select sub, nae, sp_t, sgno, subj, sp3, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae, sno From 행 where subj in ('바', '슬', '즐') order by sno ";
                     OleDbCommand cmd_s = new OleDbCommand(sqlstr, Conn);
                     rd = cmd_s.ExecuteReader();
                     while (rd.Read())
@@ -901,13 +903,13 @@ namespace dravalio.schoolmaster.edjindo2_form
                             ff_sdan, rd[1].ToString(), rd[7].ToString(), rd[8].ToString(), rd[10].ToString(),
                             rd[11].ToString(), rd[12].ToString(), ff_st2, rd[2].ToString(), ff_sp1,
                             conv_4_sgno(rd[3].ToString(), ref sgno_h),
-                            "", "", "h", rd[0].ToString(), "");
+                            "", "", "h", rd[0].ToString(), rd[14].ToString());
                     }
                     rd.Close();
                 }
                 else
                 {
-                    sqlstr = "Select sub, nae, sp_t, sgno, sp3, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae From 행 where subj = '" + selected_subj + "' order by sno ";
+                    sqlstr = "Select sub, nae, sp_t, sgno, sp3, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae, sno From 행 where subj = '" + selected_subj + "' order by sno ";
                     cmd = new OleDbCommand(sqlstr, Conn);
                     rd = cmd.ExecuteReader();
                     while (rd.Read())
@@ -923,7 +925,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                         {
                             ff_st2 = "<행사>";
                         }
-                        dataGridView1.Rows.Add("", ff_sdan, rd[1].ToString(), rd[6].ToString(), rd[7].ToString(), rd[9].ToString(), rd[10].ToString(), rd[11].ToString(), ff_st2, rd[2].ToString(), ff_sp1, conv_4_sgno(rd[3].ToString(), ref sgno_h), "", "", "h", rd[0].ToString(), "");
+                        dataGridView1.Rows.Add("", ff_sdan, rd[1].ToString(), rd[6].ToString(), rd[7].ToString(), rd[9].ToString(), rd[10].ToString(), rd[11].ToString(), ff_st2, rd[2].ToString(), ff_sp1, conv_4_sgno(rd[3].ToString(), ref sgno_h), "", "", "h", rd[0].ToString(), rd[13].ToString());
                     }
                     rd.Close();
                 }
