@@ -552,9 +552,9 @@ namespace dravalio.schoolmaster.edjindo2_form
             }
             else if (isjundam)
             {
-                // Homeroom grade "0" is replaced by the grade in position 3 of the combo text, and
-                // the publisher string is reloaded from smm.ini.
-                if (this.ayear == "0")
+                // Homeroom grade "0" is replaced by the grade in position 3 of the combo text when
+                // the text has one, and the publisher string is reloaded from smm.ini.
+                if (this.ayear == "0" && comboBox1.Text.Length > 3)
                 {
                     ayear = comboBox1.Text[3].ToString();
                     gumjungfull = inicls.IniControl.getIni(".\\smm.ini", "gumjung", "subj");
