@@ -1062,7 +1062,8 @@ namespace dravalio.schoolmaster.edjindo2_form
             OleDbDataReader dbn_reader;
 
             // 원 행에 수정 내용 갱신
-            dbn_command1 = new OleDbCommand("update " + subjj + " set ssub = ?, sgs = ?, sgt = ?, sjun = ?, stjun = ?, sp_t = ?, sp3 = ? where sno2 = " + lnn1, ccon2dbn);
+            dbn_command1 = new OleDbCommand("update " + subjj + " set sdan = ?, ssub = ?, sgs = ?, sgt = ?, sjun = ?, stjun = ?, sp_t = ?, sp3 = ? where sno2 = " + lnn1, ccon2dbn);
+            dbn_command1.Parameters.AddWithValue("@sdan", dan);
             dbn_command1.Parameters.AddWithValue("@ssub", nn);
             dbn_command1.Parameters.AddWithValue("@sgs", sgs);
             dbn_command1.Parameters.AddWithValue("@sgt", sgt);
