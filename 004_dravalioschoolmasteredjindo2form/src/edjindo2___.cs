@@ -322,6 +322,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             int timeiter = 0;
 
             int last_chasi = 1;
+            int found_k = 0;
             string con_chasi = "";
             string con_nsangha = "";
             string return_sang_ha = "";
@@ -351,7 +352,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 {
                     con_chasi = SubjectNameHelper.get_continue_nae_chasi(jindo_list_n[k]);
                     string[] arr_chasi = con_chasi.Split('ロ');
-                    if (con_chasi != "0" && !skip_list.Contains(con_chasi))
+                    if (con_chasi != "0" && !skip_list.Contains(arr_chasi[0]))
                     {
                         if (!(isyoungyuk) || (isyoungyuk && jindo_list_y[k] == dell_youngyuk))
                         {
@@ -368,6 +369,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                                 {
                                     find_con_chasi = true;
                                     last_chasi = buhan;
+                                    found_k = k;
                                     return_sang_ha = jindo_list_n[k];
                                     con_nsangha = arr_chasi[0];
                                 }
@@ -384,11 +386,11 @@ namespace dravalio.schoolmaster.edjindo2_form
                     // Rows after maxjindo_index that belong to the same chain and have a number at
                     // or above the next expected one would be left out of order once the chain
                     // gets shorter.
+                    // With morechasifix, matching rows are renumbered in order from
+                    // last_chasi + 1.
+                    int next_yeti_chasi = last_chasi + 1;
                     for (int j = maxjindo_index + 1; j < jindo_list_n.Count && !retry; j++)
                     {
-                        // This is reset on each row, so with morechasifix every matching row is
-                        // renumbered to last_chasi + 1.
-                        int next_yeti_chasi = last_chasi + 1;
                         string aaa = SubjectNameHelper.get_continue_nae_chasi(jindo_list_n[j]);
                         if (aaa != "0")
                         {
@@ -406,7 +408,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                                     {
                                         // Renumbering is not allowed, so this chain is dropped and
                                         // the outer loop searches again for another one.
-                                        skip_list.Add(con_chasi);
+                                        skip_list.Add(con_nsangha);
                                         retry = true;
                                     }
                                 }
@@ -424,9 +426,9 @@ namespace dravalio.schoolmaster.edjindo2_form
             }
             // Merges the last found row with the row above it. The returned index is that upper
             // row.
-            if (reduce_selected_jindo(jindo_list_n, jindo_list_a, jindo_list_y, sage_myungsa_nae_new, last_chasi - 1, isyoungyuk, subjj, ahakgi))
+            if (reduce_selected_jindo(jindo_list_n, jindo_list_a, jindo_list_y, sage_myungsa_nae_new, found_k - 1, isyoungyuk, subjj, ahakgi))
             {
-                return last_chasi - 1;
+                return found_k - 1;
             }
             else
             {
