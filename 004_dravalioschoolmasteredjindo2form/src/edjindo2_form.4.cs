@@ -582,7 +582,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 									}
 									list2.Clear();
 									// This is the last merge tier and tries every unclaimed row.
-									// Only the first row is claimed, so a pair found here can
+									// A merged pair claims both rows, so a pair found here cannot
 									// overlap a later one.
 									for (int num35 = 0; num35 < maxjindo_index - 1; num35++)
 									{
@@ -595,6 +595,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 												if (text7 != "ロ")
 												{
 													list2.Add(conv_three(num35) + "コ" + text7);
+													list4.Add(num35 + 1);
 												}
 											}
 										}
