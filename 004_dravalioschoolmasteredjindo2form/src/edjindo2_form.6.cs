@@ -80,11 +80,11 @@ namespace dravalio.schoolmaster.edjindo2_form {
                                 bnae = SubjectNameHelper.get_continue_nae(jindo_list_n[i + 1]);
                             }
                             if(afunsu == iirs[5].ToString() && anae == iirs[4].ToString()) {
-                                // A row whose dan1/nae1 and dan2/nae2 both equal position i is
-                                // taken at once and ends the scan; a row matching only on
-                                // dan1/nae1 keeps the last such i in other_index and the scan goes
-                                // on.
-                                if(afunsu == iirs[8].ToString() && anae == iirs[7].ToString()) {
+                                // A row whose dan1/nae1 equal position i and dan2/nae2 equal
+                                // position i + 1 is taken at once and ends the scan; a row matching
+                                // only on dan1/nae1 keeps the last such i in other_index and the
+                                // scan goes on.
+                                if(bfunsu == iirs[8].ToString() && bnae == iirs[7].ToString()) {
                                     real_index = i;
                                     break;
                                 }
@@ -157,10 +157,9 @@ namespace dravalio.schoolmaster.edjindo2_form {
                     string nae = SubjectNameHelper.get_continue_nae(iirs[1].ToString());
                     string youngyuk = iirs[2].ToString();
                     for(int i = 0; i < num; i++) {
-                        // Here dan is compared with the full jindo_list_a value, not the part
-                        // before 'レ'. The save methods store the full value in dana and only the
-                        // first part in dan.
-                        string danj = jindo_list_a[i];
+                        // Here dan is compared with the part of jindo_list_a before 'レ'. The save
+                        // methods store the full value in dana and only the first part in dan.
+                        string danj = jindo_list_a[i].Split('レ')[0];
                         string naej = SubjectNameHelper.get_continue_nae(jindo_list_n[i]);
                         string youngyukj = jindo_list_y[i];
                         if(isyoungyuk && one_youngyuk != "0") {
