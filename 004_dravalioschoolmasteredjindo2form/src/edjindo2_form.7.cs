@@ -173,7 +173,9 @@ namespace dravalio.schoolmaster.edjindo2_form
                 string _sj2 = "";    //2학기의 진도를 가져온다.
                 foreach (string xx2 in _filename_list)
                 {
-                    if (sj_glist.Contains(xx2))
+                    // The caller's entries carry the semester like xx2; the activity names added
+                    // above are plain and match either semester.
+                    if (sj_glist.Contains(xx2) || sj_glist.Contains(xx2.Split('レ')[0]))
                     {
                         // Each entry is table name + 'レ' + semester. Entries without a semester
                         // part are skipped.
