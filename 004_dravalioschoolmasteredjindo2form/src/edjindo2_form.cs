@@ -375,6 +375,10 @@ namespace dravalio.schoolmaster.edjindo2_form
             // restarted form closes.
             if (reload_from)
             {
+                if (this.resave)
+                {
+                    IniControl.setIni(".\\smm.ini", "subjindo", "tongbun", this.tongbunw);
+                }
                 try
                 {
                     IniControl.setIni(".\\setm.ini", "set", "ldb", "1");
