@@ -258,7 +258,7 @@ namespace dravalio.schoolmaster.edjindo2_form
             try
             {
                 {
-                    OleDbCommand ocmd = new OleDbCommand("Select ssub2 From " + tname + " Where ssub = '" + n2.Replace("'", "''") + "' and sub = '" + sub.Replace("'", "''") + "'", Conn);
+                    OleDbCommand ocmd = new OleDbCommand("Select ssub2 From " + tname + " Where ssub = '" + n2.Replace("'", "''") + "' and sub = '" + sub.Replace("'", "''") + "' and sdan = '" + dan.Replace("'", "''") + "'", Conn);
                     OleDbDataReader ord = ocmd.ExecuteReader();
                     if (ord.HasRows)
                     {
@@ -354,7 +354,7 @@ namespace dravalio.schoolmaster.edjindo2_form
                 {
                     {
                         {
-                            OleDbCommand ocmd = new OleDbCommand("Select ssub2 From " + tname + " Where ssub = '" + n2.Replace("'", "''") + "' and sub = '" + sub.Replace("'", "''") + "' and hak = '" + ahakgi.Replace("'", "''") + "'", Conn);
+                            OleDbCommand ocmd = new OleDbCommand("Select ssub2 From " + tname + " Where ssub = '" + n2.Replace("'", "''") + "' and sub = '" + sub.Replace("'", "''") + "' and hakgi = '" + ahakgi.Replace("'", "''") + "'", Conn);
                             OleDbDataReader ord = ocmd.ExecuteReader();
                             if (ord.HasRows)
                             {
