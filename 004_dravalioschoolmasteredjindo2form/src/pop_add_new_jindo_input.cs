@@ -556,9 +556,9 @@ namespace dravalio.schoolmaster.edjindo2_form
                 // dialog stays open without a message.
                 if (sgno == "") return false;
                 string[] nn = comboBox1.Text.Split('-');
-                // The table is rebuilt here in three-part form and replaces whatever
-                // load_jindo_nae chose. The subject must have at least three dash-separated parts.
-                subj_table = nn[1] + nn[0][0].ToString() + "_" + nn[2];
+                // In three-part mode the table is rebuilt here from a subject with at least three
+                // dash-separated parts. Otherwise the table chosen by load_jindo_nae is kept.
+                if (ee_jundam && nn.Length >= 3) subj_table = nn[1] + nn[0][0].ToString() + "_" + nn[2];
 
                 // The field order here differs from ee_nn: semester first, then table, with the
                 // timetable slot and the fixed flag ("g" or empty) last.
@@ -569,22 +569,20 @@ namespace dravalio.schoolmaster.edjindo2_form
                 OleDbConnection Connyt = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=year_table.mdb");
                 Connyt.Open();
                 
-                //진도입력시 수정인 경우
-                if(ee_jin_dell != "" && ee_jin_dell.Split('レ').Length >= 3)
-                {
-                    // The previous entry is deleted before the new one is added, on the same
-                    // connection.
-                    dell_jin_jindo(ee_jin_dell, Connsj);
-                    ee_jin_dell = ""; //이걸 안하면 다른걸 수정해도 자꾸 수정하기 전 input form을 띄워서 삭제됨.
-                }
-                
-                
                 pop_add_new_jindo ee = new pop_add_new_jindo(1);
                 string return_value = ee.add_jindo_nae_db(ss, true, Connsj, Connyt);
                 // "0" means nothing was added and the dialog stays open. Any other value rebuilds
                 // the weekly plan. Values other than "1" are also passed on to gojung_remove.
                 if (return_value != "0")
                 {
+                    //진도입력시 수정인 경우
+                    if(ee_jin_dell != "" && ee_jin_dell.Split('レ').Length >= 3)
+                    {
+                        // The previous entry is deleted after the new one is added, on the same
+                        // connection.
+                        dell_jin_jindo(ee_jin_dell, Connsj);
+                        ee_jin_dell = ""; //이걸 안하면 다른걸 수정해도 자꾸 수정하기 전 input form을 띄워서 삭제됨.
+                    }
                     Cursor.Current = Cursors.WaitCursor;
                     apply_alldata.Form1 ed = new apply_alldata.Form1("1");
                     ed.set_jucha_jindo_new_subj(ee_hakgi, "", Connyt, Connsj);
