@@ -831,6 +831,13 @@ namespace dravalio.schoolmaster.edjindo2_form2
             string sno2 = dataGridView1.Rows[index1].Cells["Column_sno2"].FormattedValue.ToString();
             string sno = "";
 
+            if (sno2 == "")
+            {
+                Conn.Close();
+                this.Cursor = Cursors.Default;
+                return false;
+            }
+
             // Only the first matching sno is read. An empty result means the row no longer exists,
             // and nothing is changed.
             OleDbCommand mycom1 = new OleDbCommand("Select sno From 창 Where sno2 =" + sno2, Conn);
