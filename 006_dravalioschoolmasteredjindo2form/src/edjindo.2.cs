@@ -313,7 +313,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
 		}
 		private void dell_selected_row(OleDbConnection Conn)
 		{
-			if (dataGridView1.SelectedCells.Count < 0)
+			if (dataGridView1.SelectedCells.Count == 0)
 			{
 				return;
 			}
