@@ -117,6 +117,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
             do
             {
                 lo++;
+                sub = "";
                 for (int j = 0; j < ddrowcount; j++)
                 {
                     if (dataGridView1["Column5", j].FormattedValue.ToString() == "" && dataGridView1.Rows[j].DefaultCellStyle.BackColor != Color.Gray)
@@ -405,9 +406,8 @@ namespace dravalio.schoolmaster.edjindo2_form3
         }
 
         /// <summary>
-        /// The source folder is resolved every call, and it is "bin4" here rather than "bin2", so
-        /// this reads from a different folder than copy_db_to_user writes to when ee_ayear is not
-        /// "0".
+        /// The source folder is resolved every call, and it is "bin2" when ee_ayear is not "0",
+        /// the same folder copy_db_to_user writes to.
         /// </summary>
         private void copy_db_form_user(string dbname)
         {
@@ -417,7 +417,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
             }
             else
             {
-                user_dir = "bin4";
+                user_dir = "bin2";
                 if (Directory.Exists(user_dir) == false)
                 {
                     Directory.CreateDirectory(user_dir);
@@ -503,9 +503,12 @@ namespace dravalio.schoolmaster.edjindo2_form3
             List<String> subts55 = new List<string>();
             subts55.Add(wname);
             dravalio.web_hamsu.Form1 down66 = new dravalio.web_hamsu.Form1();
-            // The staging folder is cleared so only this one file is zipped up. Directory.Delete
-            // throws if webup does not exist yet.
-            Directory.Delete(@".\webup", true);
+            // The staging folder is cleared so only this one file is zipped up; it is deleted
+            // only when it already exists.
+            if (Directory.Exists(@".\webup"))
+            {
+                Directory.Delete(@".\webup", true);
+            }
             Directory.CreateDirectory(@".\webup");
             string gon = @".\webup" + "\\" + wname;
             File.Copy("changche_h.mdb", gon, true);
@@ -783,9 +786,9 @@ namespace dravalio.schoolmaster.edjindo2_form3
                                     string sh = sho.Trim();
                                     if (sh != "")
                                     {
-                                        // A class is kept only when otherdell is true and its
-                                        // first character equals the grade. With false, every
-                                        // class is dropped, and entries that end up empty are
+                                        // With otherdell true a class is kept only when its
+                                        // first character equals the grade; with false only
+                                        // when it does not. Entries that end up empty are
                                         // removed together with their sgno value.
                                         if (otherdell == true)
                                         {
@@ -793,6 +796,10 @@ namespace dravalio.schoolmaster.edjindo2_form3
                                             {
                                                 yuat = yuat + sh + ", ";
                                             }
+                                        }
+                                        else if (sh[0].ToString() != ee_ayear)
+                                        {
+                                            yuat = yuat + sh + ", ";
                                         }
                                     }
                                 }
