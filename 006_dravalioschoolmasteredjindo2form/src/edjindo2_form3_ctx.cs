@@ -298,7 +298,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
                     break;
             }
 
-            if (dd < ssp)
+            if (dd >= 0 && dd < ssp)
             {
                 cc = false;
                 if (ee != "" & ff) MessageBox.Show(ee);
