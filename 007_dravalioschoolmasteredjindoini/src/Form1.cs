@@ -242,7 +242,7 @@ namespace dravalio.schoolmaster.edjindoini {
                     kju_Parent_location = Location,kju_Parent_size = Size
                 }.ShowDialog();
             } else {
-                toolStripProgressBar1.Maximum = 100;
+                if (toolStripProgressBar1 != null) toolStripProgressBar1.Maximum = 100;
                 // doini is set before any table is changed and is never cleared here. If a later
                 // step throws, button1_Click still closes the dialog after showing the error, and
                 // the close handler reports OK.
@@ -301,7 +301,7 @@ namespace dravalio.schoolmaster.edjindoini {
                     }
                     // Progress is 50 after the 1st semester copy and 100 at the end of the method.
                     // button1_Click puts it back to 0.
-                    toolStripProgressBar1.Value = 50;
+                    if (toolStripProgressBar1 != null) toolStripProgressBar1.Value = 50;
                     if (clb2_1.Count > 0) {
                         tsdkdj.copy_jindo_table("sj",clb2_1,"2",ayear,gumjung);
                     }
@@ -309,7 +309,7 @@ namespace dravalio.schoolmaster.edjindoini {
                     if (clb1_1.Count > 0) {
                         tsdkdj.copy_jindo_table_j("sj",clb1_1,"1",gumjung);
                     }
-                    toolStripProgressBar1.Value = 50;
+                    if (toolStripProgressBar1 != null) toolStripProgressBar1.Value = 50;
                     if (clb2_1.Count > 0) {
                         tsdkdj.copy_jindo_table_j("sj",clb2_1,"2",gumjung);
                     }
@@ -442,7 +442,7 @@ namespace dravalio.schoolmaster.edjindoini {
 
                     Connkj2.Close();
                 }
-                toolStripProgressBar1.Value = 100;
+                if (toolStripProgressBar1 != null) toolStripProgressBar1.Value = 100;
             }
         }
         /// <summary>
