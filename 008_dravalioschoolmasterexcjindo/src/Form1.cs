@@ -614,7 +614,7 @@ namespace dravalio.schoolmaster.exc_jindo
                     // 1은 1001 2는 1002로 바꾸어서 들어가게 함.
                     int added0 = 1000 + int.Parse(read[5].ToString());
 
-                    MessageBox.Show(read[5].ToString());
+                    Debug.WriteLine(read[5].ToString());
 
                     tq = "insert into " + nmm + " (sno, sdan, ssub, sgs, sgt, sjun) values("
                         + added0.ToString() + ", '"
