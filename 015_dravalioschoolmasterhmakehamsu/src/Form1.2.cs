@@ -651,6 +651,8 @@ namespace dravalio.schoolmaster.hmake_hamsu
                                 string bknmae = (string)((HWPCONTROLLib.DHwpParameterSet)pset.Item("CtrlData")).Item("Name");
                                 if (bknmae == del_bookmark)
                                 {
+                                    pset = (HWPCONTROLLib.DHwpParameterSet)CtrlCode.GetAnchorPos(0);
+                                    axHwpCtrl.SetPosBySet(pset);
                                     axHwpCtrl.DeleteCtrl(CtrlCode);
                                     // DeleteBack after removing the bookmark also deletes one
                                     // character before the cursor.
