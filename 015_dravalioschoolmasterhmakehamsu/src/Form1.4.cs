@@ -81,7 +81,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
             {
                 re = insert_to_gybook_xsp(pjj, yname, yid, yfilename, arg_syear, arg_hakgi);
             }
-            else if (pjj == "sj_jaegu2")
+            else if (pjj == "sj_jaegu2" || pjj == "vsj_jaegu2")
             {
                 re = insert_to_gybook_jaegusung2(pjj, yname, yid, yfilename, arg_syear, arg_hakgi);
             }
@@ -120,11 +120,11 @@ namespace dravalio.schoolmaster.hmake_hamsu
 
             if (filename.Length > 3 && filename.Substring(0, 2) == "sp")
             {
-                // This checks the full path, not the file name. For "sp8..." and "sp9..." it only
-                // matches when dbfile carries no directory part.
-                if (dbfile[2].ToString() != "8")
+                // This checks the file name, so "sp8..." and "sp9..." match whatever directory
+                // part dbfile carries.
+                if (filename[2].ToString() != "8")
                 {
-                    if (dbfile[2].ToString() != "9")
+                    if (filename[2].ToString() != "9")
                     {
                         // The two flags come from slots 0 and 1 of each grade's fifth list. Both
                         // set appends "_h2", one set appends "_h1", and none leaves the name
