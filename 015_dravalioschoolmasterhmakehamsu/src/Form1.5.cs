@@ -888,7 +888,10 @@ namespace dravalio.schoolmaster.hmake_hamsu
 
         void update_gong_yangsic_block2(string insert_filename, string stb, string endb, bool dell_leftmargin, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            select_bookmark_part(stb, endb, axHwpCtrl);
+            if (select_bookmark_part(stb, endb, axHwpCtrl) == false)
+            {
+                return;
+            }
             axHwpCtrl.Run("Delete");
 
             if (dell_leftmargin)
@@ -1214,24 +1217,26 @@ namespace dravalio.schoolmaster.hmake_hamsu
         }
 
         /// <summary>
-        /// Reads the bookmarks on the background thread, then hands the grid work back to the form
-        /// thread with Invoke, because the DataGridView may only be changed on the thread that
-        /// created it.
+        /// Reads the bookmarks and does the grid work on the form thread with Invoke, because the
+        /// control and the DataGridView may only be used on the thread that created them.
         /// </summary>
         void load_sm_bookmark_start()
         {
-            get_sm_bookmark(axHwpCtrl1);
-
             event_bookthred ff = new event_bookthred(do_working_bookthreadwork);
             // The window may have closed meanwhile: then there is no list to fill (the throw would end the program).
-            try { this.Invoke(ff); } catch (InvalidOperationException) { }
+            try
+            {
+                this.Invoke((MethodInvoker)delegate { get_sm_bookmark(axHwpCtrl1); });
+                this.Invoke(ff);
+            }
+            catch (InvalidOperationException) { }
         }
 
         delegate void event_bookthred();
 
         /// <summary>
         /// Runs on the UI thread through Invoke, so every grid change here happens after
-        /// get_sm_bookmark has filled sm_bookmark on the worker thread.
+        /// get_sm_bookmark has filled sm_bookmark on the UI thread.
         /// </summary>
         void do_working_bookthreadwork()
         {
