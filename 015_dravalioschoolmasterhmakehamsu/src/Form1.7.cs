@@ -802,6 +802,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
         private void set_contexmenuitem(DataGridView dg)
         {
             if (dg.Rows.Count == 0) return;
+            if (dg.SelectedCells.Count == 0) return;
 
             int row = dg.SelectedCells[0].RowIndex;
             if (row < 0) return;
