@@ -266,7 +266,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
 
                 // The table is treated as a character while reading its size, and switched back
                 // below.
-                set_treat_char(true);
+                set_treat_char(true, "", axHwpCtrl);
                 HWPCONTROLLib.DHwpAction joAct2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
                 HWPCONTROLLib.DHwpParameterSet joSet = (HWPCONTROLLib.DHwpParameterSet)joAct2.CreateSet();
                 joAct2.GetDefault(joSet);
@@ -319,7 +319,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
                 // (1000 - 600) = 50400.
                 int resultheight = gheight_hunit + WT_WB2;
                 
-                set_treat_char(false);
+                set_treat_char(false, "", axHwpCtrl);
 
                 // E.g. 50400 / 48000 = 1.05; zero table height gives an infinite ratio.
                 float byul = (float)Math.Round((double)(resultheight) / (double)Width_height,5);
@@ -398,9 +398,8 @@ namespace dravalio.schoolmaster.hmake_hamsu
                     swx.Write(xdo.OuterXml);
                     swx.Close();
 
-                    //저장할 파일이 있으면 차이값 수정된 xml 열기
-                    if (savefile != "")
-                        axHwpCtrl.Open(sname);
+                    //차이값 수정된 xml 열기
+                    axHwpCtrl.Open(sname);
                 }
 
                 //XML 파일 다루기 ==============================================
