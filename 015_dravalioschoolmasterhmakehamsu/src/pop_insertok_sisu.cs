@@ -712,9 +712,9 @@ namespace dravalio.schoolmaster.hmake_hamsu
 
             string aa = inicls.IniControl.getIni(".\\printhml.ini", "printform", "value");
             // The fifth character of the shared "value" string holds this flag. Any character
-            // other than '0' checks the box. There is no guard here, so a stored string shorter
-            // than five characters throws.
-            if (aa[4] == '0')
+            // other than '0' checks the box. A stored string shorter than five characters
+            // leaves it unchecked.
+            if (aa.Length < 5 || aa[4] == '0')
             {
                 checkBox_binweek.Checked = false;
             }            
