@@ -1085,9 +1085,10 @@ namespace dravalio.schoolmaster.school_schedule
                 make_ijung_nae();
             }
             // The third character of the sjj setting turns duty records on ("1") and must exist.
-            // The reload passes the old ww_bokmu_gigan_st, not num, and does not update it.
+            // The reload starts from num and records it in ww_bokmu_gigan_st.
             if (text2[2].ToString() == "1" && (ww_bokmu_gigan_st == 0 || num < ww_bokmu_gigan_st))
             {
+                ww_bokmu_gigan_st = num;
                 ww_bokmu_web = load_bokmu_fromweb(ww_bokmu_gigan_st.ToString(), aa_hak_sno, "a", gg_hakyundo);
                 make_bokmu_nae();
             }
