@@ -530,22 +530,27 @@ namespace dravalio.schoolmaster.school_schedule
             if (Directory.Exists(text))
             {
                 string[] files = Directory.GetFiles(text, "*.*");
+                bool copied = true;
                 for (int i = 0; i < files.Length; i++)
                 {
                     string text2 = files[i];
                     try
                     {
                         // Each staged file overwrites the file of the same name in the working
-                        // directory, which is the startup path set in the constructor. A failed
-                        // copy is skipped, but the staging folder is still emptied afterwards.
+                        // directory, which is the startup path set in the constructor. The staging
+                        // folder is emptied only when every copy succeeds.
                         File.Copy(text2, Path.GetFileName(text2), true);
                     }
                     catch
                     {
+                        copied = false;
                     }
                 }
-                Directory.Delete(text, true);
-                Directory.CreateDirectory(text);
+                if (copied)
+                {
+                    Directory.Delete(text, true);
+                    Directory.CreateDirectory(text);
+                }
             }
         }
 
@@ -688,7 +693,7 @@ namespace dravalio.schoolmaster.school_schedule
         }
 
         /// <summary>
-        /// The change flags are cleared before the save call, so a failed save does not retry those
+        /// The change flags are cleared only after a successful save, so a failed save retries those
         /// changes on the next deactivation.
         /// </summary>
         private bool save_user_hidedonememonae_toweb()
@@ -697,10 +702,14 @@ namespace dravalio.schoolmaster.school_schedule
             // An empty field list means nothing changed, and no web call is made.
             if (array[0] != "")
             {
-                this.hide_changed = false;
-                this.done_changed = false;
-                this.memo_changed = false;
-                return this.save_hide_done_memo_nae_toweb(this.aa_user_sno, this.gg_hakyundo, array[0], array[1], array[2], array[3]);
+                bool saved = this.save_hide_done_memo_nae_toweb(this.aa_user_sno, this.gg_hakyundo, array[0], array[1], array[2], array[3]);
+                if (saved)
+                {
+                    this.hide_changed = false;
+                    this.done_changed = false;
+                    this.memo_changed = false;
+                }
+                return saved;
             }
             return false;
         }
