@@ -597,6 +597,10 @@ namespace dravalio.schoolmaster.school_schedule
                 }
             }
             else if (tabControl1.SelectedIndex == 1) ssgrid = iGrid_reply;
+            else if (tabControl1.SelectedTab.Text == "검색")
+            {
+                ssgrid = iGrid_search;
+            }
 
             string nn = "";
 
