@@ -808,7 +808,6 @@ namespace dravalio.schoolmaster.school_schedule {
                     whyn = cfn;
                     collen++;
                 }
-                collen = 107;
 
                 // The height column comes from the "#$5" setting, otherwise the last column.
                 string adj_colidx = "";
