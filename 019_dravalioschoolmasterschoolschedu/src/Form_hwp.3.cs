@@ -566,7 +566,7 @@ namespace dravalio.schoolmaster.school_schedule
                                 // group. "$$1", other "#$n" names and any unmarked name go to the
                                 // first body group. "##" or "$$" followed by another digit is
                                 // ignored.
-                                string word3 = aa.Substring(0, 2);
+                                string word3 = aa.Length > 2 ? aa.Substring(0, 2) : "";
                                 if (word3 == "#$")
                                 {
                                     string word = aa[2].ToString();
