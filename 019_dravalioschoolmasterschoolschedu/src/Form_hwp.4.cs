@@ -854,7 +854,7 @@ namespace dravalio.schoolmaster.school_schedule
                             //안쪽에 표 만들기 시작
                             if (axHwpCtrl.MoveToField(bname))
                             {
-                                axHwpCtrl1.Run("TableCellBlockRow");
+                                axHwpCtrl.Run("TableCellBlockRow");
 
                                 seperate_cellline(axHwpCtrl, fs.Count);
 
@@ -882,7 +882,7 @@ namespace dravalio.schoolmaster.school_schedule
                             // given equal heights.
                             if (axHwpCtrl.MoveToField(ff[0]))
                             {
-                                axHwpCtrl1.Run("TableCellBlockRow");
+                                axHwpCtrl.Run("TableCellBlockRow");
                                 for (int i = 1; i < ff.Count; i++)
                                 {
                                     axHwpCtrl.Run("TableLowerCell");
