@@ -24,9 +24,9 @@ namespace dravalio.schoolmaster.school_schedule
             }
 
             HWPCONTROLLib.DHwpParameterSet p;
-            p = (HWPCONTROLLib.DHwpParameterSet)axHwpCtrl1.CharShape;
+            p = (HWPCONTROLLib.DHwpParameterSet)hwpctrl.CharShape;
             p.SetItem("Height",fontsize);
-            axHwpCtrl1.CharShape = p;
+            hwpctrl.CharShape = p;
 
         }
         private void set_firstline_fontsize(string fieldname, int fontsize, AxHWPCONTROLLib.AxHwpCtrl hwpctrl)
