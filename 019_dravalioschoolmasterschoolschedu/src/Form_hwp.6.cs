@@ -526,11 +526,11 @@ namespace dravalio.schoolmaster.school_schedule
                     string before_col = "";
                     string first_cell_name = "";
 
-                    // Vertical runs start at row 1, so row 0 never joins a merge. Equal text in
+                    // Vertical runs start at row 0, so row 0 can join a merge. Equal text in
                     // consecutive rows, including empty text, forms a run. A run of two or more is
                     // stored as "field レ text レ count", e.g. "0_1レ월レ2" for two rows of "월". The
                     // text must not contain 'レ' or the split at 530 misreads it.
-                    for (int row = 1; row < db_row; row++)
+                    for (int row = 0; row < db_row; row++)
                     {
                         field_name2 = col + "_" + row.ToString();
                         string cell_before1 = axHwpCtrl.GetFieldText(field_name2).ToString();
@@ -683,7 +683,7 @@ namespace dravalio.schoolmaster.school_schedule
                             string set_fname = "0_"+dayrowidx.ToString();
                             if (axHwpCtrl.MoveToField(set_fname) == true)
                             {
-                                axHwpCtrl1.Run("TableCellBlockRow");
+                                axHwpCtrl.Run("TableCellBlockRow");
 
                                 HWPCONTROLLib.DHwpAction act = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CharShape");
                                 act.Execute(ds);
