@@ -1064,8 +1064,7 @@ namespace dravalio.schoolmaster.school_schedule
 					snn.Write(xdo.OuterXml);
 					snn.Close();
 
-					if (savefile != "")
-						axHwpCtrl.Open(savefile2);
+					axHwpCtrl.Open(savefile2);
 				}
 				if (savefile != "")
 					axHwpCtrl.SaveAs(savefile);
