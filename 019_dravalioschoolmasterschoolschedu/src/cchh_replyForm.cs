@@ -818,16 +818,21 @@ namespace dravalio.schoolmaster.school_schedule
                 ee_dbnn2 = get_hwp_db_nae2(out is_change);
                 if (is_change)
                 {
+                    bool saved_ok = false;
                     if (ee_cchh_new)
                     {
-                        insert_suhap_db("1");
-                        this.DialogResult = DialogResult.OK;
+                        saved_ok = insert_suhap_db("1");
                     }
                     else
                     { //기존 내용 수정
-                        insert_suhap_db_dell("1", my_db_sno);
-                        this.DialogResult = DialogResult.OK;
+                        saved_ok = insert_suhap_db_dell("1", my_db_sno);
                     }
+                    if (!saved_ok)
+                    {
+                        show_popup_message("저장하는 데 실패했습니다.", kjuclass.Form1.image_selection.warning_white_48x48);
+                        return;
+                    }
+                    this.DialogResult = DialogResult.OK;
                     //방송하기
                     send_to_brodecast_udp_asc(udp_head2 + ee_dbsno);
                 }
