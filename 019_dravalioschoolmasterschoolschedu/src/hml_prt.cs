@@ -92,7 +92,7 @@ namespace dravalio.schoolmaster.school_schedule
 
                             if (stringSize.Width > boxwidth)
                             {
-                                textt = textt.Remove(0, i);
+                                textt = textt.Remove(0, Math.Max(i, 1));
                                 lenn += 1;
                                 a1 = "";
                                 break;
@@ -426,9 +426,9 @@ namespace dravalio.schoolmaster.school_schedule
                 ii--;
 
 
-            } while (jsd.Contains(aa[ii].ToString()));
+            } while (ii >= 0 && jsd.Contains(aa[ii].ToString()));
 
-            return ii + 1;
+            return ii < 0 ? aa.Length - 1 : ii + 1;
         }
 
         /// <summary>
@@ -597,10 +597,9 @@ namespace dravalio.schoolmaster.school_schedule
             string realtt = "";
             foreach (string ll in nn)
             {
-                if (ll.Length > maxxi)
+                if (ll.Trim().Length > maxxi)
                 {
-                    // The length check is on the untrimmed line, while the cut is taken from the
-                    // trimmed one.
+                    // The length check and the cut are both on the trimmed line.
                     realtt = ll.Trim().Substring(0, maxxi);
                 }
                 else
@@ -1466,6 +1465,7 @@ namespace dravalio.schoolmaster.school_schedule
                     {
                         cellfile_strlist.Add(get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = cellfile_strlist;
                 }
                 else if(t2is)
                 {
@@ -1993,9 +1993,9 @@ namespace dravalio.schoolmaster.school_schedule
                                 }
                             }
 
-                            if (charshape_list != null && cellborderfill_list[qq].Count >= namerr.Length)
+                            if (charshape_list != null && charshape_list[qq].Count >= namerr.Length)
                             {
-                                string vv = cellborderfill_list[qq][jjj];
+                                string vv = charshape_list[qq][jjj];
                                 if (vv != "")
                                 {
                                     sb_table.Replace("よ" + jjjstr, vv);
@@ -5306,7 +5306,10 @@ namespace dravalio.schoolmaster.school_schedule
                         ymdd1 += cd_ymd[i2] + "も";
                     }
                 }
-                ymdd1 = ymdd1.Substring(0, ymdd1.Length - 1);
+                if (i == cd_weeknum - 1)
+                {
+                    ymdd1 = ymdd1.Substring(0, ymdd1.Length - 1);
+                }
                 rw += 1;
                 // Records the 1-based table row of each week's date line, counting that line and
                 // the week's event lines. Example: two weeks of 3 lines each give [1, 5].
@@ -5340,7 +5343,7 @@ namespace dravalio.schoolmaster.school_schedule
             {
                 temp1.Add("レ" + i.ToString());
                 // Each column head "レ{i}" becomes the day name with its date in parentheses.
-                temp2.Add(asd2[i] + " ( " + asd1[i] + " )");
+                temp2.Add(asd2[i % asd2.Length] + " ( " + asd1[i] + " )");
             }
             string dfgddgg = asd1[0] + "-" + asd1[asd1.Length - 1];
             List<string> temp1kk = new List<string>();
