@@ -189,7 +189,7 @@ namespace dravalio.schoolmaster.school_schedule
                                 iGrid1.Cells[drow_num, "c2"].ImageIndex = 0;
                             } //첨부파일 
                             iGrid1.Cells[drow_num, "c4"].Value = ss[7]; //글쓴이
-                            iGrid1.Cells[drow_num, "c5"].Value = fix_gigan(ss[9]); //기간
+                            iGrid1.Cells[drow_num, "c5"].Value = fix_gigan(ss[8]); //기간
                             // c8 holds the post number, which tells post rows apart from filler
                             // and separator rows, whose c8 is "-1".
                             iGrid1.Cells[drow_num, "c8"].Value = ss[2]; //겹치는 값 체크용
@@ -954,7 +954,7 @@ namespace dravalio.schoolmaster.school_schedule
                                 iGrid_reply.Cells[drow_num, "c2"].ImageIndex = 0;
                             } //첨부파일 
                             iGrid_reply.Cells[drow_num, "c4"].Value = ss[7]; //글쓴이
-                            iGrid_reply.Cells[drow_num, "c5"].Value = fix_gigan(ss[9]); //기간
+                            iGrid_reply.Cells[drow_num, "c5"].Value = fix_gigan(ss[8]); //기간
                             iGrid_reply.Cells[drow_num, "c8"].Value = ss[2]; //겹치는 값 체크용
                             iGrid_reply.Cells[drow_num, "c9"].Value = ss[10];
 
