@@ -76,7 +76,7 @@ namespace dravalio.schoolmaster.school_schedule
             {
                 this_name.Add(lu.Split('レ')[0]);
             }
-            foreach (string lu in ee_nn1.Split('ヲ'))
+            foreach (string lu in ee_nn1.Split(new char[] { 'ヲ' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string [] lu2 = lu.Split('レ');
                 // Only last-year names with no exact, case-sensitive match among current users are
