@@ -77,6 +77,7 @@ namespace dravalio.schoolmaster.school_schedule
                     // handler again, which then sees the cleaned text.
                     bb = bb.Replace(",", "").Replace("-", "");
                     datan[0, i].Value = bb;
+                    return;
                 }
                 if (!this_datas.Contains(bb))
                 {
