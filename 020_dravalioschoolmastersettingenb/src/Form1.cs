@@ -695,6 +695,10 @@ namespace dravalio.schoolmaster.setting_enb
                 {
                     start_web_load_thread();
                 }
+                else
+                {
+                    setting_ini();
+                }
             }
         }
 
@@ -800,7 +804,8 @@ namespace dravalio.schoolmaster.setting_enb
             f.Dispose();
 
             event_webthred st = new event_webthred(do_working_threadwork);
-            this.Invoke(st, new object[] { k.Trim() });
+            // The window may have closed meanwhile: then there is nothing to fill (the throw would end the program).
+            try { this.Invoke(st, new object[] { k.Trim() }); } catch (InvalidOperationException) { }
         }
 
         public delegate void event_webthred(string msg);
@@ -964,7 +969,7 @@ namespace dravalio.schoolmaster.setting_enb
         {
             try
             {
-                string aa = button9.Tag.ToString();
+                string aa = Convert.ToString(button9.Tag);
                 if (aa != "")
                 {
                     numericUpDown1.Value = Decimal.Parse(aa);
@@ -977,6 +982,7 @@ namespace dravalio.schoolmaster.setting_enb
                         if (!badport_list.Contains(i) && i != port2)
                         {
                             numericUpDown1.Value = i;
+                            break;
                         }
                     }
                 }
