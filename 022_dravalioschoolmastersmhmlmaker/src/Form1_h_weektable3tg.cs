@@ -540,6 +540,9 @@ public partial class Form1 : Form
                 {
                     // A period whose unit row is missing is shown as 못찾음 in the lesson text.
                     days[i].Add("못찾음");
+                    day_statics[i].Add("");
+                    gotamark[i].Add("");
+                    gotamarks[i].Add("");
                 }
             }
         }
@@ -548,6 +551,8 @@ public partial class Form1 : Form
         string huhangsas = "";
         if (viewunyung)
         {
+            // huno is a day number of sm_md, so the terms split at st2_hakgi1 (term 2's first
+            // day there), not at the year_table bound st2_hakgi2.
             string som = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno < " + st2_hakgi1 + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
             if (hakgi == "2")
             {
