@@ -526,7 +526,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     colspan = heightlist[hapidx1];
                                 }
                             }
-                            t5.Append(cellfile_list[m]);
+                            t5.Append(ret4.Count > m ? ret4[m] : cellfile_list[m]);
                             // In auto-search mode the first matching attribute in the cell
                             // fragment is overwritten. Otherwise only the template's fixed default
                             // value and the ム placeholder are replaced.
