@@ -98,7 +98,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 object whereValue = ss[i];
                 // A key of 1 to 9 characters is treated as a row number (prim). It is sent as an
                 // int when it parses, and as text when it does not. A longer or empty key matches
-                // sp1, unless the first key starts with "m"; in that case the rest of the key
+                // sp1, unless it starts with "m"; in that case the rest of the key
                 // matches sp3.
                 if (ss[i].Length < 10 && ss[i].Length > 0)
                 {
@@ -109,7 +109,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         whereValue = prim;
                     }
                 }
-                else if (ss[0].ToString() == "m")
+                else if (ss[i].StartsWith("m", StringComparison.Ordinal))
                 {
                     str = " Where sp3 = ?";
                     whereValue = ss[i].Substring(1);
@@ -841,7 +841,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             catch
             {
             }
-            for (int j = 0; j < list4.Count; j++)
+            for (int j = 0; j < list5.Count; j++)
             {
                 list2.Add(list4[j] + "ヲ" + list5[j]);
             }
@@ -943,7 +943,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             catch
             {
             }
-            for (int i = 0; i < list4.Count; i++)
+            for (int i = 0; i < list5.Count; i++)
             {
                 list2.Add(list4[i] + "ヲ" + list5[i]);
             }
@@ -1041,7 +1041,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             catch
             {
             }
-            for (int j = 0; j < list4.Count; j++)
+            for (int j = 0; j < list5.Count; j++)
             {
                 list2.Add(list4[j] + "ヲ" + list5[j]);
             }
