@@ -175,6 +175,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         cellfile_start_list.Add(get_fromfile(cellfile_list[ca]));
                     }
+                    cellfile_list = cellfile_start_list;
                 }
                 else
                 {
