@@ -452,7 +452,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     hap_num = hap_num_list[hap_idx];
                                 }
 
-                                nowcell.Append(cellfile_list[k]);
+                                nowcell.Append(cell_data.Count > 0 ? cell_data[k] : cellfile_list[k]);
 
                                 ysearch = auto_search[5];
                                 if (ysearch.ToString() == "1")
@@ -777,7 +777,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                     // The closing tag is added here only when the t3 pieces are not appended. When
                     // they are, the closing is expected to come from those templates.
-                    if (suhview && !sisuview)
+                    if (!sisuview)
                     {
                         nowline.Append("</TABLE>");
                     }
