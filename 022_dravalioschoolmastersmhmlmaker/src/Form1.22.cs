@@ -327,6 +327,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         cellstritemlist.Add(get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = cellstritemlist;
                 }
                 else
                 {
