@@ -516,7 +516,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                                         {
                                                             ggg = skip2num[rtyi];
                                                         }
-                                                        hangbuf2.Append(cellfile_list[i3]);
+                                                        hangbuf2.Append(cellfile_mtextlist.Count > 0 ? cellfile_mtextlist[i3] : cellfile_list[i3]);
 
                                                         if (auto_search[5] == '1')
                                                         {
