@@ -108,6 +108,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     // 파일리스트 있으면 파람값에서
                     for (int i = 0; i < cellfile_list.Count; i++)
                         cell_list_file.Add(get_fromfile(cellfile_list[i]));
+                    cellfile_list = cell_list_file;
                 }
                 else {
                     // 없으면 파일에서 분석
@@ -121,9 +122,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             // 페이지 머리 수정. 치환리스트로 받음
             if (replace_pagehead != null && replace_pagehead.Count > 0) {
-                // Each entry is "from ヲ to". Replacing into result0 only works on what result0
-                // already holds, and it has just been cleared, so these replacements take effect
-                // only on text put there beforehand.
+                // Each entry is "from ヲ to", applied to the head template loaded into result0.
+                result0.Append(get_fromfile(dbfn + "a"));
                 foreach (string xx in replace_pagehead) {
                     string[] x = xx.Split('ヲ');
                     if (x.Length >= 2) {
