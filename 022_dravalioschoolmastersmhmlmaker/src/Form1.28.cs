@@ -92,6 +92,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 }
             }
             if (replace_pagehead != null && 0 < replace_pagehead.Count) {
+                sb_tmp_pro.Append(get_fromfile(tmpltfilename + @"a"));
                 foreach (string qw in replace_pagehead) {
                     // Entries without a 'ヲ' separator are ignored here and in every other
                     // replacement list.
@@ -332,7 +333,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                         if (hapfinding_num != -1) {
                                             row_add = hapcolumn_row_add_tmp[hapfinding_num];
                                         }
-                                        sb_tmp.Append(cellfile_list[cell_num]);
+                                        sb_tmp.Append(0 < cellfilecell_list.Count ? cellfilecell_list[cell_num] : cellfile_list[cell_num]);
                                         if (auto_search[5]=='1') {
                                             string row_span_srt = find_xmlxx_stringbuilder(sb_tmp, "RowSpan=\"");
                                             if (row_span_srt != "") {
