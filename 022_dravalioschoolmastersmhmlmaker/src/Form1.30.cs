@@ -126,6 +126,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         cell_content_list.Add(get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = cell_content_list;
                 }
                 else
                 {
