@@ -461,7 +461,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 for (int r1 = 0; r1 < c2[hak_index][1].Count; r1++)
                 {
                     string ff = "";
-                    if (monthhang == true)
+                    if (monthhang == true || syear == "0")
                     {
                         ff = d[hak_index][3][pnu][r1];
                     }
@@ -624,7 +624,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 si.Add(ilsu_sum_hgaw_hgaw_yy[hak_index][2][pnu] + "");
                 up = ilsu_sum_hgaw_hgaw_yy[hak_index][0][pnu] + "";
                 si.Add(up);
-                if (monthhang)
+                if (monthhang || syear == "0")
                 {
                     si.Add(ilsu_sum_hgaw_hgaw_yy[hak_index][3][pnu] + "");
                 }
@@ -814,7 +814,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     almugae.Add(ilsu_sum_hgaw_hgaw_yy[2][2][pnu] + "");
                     up = ilsu_sum_hgaw_hgaw_yy[2][0][pnu] + "";
                     almugae.Add(up);
-                    if (monthhang)
+                    if (monthhang || syear == "0")
                     {
                         almugae.Add(ilsu_sum_hgaw_hgaw_yy[2][3][pnu] + "");//sisu
                     }
@@ -830,7 +830,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     height.Add(ilsu_sum_hgaw_hgaw_yy[0][2][pnu] + "");
                     up_kyousa = ilsu_sum_hgaw_hgaw_yy[0][0][pnu] + "";
                     height.Add(up_kyousa);
-                    if (monthhang)
+                    if (monthhang || syear == "0")
                     {
                         height.Add(ilsu_sum_hgaw_hgaw_yy[0][3][pnu] + "");
                     }
