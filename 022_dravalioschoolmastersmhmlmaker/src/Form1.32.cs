@@ -356,8 +356,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
 						int co = hapcolum_idx_list[j];
 						for(int i=0;i<naen.Count;i++)
 						{
-							string currenttitle = naen[i].Split('も')[co];
-							if(baftitle == currenttitle)
+							string[] cols = naen[i].Split('も');
+							string currenttitle = co < cols.Length ? cols[co] : null;
+							if(currenttitle != null && baftitle == currenttitle)
 							{
 								// For example, titles A,A,A,B with onerow_num 1 give a span of 3
 								// at record 0 and skip records 1 and 2. B stays alone, so it gets
@@ -374,7 +375,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 								}
 								currentaddr = i;
 								rowspan_ = onerow_num;
-								baftitle = currenttitle;
+								baftitle = currenttitle ?? "はzzz";
 								
 							}
 						}
