@@ -83,13 +83,13 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             if (replace_pagehead != null && replace_pagehead.Count > 0)
             {
+                sb.Append(get_fromfile(path + "a"));
                 foreach (string rrr in replace_pagehead)
                 {
                     string[] pp = rrr.Split('ヲ');
                     if (pp.Length >= 2)
                     {
-                        // sb is empty at this point, so these replacements have nothing to match,
-                        // and the page head that is appended is empty instead of the "a" file.
+                        // The replacements are applied to the page head loaded from the "a" file.
                         sb.Replace(pp[0], get_text(pp[1]).Replace(enterb, enterend));
                     }
                 }
@@ -383,7 +383,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     rowspan2 = rowspan_num[find_hap];
 
 
-                                sb_cell.Append(cellfile_list[cc]);
+                                sb_cell.Append(cell_sub_list.Count > 0 ? cell_sub_list[cc] : cellfile_list[cc]);
 
                                 if (auto_search[5] == '1')
                                 {
