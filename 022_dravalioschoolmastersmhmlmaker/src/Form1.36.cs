@@ -110,9 +110,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     cellfile_list = get_celllist(t1); 
                 }
             }
-            // When page-head replacements are given, the template "a" is not appended.
+            // When page-head replacements are given, they are applied to the template "a" before it is appended.
             if (replace_pagehead != null && replace_pagehead.Count > 0)
                 {
+                    part_sb.Append(get_fromfile(hwpfilepath + "a"));
                     foreach (string ssa in replace_pagehead)
                     {
                         string[] ssa_ok = ssa.Split('ヲ');
@@ -441,7 +442,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                             if (c_b != -1) c_9 = hap_length[c_b];
 
-                            cell_sb.Append(cellfile_list[j]);
+                            cell_sb.Append(cell_cont_list.Count > 0 ? cell_cont_list[j] : cellfile_list[j]);
 
                             if (auto_search[5].ToString() == "1")
                             {
