@@ -123,13 +123,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     // For example, "a\r\nb\r\nc" gives 3, and an empty field still gives 1.
                     int temp2a = regis1a[4].Replace("\r\n", "レ").Split(new char[] { 'レ' }).Length;
                     int temp1a = sdabs.IndexOf(regis1a[1]);
-                    // The first row of a unit (field 1) adds a count of 1, not its line count
-                    // temp2a. Only the later rows of the same unit add their line counts. So one
-                    // unit with rows of 2 and 3 lines ends up as 1 + 3 = 4.
+                    // Every row of a unit (field 1) adds its line count temp2a, the first row
+                    // included. So one unit with rows of 2 and 3 lines ends up as 2 + 3 = 5.
                     if (temp1a == -1)
                     {
                         sdabs.Add(regis1a[1]);
-                        sdabsteach.Add(1);
+                        sdabsteach.Add(temp2a);
                     }
                     else
                     {
