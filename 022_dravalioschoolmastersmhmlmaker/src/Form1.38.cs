@@ -106,6 +106,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         cellfile_list2.Add(get_fromfile(cellfile_list[xi]));
                     }
+                    cellfile_list = cellfile_list2;
                 }
                 else
                 {
@@ -434,7 +435,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     }
                                 }
 
-                                if (cellft != null && cellft.Length >= k)
+                                if (cellft != null && cellft.Length > k)
                                 {
                                     String zao = cellft[k];
                                     if (zao != @"")
@@ -457,7 +458,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                         sb_cell.Replace(@"コ" + kk, "2"); //코xx -> 기본값
                                     }
                                 }
-                                if (cellfs != null && cellfs.Length >= k)
+                                if (cellfs != null && cellfs.Length > k)
                                 {
                                     String zao = cellfs[k];
                                     if (zao != @"")
@@ -478,7 +479,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                         sb_cell.Replace(@"よ" + kk, "3");
                                     }
                                 }
-                                if (cellfp != null && cellfp.Length >= k)
+                                if (cellfp != null && cellfp.Length > k)
                                 {
                                     String zao = cellfp[k];
                                     if (zao != @"")
