@@ -70,6 +70,7 @@ namespace dravalio.schoolmaster.sm_hml_maker {
    if(cellmust || ((hapcolum_idx_list != null) && (hapcolum_idx_list.Count > 0))) {
     if((cellfile_list != null) && (cellfile_list.Count > 0)) {  //이게 우선됨
      for(int j = 0; j < cellfile_list.Count; j++) cellfile_list_c.Add(get_fromfile(cellfile_list[j]));
+     cellfile_list = cellfile_list_c;
     } else {
      if(t2is) cellfile_list = get_celllist(a02);
      else cellfile_list = get_celllist(a01);
@@ -77,6 +78,7 @@ namespace dravalio.schoolmaster.sm_hml_maker {
    }
 
    if((replace_pagehead != null) && (replace_pagehead.Count > 0)) {
+    a1.Append(get_fromfile(hmldir + "a"));
     foreach(string sl in replace_pagehead) {
      string[] f = sl.Split('ヲ');
      if(f.Length >= 2) {
