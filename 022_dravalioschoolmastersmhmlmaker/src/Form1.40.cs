@@ -948,6 +948,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             Cursor.Current = Cursors.WaitCursor;
             int gags = 0;
             int mm = 0;
+            string sj_dbpath_old = sj_dbpath;
 
             string xys = "<zip-password>";
             kju_zip_class.kju_zip zipc = new kju_zip_class.kju_zip();
@@ -982,7 +983,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             if (zipc.unzip_files(zipf, ".\\bin2\\" + gags.ToString(), xys))
                             {
                                 // The plan builder reads sj_dbpath, which points it at this
-                                // class's unpacked data; it keeps pointing at the last class after
+                                // class's unpacked data; its earlier value is restored after
                                 // the loop.
                                 sj_dbpath = @"bin2\" + gags.ToString();
                                 ret_arr.Add(hml_jujaea_youngyuk(tt3[0], "", jj, ""));
@@ -992,6 +993,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     }
                 }
             }
+            sj_dbpath = sj_dbpath_old;
             // 오류를 피해서 실행해보자
             f1 = @"binn\anjuns";
             if (System.IO.File.Exists(f1))
