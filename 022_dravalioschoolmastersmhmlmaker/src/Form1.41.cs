@@ -228,10 +228,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
 
         /// <summary>
-        /// Gathers "sgno레mmdd" pairs from both tongnae and tong_h and sorts them as strings, so the
+        /// Gathers "sgno레mmdd" pairs from both tongnae and tong_h and sorts them by sgno, so the
         /// first and last entries give the span. Example: "3.2" and "4.15" become "3월 2일 ~ 4월 15일".
-        /// Because the sort is ordinal string order on sgno, numbers of different lengths can sort
-        /// out of numeric order.
+        /// The sort orders shorter sgno values first, so lesson numbers keep numeric order.
         /// </summary>
         private string get_jujaetong_sigi(string ano ,OleDbConnection Connsj)
         {
@@ -253,7 +252,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
             { ret.Add(myReader[0].ToString() + "レ" + myReader[1].ToString()); }
             myReader.Close();
 
-            ret.Sort();
+            ret.Sort((a, b) =>
+            {
+                int c = a.Split('レ')[0].Length.CompareTo(b.Split('レ')[0].Length);
+                return c != 0 ? c : string.CompareOrdinal(a, b);
+            });
             // No rows gives an empty period, and one row gives a single date with no range.
             if (ret.Count == 0) { return "";  }
             else if (ret.Count == 1) { return get_mmddsigi(ret[0].Split('レ')[1]); }
@@ -494,16 +497,18 @@ namespace dravalio.schoolmaster.sm_hml_maker
         {
             string type1 = "dan";
             int accordion_color = 4;   //4번째색으로
+            // Grade "0" means all grades. It switches to the all-grade template and color 3,
+            // whether or not a file name was given.
+            if (syear == "0")
+            {
+                type1 = "dana";
+                accordion_color = 3;
+            }
             if (savefilename == "")
             {
-                // Grade "0" means all grades. It switches to the all-grade template and color 3,
-                // but only when no file name was given; a caller-supplied name keeps "dan" and
-                // color 4 even for grade 0.
                 if (syear == "0")
                 {
                     savefilename = "단축연장수업 운영계획-전학년";
-                    type1 = "dana";
-                    accordion_color = 3;
                 }
                 else savefilename = "단축연장수업 운영계획-" + syear + "학년";
             }
