@@ -503,9 +503,9 @@ namespace dravalio.schoolmaster.sm_hml_maker {
                                     {
                                         this_idx = hap_span[nowf];
                                     }
-                                    // The entry in cellfile_list is appended as the cell's markup.
-                                    // The file contents read into hst1 are not used here.
-                                    sb1b.Append(cellfile_list[a]);
+                                    // The file contents read into hst1 are appended as the cell's markup.
+                                    // Without loaded files, the entry parsed into cellfile_list is used.
+                                    sb1b.Append(hst1.Count > 0 ? hst1[a] : cellfile_list[a]);
                                     chardd = auto_search[5];
                                     if (chardd.ToString() == "1")
                                     {
