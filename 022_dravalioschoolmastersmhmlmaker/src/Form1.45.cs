@@ -648,9 +648,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 					try
 					{
 						string text3 = ".\\" + text + "\\" + fileName;
-						// The copy source is only the file name, so it is read from the working
-						// directory, not from the folder being listed.
-						File.Copy(fileName, text3, true);
+						// The copy source is the full path in the folder being listed.
+						File.Copy(text2, text3, true);
 						list.Add(text3);
 					}
 					catch
