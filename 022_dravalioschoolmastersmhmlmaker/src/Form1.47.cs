@@ -115,7 +115,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     a_date.Add(RS[1].ToString());
                     a_yuil.Add(RS[2].ToString());
                     a_month.Add(RS[6].ToString());
-                    if (RS[5].ToString().Contains(subclass))
+                    if (p_subj2b.Contains(subclass))
                     {
                         // This row is an event slot for the subject, listed in sp3. Its position
                         // is recorded so an event period can be inserted here later, and it does
@@ -277,12 +277,25 @@ namespace dravalio.schoolmaster.sm_hml_maker
             }
 
             //여기 왼쪽 부분에 행사 들어가는 부분
+            while (a_dan.Count < pagecnt)
+            {
+                a_dan.Add("학기말 총정리");
+                a_nae.Add("한 학기 동안 배운 내용 총정리하기");
+                a_chasi.Add("1/1");
+                a_page.Add("");
+                a_bigo.Add("");
+                a_jujae.Add("");
+                a_spi.Add("");
+                a_sungch.Add("");
+                a_young.Add("");
+                pp_subjg.Add("");
+            }
             rc = 0;
             foreach (int pnvalue in pn_index)
             {
                 try
                 {
-                    // An index past the end of a_dan throws and is caught below. The whole event
+                    // A missing event entry throws and is caught below. The whole event
                     // row is then dropped, and rc still advances so the later events keep their
                     // pairing.
                     a_dan.Insert(pnvalue, sa_dan[rc]);
