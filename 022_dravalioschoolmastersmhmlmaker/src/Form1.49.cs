@@ -22,6 +22,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             if (ayear == "")
             {
                 ayear = inicls.IniControl.getIni(".\\usd.ini", "login", "ayear");
+                syear = ayear;
                 if (ayear == "0")
                 {
                     ayear = "all";
