@@ -48,9 +48,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 // Grades 1 to 4 use a three-area set of labels; other grades use the four-area
                 // set.
                 string[] hsys1 = { "자율⋅자치활동", "동아리활동", "진로활동" };
-                // The loop runs over all four counts, but the first label list has only three
-                // names. For those grades the fourth count has no label.
-                for (int i = 0; i < changche1.Length; i++)
+                // The loop runs over the three labelled counts only. For those grades the fourth
+                // count has no label.
+                for (int i = 0; i < hsys1.Length && i < changche1.Length; i++)
                     hsy1 = hsy1 + "▪ " + hsys1[i] + "(" + changche1[i].ToString() + ") ";
             }
             else
@@ -282,6 +282,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         roww.Add(get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = roww;
                 }
                 else
                 {
@@ -294,11 +295,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 }
             }
 
-            // The page head replacements run on ee, which is still empty at this point. With
-            // replace_pagehead set, the "a" piece is never loaded and nothing from the head is
-            // appended.
+            // With replace_pagehead set, the "a" piece is loaded into ee and the page head
+            // replacements run on it before it is appended.
             if (replace_pagehead != null && replace_pagehead.Count > 0)
             {
+                ee.Append(get_fromfile(pjj_path + "a"));
                 foreach (string s1 in replace_pagehead)
                 {
                     string[] ar1 = s1.Split('ヲ');
