@@ -141,8 +141,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     return 0;
                 }
             }
-            // If gsisu is 0 and psisu is not, the float division gives infinity before the int
-            // cast.
+            // If gsisu is 0 and psisu is not, there is no base for a percentage, so no ratio is
+            // given, as for no change.
+            if (gs == 0)
+            {
+                return convzero ? zz : 0;
+            }
             int bbi=(int)(Math.Round((double)((ps - gs) / gs * 100.0f),0,MidpointRounding.AwayFromZero));
             if (bbi == 0)
             { //그대로 유지
