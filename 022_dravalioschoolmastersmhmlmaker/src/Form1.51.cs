@@ -406,7 +406,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 {
                                     hap_colum1 = hapnum_rowcnt[tt1];
                                 }
-                                charstrbd3.Append(cellfile_list[k]);
+                                charstrbd3.Append(vertical_hap_set.Count > k ? vertical_hap_set[k] : cellfile_list[k]);
                                 if (auto_search[5] == '1')
                                 {
                                     string wwstr1 = find_xmlxx_stringbuilder(charstrbd3, "RowSpan=\"");
