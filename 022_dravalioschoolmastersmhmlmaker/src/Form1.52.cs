@@ -411,8 +411,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
            }
 
            // For each slot the first matching lesson row fills naeyong, sgt, chasi and sil, then
-           // the loop breaks. When no row is found, only naeyong gets the "못찾음" marker, so the
-           // other lists can end up shorter than day_subj.
+           // the loop breaks. When no row is found, naeyong gets the "못찾음" marker and the
+           // other lists get empty entries, so all stay as long as day_subj.
            for (int i = 0; i < day1.Length; i++)
            {
                for (int j = 0; j < day_subj[i].Count; j++)
@@ -666,6 +666,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                    if (sisuok == false)
                    {
                        day_naeyong[i].Add("못찾음");
+                       day_sgt[i].Add("");
+                       day_chasi[i].Add("");
+                       day_sil[i].Add("");
                    }
                }
 
@@ -1180,9 +1183,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                anurri_count = anurri_count + 1;
                for (int i = 0; i < day1.Length; i++)
                {
-                   // This expects at least one supplies row per weekday. Fewer rows in junbimul
-                   // make bbb3[i] throw.
-                   etc_list.Add("レb" + i.ToString() + "ヲ" + bbb3[i]);
+                   // Weekdays beyond the supplies rows in junbimul get empty text.
+                   etc_list.Add("レb" + i.ToString() + "ヲ" + (i < bbb3.Count ? bbb3[i] : ""));
                }
            }
 
