@@ -166,6 +166,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         cell_list.Add(get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = cell_list;
                 }
                 else
                 {
