@@ -634,12 +634,14 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         }
                     }
 
-                    // When no row was found, only nvalue4a gets the "못찾음" placeholder. nvalue5,
-                    // page and stretch get nothing, so those lists fall out of line with nvalue3
-                    // for later periods of that day.
+                    // When no row was found, nvalue4a gets the "못찾음" placeholder. nvalue5,
+                    // page and stretch get empty entries, so those lists stay in line with nvalue3.
                     if (chk == false)
                     {
                         nvalue4a[p1].Add("못찾음");
+                        nvalue5[p1].Add("");
+                        pagenumbertable_many[p1].Add("");
+                        stretch_OnlyOneImage[p1].Add("");
                     }
                 }
             }
@@ -1101,9 +1103,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 tableBoardOption = tableBoardOption + 1;
                 for (int a1 = 0; a1 < plist_o.Length; a1++)
                 {
-                    // There must be at least as many preparation rows as day slots, or m7[a1]
-                    // throws when pagerowbar is on.
-                    hmd_list.Add("レb" + a1.ToString() + "ヲ" + m7[a1]);
+                    // A day slot with no preparation row gets an empty value.
+                    hmd_list.Add("レb" + a1.ToString() + "ヲ" + (a1 < m7.Count ? m7[a1] : ""));
                 }
             }
             else
