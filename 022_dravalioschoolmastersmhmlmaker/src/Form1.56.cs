@@ -431,7 +431,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 {
                                     rowSpanNum = replace_with[rs];
                                 }
-                                sb2.Append(cellfile_list[y]);
+                                sb2.Append(cellfile_list_tbody.Count > 0 ? cellfile_list_tbody[y] : cellfile_list[y]);
 
                                 if (auto_search[5] == '1') {
                                     string bf = find_xmlxx_stringbuilder(sb2, "RowSpan=\"");
