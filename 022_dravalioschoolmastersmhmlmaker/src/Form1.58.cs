@@ -304,7 +304,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
 				else
 				{
 					stringBuilder2.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + num11 + "\"");
-					stringBuilder2.Replace("ム셀존로", num11.ToString());
+					if (subj_numlist.Count <= 1)
+					{
+						stringBuilder2.Replace("ム셀존로", num11.ToString());
+					}
 				}
 				if (table_tail_linenum[j] == 0 && endCol_Addr != null)
 				{
