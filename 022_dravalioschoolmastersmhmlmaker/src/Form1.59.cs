@@ -412,8 +412,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
 
             // For every lesson, exactly one entry is added to ssmoon, and one each to sgsjg, anews
-            // and vxtnum when its source row is found. The "못찾음" placeholder goes only into
-            // ssmoon, so the later lists can be shorter than ssmoon for that day.
+            // and vxtnum. When its source row is not found, the "못찾음" placeholder goes into
+            // ssmoon and empty entries into the other lists, so all four stay the same length.
             for (int i = 0; i < yildays.Length; i++) // 교시체크간식..
             {
                 for (int j = 0; j < dbanu2s[i].Count; j++)
@@ -639,6 +639,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     if (find1 == false)
                     {
                         ssmoon[i].Add("못찾음");
+                        sgsjg[i].Add("");
+                        anews[i].Add("");
+                        vxtnum[i].Add("");
                     }
                 }
             }
@@ -948,8 +951,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
             List<string> matons = new List<string>();
             List<string> mydans = new List<string>();
             List<string> jidans = new List<string>();
-            // Preparation notes are ordered by weekday. jidans is later indexed by day number, so
-            // a week with fewer rows than days makes that lookup throw.
+            // Preparation notes are ordered by weekday. jidans is later indexed by day number, and
+            // a day past the last row gets an empty entry.
             OleDbCommand cmd1111 = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= " + weekt + " and hakgi = ? order by yuil", Conny);
             cmd1111.Parameters.AddWithValue("@hakgi", hakgi);
             OleDbDataReader read1111 = cmd1111.ExecuteReader();
@@ -1090,11 +1093,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 sungchalkey += "1";
                 pl_count++;
-                // One preparation entry is written per weekday. This needs at least as many
-                // junbimul rows as there are days.
+                // One preparation entry is written per weekday. A day without a junbimul row
+                // gets an empty entry.
                 for (int cgo = 0; cgo < yildays.Length; cgo++)
                 {
-                    longsugb.Add("レb" + cgo.ToString() + "ヲ" + jidans[cgo]);
+                    longsugb.Add("レb" + cgo.ToString() + "ヲ" + (cgo < jidans.Count ? jidans[cgo] : ""));
                 }
             }
             else
