@@ -238,16 +238,19 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 // not the first-pass count.
                 int chang_gan_size = ganemd_lt.Count;
                 string chang_gan_nm1 = gs[1] + "\r\n(" + chang_gan_size + "시간)";
+                List<int> gorder = new List<int>(chang_gan_size);
+                for (int gi = 0; gi < chang_gan_size; gi++) gorder.Add(gi);
+                gorder.Sort((x, y) => ganesu_lt[x].Length != ganesu_lt[y].Length ? ganesu_lt[x].Length.CompareTo(ganesu_lt[y].Length) : (string.CompareOrdinal(ganesu_lt[x], ganesu_lt[y]) != 0 ? string.CompareOrdinal(ganesu_lt[x], ganesu_lt[y]) : x.CompareTo(y)));
                 for (int gi = 0; gi < ganemd_lt.Count; gi++)
                 {
                     int a = gi + 1;
+                    int gk = gorder[gi];
                     // The position label within the sub-area, for example "3/12" for the third of
                     // twelve sessions.
                     string cursihi = a.ToString() + "/" + chang_gan_size.ToString();
-                    // The part before ム is only a sort key: area digit, sub-area label, then sgno.
-                    // It is removed after sorting. The key is compared as a string, so session
-                    // numbers sort as text, with "10" before "9".
-                    im_lt.Add(gs[0] + "_" + chang_gan_nm1 + "_" + ganesu_lt[gi] + "ム" + chang_full_nm1 + "も" + chang_gan_nm1 + "も" + ganemd_lt[gi] + "も" + ganesubj_lt[gi] + "も" + ganestjun_lt[gi] + "も" + cursihi + "も" + ganesdan_lt[gi]);
+                    // The part before ム is only a sort key: area digit, sub-area label, then the
+                    // zero-padded position in session number order. It is removed after sorting.
+                    im_lt.Add(gs[0] + "_" + chang_gan_nm1 + "_" + a.ToString().PadLeft(chang_gan_size.ToString().Length, '0') + "ム" + chang_full_nm1 + "も" + chang_gan_nm1 + "も" + ganemd_lt[gk] + "も" + ganesubj_lt[gk] + "も" + ganestjun_lt[gk] + "も" + cursihi + "も" + ganesdan_lt[gk]);
                 }
             }
             im_lt.Sort();
