@@ -142,10 +142,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     Font temp_f = new Font(font_nn, naefont);
                     foreach (string t1 in nalist)
                     {
+                        if (t1 == "ロ") { continue; }
                         string[] temp_na2 = t1.Split('も');
                         // Only cells 1 and 2 are measured, at box widths 197 and 323, and the
-                        // taller one decides the row's extra height. Each row string must
-                        // therefore hold at least three cells.
+                        // taller one decides the row's extra height. Each row string other than
+                        // the "ロ" placeholder must therefore hold at least three cells.
                         int linechars_num = get_boxlines(temp_na2[1], 197, temp_f);
                         int temp_num = get_boxlines(temp_na2[2], 323, temp_f);
                         if (temp_num > linechars_num) { linechars_num = temp_num; }
