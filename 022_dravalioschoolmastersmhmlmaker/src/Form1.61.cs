@@ -623,6 +623,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     if (!hangmok_test_F)
                     {
                         cha8_array[I].Add("못찾음");
+                        cha5_array[I].Add("/");
+                        cha6_array[I].Add("");
+                        cha9_array[I].Add("");
                     }
 
 
