@@ -447,9 +447,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     else
                                         stringbuilder.Replace("コ" + conv_ij, "2");
                                 }
-                                if (charshape_list != null && cellborderfill_list[i].Count >= nae1str.Length)
+                                if (charshape_list != null && charshape_list[i].Count >= nae1str.Length)
                                 {
-                                    string yyy = cellborderfill_list[i][ij];
+                                    string yyy = charshape_list[i][ij];
                                     if (yyy != "")
                                         stringbuilder.Replace("よ" + conv_ij, yyy);
                                     else
