@@ -465,8 +465,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         OleDbDataReader alpha1x = alpha1.ExecuteReader();
                         // Only the first matching row is used, because of the break below.
                         // yoil_datas_byul and yoil_datas_sgschno are filled only when a row is
-                        // found. When no row matches, only yoil_datas gets an entry, and those
-                        // lists drift out of step with it.
+                        // found. When no row matches, every list gets a placeholder entry after
+                        // the period, so they stay in step.
                         while (alpha1x.Read())
                         {
                             string ccnae = alpha1x[1].ToString();
@@ -693,6 +693,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     if (!findyes)
                     {
                         yoil_datas[i].Add("못찾음");
+                        yoil_datas_byul[i].Add("");
+                        yoil_datas_sch[i].Add("");
+                        yoil_datas_sgschno[i].Add("");
                     }
                 }
             }
@@ -1055,8 +1058,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
             List<string> list_junbi2 = new List<string>();
             List<string> list_junbi3 = new List<string>();
 
-            // Supply rows are kept in yuil order. list_junbi3 is later indexed by weekday, so it
-            // needs at least one row per day in yolist when the supplies box is on.
+            // Supply rows are kept in yuil order. list_junbi3 is later indexed by weekday, and a
+            // day without a row gets empty text when the supplies box is on.
             OleDbCommand alpha5 = new OleDbCommand(@"Select naeyoung, hang, bang From junbimul where aweekt= ? and hakgi = ? order by yuil", Conny);
             alpha5.Parameters.AddWithValue("?", int.Parse(weekt));
             alpha5.Parameters.AddWithValue("?", hakgi);
@@ -1201,7 +1204,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 boxcount = boxcount + 1;
                 for (int ik = 0; ik < yolist.Length; ik++)
                 {
-                    mmm4.Add("レb" + ik.ToString() + "ヲ" + list_junbi3[ik]);
+                    mmm4.Add("レb" + ik.ToString() + "ヲ" + (ik < list_junbi3.Count ? list_junbi3[ik] : ""));
                 }
             }
             else
