@@ -409,7 +409,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 				int ssoorrtt = k1_rownae.IndexOf(hap_str);
 				if(ssoorrtt != -1) wee_inc_rowspan = k2_rownae[ssoorrtt];
 			    
-				sbbbbbb.Append(cellfile_list[k]);
+				sbbbbbb.Append(cellfile_list_str.Count > k ? cellfile_list_str[k] : cellfile_list[k]);
 			    
 				if(auto_search[5] == '1')
 				{
