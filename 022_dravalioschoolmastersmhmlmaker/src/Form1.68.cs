@@ -1033,11 +1033,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 huhang += "1";
                 marktcv++;
-                // This reads one junbi_bang entry per day, so there must be at least days.Length
-                // preparation rows.
+                // This reads one junbi_bang entry per day, and a day without a preparation row
+                // gets an empty entry.
                 for (int dayn = 0; dayn < days.Length; dayn++)
                 {
-                    huhang_string_list.Add("レb" + dayn.ToString() + "ヲ" + junbi_bang[dayn]);
+                    huhang_string_list.Add("レb" + dayn.ToString() + "ヲ" + (dayn < junbi_bang.Count ? junbi_bang[dayn] : ""));
                 }
             }
             else
