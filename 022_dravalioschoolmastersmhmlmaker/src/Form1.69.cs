@@ -123,6 +123,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         list.Add(this.get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = list;
                 }
                 else if (t2is)
                 {
