@@ -482,6 +482,7 @@ namespace dravalio.schoolmaster.sm_hml_maker {
                 if (subjcountt[i] == 3) { frametext.Append(get_fromfile(dbpath + "t3")); }
                 else if (subjcountt[i] == 4) { frametext.Append(get_fromfile(dbpath + "t3a")); }
                 else if (subjcountt[i] == 5) { frametext.Append(get_fromfile(dbpath + "t3b")); }
+                else { frametext.Append(get_fromfile(dbpath + "t3")); }
                 if (replace_tabletail != null && replace_tabletail.Count > i) {
                     foreach (string chb in replace_tabletail[i]) {
                         string[] chb1 = chb.Split('ヲ');
