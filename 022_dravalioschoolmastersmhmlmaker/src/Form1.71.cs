@@ -371,9 +371,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
             }
             for (int l = 0; l < dayNames.Length; l++)
             {
-                // For each period, every branch appends exactly one contents entry. Pages and
-                // hours are appended only when a row is found. When nothing is found, only "못찾음"
-                // is added to contents.
+                // For each period, every branch appends exactly one contents entry. When nothing
+                // is found, "못찾음" is added to contents and pages and hours get empty entries.
                 for (int m = 0; m < periodSubjects[l].Count; m++)
                 {
                     bool found = false;
@@ -602,6 +601,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     if (!found)
                     {
                         periodContents[l].Add("못찾음");
+                        periodPages[l].Add("");
+                        periodHours[l].Add("");
                     }
                 }
             }
@@ -1040,7 +1041,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             rows.Add(row);
                             cellMarks.Add("ももももも");
                             cellLines.Add("ももももも");
-                            string cellKey = day.ToString() + period.ToString();
+                            string cellKey = day.ToString() + (showMorning ? period + 1 : period).ToString();
                             // Only one highlight applies to a cell. Events win over specialist
                             // subjects, and specialist subjects win over integrated lessons.
                             if (eventCells.Contains(cellKey))
