@@ -596,7 +596,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     tjr = mer_rowspan_list[ss];
 
                                 //파일의 양을 b2에 더하기
-                                b2.Append(cellfile_list[z]);
+                                b2.Append(cell_filename.Count > 0 ? cell_filename[z] : cellfile_list[z]);
 
                                 // 셀의 합 바꾸기
 
