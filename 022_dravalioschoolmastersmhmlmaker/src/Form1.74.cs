@@ -665,12 +665,13 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         }
                     }
 
-                    // When no database record matches, the content cell shows "못찾음". Only
-                    // outbsublist gets an entry, so outpagelist and outsol_zero are shorter for
-                    // that period.
+                    // When no database record matches, the content cell shows "못찾음". The page
+                    // and solution lists get empty entries so they stay aligned.
                     if (added == false)
                     {
                         outbsublist[i].Add("못찾음");
+                        outpagelist[i].Add("");
+                        outsol_zero[i].Add("");
                     }
                 }
             }
@@ -1156,9 +1157,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             fontlist.Add("もももももも");
                             imglist.Add("もももももも");
 
-                            // With addk_add on, the keys stored above are shifted by one, while ix
-                            // uses the unshifted cccc.
-                            string ix = bbb.ToString() + cccc.ToString();
+                            // With addk_add on, the keys stored above are shifted by one, and ix
+                            // applies the same shift.
+                            string ix = bbb.ToString() + (addk_add ? cccc + 1 : cccc).ToString();
                             if (jjj5.Contains(ix))
                             {
                                 colorlist.Add("もも17も17ももも");
