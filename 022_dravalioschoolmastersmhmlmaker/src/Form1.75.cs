@@ -490,7 +490,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                                 // Each cell template is copied into sbr, so the replacements below
                                 // touch only this cell and not the whole row.
-                                sbr.Append(cellfile_list[jj]);//필요한 셀들만 처리하기 위해서.
+                                sbr.Append(cfl.Count > 0 ? cfl[jj] : cellfile_list[jj]);//필요한 셀들만 처리하기 위해서.
                                 if (auto_search[5]== '1')
                                 {
                                     string rowSpan = find_xmlxx_stringbuilder(sbr, "RowSpan=\"");
