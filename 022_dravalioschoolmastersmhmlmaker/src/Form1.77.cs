@@ -279,11 +279,15 @@ namespace dravalio.schoolmaster.sm_hml_maker
 				form.hangsa_jujaeyonghap_setting(Connsj);
 			}
 			// The first term covers ano below the second-term start, and the second term covers
-			// the start and above. When st2Second is empty, the SQL becomes malformed.
+			// the start and above. When st2Second is empty, no term filter is applied.
 			string anoFilter = " and ano < " + st2Second;
 			if (hakgi == "2")
 			{
 				anoFilter = " and ano >= " + st2Second;
+			}
+			if (st2Second == "")
+			{
+				anoFilter = "";
 			}
 			foreach (string dayName in days)
 			{
@@ -457,8 +461,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 							dayPages[day].Add(page);
 							found = true;
 							// Only the first matching row is used. When no row matches, found
-							// stays false and "못찾음" is added below, but pages and chasis get no
-							// entry for that period.
+							// stays false and "못찾음" is added below, with empty pages and chasis
+							// entries for that period.
 							break;
 						}
 						reader.Close();
@@ -564,6 +568,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 					if (!found)
 					{
 						dayTexts[day].Add("못찾음");
+						dayPages[day].Add("");
+						dayChasis[day].Add("");
 					}
 				}
 			}
@@ -837,9 +843,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
 				extraRows++;
 				for (int day = 0; day < days.Length; day++)
 				{
-					// bangs is indexed by day. This assumes junbimul has one row per day of the
-					// week, ordered by yuil.
-					gj_gus.Add("レb" + day + "ヲ" + bangs[day]);
+					// bangs is indexed by day, ordered by yuil. A day without a junbimul row
+					// gets an empty entry.
+					gj_gus.Add("レb" + day + "ヲ" + (day < bangs.Count ? bangs[day] : ""));
 				}
 			}
 			else
@@ -950,11 +956,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
 								gu_paans.Add("もももも");
 								// The key is the day index followed by the period index, the same
 								// form sn1, sn2 and gj_fns0 were filled with. When morningRow is
-								// on those lists hold period + 1, which lines the colour up with
-								// the row shifted down by the morning line. Keys can clash once a
+								// on those lists hold period + 1, and the key is built the same
+								// way. Keys can clash once a
 								// period reaches 10, e.g. day 1 period 10 and day 11 period 0
 								// would give the same text, but days stop at 5.
-								string key = day + period.ToString();
+								string key = day + (morningRow ? period + 1 : period).ToString();
 								if (sn1.Contains(key))
 								{
 									gu_subjs.Add("もも17もも");
