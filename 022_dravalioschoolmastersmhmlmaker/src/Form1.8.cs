@@ -444,7 +444,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 {
                                     summulti_onecell = sum_aa[sum_idx];
                                 }
-                                stbtemp2.Append(cellfile_list[x]);
+                                stbtemp2.Append(cell_plus_list.Count > x ? cell_plus_list[x] : cellfile_list[x]);
                                 if (auto_search[5].ToString() == "1")
                                 {
                                     string temp = find_xmlxx_stringbuilder(stbtemp2, "RowSpan=\"");
@@ -767,8 +767,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     for (int j = 0; j < table_tail_linenum[i]; j++) // RowAddr 순차적으로 값 넣기
                     {
                         // Without search, every tail row in the template must read RowAddr="5";
-                        // each pass changes the first remaining match to the next address.
-                        stbtemp1.Replace("RowAddr=\"5\"", "RowAddr=\"" + start_rowaddr_st + "\"");
+                        // each pass gives the cells of row j the next address.
+                        replace_row_sb(stbtemp1, j, "RowAddr=\"5\"", "RowAddr=\"" + start_rowaddr_st + "\"");
                         stbtemp1.Replace("ム로에" + j, start_rowaddr_st.ToString());
                         start_rowaddr_st++;
                     }
@@ -876,6 +876,21 @@ namespace dravalio.schoolmaster.sm_hml_maker
             // Removes the final line break added by the loop.
             dan_fix = dan_fix.TrimEnd('\n').TrimEnd('\r');
             return dan_fix;
+        }
+
+        // Replaces oldv with newv inside the row-th ROW element of sb only.
+        private static void replace_row_sb(StringBuilder sb, int row, string oldv, string newv)
+        {
+            string s = sb.ToString();
+            int start = -1;
+            for (int r = 0; r <= row; r++)
+            {
+                start = s.IndexOf("<ROW>", start + 1, StringComparison.Ordinal);
+                if (start < 0) { return; }
+            }
+            int end = s.IndexOf("</ROW>", start, StringComparison.Ordinal);
+            if (end < 0) { end = s.Length; }
+            sb.Replace(oldv, newv, start, end - start);
         }
 
         public bool h_sjindo_selectban(string syear, string hakgi, string jj)
