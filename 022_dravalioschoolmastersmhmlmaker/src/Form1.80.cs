@@ -352,9 +352,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 for (int m = 0; m < periodSubjects[l].Count; m++)
                 {
-                    // found stays false when no source row exists. The period then gets only a
-                    // "못찾음" content entry, and periodPages and periodLessons get nothing. Those
-                    // lists end up shorter than periodContents from that index on.
+                    // found stays false when no source row exists. The period then gets a
+                    // "못찾음" content entry, and periodPages and periodLessons get empty entries,
+                    // so those lists stay aligned with periodContents.
                     bool found = false;
                     // Kind 4 periods are events, looked up in table 행 by sgno. All other kinds are
                     // looked up in the subject's own table.
@@ -402,8 +402,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                     {
                                         // Cell keys are the day index concatenated with the period
                                         // index. With the morning row shown, the period index is
-                                        // shifted by one, which the row-building loop below does
-                                        // not apply. These keys are plain string concatenation, so
+                                        // shifted by one, and the row-building loop below applies
+                                        // the same shift. These keys are plain string concatenation, so
                                         // day 1 with period 12 and day 11 with period 2 would both
                                         // give "112". With at most six days, a single-digit day
                                         // keeps keys distinct only while period indexes stay
@@ -555,6 +555,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     if (!found)
                     {
                         periodContents[l].Add("못찾음");
+                        periodPages[l].Add("");
+                        periodLessons[l].Add("");
                     }
                 }
             }
@@ -929,7 +931,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             rows.Add(row);
                             rowStylesB.Add("ももももも");
                             rowStylesC.Add("ももももも");
-                            string cellKey = d + "" + p;
+                            string cellKey = showMorning ? d + "" + (p + 1) : d + "" + p;
                             // Colour priority is event first, then the 전담 (specialist-subject)
                             // highlight, then self-study.
                             if (eventCells.Contains(cellKey))
