@@ -104,6 +104,7 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                     {
                         new_cellfilelist.Add(get_fromfile(cellfile_list[i]));
                     }
+                    cellfile_list = new_cellfilelist;
                 }
                 else
                 {
@@ -714,9 +715,9 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                                     sb.Replace("コ" + j2, "2");
                                 }
                             }
-                            if (charshape_list != null && cellborderfill_list[m].Count >= index_subj_a.Length)
+                            if (charshape_list != null && charshape_list[m].Count >= index_subj_a.Length)
                             {
-                                string temp123 = cellborderfill_list[m][j];
+                                string temp123 = charshape_list[m][j];
                                 if (temp123 != "")
                                 {
                                     sb.Replace("よ" + j2, temp123);
