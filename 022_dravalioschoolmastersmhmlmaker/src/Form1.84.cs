@@ -292,12 +292,14 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         break;
                     default:
                         nsea.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + cnt_rowaddr_last + "\"");
-                        nsea.Replace("ム셀존로", cnt_rowaddr_last.ToString());
+                        if (subj_numlist.Count <= 1) {
+                            nsea.Replace("ム셀존로", cnt_rowaddr_last.ToString());
+                        }
                         break;
                 }
                 // The column end is widened by one for the extra toyoil column, and by another
                 // when there are no tail lines as well.
-                if ((table_tail_linenum[i] == 0 && endCol_Addr!=null) || hjj.Substring(1,6)=="100000") {
+                if (endCol_Addr != null && (table_tail_linenum[i] == 0 || hjj.Substring(1,6)=="100000")) {
                     int ccca = int.Parse(endCol_Addr[i]);
                     if(toyoil==true){
                         ccca++;
@@ -485,6 +487,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         }else{
                             cellfile_list=cell_addr_c2;
                         }
+                    }
+                    if (cell_addr_cell.Count > 0) {
+                        cellfile_list = cell_addr_cell;
                     }
                     List<int> t2cols_rows=cellcol_rows_list;
                     if (t2is == true && j!=0) {
