@@ -353,7 +353,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     }
 
                     //-------파일명 구하기
-                    fname = suh_savefilename(subj[iee], ddallfb[4][0].ToString(), ddallfb[5]);
+                    fname = suh_savefilename(subj[iee], ddallfb[4].Length > 0 ? ddallfb[4][0].ToString() : "", ddallfb[5]);
                     // Duplicate names get a count suffix: the second "X" becomes "X2", the third
                     // "X3", so files are not overwritten.
                     if (tn_tot.Contains(fname))
