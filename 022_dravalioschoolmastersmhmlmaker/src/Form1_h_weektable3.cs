@@ -712,11 +712,14 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         }
                     }
 
-                    // A lesson with no detail row gets only the 못찾음 placeholder in
-                    // list_jaro_line_txt. Its other per-day lists get no entry at that position.
+                    // A lesson with no detail row gets the 못찾음 placeholder in
+                    // list_jaro_line_txt. Its other per-day lists get an empty entry at that position.
                     if (!is_find)
                     {
                         list_jaro_line_txt[j].Add("못찾음");
+                        list_format_jaro[j].Add("");
+                        list_t_info_oj[j].Add("");
+                        list_jaro_line[j].Add("");
                     }
 
                 }
@@ -1218,8 +1221,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 for (int sh24 = 0; sh24 < yoil_arr.Length; sh24++)
                 {
                     // This reads one supply row per printed day. If fewer junbimul rows exist than
-                    // days, danwi5six[sh24] throws.
-                    list_b.Add("レb" + sh24 + "ヲ" + danwi5six[sh24]);
+                    // days, the missing days get an empty entry.
+                    list_b.Add("レb" + sh24 + "ヲ" + (sh24 < danwi5six.Count ? danwi5six[sh24] : ""));
                 }
             }
             else
