@@ -152,15 +152,17 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                     if (chkgull_true)
                     {
-                        // tmphae and tmphae_a are added in pairs. If an index throws partway, the
-                        // two lists can differ by one entry, and the pairing loop below reads them
-                        // by the same index.
+                        // tmphae and tmphae_a are added in pairs. Both values are read before
+                        // either is added, so an index that throws skips the whole pair, and the
+                        // pairing loop below reads them by the same index.
                         for (int chk = 0; chk < abc; chk++)
                         {
                             try
                             {
-                                giaun_dar_list.Add(tmphae[chk]);
-                                giaun_nam_list.Add(tmphae_a[chk]);
+                                string dar_val = tmphae[chk];
+                                string nam_val = tmphae_a[chk];
+                                giaun_dar_list.Add(dar_val);
+                                giaun_nam_list.Add(nam_val);
                             }
                             catch { }
                         }
