@@ -153,12 +153,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 string dbname = dbb[0];
                                 string[] tjay = eelt.Split('_');
                                 // Matches against "grade-class". In section 1, tjay[4] is read
-                                // below without checking the length.
+                                // below when present.
                                 if (tjay.Length >= 4 && tjay[2] + "-" + tjay[3] == 학반)
                                 {
                                     // Section 1 (teachers) adds the subject in parentheses;
                                     // section 0 (rooms) gets a ∎ prefix.
-                                    if (gjdj == 1) { dbname += "(" + tjay[4] + ")"; }
+                                    if (gjdj == 1 && tjay.Length >= 5) { dbname += "(" + tjay[4] + ")"; }
                                     if (gjdj == 0) { dbname = "∎" + dbname; }
 
                                     maxgysi = get_maxgysi_jt(tjay[1], maxgysi);
