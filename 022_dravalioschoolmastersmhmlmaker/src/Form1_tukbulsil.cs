@@ -19,8 +19,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             if (tt == "" || ee_redown_jt == true) { tt = new dravalio.schoolmaster.tukbulsil.Form1(1).load_tukbulsil_webdb(); }//db에서 가져오기
             string[] dbae = tt.Split('ム');
-            // Unlike the other methods, this requires exactly two sections.
-            if (dbae.Length != 2) { return; }
+            // Like the other methods, this requires at least two sections.
+            if (dbae.Length < 2) { return; }
 
             // Each array holds 8 periods; the six arrays are Monday to Saturday.
             string[] jawol = new string[] { "", "", "", "", "", "", "", "" };
