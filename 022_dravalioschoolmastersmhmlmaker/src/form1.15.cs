@@ -128,6 +128,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 					{
 						celllist_stringbuilder.Add(get_fromfile(cellfile_list[ii]));
 					}
+					cellfile_list = celllist_stringbuilder;
 				}
 				else
 				{
