@@ -115,9 +115,9 @@ namespace sm_main
 			Int32 num2 = 0;
 			OleDbConnection oleDbConnection3 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sm_md.mdb");
 			oleDbConnection3.Open();
-			OleDbCommand oleDbCommand3 = new OleDbCommand("Select ahsubjcon, sno From hangsasubj Where y" + this.ayear + " = '1' order by sno", oleDbConnection3);
+			OleDbCommand oleDbCommand3 = new OleDbCommand("Select ahsubjcon, sno From hangsasubj Where y" + this.ayear + " = '1' order by ano", oleDbConnection3);
 			oleDbDataReader = oleDbCommand3.ExecuteReader();
-			while (oleDbDataReader.Read())
+			while (oleDbDataReader.Read() && num2 < list.Count)
 			{
 				if (oleDbDataReader[0].ToString() != "")
 				{
@@ -619,7 +619,6 @@ namespace sm_main
 				"' where sno =",
 				sno_huhangsa
 			}), Conn);
-			oleDbCommand3.ExecuteNonQuery();
 			if (value5 == "4")
 			{
 				List<String> list = new List<String>();
@@ -680,6 +679,7 @@ namespace sm_main
 					return false;
 				}
 			}
+			oleDbCommand3.ExecuteNonQuery();
 			OleDbCommand oleDbCommand6 = new OleDbCommand(string.Concat(new String[]
 			{
 				"update banh set mmdd = '",
