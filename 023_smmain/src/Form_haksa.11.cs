@@ -265,10 +265,9 @@ namespace sm_main
                     inn = inn + "_" + newchasi;
                 }
                 string[] unn = inn.Split('_');
-                // This compares the string length of the chasi with the number of comma-separated
-                // periods. For example, "1,2" has length 3 while the count is 2, so it is replaced
-                // by newchasi even when it has the same shape.
-                if (unn[2].Length != tt)
+                // This compares the number of comma-separated periods in the chasi with the period
+                // count of newchasi, so an entry with the same count keeps its own periods.
+                if (unn[2].Split(',').Length != tt)
                 {
                     inn = unn[0] + "_" + unn[1] + "_" + newchasi;
                 }
@@ -411,9 +410,8 @@ namespace sm_main
             frc15.quavavex_Parent_size = Size;
             frc15.quavavex_X_move = -10;
             dr = frc15.ShowDialog();
-            // Only No returns early. Any other result, including closing the window, continues on
-            // to the merge.
-            if (dr == DialogResult.No)
+            // Any answer other than Yes, including closing the window, returns before the merge.
+            if (dr != DialogResult.Yes)
             {
                 return;
             }
@@ -529,10 +527,9 @@ namespace sm_main
                 }
             }
             odr_dan.Close();
-            // banh is filtered by the field ayear rather than the argument aayear. The two differ
-            // when this is called publicly with another grade.
+            // banh is filtered by the argument aayear, like the tables above.
             OleDbCommand odc_banh = new OleDbCommand("delete from banh where ayear <> ?", Conn);
-            odc_banh.Parameters.AddWithValue("?", ayear ?? "");
+            odc_banh.Parameters.AddWithValue("?", aayear ?? "");
             odc_banh.ExecuteNonQuery();
             fix_haksubj_hangsa(Conn);
             // Rows with huha '3' not for this grade are deleted, and the colour and label on their
