@@ -405,8 +405,8 @@ namespace sm_main
                 if (!s.Contains(myname))
                 {
                     string[] s4 = s.Split('レ');
-                    // Only per-grade entries are compared here, each against its own sm_md_<grade>
-                    // time.
+                    // Per-grade entries are compared against their own sm_md_<grade> time, and the
+                    // all-grade entry against sm_md.
                     if (s4[0] != "7")
                     {
                         string ss = s4[2];
@@ -415,6 +415,10 @@ namespace sm_main
                         {
                             ret_str = ret_str + s4[0] + "ノ" + s4[1] + "ノ" + s4[2] + "コ";
                         }
+                    }
+                    else if (s4[2] != myini_time)
+                    {
+                        ret_str = ret_str + s4[0] + "ノ" + s4[1] + "ノ" + s4[2] + "コ";
                     }
                 }
             }
