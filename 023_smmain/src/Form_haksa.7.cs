@@ -682,10 +682,10 @@ namespace sm_main
 
                     edit_year_hangsa_sm_md_new(my_yeatfile: my_yeat, my_yeatfilename: yearlsit1, todb_11: todb_smmd, is_myupfix: true, is_myfix_apply: false, danchuck_fix_joung: Form_haksa.danchuck_fix_joung.year_copy, isnomessage: true,onemessage_while_subjno0: true);
 
-                    // This loop runs over webyearfiles_time, while my_yeat and my_webyeattimes
-                    // hold only the entries that passed the length and split checks. Both lists
-                    // must therefore match webyearfiles_time one to one.
-                    for (int ccf2 = 0; ccf2 < webyearfiles_time.Count; ccf2++)
+                    // This loop runs over my_yeat, which like my_webyeattimes holds only the
+                    // entries that passed the length and split checks, so the two lists match
+                    // one to one.
+                    for (int ccf2 = 0; ccf2 < my_yeat.Count; ccf2++)
                     {
                         IniControl.setIni(".\\usd.ini", "webupdown", "smmd" + my_yeat[ccf2], my_webyeattimes[ccf2]);
                     }
