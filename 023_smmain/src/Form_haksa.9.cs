@@ -687,13 +687,13 @@ namespace sm_main
             for (int step = 0; step < 50; step++)
             {
                 int incase_basemdno = baseno + step;
-                string inputresult = isok_insert_lastyear_hangsa_new(incase_basemdno, ttt[2], input_hangsa, dic_hangsa, dic_dan, ttt[2], Conn_t, true, bfindok, nae_old);
+                string inputresult = isok_insert_lastyear_hangsa_new(incase_basemdno, ttt[2], input_hangsa, dic_hangsa, dic_dan, ttt[3], Conn_t, true, bfindok, nae_old);
                 if (inputresult != "")
                 {
                     return inputresult + "レ" + ttt[3] + "レ" + ttt[4];
                 }
                 incase_basemdno = baseno - step;
-                inputresult = isok_insert_lastyear_hangsa_new(incase_basemdno, ttt[2], input_hangsa, dic_hangsa, dic_dan, ttt[2], Conn_t, true, bfindok, nae_old);
+                inputresult = isok_insert_lastyear_hangsa_new(incase_basemdno, ttt[2], input_hangsa, dic_hangsa, dic_dan, ttt[3], Conn_t, true, bfindok, nae_old);
                 if (inputresult != "")
                 {
                     return inputresult + "レ" + ttt[3] + "レ" + ttt[4];
@@ -784,6 +784,7 @@ namespace sm_main
                         if (!orgchasi.Contains(inputchasi[i]))
                         {
                             orgchasi = orgchasi + "," + inputchasi[i];
+                            isok = true;
                             // When danfix is false, one period missing from the shortened-period
                             // row rejects the whole day. The reader is closed first because the
                             // method returns from inside the loop.
@@ -833,7 +834,7 @@ namespace sm_main
                 {
                     change_name = change_name.Replace("안", "자").Replace("봉", "자"); //밖에 자율도 함꼐 수정되네
                 }
-                else if (!DBread_old_new[7].ToString().Contains("3") | !DBread_old_new[7].ToString().Contains("4") | !DBread_old_new[7].ToString().Contains("5") | !DBread_old_new[7].ToString().Contains("6"))
+                else if (!DBread_old_new[7].ToString().Contains("3") & !DBread_old_new[7].ToString().Contains("4") & !DBread_old_new[7].ToString().Contains("5") & !DBread_old_new[7].ToString().Contains("6"))
                 {
                     change_name = change_name.Replace("안", "자").Replace("봉", "자"); //밖에 자율도 함꼐 수정되네
                 }
@@ -878,7 +879,7 @@ namespace sm_main
                     // characters.
                     change_name = change_name.Replace("봉사", "자율").Replace("안전", "자율");
                 }
-                else if (!DBread_old_new_D[12].ToString().Contains("3") | !DBread_old_new_D[12].ToString().Contains("4") | !DBread_old_new_D[12].ToString().Contains("5") | !DBread_old_new_D[12].ToString().Contains("6"))
+                else if (!DBread_old_new_D[12].ToString().Contains("3") & !DBread_old_new_D[12].ToString().Contains("4") & !DBread_old_new_D[12].ToString().Contains("5") & !DBread_old_new_D[12].ToString().Contains("6"))
                 {
                     change_name = change_name.Replace("안", "자").Replace("봉", "자"); //밖에 자율도 함꼐 수정되네
                 }
