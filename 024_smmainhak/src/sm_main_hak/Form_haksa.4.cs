@@ -703,7 +703,7 @@ namespace sm_main_hak
                       } else if (mm == teacher_graduation)
                       {
                           bcolor_md = "21";
-                      } else if (mm > graduation)
+                      } else if (graduation != -1 && mm > graduation)
                       {
                           bcolor = bcolor_md = "30";
                       }
