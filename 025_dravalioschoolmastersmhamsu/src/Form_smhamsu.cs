@@ -487,8 +487,14 @@ namespace dravalio.schoolmaster.smhamsu
                 if (web_hamsu_down.down_file_fromweb_update("sjall/", ".\\", down_list, down_list, true, "0"))
                 {
                     ret = true;
-                    inicls.IniControl.setIni(".\\sj1.ini", "sj", "sj1", sj1_new);
-                    inicls.IniControl.setIni(".\\sj2.ini", "sj", "sj2", sj2_new);
+                    if (down_list.Contains("1"))
+                    {
+                        inicls.IniControl.setIni(".\\sj1.ini", "sj", "sj1", sj1_new);
+                    }
+                    if (down_list.Contains("2"))
+                    {
+                        inicls.IniControl.setIni(".\\sj2.ini", "sj", "sj2", sj2_new);
+                    }
                 }
                 else
                 {
@@ -747,8 +753,14 @@ namespace dravalio.schoolmaster.smhamsu
                 if (web_hamsu_down.down_file_fromweb_update("sjall/", ".\\", down_list, down_list, true, "0"))
                 {
                     ret = true;
-                    inicls.IniControl.setIni(".\\sj1.ini", "sj", "sj1", sj1_new);
-                    inicls.IniControl.setIni(".\\sj2.ini", "sj", "sj2", sj2_new);
+                    if (down_list.Contains("1"))
+                    {
+                        inicls.IniControl.setIni(".\\sj1.ini", "sj", "sj1", sj1_new);
+                    }
+                    if (down_list.Contains("2"))
+                    {
+                        inicls.IniControl.setIni(".\\sj2.ini", "sj", "sj2", sj2_new);
+                    }
                 }
                 else
                 {
@@ -883,8 +895,9 @@ namespace dravalio.schoolmaster.smhamsu
             if (ddr == System.Windows.Forms.DialogResult.Yes)
             {
             }
-            else if (ddr == System.Windows.Forms.DialogResult.No)
+            else
             {
+                qsp.Dispose();
                 return false;
             }
             qsp.Dispose();
@@ -2165,7 +2178,7 @@ namespace dravalio.schoolmaster.smhamsu
                             ret_list.Add(rets);
                         }
                     }
-                    else if(jj == 0 || jj == 2)
+                    if(jj == 0 || jj == 2)
                     {
                         if ((ban_info.Length == 2))
                         {
@@ -2218,7 +2231,7 @@ namespace dravalio.schoolmaster.smhamsu
                             ret_list.Add(rets);
                         }
                     }
-                    else if (jj == 0 || jj == 2)
+                    if (jj == 0 || jj == 2)
                     {
                         if ((ban_info.Length == 2))
                         {
