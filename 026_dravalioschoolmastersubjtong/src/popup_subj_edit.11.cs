@@ -23,9 +23,11 @@ namespace dravalio.schoolmaster.subj_tong
     {
         private void 다음차시와합치기ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (dataGridView1.SelectedCells.Count == 0)
+                return;
             int rowIndex = dataGridView1.SelectedCells[0].RowIndex;
             int columnIndex = dataGridView1.SelectedCells[0].ColumnIndex;
-            if (rowIndex < 0 || columnIndex < 0)
+            if (rowIndex < 0 || columnIndex < 0 || rowIndex + 1 >= dataGridView1.Rows.Count)
                 return;
             make_subjs_jindo_one subjsJindoOne = new make_subjs_jindo_one();
             subjsJindoOne.Subj1 = dataGridView1[2, rowIndex].FormattedValue.ToString();
