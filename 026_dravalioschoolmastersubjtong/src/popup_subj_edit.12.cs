@@ -673,7 +673,7 @@ namespace dravalio.schoolmaster.subj_tong
         /// </summary>
         private string get_sisu_new0(OleDbConnection Conn)
         {
-            int[] array = new int[16];
+            int[] array = new int[19];
             OleDbDataReader oleDbDataReader = new OleDbCommand("Select subj From tongnae", Conn).ExecuteReader();
             while (oleDbDataReader.Read())
             {
