@@ -474,7 +474,7 @@ namespace dravalio.schoolmaster.subj_tong
 				Cursor = Cursors.WaitCursor;
 
 				//차시 재조정
-				apply_jucha_new(a, list4[select_idx][0].ToString(), Conn, Conny);
+				apply_jucha_new(a, list4[select_idx] != "" ? list4[select_idx][0].ToString() : "", Conn, Conny);
 				//고정차시가 있을 수 있으니 마지막에 한번 더 실행해줌
 				string sjname = a + "," + fix_subjsave(list4[select_idx]);
 				// Pinned lessons may have been shifted by the steps above, so they are reapplied
