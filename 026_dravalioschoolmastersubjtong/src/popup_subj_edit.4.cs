@@ -290,7 +290,7 @@ public partial class popup_subj_edit : Form
 		OleDbCommand cc = new OleDbCommand("Select sno2 From " + subj_eng + " Where sgno = '" + sgno1 + "'", Conn);
 		OleDbDataReader dr4 = cc.ExecuteReader();
 		// If several rows share the sgno, the last sno2 read wins. If none does, the value stays
-		// empty and the later update SQL has no value after "=".
+		// empty and the later update for that subject row is skipped.
 		while (dr4.Read())
 		{
 			sno_syunchul = dr4[0].ToString();
@@ -303,8 +303,14 @@ public partial class popup_subj_edit : Form
 			sno_syunchul2 = dr4[0].ToString();
 		}
 		dr4.Close();
-		new OleDbCommand("update " + subj_eng + " set sgno = '" + sgno2 + "' , aweekt = '" + dates_change2[3] + "' where sno2 = " + sno_syunchul, Conn).ExecuteNonQuery();
-		new OleDbCommand("update " + subj_eng2 + " set sgno = '" + sgno1 + "' , aweekt = '" + dates_change[3] + "' where sno2 = " + sno_syunchul2, Conn).ExecuteNonQuery();
+		if (sno_syunchul != "")
+		{
+			new OleDbCommand("update " + subj_eng + " set sgno = '" + sgno2 + "' , aweekt = '" + dates_change2[3] + "' where sno2 = " + sno_syunchul, Conn).ExecuteNonQuery();
+		}
+		if (sno_syunchul2 != "")
+		{
+			new OleDbCommand("update " + subj_eng2 + " set sgno = '" + sgno1 + "' , aweekt = '" + dates_change[3] + "' where sno2 = " + sno_syunchul2, Conn).ExecuteNonQuery();
+		}
 		if (sub1 != sub2)
 		{
 			edit_year_table_subj_by_anow(sgno2, sub1, Conny);
