@@ -144,6 +144,7 @@ namespace dravalio.schoolmaster.subj_tong
                 load_data_subj_tong(anoc, hakgi);
             }
             catch { }            
+            stok = true;
             set_selected_jujae_color_jindo_datagridview2();
             combox1click = false;
             dataGridView2.Focus();
