@@ -175,13 +175,13 @@ namespace dravalio.schoolmaster.subj_tong
 
             int new_no = 0;
             // This is still -9 only when the table has no row for the section at all. The row is
-            // then appended with sno equal to the current row count, and no renumbering follows.
+            // then appended with sno one past the current row count, and no renumbering follows.
             if (iselectno < 0)
             {
                 str = "Select count(sno) From " + arr_info[0];
                 OleDbCommand objCmd_s_no = new OleDbCommand(str, ConnSj);
                 // COUNT comes back from Jet as an Int32, so a direct cast works here.
-                new_no = (int)objCmd_s_no.ExecuteScalar();
+                new_no = (int)objCmd_s_no.ExecuteScalar() + 1;
 
                 str = "insert into " + arr_info[0] + "(sno, sdan, ssub, sgs, sgt, sjun, stjun, ayoung, sp_t, sp3) values(" + new_no.ToString() + ", '" + adandan + "', '" + arr_info[1].Replace("'", "''") + "', '" + arr_info[3].Replace("'", "''") + "', '" + arr_info[4].Replace("'", "''") + "', '" + arr_info[5].Replace("'", "''") + "' , '" + arr_info[6].Replace("'", "''") + "', '" + arr_info[7].Replace("'", "''") + "', '" + arr_info[8].Replace("'", "''") + "', '" + arr_info[9].Replace("'", "''") + "')";
 
@@ -485,9 +485,8 @@ namespace dravalio.schoolmaster.subj_tong
                         str = "Select adate, aday, achasi From year_table Where anow = '" + sgno.Replace("'", "''") + "'";
                         OleDbCommand objala = new OleDbCommand(str, Conn);
                         OleDbDataReader readYear =  objala.ExecuteReader();
-                        // The result of Read() is not checked; if year_table has no row for this
-                        // sgno, reading the fields throws.
-                        readYear.Read();
+                        // If year_table has no row for this sgno, the entry is skipped.
+                        if (!readYear.Read()) { readYear.Close(); continue; }
                         mmdd = readYear[0].ToString();
                         yuil = readYear[1].ToString();
                         gyosi = readYear[2].ToString();
@@ -514,7 +513,7 @@ namespace dravalio.schoolmaster.subj_tong
                         str = "Select adate, aday, achasi From year_table Where anow = '" + sgno.Replace("'", "''") + "'";
                         OleDbCommand objala = new OleDbCommand(str, Conn);
                         OleDbDataReader readYear =  objala.ExecuteReader();
-                        readYear.Read();
+                        if (!readYear.Read()) { readYear.Close(); continue; }
                         mmdd = readYear[0].ToString();
                         yuil = readYear[1].ToString();
                         gyosi = readYear[2].ToString();
@@ -631,7 +630,7 @@ namespace dravalio.schoolmaster.subj_tong
             }
 
             // Rows with no spi are not lesson entries, and nothing is opened for them.
-            if (spi == "") return;
+            if (spi == "") { stok = true; return; }
 
             // A backup is taken before the dialog opens; the undo/redo backup is taken only once
             // the user confirms.
