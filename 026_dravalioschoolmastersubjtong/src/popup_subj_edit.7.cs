@@ -733,8 +733,9 @@ namespace dravalio.schoolmaster.subj_tong
             save_dv2_firstindex();
             stack_re2.Push(first_selected_rows_dv2);
 
-            // Requires at least one selected cell in dataGridView2; otherwise this throws.
-            int ci = dataGridView2.SelectedCells[0].ColumnIndex; int ri = dataGridView2.SelectedCells[0].RowIndex;
+            // With no selected cell in dataGridView2, position 0,0 is stored.
+            int ci = 0; int ri = 0;
+            if (dataGridView2.SelectedCells.Count > 0) { ci = dataGridView2.SelectedCells[0].ColumnIndex; ri = dataGridView2.SelectedCells[0].RowIndex; }
             stack_re3c.Push(ci);
             stack_re3r.Push(ri);
 
@@ -748,7 +749,8 @@ namespace dravalio.schoolmaster.subj_tong
             save_dv2_firstindex();
             stack_un2.Push(first_selected_rows_dv2);
 
-            int ci = dataGridView2.SelectedCells[0].ColumnIndex; int ri = dataGridView2.SelectedCells[0].RowIndex;
+            int ci = 0; int ri = 0;
+            if (dataGridView2.SelectedCells.Count > 0) { ci = dataGridView2.SelectedCells[0].ColumnIndex; ri = dataGridView2.SelectedCells[0].RowIndex; }
             stack_un3c.Push(ci);
             stack_un3r.Push(ri);
 
