@@ -710,9 +710,9 @@ namespace dravalio.schoolmaster.subj_tong
             int ini_count = ini.Count;
             // This merges the existing rows with the inserted lesson-plan rows. A slot whose
             // position el is in jindo_idx receives the saved row, and every other slot takes the
-            // next existing row. Only existing rows advance q, so an index at or beyond the final
-            // position is never reached and that row is not inserted.
-            while (q < ini_count)
+            // next existing row. Only existing rows advance q, so the loop also continues while
+            // position el is in jindo_idx, which places saved rows after the last existing row.
+            while (q < ini_count || jindo_idx.Contains(el))
             {
                 if (jindo_idx.Contains(el))
                 {
