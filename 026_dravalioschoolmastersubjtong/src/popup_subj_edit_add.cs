@@ -916,6 +916,11 @@ namespace dravalio.schoolmaster.subj_tong
             string sno = dataGridView2[4, selectrowindex].FormattedValue.ToString();
             string sdan = dataGridView2[2, selectrowindex].FormattedValue.ToString();
             string snae = dataGridView2[3, selectrowindex].FormattedValue.ToString();
+            // An empty sno means this row holds no lesson.
+            if (sno == "")
+            {
+                return;
+            }
 
             
             
