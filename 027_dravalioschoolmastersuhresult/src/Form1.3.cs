@@ -516,6 +516,7 @@ namespace dravalio.schoolmaster.suh_result
                         string[] arr = am.Split('レ');
                         for (int i = 0; i < arr.Length; i++)
                         {
+                            if (arr[i] == "") { continue; }
                             string str = arr[i][0].ToString();
                             foreach (Button s in button_nuarr[i])
                             {
