@@ -507,19 +507,23 @@ namespace dravalio.schoolmaster.suh_result
             Cursor.Current = Cursors.WaitCursor;
             OleDbConnection Conn_b = new OleDbConnection(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=bname.mdb");
             Conn_b.Open();
-            // Save errors are swallowed so the list is still reloaded.
+            // Save errors are caught so the list is still reloaded.
+            bool saved = true;
             try
             {
                 string sss = bname_tt + "レ" + bname_ex1 + "a";
                 List<string>[] bbnn = new List<string>[] { bb, scnn };
                 save_suh_s_nae_todb(bbnn, sss, Conn_b);
             }
-            catch { }
+            catch { saved = false; }
             Conn_b.Close();
 
             load_suh();
             Cursor.Current = Cursors.Default;
-            show_popup_message("선택한 한글파일의 수행평가 결과를 불러왔습니다.", kjuclass.Form1.image_selection.물음표);
+            if (saved)
+                show_popup_message("선택한 한글파일의 수행평가 결과를 불러왔습니다.", kjuclass.Form1.image_selection.물음표);
+            else
+                show_popup_message("수행평가 결과를 저장하지 못했습니다.", kjuclass.Form1.image_selection.물음표);
         }
 
         #region 수행평가를 hwp파일로 저장하는 함수
