@@ -366,9 +366,9 @@ namespace dravalio.schoolmaster.suh_result
 
             while (dr.Read())
             {
-                // Rows whose subject starts with one of the creative-activity initials are
-                // skipped; a subject value that is empty makes the index [0] throw.
-                if (is_changche(dr[2].ToString()[0].ToString()) == false)
+                // Rows whose subject is empty or starts with one of the creative-activity
+                // initials are skipped.
+                if (dr[2].ToString() != "" && is_changche(dr[2].ToString()[0].ToString()) == false)
                 {
                     string a = dr[2].ToString() + "_" + dr[0].ToString() + "_" + dr[1].ToString();
                     ar_jlist.Add(a);
