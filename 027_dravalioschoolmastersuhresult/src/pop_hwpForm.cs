@@ -353,15 +353,16 @@ namespace dravalio.schoolmaster.suh_result
 
         #region 저장관련하기
 
-        private void save_db(string nn)
+        private bool save_db(string nn)
         {
             OleDbConnection Conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=bname.mdb");
             Conn.Open();
             OleDbConnection Conn_suh_s = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=suh_s.mdb");
             Conn_suh_s.Open();
-            save_db(nn, Conn, Conn_suh_s);
+            bool ok = save_db(nn, Conn, Conn_suh_s);
             Conn.Close();
             Conn_suh_s.Close();
+            return ok;
         }
         /// <summary>
         /// Reads the number column from the ggiho cell down and the result column from "##2_n"
@@ -401,14 +402,15 @@ namespace dravalio.schoolmaster.suh_result
 
                 sms_nos.Add(axHwpCtrl1.GetFieldText(ggiho).ToString());
 
-                // Walks down while each cell is still named "$$0". Visited cells are renamed
+                // Walks down while each cell is still named "$$0" or already carries its visited
+                // name. Visited cells are renamed
                 // "#$0_$0_suh_s1", "#$0_$0_suh_s2", … so GetFieldText can read them. At most 80
                 // numbers in all.
                 for (int i = 1; i < 80; i++)
                 {
                     axHwpCtrl1.Run("TableLowerCell");
-                    if (axHwpCtrl1.GetCurFieldName() != "$$0") break;
                     string fname = "#$0_" + ggiho + i.ToString();
+                    if (axHwpCtrl1.GetCurFieldName() != "$$0" && axHwpCtrl1.GetCurFieldName() != fname) break;
                     axHwpCtrl1.SetCurFieldName(fname);
                     sms_nos.Add(axHwpCtrl1.GetFieldText(fname).ToString());
                 }
@@ -429,8 +431,8 @@ namespace dravalio.schoolmaster.suh_result
                 for (int i = 1; i < sms_nos.Count; i++)
                 {
                     axHwpCtrl1.Run("TableLowerCell");
-                    if (axHwpCtrl1.GetCurFieldName() != "$$0") break;
                     string fname = "#$1_" + bangoh + i.ToString();
+                    if (axHwpCtrl1.GetCurFieldName() != "$$0" && axHwpCtrl1.GetCurFieldName() != fname) break;
                     axHwpCtrl1.SetCurFieldName(fname);
                     sms_results.Add(axHwpCtrl1.GetFieldText(fname).ToString().Trim());
                 }
@@ -2401,7 +2403,7 @@ namespace dravalio.schoolmaster.suh_result
                 axHwpCtrl.Open(copyfile);
                 //높이,외여백 구하기
 
-                int[] cat = this.get_table_height(jgiho, axHwpCtrl);
+                int[] cat = this.get_table_height(sttt, axHwpCtrl);
 
                 // Per-cell rounding leaves a remainder, which is added to every cell in row 0 that
                 // spans one row. E.g. a remeasured 59990 against a target of 60000 adds 10 to each
@@ -3469,7 +3471,12 @@ namespace dravalio.schoolmaster.suh_result
             if (axHwpCtrl1.IsModified == 1 || nowchanged)
             {
                 Cursor.Current = Cursors.WaitCursor;
-                save_db(ee_nn);
+                if (!save_db(ee_nn))
+                {
+                    Cursor.Current = Cursors.Default;
+                    show_popup_message("저장하지 못했습니다!", kjuclass.Form1.image_selection.셈);
+                    return;
+                }
                 ee_changed = true;
                 nowchanged = false;
                 axHwpCtrl1.Save();
