@@ -520,7 +520,7 @@ namespace dravalio.web_hamsu_ss
                 filetext = sr.ReadToEnd();
             }
             catch
-            { }
+            { filetext = "ロ"; }
             finally
             {
                 if (sr != null) sr.Dispose();
