@@ -178,7 +178,7 @@ namespace weekmain_com
             if (hstr != "")
             {
                 hh2 = dd.get_boxlines(hstr, 574f, fonty) + 1;
-                if (banlines < 3)
+                if (hh2 < 3)
                 { max_partlines = max_partlines + h3; }
                 else
                 { max_partlines = max_partlines + (hh2 * h2); }
@@ -322,7 +322,7 @@ namespace weekmain_com
             if (hstr != "")
             {
                 ck++;
-                gak = banlines * h1;
+                gak = hh2 * h2;
 
                 sb.Append(dd.get_fromfile(wkfile_st + "5hangsa"));
                 sb.Replace("レ로에", ck.ToString());
