@@ -349,6 +349,11 @@ namespace weekmain_com
                 this.arr_gojung.Add("");
             }
 
+            // The padding above filled these lists as well; the loop below adds one entry per cell.
+            this.arrsubsun.Clear();
+            this.arr_naeyoung.Clear();
+            this.arr_gojung.Clear();
+
             string sendki = "";
 
             if (IniControl.getIni(".\\smm.ini", "jugan", "viewsungchi") == "1")
@@ -540,8 +545,7 @@ namespace weekmain_com
                         // spaces.
                         OleDbCommand cmd_search5 = new OleDbCommand("Select nae From binn Where weekt = '" + this.CurrentWeekNumber.ToString() + "' and tagn = '" + i.ToString() + "' ", (Conn2));
                         OleDbDataReader rd_search4 = cmd_search5.ExecuteReader();
-                        rd_search4.Read();
-                        string convert23 = rd_search4[0].ToString();
+                        string convert23 = rd_search4.Read() ? rd_search4[0].ToString() : "";
 
                         this.WeekTables[i].Label_2_Text = convert23;
                         convert23 = convert23.Replace("\r\n", " ");
