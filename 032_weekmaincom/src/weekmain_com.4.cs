@@ -841,7 +841,7 @@ namespace weekmain_com
 				"update ",
 				text,
 				" set sgno = ?, sno = ",
-				text3,
+				(text3 != "") ? text3 : text2,
 				" where sno2 = ",
 				text4
 			}), ConnSj);
@@ -851,13 +851,19 @@ namespace weekmain_com
 				"update ",
 				text,
 				" set sgno = ?, sno = ",
-				text2,
+				(text2 != "") ? text2 : text3,
 				" where sno2 = ",
 				text5
 			}), ConnSj);
 			oleDbCommand4.Parameters.AddWithValue("@sgno", sgno1);
-			oleDbCommand3.ExecuteNonQuery();
-			oleDbCommand4.ExecuteNonQuery();
+			if (text4 != "")
+			{
+				oleDbCommand3.ExecuteNonQuery();
+			}
+			if (text5 != "")
+			{
+				oleDbCommand4.ExecuteNonQuery();
+			}
 			if (text6 != "")
 			{
 				string[] array = this.get_md_yuil_gyosi_aweekt_from_sgno(sgno2, Conny);
