@@ -637,7 +637,7 @@ namespace weekmain_com
 			string selected_3 = "";
 			if (is_tongsub)
 			{
-				selected_3 = arrdel3[selected_no];
+				selected_3 = arrdel3[clicked_index];
 			}
 			// If the clicked row and every row before it carry sp_i, select_no stays -1 and this
 			// indexing throws.
@@ -814,6 +814,7 @@ namespace weekmain_com
 				// the word null. Two more fields follow it.
 				System.Data.OleDb.OleDbCommand custCmd = new System.Data.OleDb.OleDbCommand("insert into " + sub + "( sno, sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sil, sgno, aweekt, ayoung, sp_t, sp_i, sp3) values(" + doc_cnt.ToString() + ", '" + g1idx[0].Replace("'", "''") + "', '" + g1idx[1].Replace("'", "''") + "', '" + g1idx[2].Replace("'", "''") + "', '" + g1idx[3].Replace("'", "''") + "', '" + g1idx[4].Replace("'", "''") + "', '" + g1idx[5].Replace("'", "''") + "', '" + g1idx[6].Replace("'", "''") + "', '" + g1idx[7].Replace("'", "''") + "', '" + g1idx[8].Replace("'", "''") + "', '" + g1idx[9].Replace("'", "''") + "', '" + g1idx[10].Replace("'", "''") + "', '" + g1idx[11].Replace("'", "''") + "', '" + g1idx[12].Replace("'", "''") + "', " + g1idx[13] + ", '" + g1idx[14].Replace("'", "''") + "')", Conn);
 				custCmd.ExecuteNonQuery();
+				jindo_idx = -1;
 			}
 			else if (jindo_idx > doc_cnt)
 				return;
@@ -845,8 +846,12 @@ namespace weekmain_com
 
 					System.Data.OleDb.OleDbCommand custCmd = new System.Data.OleDb.OleDbCommand("insert into " + sub + "( sno, sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sil, sgno, aweekt, ayoung, sp_t, sp_i, sp3) values(" + knumber2.ToString() + ", '" + g1idx[0].Replace("'", "''") + "', '" + g1idx[1].Replace("'", "''") + "', '" + g1idx[2].Replace("'", "''") + "', '" + g1idx[3].Replace("'", "''") + "', '" + g1idx[4].Replace("'", "''") + "', '" + g1idx[5].Replace("'", "''") + "', '" + g1idx[6].Replace("'", "''") + "', '" + g1idx[7].Replace("'", "''") + "', '" + g1idx[8].Replace("'", "''") + "', '" + g1idx[9].Replace("'", "''") + "', '" + g1idx[10].Replace("'", "''") + "', '" + g1idx[11].Replace("'", "''") + "', '" + g1idx[12].Replace("'", "''") + "', " + g1idx[13] + ", '" + g1idx[14].Replace("'", "''") + "')", Conn);
 					custCmd.ExecuteNonQuery();
+					knumber2++;
+					System.Data.OleDb.OleDbCommand custCm1 = new System.Data.OleDb.OleDbCommand("update " + sub + " set sno = " + knumber2.ToString() + " where sno = " + masterReader[0].ToString(), Conn);
+					custCm1.ExecuteNonQuery();
 				}
 				knumber2++;
+				knumber++;
 			}
 			masterReader.Close();
 
