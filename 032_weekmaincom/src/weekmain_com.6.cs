@@ -120,7 +120,7 @@ namespace weekmain_com
             {
                 for (int i = 0; i < siginum2; i++)
                 {
-                    if (arrsubj_num[i] == "담임 재량" && arrsubj_num[i] == "학기말 총정리" && arrsubj_subj[i] == "한 학기 동안  배운 내용 총정리하기")
+                    if (arrsubj_num[i] == "담임 재량" || (arrsubj_num[i] == "학기말 총정리" && arrsubj_subj[i] == "한 학기 동안 배운 내용 총정리하기"))
                     {
                         string address_check = arrsubj[i];//디버깅용임
 
@@ -259,10 +259,9 @@ namespace weekmain_com
 
             int i3 = 0;
             int i4 = 1;
-            // The loop stops one short of the end, so the last row (sno = Count) is not rewritten
-            // here. One row was removed and one closing row added, so the list length matches the
-            // table.
-            for (i3 = 0; i3 < arrsubj.Count - 1; i3++)
+            // The loop covers every row, including the last one (sno = Count). One row was removed
+            // and one closing row added, so the list length matches the table.
+            for (i3 = 0; i3 < arrsubj.Count; i3++)
             {
                 string[] one_oneone = arrsubj[i3].Split('レ');
                 // sp_i is written unquoted, so the text "null" from the read loop becomes SQL
