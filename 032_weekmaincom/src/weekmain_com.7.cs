@@ -745,7 +745,7 @@ namespace weekmain_com
             set_undo_redo_button();
             try
             {
-                Directory.Delete(back_dir, true);
+                if (Directory.Exists(back_dir)) Directory.Delete(back_dir, true);
                 Directory.CreateDirectory(back_dir);
             }
             catch { }
