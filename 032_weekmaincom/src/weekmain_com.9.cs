@@ -530,9 +530,9 @@ namespace weekmain_com
 				else
 				{
 					// If the step does not fit, the remaining space is split evenly over the rows
-					// at this level and levelling stops. db_nn is nonzero here, because a level
-					// only appears in the list when some day has it.
-					int w33 = inif_foot / db_nn;
+					// at this level and levelling stops. db_nn is zero when only merged days sit
+					// at this level; then nothing is added.
+					int w33 = db_nn != 0 ? inif_foot / db_nn : 0;
 					for (int ix30=0;ix30<toyoilis;ix30++)
 					{
 						if (jor_height[ix30]==list_uuji[ix])
@@ -1164,7 +1164,7 @@ namespace weekmain_com
 
 				// When no notice, totals or home section follows, the end row is the first row of
 				// the last day's block: total rows minus that day's row count.
-				int ix4 = row_count - arr_maxrow[toyoilis - 1];
+				int ix4 = row_count - real_print_a40;
 				arr_str.Replace("レ엔드로", ix4.ToString());
 
 
