@@ -535,7 +535,8 @@ namespace dravalio.schoolmaster.cloud_sisuhak_form
             kju_zip kjuzip = new kju_zip();
             try
             {
-                Directory.Delete("webup", true);
+                if (Directory.Exists("webup"))
+                    Directory.Delete("webup", true);
                 Directory.CreateDirectory("webup");
             }
             catch
