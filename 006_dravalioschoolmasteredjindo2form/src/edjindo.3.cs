@@ -567,7 +567,10 @@ namespace dravalio.schoolmaster.edjindo2_form3
                 update_hakyunnae(false);
             }
 
-            Directory.Delete(@".\webup", true);
+            if (Directory.Exists(@".\webup"))
+            {
+                Directory.Delete(@".\webup", true);
+            }
             Directory.CreateDirectory(@".\webup");
 
             string gon = @".\webup" + "\\" + dofilename;
