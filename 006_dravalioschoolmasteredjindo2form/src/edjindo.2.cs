@@ -302,7 +302,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
 		}
 		private void dell_selected_row()
 		{
-			if (dataGridView1.SelectedCells.Count < 0)
+			if (dataGridView1.SelectedCells.Count == 0)
 			{
 				return;
 			}
