@@ -684,7 +684,7 @@ namespace dravalio.schoolmaster.hf_save_jundam {
                     first_check = time_dan.Count - time_dat.Count;
                     if (first_check > 0) {
                         //이 부분은 앞에서 필클 추가한 부분의 제거이다.
-                        time_dan.RemoveRange(time_dat.Count - 1, first_check);
+                        time_dan.RemoveRange(time_dat.Count, first_check);
                     }
 
                     //날짜 번호르 만들기
@@ -1112,7 +1112,7 @@ namespace dravalio.schoolmaster.hf_save_jundam {
                     first_check = time_dan.Count - time_dat.Count;
                     if (first_check > 0) {
                         //이 부분은 앞에서 필클 추가한 부분의 제거이다.
-                        time_dan.RemoveRange(time_dat.Count - 1, first_check);
+                        time_dan.RemoveRange(time_dat.Count, first_check);
                     }
 
                     //요일 다시 넣기
@@ -1397,7 +1397,7 @@ namespace dravalio.schoolmaster.hf_save_jundam {
                     first_check = time_dan.Count - time_dat.Count;
                     if (first_check > 0) {
                         //이 부분은 앞에서 필클 추가한 부분의 제거이다.
-                        time_dan.RemoveRange(time_dat.Count - 1, first_check);
+                        time_dan.RemoveRange(time_dat.Count, first_check);
                     }
 
                     //요일 다시 넣기
@@ -2034,7 +2034,7 @@ namespace dravalio.schoolmaster.hf_save_jundam {
                         uu2 = time_dan.Count - time_dat.Count;
                         if (uu2 > 0) {
                             //이 부분은 앞에서 필클 추가한 부분의 제거이다.
-                            time_dan.RemoveRange(time_dat.Count - 1, uu2);
+                            time_dan.RemoveRange(time_dat.Count, uu2);
                         }
                         
                         //들어갈 view 넣기
@@ -2324,7 +2324,7 @@ namespace dravalio.schoolmaster.hf_save_jundam {
                         uu2 = time_dan.Count - time_dat.Count;
                         if (uu2 > 0) {
                             //이 부분은 앞에서 필클 추가한 부분의 제거이다.
-                            time_dan.RemoveRange(time_dat.Count - 1, uu2);
+                            time_dan.RemoveRange(time_dat.Count, uu2);
                         }
 
                         //들어갈 view 넣기
@@ -2490,7 +2490,7 @@ namespace dravalio.schoolmaster.hf_save_jundam {
                         uu2 = time_dan.Count - time_dat.Count;
                         if (uu2 > 0) {
                             //이 부분은 앞에서 필클 추가한 부분의 제거이다.
-                            time_dan.RemoveRange(time_dat.Count - 1, uu2);
+                            time_dan.RemoveRange(time_dat.Count, uu2);
                         }
 
                         //들어갈 view 넣기
