@@ -170,6 +170,23 @@ namespace ssmain.Tests
             new dravalio.schoolmaster.apply_alldata.Form1("1").set_jucha_jindo_new_subj("1", "국");
             Assert.Equal(Slot("3.3"), Slots("sj1.mdb", "국")[1]);
         }
+
+        // Two lessons swapped onto one period: with no free 과 period left, the second goes to the nearest free period.
+        [Fact]
+        public void ASwapWhosePeriodIsTakenMovesToAFreePeriod()
+        {
+            TestData.NewFolder();
+            Seed();
+            Run(502);
+            string taken = Slot("3.2");
+            for (int i = 1; i <= 2; i++)
+                Exec("sj1.mdb", "insert into tongnae (sgno, subj, sno, ssub) values (?, '과', ?, ?)", taken, i, "과학 " + i);
+            Run(500);
+            List<string> swaps = ChangcheEditorTests.Rows("sj1.mdb", "select sgno from tongnae order by seno");
+            Assert.Equal(2, swaps.Count);
+            Assert.Equal(taken, swaps[0]);
+            Assert.NotEqual(taken, swaps[1]);
+        }
     
 
     }
