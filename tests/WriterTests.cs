@@ -58,6 +58,20 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "2", "3.9(월)", "물질의 성질 비교하기", "2/2" }, cells.Skip(cells.IndexOf("3.9(월)") - 1).Take(4));
         }
 
+        // A plan with a lesson more than the class has dates (two Mondays): the last date keeps its own unit.
+        [Fact]
+        public void SpecialistPlanByDateKeepsTheLastRowsUnitWhenThePlanIsLonger()
+        {
+            TestData.NewFolder();
+            SpecialistData();
+            Sql("year_table.mdb", "update year_table set asubj = '' where asubj = '0' and adate not in ('3.2', '3.9')");
+            Sql("sj1.mdb", "insert into [3과] (sno, sdan, ssub, scs, sct, sgs) values (3, '2. 자석의 이용', '자석에 붙는 물체 찾기', '1', '1', '1')");
+            string doc = Written(() => new dravalio.schoolmaster.hf_save_jundam.Form1(1).save_jindo_nal_hml_jundam(new List<string> { "3-1-과학" }, 1), "전담교과지도계획_1학기.hwp");
+            var cells = Cells(doc);
+            Assert.Equal(new[] { "2", "3.9(월)", "물질의 성질 비교하기", "2/2" }, cells.Skip(cells.IndexOf("3.9(월)") - 1).Take(4));
+            Assert.DoesNotContain("2. 자석의 이용", cells);
+        }
+
         // A sports day on Friday 8 May (day 69 of the school year) for every grade, in the calendar copy the print windows make in bin\.
         public static void SportsDay()
         {
