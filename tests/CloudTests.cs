@@ -118,6 +118,32 @@ namespace ssmain.Tests
             finally { s.Stop(); }
         }
 
+        // Cancel on the question before the restore keeps this computer's data and the window.
+        [Fact]
+        public void CancellingTheCloudRestoreKeepsTheLocalData()
+        {
+            TestData.NewFolder();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Sql("sj1.mdb", "delete from 국");
+                Sql("sj1.mdb", "insert into 국(sno, ssub) values(?, ?)", 1, "시 읽기");
+                using (Form2 f = Open()) Click(f, "button_mu1_Click");
+                Sql("sj1.mdb", "update 국 set ssub = ?", "시 쓰기");
+                using (Form2 f = Open())
+                {
+                    var t = new System.Windows.Forms.Timer { Interval = 150 };
+                    t.Tick += (a, b) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible).ToList()) d.DialogResult = DialogResult.Cancel; };
+                    t.Start();
+                    try { typeof(Form2).GetMethod("button_md1_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty }); }
+                    finally { t.Dispose(); }
+                    Assert.True(f.Visible);
+                }
+                Assert.Equal("시 쓰기", Sql("sj1.mdb", "select ssub from 국"));
+            }
+            finally { s.Stop(); }
+        }
+
         // A local backup with a comment is listed, and restoring it brings its databases back.
         [Fact]
         public void ALocalBackupWithACommentRestoresItsDatabases()
