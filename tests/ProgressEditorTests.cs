@@ -355,6 +355,37 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void TheUnitEditedWhenSplittingIsSavedToTheFirstPart()
+        {
+            TestData.NewFolder();
+            Timetable();
+            using (new Beside())
+            using (var f = Open())
+            {
+                Select(f, 0);
+                Fill<dravalio.schoolmaster.edjindo2_form.pop_makeone>(() => Call(f, "차시늘리기ToolStripMenuItem_Click", null, EventArgs.Empty), p => p.Ee_dan1 = "새 단원");
+                var l = Rows("sj1.mdb", "국", "sdan");
+                Assert.Equal(7, l.Count);
+                Assert.Equal("새 단원", l[0]);
+            }
+        }
+
+        [Fact]
+        public void EventCountsAreSavedToTheirOwnEventRow()
+        {
+            TestData.NewFolder();
+            // Two events of 국 and one of 수 whose date has no period in year_table: stored without sgno.
+            TestData.Exec("sj1.mdb", "insert into 행 (sno, sgno, subj, sub, nae, scs, sct) values (1, '', '국', '운동회', '운동회', '1', '2'), (2, '', '국', '현장학습', '현장학습', '3', '4'), (3, '', '수', '학예회', '학예회', '4', '4')");
+            using (var f = Open())
+            {
+                var row = Grid(f).Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Column2"].Value == "운동회");
+                row.Cells["Column5"].Value = "2";
+                Save(f);
+                Assert.Equal(new[] { "2", "3", "4" }, Rows("sj1.mdb", "행", "scs"));
+            }
+        }
+
+        [Fact]
         public void ClosingWithoutSavingPutsTheTableBackAsItWasOpened()
         {
             TestData.NewFolder();
