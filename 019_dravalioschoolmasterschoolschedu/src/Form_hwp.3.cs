@@ -223,9 +223,9 @@ namespace dravalio.schoolmaster.school_schedule
             return true;
         }
         /// <summary>
-        /// Removes the bookmark named del_bookmark and runs DeleteBack after each removal. With
-        /// dellall, every match is removed, rescanning from HeadCtrl after each one because the
-        /// chain has changed. Returns true even if nothing matched.
+        /// Removes the bookmark named del_bookmark and runs DeleteBack at its place after each
+        /// removal. With dellall, every match is removed, rescanning from HeadCtrl after each one
+        /// because the chain has changed. Returns true even if nothing matched.
         /// </summary>
         public bool delete_bookmark(string del_bookmark, bool dellall, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
@@ -246,6 +246,8 @@ namespace dravalio.schoolmaster.school_schedule
                                 string bokmName = (string)((HWPCONTROLLib.DHwpParameterSet)ps.Item("CtrlData")).Item("Name");
                                 if (bokmName == del_bookmark)
                                 {
+                                    ps = (HWPCONTROLLib.DHwpParameterSet)ctrl.GetAnchorPos(0);
+                                    axHwpCtrl.SetPosBySet(ps);
                                     axHwpCtrl.DeleteCtrl(ctrl);
                                     axHwpCtrl.Run("DeleteBack");
                                     if (!dellall) { break; }
