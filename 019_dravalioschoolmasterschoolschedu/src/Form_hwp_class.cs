@@ -941,7 +941,7 @@ namespace dravalio.schoolmaster.school_schedule
 					axHwpCtrl.Open(openfile);
 				}
 				axHwpCtrl.MoveToField(jig);
-				set_treat_char(true);
+				set_treat_char(true, "", axHwpCtrl);
 
 				var gaction = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
 				var gset = (HWPCONTROLLib.DHwpParameterSet)gaction.CreateSet();
@@ -992,7 +992,7 @@ namespace dravalio.schoolmaster.school_schedule
 				int helper_height = gtop_bottommargin - goutside_updownmargin;
 				int fyheight = gheight_hunit + helper_height;
 
-				set_treat_char(false);
+				set_treat_char(false, "", axHwpCtrl);
 				// Row scale factor, for example 68500 / 50000 = 1.37. It is rounded to 5 places so
 				// a near match counts as 1.0.
 				float frow_uh = (float)System.Math.Round((double)fyheight / (double)gyheight, 5);
