@@ -138,7 +138,7 @@ namespace dravalio.schoolmaster.school_schedule
 
                             if (stringSize.Width > boxwidth)
                             {
-                                textt = textt.Remove(0, i);
+                                textt = textt.Remove(0, Math.Max(i, 1));
                                 lenn += 1;
                                 a1 = "";
                                 break;
@@ -181,7 +181,7 @@ namespace dravalio.schoolmaster.school_schedule
 
                                 if (stringSize.Width > boxwidth)
                                 {
-                                    textt = textt.Remove(0, i);
+                                    textt = textt.Remove(0, Math.Max(i, 1));
                                     lenn += 1;
                                     a1 = "";
                                     break;
