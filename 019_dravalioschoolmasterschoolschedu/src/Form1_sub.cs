@@ -368,7 +368,7 @@ namespace dravalio.schoolmaster.school_schedule
 					}
 					
 					iGrid_search.Cells[rowidx,"c4"].Value = arr[7];
-					iGrid_search.Cells[rowidx,"c5"].Value = fix_gigan( arr[9] );
+					iGrid_search.Cells[rowidx,"c5"].Value = fix_gigan( arr[8] );
                     iGrid_search.Cells[rowidx, "c8"].Value = arr[2];
                     iGrid_search.Cells[rowidx, "c9"].Value = arr[10];
 
