@@ -134,6 +134,31 @@ namespace ssmain.Tests
             });
         }
 
+        // 삭제 on the search tab deletes the search result picked there, not the row still selected in the day list.
+        [Fact]
+        public void DeletingASearchResultDeletesThatEvent()
+        {
+            Run(f =>
+            {
+                string kept = Seed("학부모 상담");
+                string found = Seed("체육대회");
+                Call(f, "Button_refresh_Click");
+                Pick(f, kept);
+                var tabs = Field<TabControl>(f, "tabControl1");
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Text == "검색");
+                Field<ComboBox>(f, "comboBox_searchdae").Text = "제목";
+                Field<TextBox>(f, "textBox_serch").Text = "체육대회";
+                Call(f, "button_search_Click_1");
+                iGrid g = Field<iGrid>(f, "iGrid_search");
+                g.Rows[Enumerable.Range(0, g.Rows.Count).First(r => (string)g.Cells[r, "c8"].Value == found)].Selected = true;
+                var said = SchoolScheduleTests.Answering(() => Call(f, "삭제ToolStripMenuItem_Click"), d => { });
+                Assert.Contains("《체육대회》을 삭제하시겠습니까?", said.Single());
+                tabs.SelectedIndex = 0;
+                Call(f, "Button_refresh_Click");
+                Assert.Equal(new[] { kept }, Events(f).Select(e => e[0]));
+            });
+        }
+
         // A 취합 item takes its template through cchh_hwp_load; down_suhap_file brings it back for cchh_replyForm.
         [Fact]
         public void ACollectionKeepsItsTemplateOnTheServer()
