@@ -134,6 +134,43 @@ namespace ssmain.Tests
             });
         }
 
+        // The school's server failing when the collection reply is confirmed: the reply is not taken as stored, the window says so and stays open.
+        [Fact]
+        public void ACollectionReplyTheServerFailsToStoreIsNotTakenAsStored()
+        {
+            TestData.NewFolder();
+            Seed(Item("수련회 명단", "취합", "김교사(1-1)"));
+            Directory.CreateDirectory("web/files/schoolschedule/data/c" + Year);
+            File.WriteAllLines("web/files/schoolschedule/data/c" + Year + "/1_1", new[] { "#zw_0=이름", "#zw_1=인원", "#zw_2=", "#zw_3=" });
+            Main(f =>
+            {
+                Assert.True(new cchh_replyForm(1).insert_suhap_db2("1", "1", Year, "이름ム인원ムム", "수련회 명단", "김교사(1-1)", "1"));
+                Pick(Field<iGrid>(f, "iGrid1"), "1");
+                string server = IniControl.getIni(".\\liju", "serv", "s1");
+                bool open = false;
+                var said = SchoolScheduleTests.Answering(() => Call(f, "내용보기ToolStripMenuItem_Click"), d =>
+                {
+                    if (d is cchh_replyForm)
+                    {
+                        var hwp = Field<AxHWPCONTROLLib.AxHwpCtrl>(d, "axHwpCtrl1");
+                        hwp.PutFieldText("#zw_2", "3-1");
+                        hwp.PutFieldText("#zw_3", "25");
+                        IniControl.setIni(".\\liju", "serv", "s1", "127.0.0.1:1/");   // nothing answers there
+                        Field<Button>(d, "button1").PerformClick();
+                        IniControl.setIni(".\\liju", "serv", "s1", server);
+                        open = d.Visible && d.DialogResult != DialogResult.OK;
+                        d.Close();
+                        return;
+                    }
+                    Field<Button>(d, "button_cchh").PerformClick();
+                    d.Close();
+                });
+                Assert.Equal(new[] { "저장하는 데 실패했습니다." }, said);
+                Assert.True(open);
+                Assert.Equal("", IniControl.getIni(".\\ssj.ini", "ssset", "replysno"));
+            });
+        }
+
         [Fact]
         public void TheReplyTabListsRequestsToMeMineAndAnsweredOnesAndTheIconJumpsThere()
         {
