@@ -355,6 +355,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
         private void 양식보기ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (dataGridView_g3.Rows.Count == 0) return;
+            if (dataGridView_g3.SelectedCells.Count == 0) return;
 
             int row = dataGridView_g3.SelectedCells[0].RowIndex;
             if (row < 0) return;
@@ -414,6 +415,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
         private void 삭제하기ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (dataGridView_g3.Rows.Count == 0) return;
+            if (dataGridView_g3.SelectedCells.Count == 0) return;
 
             int row = dataGridView_g3.SelectedCells[0].RowIndex;
             if (row < 0) return;
@@ -496,6 +498,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
         private void 원래값으로복원ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (dataGridView_g3.Rows.Count == 0) return;
+            if (dataGridView_g3.SelectedCells.Count == 0) return;
 
             int row = dataGridView_g3.SelectedCells[0].RowIndex;
             if (row < 0) return;
@@ -618,6 +621,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
         private void 클라우드에올리기ToolStripMenuItem2_Click(object sender, EventArgs e)
         {
             if (dataGridView_g3.Rows.Count == 0) return;
+            if (dataGridView_g3.SelectedCells.Count == 0) return;
 
             int row = dataGridView_g3.SelectedCells[0].RowIndex;
             if (row < 0) return;
