@@ -332,7 +332,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         whereValue = prim;
                     }
                 }
-                else if (ss[0].ToString() == "m")
+                else if (ss[i].StartsWith("m", StringComparison.Ordinal))
                 {
                     str = " Where sp3 = ?";
                     whereValue = ss[i].Substring(1);
