@@ -149,6 +149,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         cellbuilder_list.Add(get_fromfile(cellfile_list[cell_index]));
                     }
+                    cellfile_list = cellbuilder_list;
 
                 }
                 else
