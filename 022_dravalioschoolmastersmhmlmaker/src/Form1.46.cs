@@ -260,6 +260,20 @@ namespace dravalio.schoolmaster.sm_hml_maker
             }
             rdss.Close();
 
+            // Lesson days without a lesson row get end-of-term review rows before the events go in,
+            // so an event slot near the term's end still lies inside the lists.
+            while (a_dan.Count < a_date.Count - find_hang.Count)
+            {
+                a_dan.Add("학기말 총정리");
+                a_nae.Add("한 학기 동안 배운 내용 총정리하기");
+                a_chasi.Add("1/1");
+                a_page.Add("");
+                a_bigo.Add(""); a_jujae.Add("");
+                a_spi.Add("");
+                a_sungch.Add(""); a_young.Add("");
+                gig_sgno.Add("");
+            }
+
             // Insertions run in ascending slot order, and each slot index is a final position in
             // the date list. Example: event days at 2 and 5. The insert at 2 shifts lesson rows
             // right, then the insert at 5 lands exactly on date 5.
@@ -649,6 +663,20 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 a_sg_hang.Add(rdss[4].ToString());
             }
             rdss.Close();
+
+            // Lesson days without a lesson row get end-of-term review rows before the events go in,
+            // so an event slot near the term's end still lies inside the lists.
+            while (a_dan.Count < a_date.Count - find_hang.Count)
+            {
+                a_dan.Add("학기말 총정리");
+                a_nae.Add("한 학기 동안 배운 내용 총정리하기");
+                a_chasi.Add("1/1");
+                a_page.Add("");
+                a_bigo.Add(""); a_jujae.Add("");
+                a_spi.Add("");
+                a_sungch.Add(""); a_young.Add("");
+                gig_sgno.Add("");
+            }
 
             // Ascending inserts keep each event row on its calendar slot. A failing slot shows a
             // message, and inserts already made for it stay.
