@@ -42,6 +42,23 @@ namespace ssmain.Tests
                 Assert.Equal(c.Skip(r + 1).Take(12).Sum(int.Parse), int.Parse(c[r + 13]));
         }
 
+        // Fewer lessons than lesson days: the event on the term's last 국어 day keeps its row, after a review row for the missing lesson.
+        [Fact]
+        public void YearPlanKeepsAnEventOnTheLastDayWhenLessonsRunShort()
+        {
+            string s = Write(h =>
+            {
+                TestData.Exec("year_table.mdb", "update year_table set asubj = '국', ailsu = '1' where ano in (1, 11)");
+                TestData.Exec("year_table.mdb", "update year_table set asubj = '국', ailsu = '4' where ano = 21");
+                TestData.Exec("sj1.mdb", "delete from 국");
+                TestData.Exec("sj1.mdb", "insert into 국 (sno2, sno, sgno, ssub) values (1, 1, 1, '차시 1')");
+                TestData.Exec("sj1.mdb", "insert into 행 (sno, sgno, subj, sub, nae) values (1, 9001, '국', '현장체험', '현장체험학습 다녀오기')");
+                Ui.CloseAll(() => h.sj(new List<string> { "3レ1レ국어レ" })); // the error box of a dropped event
+            }, "국어_연간지도계획.hwp");
+            var c = Regex.Matches(s, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(new[] { "차시 1", "한 학기 동안 배운 내용 총정리하기", "현장체험학습 다녀오기" }, c.Where(x => x == "차시 1" || x.StartsWith("한 학기") || x.StartsWith("현장체험학습")));
+        }
+
         [Fact]
         public void MainDatesShowAShortVacationWithItsDaysWhenTheCalendarHasOne()
         {
