@@ -59,6 +59,17 @@ namespace ssmain.Tests
             Assert.Equal(new[] { "차시 1", "한 학기 동안 배운 내용 총정리하기", "현장체험학습 다녀오기" }, c.Where(x => x == "차시 1" || x.StartsWith("한 학기") || x.StartsWith("현장체험학습")));
         }
 
+        // The hours sheet in form 1 (layout 3y) for every grade, as a subject teacher (grade 0) prints it: its year row is the two terms' rows added.
+        [Fact]
+        public void HoursSheetOfEveryGradeYearRowIsTheTwoTermRowsAdded()
+        {
+            string s = Write(h => h.hml_sisucheck_all_hak("0", "0", "3y", ""), "0학년_연간수업일수및시수책정표.hwp");
+            var c = Regex.Matches(s, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).Where(x => x != "").ToList();
+            int[] Row(string head, int from = 0) => c.Skip(c.IndexOf(head, from) + 1).Take(12).Select(int.Parse).ToArray();
+            Assert.Equal(Row("연간 계"), Row("1학기 계", c.IndexOf("2학기 계")).Zip(Row("2학기 계"), (a, b) => a + b));
+            Assert.Equal(200, Row("연간 계")[6]);
+        }
+
         [Fact]
         public void MainDatesShowAShortVacationWithItsDaysWhenTheCalendarHasOne()
         {

@@ -102,17 +102,6 @@ namespace ssmain.Tests
             Assert.Equal(year.Take(6).Sum(), year[6]);
         }
 
-        // A subject teacher (grade 0) gets the sheet of the school's year, the form-1 layout too.
-        [Fact]
-        public void SubjectTeachersHoursSheetYearRowIsTheTwoTermRowsAdded()
-        {
-            var c = Print("button15_Click", "0학년_연간수업일수및시수책정표.hwp", before: () => dravalio.schoolmaster.inicls.IniControl.setIni(".\\usd.ini", "login", "ayear", "0"));
-            int[] Row(string head, int from = 0) => c.Skip(Array.IndexOf(c, head, from) + 1).Take(12).Select(int.Parse).ToArray();
-            int t2 = Array.IndexOf(c, "2학기 계");
-            Assert.Equal(Row("연간 계"), Row("1학기 계", t2).Zip(Row("2학기 계"), (a, b) => a + b));
-            Assert.Equal(200, Row("연간 계")[6]);
-        }
-
         [Fact]
         public void ActivityHoursSheetSumsEachAreasActivities()
         {
