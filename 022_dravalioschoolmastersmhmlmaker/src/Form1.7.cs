@@ -95,6 +95,7 @@ namespace dravalio.schoolmaster.sm_hml_maker {
             List<string> cellfile_lista = new List<string>(), cellfile_listb = new List<string>();
             if (cellmust || (hapcolum_idx_list != null && hapcolum_idx_list.Count > 0)) {
                 if (cellfile_list != null && cellfile_list.Count > 0) {
+                    cellfile_list = cellfile_list.ConvertAll(get_fromfile);
                 } else if (t2is == false) {
                     cellfile_list = get_celllist(fbt1);
                     cellfile_lista = get_celllist(fbt1a);
@@ -517,10 +518,9 @@ namespace dravalio.schoolmaster.sm_hml_maker {
                     }
                 } else {
                     // Without auto-search, each tail row must carry the literal RowAddr 5 or a
-                    // "ム로에<l>" placeholder. Replace changes every "RowAddr=\"5\"" in the first
-                    // pass, so later passes only have placeholders left to fill.
+                    // "ム로에<l>" placeholder. Each pass changes the "RowAddr=\"5\"" of row l only.
                     for (int l = 0; l < table_tail_linenum[i]; l++) {
-                        frametext.Replace("RowAddr=\"5\"", "RowAddr=\"" + nrowaddr.ToString() + "\"");
+                        replace_row_sb(frametext, l, "RowAddr=\"5\"", "RowAddr=\"" + nrowaddr.ToString() + "\"");
                         frametext.Replace("ム로에" + l.ToString(), nrowaddr.ToString());
                         nrowaddr++;
                     }
