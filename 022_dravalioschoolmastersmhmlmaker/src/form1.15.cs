@@ -832,7 +832,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 					{
 						for(int ixa0=0;ixa0<table_tail_linenum[i];ixa0++)
 						{
-							makeb.Replace("RowAddr=\"5\"","RowAddr=\""+RowAddr.ToString()+"\"");
+							replace_row_sb(makeb,ixa0,"RowAddr=\"5\"","RowAddr=\""+RowAddr.ToString()+"\"");
 							makeb.Replace("ム로에"+ixa0.ToString(),RowAddr.ToString());
 							RowAddr++;
 						}
