@@ -226,7 +226,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     string find = find_xmlxx_stringbuilder(stringbuilder, @"EndRowAddr=""");
                     if (find != "") stringbuilder.Replace(find, @"EndRowAddr=""" + table_LastRowIdx + @"""");
                 }
-                else { stringbuilder.Replace(@"EndRowAddr=""5""", @"EndRowAddr=""" + table_LastRowIdx + @""""); stringbuilder.Replace("ム셀존로", table_LastRowIdx.ToString()); }
+                else { stringbuilder.Replace(@"EndRowAddr=""5""", @"EndRowAddr=""" + table_LastRowIdx + @""""); if (subj_numlist.Count <= 1) stringbuilder.Replace("ム셀존로", table_LastRowIdx.ToString()); }
                 // The end column is only set for tables without tail rows, and only when a list of
                 // end columns is given.
                 if (table_tail_linenum[i] == 0 && endCol_Addr != null)
