@@ -277,7 +277,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 		else
 		{
 		    sbb.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + last_rowaddrmax + "\"");
-		    sbb.Replace("ム셀존로", last_rowaddrmax.ToString());
+		    if(subj_numlist.Count <= 1) sbb.Replace("ム셀존로", last_rowaddrmax.ToString());
 		}
 		
 		if(table_tail_linenum[jj] == 0 && endCol_Addr != null)
