@@ -380,7 +380,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 else
                 {
                     stringBuilder2.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + num14 + "\"");
-                    stringBuilder2.Replace("ム셀존로", num14.ToString());
+                    if (subj_numlist.Count <= 1)
+                    {
+                        stringBuilder2.Replace("ム셀존로", num14.ToString());
+                    }
                 }
                 // The end column is set only on tables without tail rows, and only when
                 // endCol_Addr is given.
