@@ -416,7 +416,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 else
                 {
                     b.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + linenum2.ToString() + "\"");
-                    b.Replace("ム셀존로", linenum2.ToString());
+                    if (subj_numlist.Count <= 1)
+                    {
+                        b.Replace("ム셀존로", linenum2.ToString());
+                    }
                 }
 
                 // EndColAddr is set only for tables without tail rows. endCol_Addr must hold an
