@@ -317,7 +317,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 else
                 {
                     sb2.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + endrowaddr.ToString() + "\"");
-                    sb2.Replace("ム셀존로", endrowaddr.ToString() + "");
+                    if (subj_numlist.Count <= 1)
+                    {
+                        sb2.Replace("ム셀존로", endrowaddr.ToString() + "");
+                    }
                 }
                 #endregion
 
