@@ -317,8 +317,13 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             // The term filter is built into the SQL text from int.Parse, so only a number can
             // reach the query. Term 1 takes ano below st2 and term 2 takes ano from st2 upward.
-            string lostr = " and ano < " + int.Parse(st2s).ToString();
-            if (hakgi == "2") { lostr = " and ano >= " + int.Parse(st2s).ToString(); }
+            // An empty st2 applies no term filter.
+            string lostr = "";
+            if (st2s != "")
+            {
+                lostr = " and ano < " + int.Parse(st2s).ToString();
+                if (hakgi == "2") { lostr = " and ano >= " + int.Parse(st2s).ToString(); }
+            }
 
             // Looks up the date and day type for each weekday of the week. A day with no row adds
             // "" to both lists, so yoil_array and gubun_array always have one entry per day in
