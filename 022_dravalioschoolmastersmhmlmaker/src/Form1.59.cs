@@ -314,11 +314,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
             nextr2.Close();
 
             // numst2 is the first ano of the second term. Term 1 takes rows with ano below it, and
-            // term 2 takes rows with ano at or above it.
+            // term 2 takes rows with ano at or above it. When numst2 is empty, no term filter is
+            // applied.
             string st2w1 = " and ano < " + numst2;
             if (hakgi == "2")
             {
                 st2w1 = " and ano >= " + numst2;
+            }
+            if (numst2 == "")
+            {
+                st2w1 = "";
             }
 
             // Exactly one date and one day type are recorded per weekday, with "" for a day that
