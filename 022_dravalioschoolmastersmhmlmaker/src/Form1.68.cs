@@ -260,11 +260,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
             myDataReader.Close();
 
             // For example, if twoset_st2 is 120, term 1 keeps ano < 120 and term 2 keeps ano >=
-            // 120. The value is pasted into the SQL as a number.
+            // 120. The value is pasted into the SQL as a number; an empty value applies no term
+            // filter.
             string ano_where_s = " and ano < " + twoset_st2;//1학기
             if (hakgi == "2")
             {
                 ano_where_s = " and ano >= " + twoset_st2;
+            }
+            if (twoset_st2 == "")
+            {
+                ano_where_s = "";
             }
 
             // This adds exactly one date and one day kind per entry in days, with "" for a day
