@@ -344,11 +344,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
             data8.Close();
 
             // st2l is the first ano of the second semester. It is pasted into the SQL as text
-            // rather than passed as a parameter, so it has to be a bare number.
+            // rather than passed as a parameter, so it has to be a bare number. When it is
+            // empty, no semester filter is applied.
             string ismakeol_pann = " and ano < " + st2l;
             if (hakgi == "2")
             {
                 ismakeol_pann = " and ano >= " + st2l;
+            }
+            if (st2l == "")
+            {
+                ismakeol_pann = "";
             }
 
             // There is exactly one entry per weekday, so list_mingno and list_adate stay aligned
