@@ -923,10 +923,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 							}
 							if (morningRow)
 							{
-								// hangs[day] also relies on junbimul holding one row per day. An
-								// exception here is caught below, and that day is then left out of
-								// gj_rss.
-								gu_ans.Add(dayHeads[day] + "もも< 아침 활동 >  " + hangs[day] + "もも");
+								// A day without a junbimul row gets an empty morning activity.
+								gu_ans.Add(dayHeads[day] + "もも< 아침 활동 >  " + (day < hangs.Count ? hangs[day] : "") + "もも");
 								gu_subjs.Add("もも22も22も22");
 								gu_sungchis.Add("もも5もも");
 								gu_paans.Add("もももも");
