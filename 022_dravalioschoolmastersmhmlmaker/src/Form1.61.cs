@@ -297,11 +297,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
             myreader.Close();
 
             // The semester is split on ano at the boundary read from time_table. Semester 2 takes
-            // ano >= boundary, and every other value takes ano < boundary.
+            // ano >= boundary, and every other value takes ano < boundary. An empty boundary
+            // applies no semester filter.
             string mys = " and ano < " + st2numx;
             if (hakgi == "2")
             {
                 mys = " and ano >= " + st2numx;
+            }
+            if (st2numx == "")
+            {
+                mys = "";
             }
 
             // Every weekday adds one entry, "" when it has no row, so cha1 and cha2 stay
@@ -1107,9 +1112,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                 for (int I = 0; I < yoil_jindo.Length; I++)
                 {
-                    // One supply entry is read per weekday by index, so str_list14 needs at least
-                    // as many rows as there are weekdays.
-                    str_list7.Add("レb" + I.ToString() + "ヲ" + str_list14[I]);
+                    // One supply entry is read per weekday by index; a weekday without a row
+                    // gets an empty entry.
+                    str_list7.Add("レb" + I.ToString() + "ヲ" + (I < str_list14.Count ? str_list14[I] : ""));
                 }
             }
             else
