@@ -280,11 +280,15 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 siilsuForm.hangsa_jujaeyonghap_setting(Connsj);
             }
             // Every year_table query below carries this filter, so a week number shared by both
-            // terms resolves to the requested term only.
+            // terms resolves to the requested term only. An empty s_anmax applies no filter.
             string termCondition = " and ano < " + s_anmax;
             if (hakgi == "2")
             {
                 termCondition = " and ano >= " + s_anmax;
+            }
+            if (s_anmax == "")
+            {
+                termCondition = "";
             }
             // Exactly one entry is appended per day name, even when no row exists. This keeps
             // dayDates, dayTypes and dayNos aligned with the day index. A missing day gets an
@@ -875,7 +879,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             System.Collections.Generic.List<string> morningItems = new System.Collections.Generic.List<string>();
             System.Collections.Generic.List<string> noticeItems = new System.Collections.Generic.List<string>();
             // Rows are ordered by yuil, so index d of morningItems and noticeItems is day d.
-            // Notices need at least one row per shown day, because they are indexed by day below.
+            // A shown day without a row gets empty notice and morning text below.
             OleDbCommand noticeCommand = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= " + weekNumber + " and hakgi = ? order by yuil", Conny);
             noticeCommand.Parameters.AddWithValue("@hakgi", hakgi);
             reader = noticeCommand.ExecuteReader();
@@ -911,7 +915,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 sectionCount++;
                 for (int day = 0; day < dayNames.Length; day++)
                 {
-                    sectionItems.Add("レb" + day + "ヲ" + noticeItems[day]);
+                    sectionItems.Add("レb" + day + "ヲ" + (day < noticeItems.Count ? noticeItems[day] : ""));
                 }
             }
             else
@@ -990,7 +994,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         rowCount = periodCount;
                         if (showMorning)
                         {
-                            rows.Add(dayLabels[day] + "もも< 아침 활동 >も" + morningItems[day] + "もも");
+                            rows.Add(dayLabels[day] + "もも< 아침 활동 >も" + (day < morningItems.Count ? morningItems[day] : "") + "もも");
                             cellColors.Add("もも22も22も22も22");
                             cellMarks.Add("もも5も5もも");
                             cellLines.Add("ももももも");
