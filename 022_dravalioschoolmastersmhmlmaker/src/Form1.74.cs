@@ -310,11 +310,15 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             // ano below st2_search_start selects the first semester, and ano at or above it
             // selects the second. This string is appended to the SQL of every year_table query
-            // that follows.
+            // that follows. When st2_search_start is empty, no semester filter is applied.
             string bb_cond_add = " and ano < " + st2_search_start;
             if (hakgi == "2")
             {
                 bb_cond_add = " and ano >= " + st2_search_start;
+            }
+            if (st2_search_start == "")
+            {
+                bb_cond_add = "";
             }
 
             // Only the first matching row per weekday is used. A day with no row still gets
@@ -1013,9 +1017,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 rnnasdfadsf++;
                 for (int ggg = 0; ggg < hweek.Length; ggg++)
                 {
-                    // This indexes outstr3 by weekday, so it throws if junbimul has fewer rows
-                    // than there are days in the week. Rows are ordered by yuil.
-                    notice.Add("レb" + ggg + "ヲ" + outstr3[ggg]);
+                    // This indexes outstr3 by weekday; rows are ordered by yuil. A day without a
+                    // junbimul row gets an empty entry.
+                    notice.Add("レb" + ggg + "ヲ" + (ggg < outstr3.Count ? outstr3[ggg] : ""));
                 }
             }
             else
@@ -1097,10 +1101,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                         if (addk_add)
                         {
-                            // outstr2 and outstr4 are indexed by weekday here, so a week missing
-                            // junbimul rows fails inside the try and shows the data error message.
-                            daylist.Add(hday_str[bbb] + "もも< 아침 활동 >も" + outstr2[bbb] + "ももも"
-                                    + outstr4[bbb] + "は" + bbb.ToString());
+                            // outstr2 and outstr4 are indexed by weekday here; a day without a
+                            // junbimul row gets empty text.
+                            daylist.Add(hday_str[bbb] + "もも< 아침 활동 >も" + (bbb < outstr2.Count ? outstr2[bbb] : "") + "ももも"
+                                    + (bbb < outstr4.Count ? outstr4[bbb] : "") + "は" + bbb.ToString());
                             // colorlist, fontlist and imglist get exactly one entry for each
                             // daylist row, so they stay parallel.
                             colorlist.Add("もも22も22も22も22も");
@@ -1151,7 +1155,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                             addstrb += "も" + outsol_zero[bbb][cccc];
                             addstrb += "も" + outpagelist[bbb][cccc];
-                            addstrb += "も" + outstr4[bbb] + "は" + bbb.ToString();
+                            addstrb += "も" + (bbb < outstr4.Count ? outstr4[bbb] : "") + "は" + bbb.ToString();
                             daylist.Add(addstrb);
 
                             fontlist.Add("もももももも");
