@@ -261,11 +261,15 @@ namespace dravalio.schoolmaster.sm_hml_maker
             }
             // Rows of year_table are split between the two terms by ano. Term 1 takes ano below
             // the second-term start, and term 2 takes ano at or above it. If secondTermStart is
-            // empty, this clause becomes invalid SQL.
+            // empty, no term filter is applied.
             string termFilter = " and ano < " + secondTermStart;
             if (hakgi == "2")
             {
                 termFilter = " and ano >= " + secondTermStart;
+            }
+            if (secondTermStart == "")
+            {
+                termFilter = "";
             }
             // Every day adds exactly one entry to dayDates, dayNows and dayTypes, so their indexes
             // stay aligned with days. A day that is missing gets "", "" and "0".
@@ -789,8 +793,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
             List<string> materials = new List<string>();
             List<string> bangItems = new List<string>();
             // Materials, morning titles and after-school items are indexed by position in yuil
-            // order. Later code reads them by day index, so it assumes one row per shown day.
-            // Fewer rows make those reads throw.
+            // order. Later code reads them by day index, and a shown day without a row gets
+            // empty text.
             OleDbCommand materialCommand = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= " + weekt + " and hakgi = ? order by yuil", Conny);
             materialCommand.Parameters.AddWithValue("?", hakgi);
             reader = materialCommand.ExecuteReader();
@@ -823,11 +827,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 sectionFlags += "1";
                 extraCount++;
-                // One after-school item is added per shown day. This throws when junbimul has
-                // fewer rows than days.
+                // One after-school item is added per shown day.
                 for (int d = 0; d < days.Length; d++)
                 {
-                    extraItems.Add("レb" + d + "ヲ" + bangItems[d]);
+                    extraItems.Add("レb" + d + "ヲ" + (d < bangItems.Count ? bangItems[d] : ""));
                 }
             }
             else
@@ -908,7 +911,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             // Each row is a sequence of cells separated by も. The trailing "は"
                             // plus the day index tags which day the row belongs to. Each style
                             // list needs exactly one entry per row.
-                            rows.Add(dayLabels[d] + "もも< 아침 활동 >  " + morningTitles[d] + "ももも" + materials[d] + "は" + d);
+                            rows.Add(dayLabels[d] + "もも< 아침 활동 >  " + (d < morningTitles.Count ? morningTitles[d] : "") + "ももも" + (d < materials.Count ? materials[d] : "") + "は" + d);
                             rowStylesA.Add("もも22も22も22も");
                             rowStylesB.Add("もも5ももも");
                             rowStylesC.Add("ももももも");
@@ -927,7 +930,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             row = row + "も" + periodContents[d][p];
                             row = row + "も" + periodLessons[d][p];
                             row = row + "も" + periodPages[d][p];
-                            row = row + "も" + materials[d] + "は" + d;
+                            row = row + "も" + (d < materials.Count ? materials[d] : "") + "は" + d;
                             rows.Add(row);
                             rowStylesB.Add("ももももも");
                             rowStylesC.Add("ももももも");
