@@ -335,11 +335,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 siilsuForm.hangsa_jujaeyonghap_setting(Connsj);
             }
             // Rows are split into terms by ano, using the first ano of term 2. Term 2 takes ano at
-            // or above it and any other term takes ano below it.
+            // or above it and any other term takes ano below it. An empty term2Start applies no
+            // term filter.
             string anoFilter = " and ano < " + term2Start;
             if (hakgi == "2")
             {
                 anoFilter = " and ano >= " + term2Start;
+            }
+            if (term2Start == "")
+            {
+                anoFilter = "";
             }
             // This stays true only if no found day had a regular code. When it is true, each off
             // day's label goes only in the middle (content) row, not across all three rows.
@@ -1003,7 +1008,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             var junbiItems = new List<string>();
             var bangItems = new List<string>();
             // Rows come back ordered by yuil. The morning, 준비물 and 방과후 boxes index them by
-            // dayIndex, so each shown box needs one row per day in day order, or the index throws.
+            // dayIndex, and a day without a row gets empty text.
             oleDbCommand = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= " + weekt + " and hakgi = ? order by yuil", Conny);
             oleDbCommand.Parameters.AddWithValue("@hakgi", hakgi ?? "");
             oleDbDataReader = oleDbCommand.ExecuteReader();
@@ -1022,7 +1027,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 string styleRow = "";
                 for (int dayIndex = 0; dayIndex < days.Length; dayIndex++)
                 {
-                    morningRow = morningRow + "も" + morningItems[dayIndex];
+                    morningRow = morningRow + "も" + (dayIndex < morningItems.Count ? morningItems[dayIndex] : "");
                     mergeRow += "も";
                     colorRow += "も";
                     styleRow += "も";
@@ -1042,7 +1047,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 // always gets the same set of fields. The same holds for the b, g, p and h keys.
                 for (int dayIndex = 0; dayIndex < days.Length; dayIndex++)
                 {
-                    boxItems.Add("レj" + dayIndex.ToString() + "ヲ" + junbiItems[dayIndex]);
+                    boxItems.Add("レj" + dayIndex.ToString() + "ヲ" + (dayIndex < junbiItems.Count ? junbiItems[dayIndex] : ""));
                 }
                 boxFlags += "1";
                 boxCount++;
@@ -1059,7 +1064,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 for (int dayIndex = 0; dayIndex < days.Length; dayIndex++)
                 {
-                    boxItems.Add("レb" + dayIndex.ToString() + "ヲ" + bangItems[dayIndex]);
+                    boxItems.Add("レb" + dayIndex.ToString() + "ヲ" + (dayIndex < bangItems.Count ? bangItems[dayIndex] : ""));
                 }
                 boxFlags += "1";
                 boxCount++;
