@@ -167,8 +167,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
                     foreach (string tntn in twont1)
                     {
-                        // Each data row is a 'も'-separated list of cell texts. Indexes 1 and 2
-                        // must exist, or Split leaves too few parts and the index throws.
+                        if (tntn == "ロ") { continue; }
+                        // Each data row other than the "ロ" placeholder is a 'も'-separated list of
+                        // cell texts. Indexes 1 and 2 must exist, or Split leaves too few parts and
+                        // the index throws.
                         string[] ntse = tntn.Split('も');
                         int k215 = get_boxlines(ntse[1], 215, f);
                         int k369 = get_boxlines(ntse[2], 369, f);
