@@ -169,8 +169,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
 					Font font = new Font(font_nn, naefont);
 					foreach(string nn in list2)
 					{
+						if (nn == "ロ") { continue; }
 						// Each row is split on 'も', and fields 1 and 2 are measured for wrapping.
-						// A row with fewer than three fields throws IndexOutOfRangeException here.
+						// A row other than the "ロ" placeholder with fewer than three fields throws
+						// IndexOutOfRangeException here.
 						string[] nnn = nn.Split('も');
 						int sizen = get_boxlines(nnn[1], 215f, font);
 						int sizent = get_boxlines(nnn[2], 369f, font);
