@@ -122,6 +122,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     System.Drawing.Font font_conv = new System.Drawing.Font(font_nn, naefont);
                     foreach (string a in nae1)
                     {
+                        if (a == "ロ") { continue; }
                         // Fields 1 and 2 are measured at widths 197 and 323. The taller of the two
                         // wrap counts sets the extra height for the row.
                         string[] naestr = a.Split('も');
