@@ -152,7 +152,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
 		    Font font_aa = new Font(font_nn, naefont);
 		    foreach (string xth in nae1)
 		    {
-			// Each entry needs at least three も-separated fields. Fields 1 and 2 are measured at
+			if(xth == "ロ") continue;
+			// Each entry other than "ロ" needs at least three も-separated fields. Fields 1 and 2 are measured at
 			// their column widths, and the taller one decides the extra height for the row.
 			string[] zz_hh = xth.Split('も');
 			
