@@ -208,7 +208,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     Font font = new Font(font_nn, naefont);
                     foreach (string current in list2)
                     {
-                        // Each row must have at least three 'も' fields. Fields 1 and 2 are
+                        if (current == "ロ")
+                        {
+                            continue;
+                        }
+                        // Each row other than "ロ" must have at least three 'も' fields. Fields 1 and 2 are
                         // measured at widths 208 and 312, and the taller result decides how much
                         // extra height wrapping adds.
                         string[] array3 = current.Split(new char[]
