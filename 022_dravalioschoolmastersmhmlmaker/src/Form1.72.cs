@@ -249,7 +249,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     Font gh = new Font(font_nn, naefont);
                     foreach (string ngg in nae_line)
                     {
-                        // Every subject line must split on 'も' into at least four fields, because
+                        if (ngg == "ロ") continue;
+                        // Every subject line other than "ロ" must split on 'も' into at least four fields, because
                         // fields 2 and 3 are measured here; a shorter line throws
                         // IndexOutOfRangeException.
                         string[] ngh = ngg.Split('も');
