@@ -187,7 +187,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     System.Drawing.Font ft = new System.Drawing.Font(font_nn, naefont);
                     foreach (string axa in ar)
                     {
-                        // Each line must hold at least four 'も'-separated fields. Fields 2 and 3
+                        if (axa == "ロ") continue;
+                        // Each line other than "ロ" must hold at least four 'も'-separated fields. Fields 2 and 3
                         // are measured at widths 193 and 337, and the taller of the two decides
                         // the extra height.
                         string[] axb = axa.Split(new Char[] { 'も' });
