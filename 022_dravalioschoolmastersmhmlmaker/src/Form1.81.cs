@@ -180,8 +180,9 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                     System.Drawing.Font font_fff = new System.Drawing.Font((font_nn), naefont);
                     foreach (string bn in subj_a)
                     {
-                        // Every entry must split into at least three fields, because column 2 is
-                        // measured.
+                        if (bn == "ロ") continue;
+                        // Every entry other than "ロ" must split into at least three fields, because
+                        // column 2 is measured.
                         string[] bn2 = bn.Split('も');
                         int temp_nxv = get_boxlines(bn2[2], 495, font_fff);
                         int temp_height = get_line_anurri_height(temp_nxv, (int)naefont, (int)naefont);
