@@ -235,6 +235,26 @@ namespace ssmain.Tests
             });
         }
 
+        // In the list export a slot without a lesson of the plan keeps its row, and the day's later lessons keep their own hours.
+        [Fact]
+        public void ListExportKeepsTheDayOfASlotWithoutALesson()
+        {
+            Run(w =>
+            {
+                Ui.Exec("year_table.mdb", "update year_table set asubj = '국' where anow = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]);
+                Put(w, 1, "수학ToolStripMenuItem");
+                Ui.Get<TabControl>(w, "tabControl1").SelectedIndex = 1;
+                string f = null;
+                Ui.CloseAll(() => f = Export(w));
+                string sgno = Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[1];
+                Assert.Equal("국어", Cell(f, 4, 1));
+                Assert.Equal("", Cell(f, 4, 4)); // no hours of its own
+                Assert.Equal("수학", Cell(f, 5, 1));
+                Assert.Equal(Ui.Scalar("sj2.mdb", "select ssub from 수 where sgno = ?", sgno).ToString(), Cell(f, 5, 3));
+                Assert.Equal(Ui.Scalar("sj2.mdb", "select scs from 수 where sgno = ?", sgno) + "/" + Ui.Scalar("sj2.mdb", "select sct from 수 where sgno = ?", sgno), Cell(f, 5, 4));
+            });
+        }
+
         // 028: the usable width of the home-letter cell (#$g3) of the weekly guide document hdb\weektable1.
         [Fact]
         public void HomeLetterCellWidthIsReadFromTheWeeklyDocument()
