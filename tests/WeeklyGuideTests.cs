@@ -110,6 +110,22 @@ namespace ssmain.Tests
             });
         }
 
+        // After such a slot, the day's next lesson keeps its own pages.
+        [Fact]
+        public void LessonAfterASlotWithoutALessonKeepsItsPages()
+        {
+            Run(w =>
+            {
+                Ui.Exec("year_table.mdb", "update year_table set asubj = '국' where anow = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[0]);
+                Put(w, 1, "수학ToolStripMenuItem");
+                Ui.Exec("sj2.mdb", "update 수 set sgs = '10', sgt = '12' where sgno = ?", Ui.Get<System.Collections.Generic.List<string>>(w, "arranow")[1]);
+                string f = null;
+                Ui.CloseAll(() => f = Export(w));
+                Assert.Equal("수학", Cell(f, 7, 1));
+                Assert.Equal("10(12)쪽", Cell(f, 9, 1));
+            });
+        }
+
         // 전체 주 변환: the ticked weeks of the term, one document each, each with its own week's lessons.
         [Fact]
         public void ManyWeeksExportOneDocumentAWeek()
