@@ -354,13 +354,14 @@ namespace dravalio.schoolmaster.sm_hml_maker
             delta01.Close();
             // The term is split by the ano boundary read into last_k. The first term takes rows
             // below it and the second term takes rows at or above it. The same split is reused by
-            // every year_table query below.
+            // every year_table query below. An empty last_k applies no term split.
             string hakgisum = " and ano < ?";
             if (hakgi == "2")
             {
                 hakgisum = " and ano >= ?";
             }
-            int last_k_num = int.Parse(last_k);
+            int last_k_num = 0;
+            if (last_k == "") { hakgisum = ""; } else { last_k_num = int.Parse(last_k); }
             // For each weekday this keeps the first dated row in ano order and its ailsu code.
             // When no row matches, empty strings are added so the indexes stay aligned with
             // yolist.
@@ -369,7 +370,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 OleDbCommand alpha0 = new OleDbCommand(@"Select adate, ailsu From year_table Where aweekt = ? and aday = ?" + hakgisum + " order by ano", Conny);
                 alpha0.Parameters.AddWithValue("?", weekt);
                 alpha0.Parameters.AddWithValue("?", asd);
-                alpha0.Parameters.AddWithValue("?", last_k_num);
+                if (hakgisum != "") alpha0.Parameters.AddWithValue("?", last_k_num);
                 OleDbDataReader alpha = alpha0.ExecuteReader();
 
                 if (alpha.HasRows)
@@ -394,7 +395,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 OleDbCommand beta0 = new OleDbCommand(@"Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4')" + hakgisum + " order by ano", Conny);
                 beta0.Parameters.AddWithValue("?", yoil_date[i]);
-                beta0.Parameters.AddWithValue("?", last_k_num);
+                if (hakgisum != "") beta0.Parameters.AddWithValue("?", last_k_num);
                 OleDbDataReader beta = beta0.ExecuteReader();
 
                 while (beta.Read())
