@@ -549,7 +549,7 @@ namespace sm_main
             // A start day (abase '8') for grade 1, or a graduation day (abase '9') for grade 6, is
             // restored only when its colour is still the reset value '1'. This way an existing
             // event on that date is not overwritten.
-            if (ayear == "1")
+            if (aayear == "1")
             {
                 string ibm = "";
                 OleDbCommand odc_dan4 = new OleDbCommand("Select basemd From basesmmd Where abase = '8'", Conn);
@@ -575,7 +575,7 @@ namespace sm_main
                     }
                 }
             }
-            else if (ayear == "6")
+            else if (aayear == "6")
             {
                 string ibm = "";
                 OleDbCommand odc_dan6 = new OleDbCommand("Select basemd From basesmmd Where abase = '9'", Conn);
