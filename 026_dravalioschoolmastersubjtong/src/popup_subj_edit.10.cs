@@ -831,6 +831,10 @@ namespace dravalio.schoolmaster.subj_tong
 
 		private void 이전차시와합치기ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			if (dataGridView1.SelectedCells.Count == 0)
+			{
+				return;
+			}
 			int rowIndex = dataGridView1.SelectedCells[0].RowIndex;
 			int columnIndex = dataGridView1.SelectedCells[0].ColumnIndex;
 			// Row 0 has no previous lesson to merge with.
