@@ -3427,8 +3427,8 @@ namespace dravalio.schoolmaster.suh_result
 
 
             // Yes writes the results to bname.mdb, saves the document and copies bname.mdb to the
-            // user folder. No copies the user folder's bname.mdb back over the working one. Cancel
-            // keeps the form open.
+            // user folder; if the results cannot be written, the form stays open. No copies the
+            // user folder's bname.mdb back over the working one. Cancel keeps the form open.
             if (axHwpCtrl1.IsModified == 1 || nowchanged)
             {
                 kjuclass.Form1 ff = new kjuclass.Form1((int)3, true,
@@ -3445,7 +3445,13 @@ namespace dravalio.schoolmaster.suh_result
                 DialogResult r1 = ff.ShowDialog();
                 if (r1 == DialogResult.Yes)
                 {
-                    save_db(ee_nn);
+                    if (!save_db(ee_nn))
+                    {
+                        show_popup_message("저장하지 못했습니다!", kjuclass.Form1.image_selection.셈);
+                        e.Cancel = true;
+                        ff.Dispose();
+                        return;
+                    }
                     ee_changed = true;
                     nowchanged = false;
                     axHwpCtrl1.Save();
