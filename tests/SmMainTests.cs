@@ -389,5 +389,18 @@ namespace ssmain.Tests
             }
             finally { web.Stop(); }
         }
+
+        // As 025 and 002 call it after a download, for a grade other than the login grade (usd.ini: 3).
+        [Fact]
+        public void KeepingAnotherGradesEventsKeepsThatGradesClassDates()
+        {
+            TestData.NewFolder();
+            foreach (string y in new[] { "2", "3" })
+                Exec("sm_md.mdb", "insert into banh (ayear, mdno, ban, mmdd, chasi, hname, yuil) values (?, 66, '1_5.8_0', '5.6', '0', '현장학습', '수')", y);
+            using (var f = new sm_main.Form_haksa(1))
+                f.delete_otherYear_hangsa("2");
+            Assert.Equal(1L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from banh where ayear = '2'")));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("sm_md.mdb", "select count(*) from banh where ayear <> '2'")));
+        }
     }
 }
