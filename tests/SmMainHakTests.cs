@@ -104,6 +104,21 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void WithoutAClosingDayADeletedClosureDayIsAClassDayAgain()
+        {
+            TestData.NewFolder();
+            using (var f = WithClosure("5.6"))
+            {
+                Call(f, "label_jong_MouseEnter", f, EventArgs.Empty);
+                using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem5_Click");
+                Assert.Equal(0L, Count("select count(*) from basesmmd where abase = '7'"));
+                Get<ListView>(f, "listView1").Items[0].Selected = true;
+                using (new Dialogs(null)) Click(f, "삭제ToolStripMenuItem_Click");
+                Assert.Equal("1", Scalar("sm_md.mdb", "select bcolor from sm_md_haksa where amd = '5.6'"));
+            }
+        }
+
+        [Fact]
         public void WeekdayBaseHoursAreStoredFromTheEditor()
         {
             TestData.NewFolder();
