@@ -290,6 +290,29 @@ namespace ssmain.Tests
             finally { s.Stop(); }
         }
 
+        // Cancel on the update's question: my edited examples stay.
+        [Fact]
+        public void CancellingTheExamplesUpdateKeepsMyEditedExamples()
+        {
+            Example();
+            WebServer s = SchoolScheduleTests.Serve();
+            try
+            {
+                Directory.CreateDirectory("web/files/data/ssi");
+                using (var zip = new Ionic.Zip.ZipFile(System.Text.Encoding.UTF8))
+                {
+                    zip.AddFile("ssi/3/subsam1.dll", "ssi/3");
+                    zip.Save("web/files/data/ssi/1");
+                }
+                Sql("ssi/3/subsam1.dll", "update 국어 set snaea = ? where sno = 2", "내가 고친 예시");
+                using (inputsub f = Open())
+                using (new SmMainTests.Dialogs(d => { d.DialogResult = DialogResult.Cancel; return true; }))
+                    Call(f, "최신예시문으로업데이ToolStripMenuItem_Click", null, EventArgs.Empty);
+            }
+            finally { s.Stop(); }
+            Assert.Equal("내가 고친 예시", Sql("ssi/3/subsam1.dll", "select snaea from 국어 where sno = 2"));
+        }
+
         // In "my sentences" mode (header click on 성취기준) the reset clears my own counts and leaves the shared examples'.
         [Fact]
         public void ResettingInMySentencesModeResetsMyOwnCountsOnly()
