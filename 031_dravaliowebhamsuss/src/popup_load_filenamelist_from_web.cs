@@ -568,7 +568,7 @@ namespace dravalio.web_hamsu_ss
                         sr = new StreamReader(st, encoding);
                         filetext = sr.ReadToEnd();
                     }
-                    catch { }
+                    catch { filetext = "ロ"; }
                 }
             }
             finally
