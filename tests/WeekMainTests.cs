@@ -178,6 +178,24 @@ namespace ssmain.Tests
             }
         }
 
+        // A lesson slot without a subject shows its cell's note (binn); the month memo (year_table_memo) deletes the row of a
+        // note it clears, and the week still loads, the slot empty.
+        [Fact]
+        public void WeekWithAClearedSlotNoteLoads()
+        {
+            var w = Open(out Form main);
+            using (main)
+            {
+                int week = int.Parse(Week(w));
+                TestData.SixPeriods();
+                Ui.Exec("year_table.mdb", "update gajungtongsin set naeyoung = ? where aweekt = ? and hakgi = ?", "다음 주 소풍", week + 1, Ui.Call(w, "get_hakgi"));
+                Ui.Exec("year_table.mdb", "delete from binn where weekt = ? and tagn = '0'", (week + 1).ToString());
+                Ui.Call(w, "pictureBox2_MouseUp", null, null);
+                Assert.Equal((week + 1).ToString(), Week(w));
+                Assert.Equal("다음 주 소풍", Ui.Get<TextBox>(w, "textBox_gajung1").Text);
+            }
+        }
+
         [Fact]
         public void ViewOptionIsKeptInSmmIni()
         {
