@@ -37,16 +37,20 @@ namespace dravalio.schoolmaster.sm_hml_maker
 			string[] dtimearray = { chang_daeche, jayool_daeche, dongah_daeche, bong_daeche, jin_daeche, cheaik_daeche };
 			string[] dsubjarray = { "", "", "", "", "", "" };
 
-			// Term 1 takes rows with ano below st2 and term 2 takes rows from st2 on, so st2 must
-			// parse as an integer or int.Parse throws.
+			// Term 1 takes rows with ano below st2 and term 2 takes rows from st2 on. An empty st2
+			// applies no term filter.
 			string aq1 = "select asubj, ailsu, aday, achasi From year_table Where aweekt = ? and ano < ? order by ano";
 			if (hakgi == "2")
 			{
 				aq1 = "select asubj, ailsu, aday, achasi From year_table Where aweekt = ? and ano >= ? order by ano";
 			}
+			if (st2 == "")
+			{
+				aq1 = "select asubj, ailsu, aday, achasi From year_table Where aweekt = ? order by ano";
+			}
 			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(aq1, Conny);
 			cmd.Parameters.AddWithValue("@aweekt", weekt);
-			cmd.Parameters.AddWithValue("@ano", int.Parse(st2));
+			if (st2 != "") cmd.Parameters.AddWithValue("@ano", int.Parse(st2));
 			System.Data.OleDb.OleDbDataReader rd;
 			rd = cmd.ExecuteReader();
 			string astr;
