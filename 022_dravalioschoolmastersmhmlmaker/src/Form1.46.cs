@@ -68,14 +68,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
             OleDbCommand cmdc = new OleDbCommand(stq, Conny);
             OleDbDataReader drzz = cmdc.ExecuteReader();
             drzz.Read();
-            int sthan = int.Parse(drzz[0].ToString());
+            string st2v = drzz[0].ToString();
+            int sthan = st2v == "" ? 0 : int.Parse(st2v);
             int stwan = int.Parse(drzz[1].ToString());
             drzz.Close();
 
             // Semester "2" takes rows at or after the boundary. Any other hakgi value takes the
-            // rows before it.
+            // rows before it. An empty boundary applies no semester filter.
             string sthhan = "ano < " + sthan;
             if (hakgi == "2") sthhan = "ano >= " + sthan;
+            if (st2v == "") sthhan = "1 = 1";
 
             string subj_param = subjj;
             // For 창 with a cyungyuk value, the query parameter is cyungyuk's first character, not
@@ -495,12 +497,15 @@ namespace dravalio.schoolmaster.sm_hml_maker
             OleDbCommand cmdc = new OleDbCommand(stq, Conny);
             OleDbDataReader drzz = cmdc.ExecuteReader();
             drzz.Read();
-            int sthan = int.Parse(drzz[0].ToString());
+            string st2v = drzz[0].ToString();
+            int sthan = st2v == "" ? 0 : int.Parse(st2v);
             int stwan = int.Parse(drzz[1].ToString());
             drzz.Close();
 
+            // An empty boundary applies no semester filter.
             string sthhan = "ano < " + sthan;
             if (hakgi == "2") sthhan = "ano >= " + sthan;
+            if (st2v == "") sthhan = "1 = 1";
 
             string subj_param = subjj;
             if (subjj == "창" && cyungyuk != "") subj_param = cyungyuk[0].ToString();
