@@ -83,13 +83,15 @@ namespace dravalio.schoolmaster.sm_hml_maker
             OleDbDataReader RS = cmd.ExecuteReader();
             // Read() is not checked. If no time_table row has u1 = '2', the RS[0] access throws.
             RS.Read();
-            int st2 = int.Parse(RS[0].ToString());
+            string st2v = RS[0].ToString();
+            int st2 = st2v == "" ? 0 : int.Parse(st2v);
             int stw = int.Parse(RS[1].ToString());
             RS.Close();
             // st2 is the first ano of term 2. Term 1 takes the rows before it and term 2 takes the
-            // rows from it on.
+            // rows from it on. An empty st2 applies no term filter.
             st2conv = "(ano < " + st2.ToString() + ")";
             if (hakgi == "2") st2conv = "(ano >= " + st2.ToString() + ")";
+            if (st2v == "") st2conv = "(1 = 1)";
 
             int pagecnt = 0; //페이지 (1) 카운트. ★ 이 카운트가 중요.
             int pagecnt_total = 0; //페이지 총 카운트. 행사 계산에 필수.
