@@ -307,11 +307,16 @@ namespace dravalio.schoolmaster.sm_hml_maker
            rs2.Close();
 
            // last_u1 is the ano where the second term starts. Term 1 takes rows below it and term
-           // 2 takes rows from it onward, so each row belongs to exactly one term.
+           // 2 takes rows from it onward, so each row belongs to exactly one term. When it is
+           // empty, no term filter is applied.
            string s1 = " and ano < " + last_u1;
            if (hakgi == "2")
            {
                s1 = " and ano >= " + last_u1;
+           }
+           if (last_u1 == "")
+           {
+               s1 = "";
            }
            // This adds exactly one entry per weekday, with an empty date when there is no row.
            // That keeps day_date index-aligned with day1.
