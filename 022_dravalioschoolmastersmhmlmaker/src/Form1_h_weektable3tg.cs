@@ -246,9 +246,10 @@ public partial class Form1 : Form
 
         // Rows for semester 1 have ano below the first number of semester 2, and semester 2 rows
         // have ano at or above it. That number is appended as text because it is read from
-        // time_table, not typed by the user.
+        // time_table, not typed by the user. When it is empty, no semester filter is applied.
         string cs = " and ano < " + st2_hakgi2;
         if (hakgi == "2") cs = " and ano >= " + st2_hakgi2;
+        if (st2_hakgi2 == "") cs = "";
 
         foreach (string aday in days_eng)
         {
@@ -989,9 +990,8 @@ public partial class Form1 : Form
             hwpLinenum += 1;
             for (int i = 0; i < days_eng.Length; i++)
             {
-                // Needs at least one junbimul row per displayed day. Otherwise bangs[i] is out of
-                // range.
-                info4s4.Add("レb" + i.ToString() + "ヲ" + bangs[i]);
+                // A day without a junbimul row gets an empty entry.
+                info4s4.Add("レb" + i.ToString() + "ヲ" + (i < bangs.Count ? bangs[i] : ""));
             }
         }
         else
