@@ -874,7 +874,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     {
                         for (int onecol = 0; onecol < table_tail_linenum[tablenum]; onecol++)
                         {
-                            body.Replace("RowAddr=\"5\"", "RowAddr=\"" + rowaddr_base.ToString() + "\"");
+                            replace_row_sb(body, onecol, "RowAddr=\"5\"", "RowAddr=\"" + rowaddr_base.ToString() + "\"");
                             body.Replace("ム로에" + onecol.ToString(), rowaddr_base.ToString());
 
                             rowaddr_base++;
