@@ -905,7 +905,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                             {
                                                 for (int i3 = 0; i3 < table_tail_linenum[i]; i3++)
                                                 {
-                                                    hangbuf.Replace("RowAddr=\"5\"", "RowAddr=\"" + rowidx.ToString() + "\"");
+                                                    replace_row_sb(hangbuf, i3, "RowAddr=\"5\"", "RowAddr=\"" + rowidx.ToString() + "\"");
                                                     hangbuf.Replace("ム로에" + i3.ToString(), rowidx.ToString());
                                                     rowidx++;
                                                 }
