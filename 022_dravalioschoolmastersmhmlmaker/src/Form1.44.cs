@@ -885,9 +885,8 @@ namespace dravalio.schoolmaster.sm_hml_maker {
                             for (int zz = 0; zz < table_tail_linenum[i]; zz++)
                             {
                                 // The fixed-template path assumes every tail row starts as RowAddr
-                                // "5". Each call replaces every occurrence, so the first loop pass
-                                // renumbers all of them.
-                                sb1.Replace("RowAddr=\"5\"", "RowAddr=\"" + nowlinecount.ToString() + "\"");
+                                // "5". Each pass renumbers the cells of row zz only.
+                                replace_row_sb(sb1, zz, "RowAddr=\"5\"", "RowAddr=\"" + nowlinecount.ToString() + "\"");
                                 sb1.Replace("ム로에" + zz.ToString(), nowlinecount.ToString());
                                 nowlinecount++;
                             }
