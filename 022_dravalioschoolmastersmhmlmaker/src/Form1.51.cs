@@ -257,7 +257,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 else
                 {
                     returnTBdata.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + end_rowaddr.ToString() + "\"");
-                    returnTBdata.Replace("ム셀존로", end_rowaddr.ToString());
+                    if (subj_numlist.Count <= 1) returnTBdata.Replace("ム셀존로", end_rowaddr.ToString());
                 }
                 // The last column address is only rewritten when the table has no tail rows.
                 if (table_tail_linenum[i] == 0)
