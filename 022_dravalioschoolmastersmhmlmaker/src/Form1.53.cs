@@ -417,7 +417,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 else
                 {
                     buffer2.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + eralows.ToString() + "\"");
-                    buffer2.Replace("ム셀존로", eralows.ToString());
+                    if (subj_numlist.Count <= 1) buffer2.Replace("ム셀존로", eralows.ToString());
                 }
 
                 // An end column is set only on pages without tail rows.
