@@ -962,6 +962,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             int gokgoki = 0;
             int uusd = 0;
+            string sj_dbpath_old = sj_dbpath;
             string unzip_password = "<zip-password>";
             kju_zip_class.kju_zip zipcls = new kju_zip_class.kju_zip();
             foreach (string s in ss)
@@ -1011,6 +1012,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     }
                 }
             }
+            sj_dbpath = sj_dbpath_old;
 
 
             if (makepath.Count > 0)
