@@ -662,11 +662,11 @@ namespace dravalio.schoolmaster.edjindo2_form2
    
             // Otherwise the events of all five areas ('창', '자', '동', '봉', '진') are read in one
             // query.
-            text = "Select subj, sub, nae, sp_t, sgno, ayoung, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae From 행 where subj in ('창', '자', '동', '봉', '진') order by sno";
+            text = "Select subj, sub, nae, sp_t, sgno, ayoung, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae, sno From 행 where subj in ('창', '자', '동', '봉', '진') order by sno";
             // With "창y" selected only the events of one area are read: the first character of
             // comboBox2's text is bound to the subj parameter.
             if (selected_subj == "창y")
-                text = "Select subj, sub, nae, sp_t, sgno, ayoung, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae From 행 where subj = ? order by sno";
+                text = "Select subj, sub, nae, sp_t, sgno, ayoung, sdan, scs, sct, stjun, sgs, sgt, sjun, allnae, sno From 행 where subj = ? order by sno";
             dataCom = new OleDbCommand(text, Conn);
             if (selected_subj == "창y")
                 dataCom.Parameters.AddWithValue("@subj", comboBox2.Text[0].ToString());
@@ -684,7 +684,7 @@ namespace dravalio.schoolmaster.edjindo2_form2
                 dataGridView1.Rows.Add(
                     new object[] { "", conv_to_youngyuk(dRead[0].ToString()), sdan_h, dRead[2].ToString(), dRead[7].ToString(),
                     dRead[8].ToString(), dRead[12].ToString(), stjun_h, dRead[3].ToString(), dRead[5].ToString(),
-                    dRead[11].ToString(), "h", conv_4_sgno(dRead[4].ToString(), ref totall), "", "", "", dRead[1].ToString(), ""});
+                    dRead[11].ToString(), "h", conv_4_sgno(dRead[4].ToString(), ref totall), "", "", "", dRead[1].ToString(), dRead[14].ToString()});
             }
             dRead.Close();
 
