@@ -284,7 +284,7 @@ namespace dravalio.schoolmaster.edjindo2_form2
         }
 
         /// <summary>
-        /// Writes the grid back in its order: lessons by sno2 (sno 1..n in grid order), event hours' periods to 행 by slot;
+        /// Writes the grid back in its order: lessons by sno2 (sno 1..n in grid order), event hours' periods to 행 by its sno;
         /// with one area shown, 창y then goes back into 창.
         /// </summary>
         private void save_db(OleDbConnection Conn)
@@ -298,10 +298,10 @@ namespace dravalio.schoolmaster.edjindo2_form2
                 OleDbCommand cmd;
                 if (is_hjg(i) == "1")
                 {
-                    cmd = new OleDbCommand("update 행 set scs = ?, sct = ? where sgno = ?", Conn);
+                    cmd = new OleDbCommand("update 행 set scs = ?, sct = ? where sno = ?", Conn);
                     cmd.Parameters.AddWithValue("@scs", g["Column5", i].FormattedValue.ToString());
                     cmd.Parameters.AddWithValue("@sct", g["Column6", i].FormattedValue.ToString());
-                    cmd.Parameters.AddWithValue("@sgno", g[xcolumn_idx, i].FormattedValue.ToString());
+                    cmd.Parameters.AddWithValue("@sno", g["Column_sno2", i].FormattedValue.ToString());
                     cmd.ExecuteNonQuery();
                     save_hangsa_chasi = true;
                     continue;
