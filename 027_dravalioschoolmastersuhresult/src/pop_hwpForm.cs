@@ -1904,6 +1904,8 @@ namespace dravalio.schoolmaster.suh_result
                                 string tnamettc = (string)((HWPCONTROLLib.DHwpParameterSet)set.Item("CtrlData")).Item("Name");
                                 if (tnamettc == del_bookmark)
                                 {
+                                    set = (HWPCONTROLLib.DHwpParameterSet)ctrlSrc.GetAnchorPos(0);
+                                    axHwpCtrl.SetPosBySet(set);
                                     axHwpCtrl.DeleteCtrl(ctrlSrc);
                                     axHwpCtrl.Run("DeleteBack");
                                     if (dellall)
@@ -2302,7 +2304,7 @@ namespace dravalio.schoolmaster.suh_result
 
                 // The table is measured while set to treat-as-character and switched back right
                 // after.
-                this.set_treat_char(true);
+                this.set_treat_char(true, "", axHwpCtrl);
                 HWPCONTROLLib.DHwpAction act11 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
                 HWPCONTROLLib.DHwpParameterSet set1 = (HWPCONTROLLib.DHwpParameterSet)act11.CreateSet();
                 act11.GetDefault(set1);
@@ -2351,7 +2353,7 @@ namespace dravalio.schoolmaster.suh_result
                 int chums = gheight_hunit + gtop_bottommargin - tableww - leftmar;
 
 
-                this.set_treat_char(false);
+                this.set_treat_char(false, "", axHwpCtrl);
 
 
                 // Factor = (gheight_hunit + gtop_bottommargin − outside margins) / current height,
@@ -2430,10 +2432,7 @@ namespace dravalio.schoolmaster.suh_result
                     sr1mm.Write(xdo.OuterXml);
                     sr1mm.Close();
 
-                    if (savefile != "")
-                    {
-                        axHwpCtrl.Open(copyfile);
-                    }
+                    axHwpCtrl.Open(copyfile);
                 }
 
                 if (savefile != "")
