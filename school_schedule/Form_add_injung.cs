@@ -1,5 +1,5 @@
-// The add/edit/copy event dialog (missing), written from its callers in Form1 (add_gong_iljung, edit_iljung,
-// copy_iljung), the record Form1 parses and web_hamsu_ss posts (fields split on レ, 21 of them):
+// The add/edit/copy event dialog of Form1 (add_gong_iljung, edit_iljung,
+// copy_iljung); the record Form1 parses and web_hamsu_ss posts (fields split on レ, 21 of them):
 // 0 sno, 1 school, 2 "0" shared (peers are told) / "1" 내일정, 3 title, 4 content, 5 targets, 6 days
 // (each yyyyMMdd, comma-joined, as the day list matches them), 7 category, 8 colours, 9 reply deadline, 10, 11 writer, 12 files,
 // 13 assignees, 14 parent of a reply, 15 time written, 16 school year, 17 first day, 18 last day, 19 done by

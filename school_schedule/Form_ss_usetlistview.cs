@@ -1,4 +1,4 @@
-// The user pick of a school (missing, written from its caller): the user's own password (from susd.smd) and the user's sign-in on the school's web server.
+// The user pick of a school: the user's own password (from susd.smd) and the user's sign-in on the school's web server.
 using System.Collections.Generic;
 using System.Windows.Forms;
 

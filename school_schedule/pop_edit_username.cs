@@ -1,4 +1,4 @@
-// 사용자 이름 고치기 (missing; opened by pop_lastuserloadForm with the checked users of last year, each "name레password레hint"):
+// 사용자 이름 고치기 (opened by pop_lastuserloadForm with the checked users of last year, each "name레password레hint"):
 // the names are mended for this year (e.g. a new class) and each user is added to this year's users of the school on the web.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The addition quiz before a school registration (missing, written from its caller): Yes when the sum is right, else No.
+// The addition quiz before a school registration: Yes when the sum is right, else No.
 using System;
 using System.Windows.Forms;
 

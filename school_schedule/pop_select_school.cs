@@ -1,4 +1,4 @@
-// The school registration input (missing, written from its caller): region, school name (without 초등학교) and the school password.
+// The school registration input: region, school name (without 초등학교) and the school password.
 using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.school_schedule

@@ -1,4 +1,4 @@
-// The print choice (missing, written from print_month_plane_calender): the month and school year, or a week or a day
+// The print choice (of print_month_plane_calender): the month and school year, or a week or a day
 // from a date, the kind of plan, and for the weekly plan by category the categories to print.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The textbook-publisher window (set_gimjung.Form1, missing): a publisher a subject for grades 3-6, as letters in smm.ini [gumjung] subj.
+// The textbook-publisher window (set_gimjung.Form1): a publisher a subject for grades 3-6, as letters in smm.ini [gumjung] subj.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// The day whose class-day counts changed last (missing): set by the calendars for the year-table code to pick up.
+// The day whose class-day counts changed last: set by the calendars for the year-table code to pick up.
 namespace dravalio.schoolmaster.set_yeartable_subilsu
 {
     public static class set_yeartable

@@ -1,4 +1,4 @@
-// The year plan's hours (set_yeartimes, missing): fits the subjects' periods in year_table to the school's planned hours (gsisup).
+// The year plan's hours (set_yeartimes): fits the subjects' periods in year_table to the school's planned hours (gsisup).
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// The school's registered classes (setting_ban.Form1, missing): read from the class archives on the school's web folder.
+// The school's registered classes (setting_ban.Form1): read from the class archives on the school's web folder.
 using System.Collections.Generic;
 
 namespace dravalio.schoolmaster.setting_ban

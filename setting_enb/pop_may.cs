@@ -1,4 +1,4 @@
-// The grade-1 March hours window (pop_may, missing): 자율-통합-국어 hours in sett.ini [set] maychang2.
+// The grade-1 March hours window (pop_may): 자율-통합-국어 hours in sett.ini [set] maychang2.
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;

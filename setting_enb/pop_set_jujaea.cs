@@ -1,4 +1,4 @@
-// The theme-word window (pop_set_jujaea, missing): 범교과 themes and 7대 안전 areas, one a line, in sett.ini [set] jujaea ('ロ'-joined).
+// The theme-word window (pop_set_jujaea): 범교과 themes and 7대 안전 areas, one a line, in sett.ini [set] jujaea ('ロ'-joined).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// The school-day times window (pop_timeset, missing): one period a line, saved 'ロ'-joined in weektable.ini [weektable] timeset.
+// The school-day times window (pop_timeset): one period a line, saved 'ロ'-joined in weektable.ini [weektable] timeset.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

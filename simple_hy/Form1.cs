@@ -1,4 +1,4 @@
-// The document window (simple_hy.Form1, missing): has sm_hml_maker, the fuller builder of the same documents, make a document, and shows it in the HWP control.
+// The document window (simple_hy.Form1): has sm_hml_maker, the fuller builder of the same documents, make a document, and shows it in the HWP control.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// Class hours secured by the calendar against the planned hours, per term and grade, and the window for the per-weekday base hours (missing).
+// Class hours secured by the calendar against the planned hours, per term and grade, and the window for the per-weekday base hours.
 using System.Data.OleDb;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The password windows (sisuhak_upload_pw, missing): Form1 sets the curriculum-upload password (server hak/sihak_pw), Form2 the coordinator login one (hak/sihak_pw_login).
+// The password windows (sisuhak_upload_pw): Form1 sets the curriculum-upload password (server hak/sihak_pw), Form2 the coordinator login one (hak/sihak_pw_login).
 using System;
 using System.Drawing;
 using System.IO;

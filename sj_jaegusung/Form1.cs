@@ -1,4 +1,4 @@
-// The reorganisation status (sj_jaegusung, missing): the lessons whose note (stjun) marks them reorganised (◆재구성…), and its print dialog.
+// The reorganisation status (sj_jaegusung): the lessons whose note (stjun) marks them reorganised (◆재구성…), and its print dialog.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

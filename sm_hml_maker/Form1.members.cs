@@ -1,4 +1,4 @@
-// Members of sm_hml_maker.Form1 that its pieces use and none declared (missing): constructors, fields, overloads; the HML helpers hand on to 019's hml_prt.
+// Members of sm_hml_maker.Form1: constructors, fields, overloads; the HML helpers hand on to 019's hml_prt.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// The two dialogs of sm_hml_maker (missing), written from their callers: pop_confirm (a text to confirm) and pop_subjlist_Form (subjects, term and layout).
+// The two dialogs of sm_hml_maker: pop_confirm (a text to confirm) and pop_subjlist_Form (subjects, term and layout).
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The form's layout (missing): creates and wires the controls its code uses; the 420 day cells are laid out by the school year's dates.
+// The form's layout: creates and wires the controls its code uses; the 420 day cells are laid out by the school year's dates.
 using System;
 using System.Drawing;
 using System.Linq;

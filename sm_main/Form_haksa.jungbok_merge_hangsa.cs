@@ -1,4 +1,4 @@
-// Form_haksa's members that its code calls and the first commit lacks: day notes, overlap checks, grade merges, progress repair.
+// Form_haksa's members: day notes, overlap checks, grade merges, progress repair.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

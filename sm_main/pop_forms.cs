@@ -1,4 +1,4 @@
-// The event planner's dialogs and helpers (missing): split an event by grade, edit an event, shortened days, pick days, last year's events, a cloud file.
+// The event planner's dialogs and helpers: split an event by grade, edit an event, shortened days, pick days, last year's events, a cloud file.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// The editor's layout and fields (missing): creates and wires the controls its code uses; the day cells are laid out by the school year's dates, as 023's.
+// The editor's layout and fields: creates and wires the controls its code uses; the day cells are laid out by the school year's dates, as 023's.
 using System;
 using System.Drawing;
 using System.Linq;

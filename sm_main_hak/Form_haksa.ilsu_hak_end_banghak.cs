@@ -1,4 +1,4 @@
-// Form_haksa's members that its code calls and the first commit lacks: class days per grade, the days after the closing day, the no-winter-vacation mark.
+// Form_haksa's members: class days per grade, the days after the closing day, the no-winter-vacation mark.
 using System.Data.OleDb;
 using System.Drawing;
 using System.IO;

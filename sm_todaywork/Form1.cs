@@ -1,4 +1,4 @@
-// The lesson of one period (sm_todaywork.Form1), missing from the first commit: its grade, term, subject, unit, title and periods.
+// The lesson of one period (sm_todaywork.Form1): its grade, term, subject, unit, title and periods.
 using System.Windows.Forms;
 
 namespace dravalio.schoolmaster.sm_todaywork

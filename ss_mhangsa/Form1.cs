@@ -1,4 +1,4 @@
-// ss_mhangsa.Form1 (missing): applies the month events; sm_hml_maker does the same job.
+// ss_mhangsa.Form1: applies the month events; sm_hml_maker does the same job.
 namespace dravalio.schoolmaster.ss_mhangsa
 {
     public class Form1

@@ -1,4 +1,4 @@
-// 026's missing form code: constructors, state fields, Load/closing, and the lesson-grid loaders (load_data_sj, reload_data_sj).
+// 026's form code: constructors, state fields, Load/closing, and the lesson-grid loaders (load_data_sj, reload_data_sj).
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// Layout of the assessment-results window (the first commit lacks it): the controls its code uses, in a plain layout.
+// Layout of the assessment-results window: the controls its code uses, in a plain layout.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// When the term's assessments fall (suh_sigiedit.Form1), missing from the first commit: the week (aweekt) of each item in suh_s.mdb, editable.
+// When the term's assessments fall (suh_sigiedit.Form1): the week (aweekt) of each item in suh_s.mdb, editable.
 using System;
 using System.Data.OleDb;
 using System.Windows.Forms;

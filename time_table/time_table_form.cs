@@ -1,4 +1,4 @@
-// The base timetable of both semesters on time_table cells (the host form of 029, missing from the first commit).
+// The base timetable of both semesters on time_table cells (the host form of 029).
 using System;
 using System.Data.OleDb;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// The special-room and specialist-teacher bookings (tukbulsil.Form1, missing): read from the school's web folder, as 019 reads them.
+// The special-room and specialist-teacher bookings (tukbulsil.Form1): read from the school's web folder, as 019 reads them.
 using System.IO;
 using System.Text;
 using dravalio.schoolmaster.inicls;

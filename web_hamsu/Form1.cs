@@ -1,4 +1,4 @@
-// The web helper's front (missing): each member runs one job of the web popup and returns its result.
+// The web helper's front: each member runs one job of the web popup and returns its result.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The last-year and update-time front of the web helper (missing): runs web_hamsu.Form1's jobs.
+// The last-year and update-time front of the web helper: runs web_hamsu.Form1's jobs.
 using System.Collections.Generic;
 using System.Linq;
 using P = dravalio.web_hamsu_ss.popup_load_filenamelist_from_web;

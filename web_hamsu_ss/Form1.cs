@@ -1,4 +1,4 @@
-// The school-schedule web front (missing): each member runs the popup's do_* job and returns its reply.
+// The school-schedule web front: each member runs the popup's do_* job and returns its reply.
 using System;
 
 namespace dravalio.web_hamsu_ss

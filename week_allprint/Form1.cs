@@ -1,4 +1,4 @@
-// The weekly plans of the grade's classes (week_allprint.Form1), missing from the first commit: the weeks as pop_manyweek lists them, and the
+// The weekly plans of the grade's classes (week_allprint.Form1): the weeks as pop_manyweek lists them, and the
 // classes whose cloud backups (ban/«grade»/b_«class»_a) are on the school's server; each ticked class's backup is fetched into allban\«grade»_«class».
 using System;
 using System.Collections.Generic;

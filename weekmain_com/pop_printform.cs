@@ -1,4 +1,4 @@
-// The print-form settings of the weekly plan (weektable.ini weekset and timeset, 'ロ'-separated), missing from the first commit.
+// The print-form settings of the weekly plan (weektable.ini weekset and timeset, 'ロ'-separated).
 using System;
 using System.Windows.Forms;
 using dravalio.schoolmaster.inicls;

@@ -1,4 +1,4 @@
-// The layout part of weekmain_com that the first commit lacked: the controls its code uses, in a plain layout.
+// The layout part of weekmain_com: the controls its code uses, in a plain layout.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

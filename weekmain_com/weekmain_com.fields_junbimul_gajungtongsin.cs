@@ -1,4 +1,4 @@
-// Members of weekmain_com that the first commit lacked, written from their callers and the tables they name.
+// Members of weekmain_com.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

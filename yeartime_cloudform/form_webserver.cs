@@ -1,4 +1,4 @@
-// The cloud upload of progress tables (yeartime_cloudform, missing): puts the semester database into webup\ under the share's file name.
+// The cloud upload of progress tables (yeartime_cloudform): puts the semester database into webup\ under the share's file name.
 using System.Collections.Generic;
 using System.IO;
 

@@ -1,4 +1,4 @@
-// The school-shared 창체 tables (yeartime_cloudform_changche, missing): applies the downloaded share (changche_h layout) to the class's 창 table.
+// The school-shared 창체 tables (yeartime_cloudform_changche): applies the downloaded share (changche_h layout) to the class's 창 table.
 using System.Data.OleDb;
 using System.IO;
 using dravalio.schoolmaster.inicls;

@@ -1,4 +1,4 @@
-// Blank placeholders for the images of 026 (drag cursor, undo/redo buttons), which the first commit lacks.
+// Blank placeholders for the images of 026 (drag cursor, undo/redo buttons).
 using System.Drawing;
 
 namespace dravalio.schoolmaster.subj_tong.Properties

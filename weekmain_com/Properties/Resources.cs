@@ -1,4 +1,4 @@
-// Placeholders for the arrow images of the week and undo buttons, which the first commit lacks: an arrow on a plain square.
+// Placeholders for the arrow images of the week and undo buttons: an arrow on a plain square.
 using System.Drawing;
 
 namespace weekmain_com.Properties

@@ -1,4 +1,4 @@
-// Placeholders for the images the first commit lacks: the legend swatches in the colours of the year_table cells, and the undo/redo arrows.
+// Placeholders for the images: the legend swatches in the colours of the year_table cells, and the undo/redo arrows.
 using System.Drawing;
 using System.Globalization;
 using System.Resources;
