@@ -1,4 +1,4 @@
-// The closure-day / public-holiday dialog of 024 (missing): the day's name, kind and grades; Yes saves them in huhangsa and the day's kind and note.
+// The closure-day / public-holiday dialog of 024: the day's name, kind and grades; Yes saves them in huhangsa and the day's kind and note.
 using System.Data.OleDb;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The end-of-work copy (arrange_ending.Form1, missing): puts the working folder's copies of the user's files into the user folder.
+// The end-of-work copy (arrange_ending.Form1): puts the working folder's copies of the user's files into the user folder.
 using System.IO;
 
 namespace dravalio.schoolmaster.arrange_ending

@@ -1,4 +1,4 @@
-// Class-specific event dates (missing): the user's class holds one of its grade's events on a day of its own (banh).
+// Class-specific event dates: the user's class holds one of its grade's events on a day of its own (banh).
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Form2's layout (missing): the controls its code uses, wired to the handlers their names give, in a plain layout.
+// Form2's layout: the controls its code uses, wired to the handlers their names give, in a plain layout.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

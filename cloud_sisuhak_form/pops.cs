@@ -1,4 +1,4 @@
-// Form2's small dialogs (missing): the comment of a local backup, the pick of files to restore from one, and the preview of shared cloud data.
+// Form2's small dialogs: the comment of a local backup, the pick of files to restore from one, and the preview of shared cloud data.
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// db_out_in.Form1's cloud members (missing): the user folder backed up to and restored from the school's server, and the shared data for a preview.
+// db_out_in.Form1's cloud members: the user folder backed up to and restored from the school's server, and the shared data for a preview.
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// db_out_in.Form1's members for the comment writers (missing): export and import of the comments (bname.mdb) and their automatic backups.
+// db_out_in.Form1's members for the comment writers: export and import of the comments (bname.mdb) and their automatic backups.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// db_out_in.Form1's members for 027 (missing): results saved to and loaded from a password zip (.suhr), the automatic backup into the user folder.
+// db_out_in.Form1's members for 027: results saved to and loaded from a password zip (.suhr), the automatic backup into the user folder.
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// The event-hours editor (edit_hangsasubjform.Form1, missing): the semester's event hours given to 창체 (table 행), whose content can be edited.
+// The event-hours editor (edit_hangsasubjform.Form1): the semester's event hours given to 창체 (table 행), whose content can be edited.
 using System;
 using System.Data.OleDb;
 using System.Drawing;

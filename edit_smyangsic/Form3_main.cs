@@ -1,4 +1,4 @@
-// 시간표기초자료 입력 - 프린트 방식 (missing): the window 015 and 017 open with ShowDialog; it sets the print method that the
+// 시간표기초자료 입력 - 프린트 방식: the window 015 and 017 open with ShowDialog; it sets the print method that the
 // print windows read (set_hmlprt): syss.ini [set] hmlp "0" fills the document through the HWP control, any other writes HML files.
 using System.Windows.Forms;
 using dravalio.schoolmaster.inicls;

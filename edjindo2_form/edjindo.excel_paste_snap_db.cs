@@ -1,4 +1,4 @@
-// edjindo's members that its code calls and the first commit lacks: undo/redo over DB snapshots (as 006 does them), rows, paste, totals, print, clipboard.
+// edjindo's members: undo/redo over DB snapshots, rows, paste, totals, print, clipboard.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

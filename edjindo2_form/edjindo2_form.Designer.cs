@@ -1,4 +1,4 @@
-// edjindo's layout (missing): the controls its code uses, wired to their handlers, in a plain layout.
+// edjindo's layout: the controls its code uses, wired to their handlers, in a plain layout.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// edjindo2_form.ex_suhForm (missing): the stock sentences of one assessment item, for 027's comment box; a double-click sends one, closing sends "レ".
+// edjindo2_form.ex_suhForm: the stock sentences of one assessment item, for 027's comment box; a double-click sends one, closing sends "レ".
 using dravalio.schoolmaster.input_sub_jnuu;
 
 namespace dravalio.schoolmaster.edjindo2_form

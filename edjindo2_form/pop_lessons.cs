@@ -1,4 +1,4 @@
-// The lesson dialogs of the progress-table editor that the first commit lacks: merge/split, edit a lesson, move a lesson to another slot, add a lesson.
+// The lesson dialogs of the progress-table editor: merge/split, edit a lesson, move a lesson to another slot, add a lesson.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

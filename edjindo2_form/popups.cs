@@ -1,4 +1,4 @@
-// The small dialogs of the progress-table editor that the first commit lacks, in a plain layout: rows of label and control, then 확인/취소.
+// The small dialogs of the progress-table editor, in a plain layout: rows of label and control, then 확인/취소.
 using System;
 using System.Collections.Generic;
 using System.Data;

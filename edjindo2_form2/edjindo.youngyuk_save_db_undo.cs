@@ -1,4 +1,4 @@
-// edjindo's members that its code calls and the first commit lacks (as 004 and 006 have them, written small): areas, rows, dates, save, undo/redo, examples, window place.
+// edjindo's members: areas, rows, dates, save, undo/redo, examples, window place.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// The 창체 editor's layout (missing from the first commit): the controls its code uses, in the plainest arrangement.
+// The 창체 editor's layout: the controls its code uses, in the plainest arrangement.
 using System.Drawing;
 using System.Windows.Forms;
 

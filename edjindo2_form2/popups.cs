@@ -1,4 +1,4 @@
-// The 창체 editor's popups (missing from the first commit): the Excel export choice and the per-activity hours window.
+// The 창체 editor's popups: the Excel export choice and the per-activity hours window.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// edjindo's members that its code calls and the first commit lacks: selection for undo/redo, copy and paste, sort keys, last year's tables.
+// edjindo's members: selection for undo/redo, copy and paste, sort keys, last year's tables.
 using System;
 using System.Collections.Generic;
 using System.Data;

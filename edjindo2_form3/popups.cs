@@ -1,4 +1,4 @@
-// The dialogs of the shared 창체 table settings that the first commit lacks, on 004's plain dialog base (rows of label and control, then 확인/취소).
+// The dialogs of the shared 창체 table settings, on 004's plain dialog base (rows of label and control, then 확인/취소).
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

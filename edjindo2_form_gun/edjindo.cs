@@ -1,4 +1,4 @@
-// The grade-band table lookup (edjindo2_form_gun, missing): the example table (sjall) of a subject of either grade of the band; a double-clicked lesson is sent to the editor.
+// The grade-band table lookup (edjindo2_form_gun): the example table (sjall) of a subject of either grade of the band; a double-clicked lesson is sent to the editor.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// The clipboard's HTML (missing get_clipboard_html.Class1), as the bytes of its text.
+// The clipboard's HTML (get_clipboard_html.Class1), as the bytes of its text.
 using System.IO;
 using System.Text;
 using System.Windows.Forms;

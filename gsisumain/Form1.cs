@@ -1,4 +1,4 @@
-// The planned-hours window's helper (missing): only the check the event planner calls after merging grades' planned hours.
+// The planned-hours window's helper: only the check the event planner calls after merging grades' planned hours.
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// The calendar's day cell (missing): shows a day's kind by colour and its events; its menu adds an event to the day or makes it a closure day.
+// The calendar's day cell: shows a day's kind by colour and its events; its menu adds an event to the day or makes it a closure day.
 using System;
 using System.Data.OleDb;
 using System.Drawing;

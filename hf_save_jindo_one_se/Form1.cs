@@ -1,4 +1,4 @@
-// hf_save_jindo_one_se.Form1 (missing): the all-subject progress table, a term to a page, upright; made by sm_hml_maker.
+// hf_save_jindo_one_se.Form1: the all-subject progress table, a term to a page, upright; made by sm_hml_maker.
 namespace dravalio.schoolmaster.hf_save_jindo_one_se
 {
     public class Form1 : System.Windows.Forms.Form

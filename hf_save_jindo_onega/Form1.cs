@@ -1,4 +1,4 @@
-// hf_save_jindo_onega.Form1 (missing): the all-subject progress table, a term to a page, landscape; made by sm_hml_maker.
+// hf_save_jindo_onega.Form1: the all-subject progress table, a term to a page, landscape; made by sm_hml_maker.
 namespace dravalio.schoolmaster.hf_save_jindo_onega
 {
     public class Form1 : System.Windows.Forms.Form

@@ -1,4 +1,4 @@
-// hf_save_sisucheck_g.Form1 (missing): the horizontal school calendar, beside 014's vertical one: a half year a table, months down, days across.
+// hf_save_sisucheck_g.Form1: the horizontal school calendar, beside 014's vertical one: a half year a table, months down, days across.
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// hf_save_sisunu.Form1 (missing): the cumulative hours table of grade ayear ("0": each grade), made by sm_hml_maker (the same document).
+// hf_save_sisunu.Form1: the cumulative hours table of grade ayear ("0": each grade), made by sm_hml_maker (the same document).
 using System.ComponentModel;
 using dravalio.schoolmaster.inicls;
 

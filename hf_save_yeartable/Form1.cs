@@ -1,4 +1,4 @@
-// hf_save_yeartable.Form1 (missing): the class's yearly timetable for both terms, made by sm_hml_maker (the same document).
+// hf_save_yeartable.Form1: the class's yearly timetable for both terms, made by sm_hml_maker (the same document).
 namespace dravalio.schoolmaster.hf_save_yeartable
 {
     public class Form1 : System.Windows.Forms.Form

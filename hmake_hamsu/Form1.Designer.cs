@@ -15,7 +15,7 @@ namespace dravalio.schoolmaster.hmake_hamsu
             A3, A4, A5, A6, B4, B5
         }
 
-        // The editor's layout (missing): the controls its code uses, in the plainest arrangement.
+        // The editor's layout: the controls its code uses, in the plainest arrangement.
         private System.ComponentModel.IContainer components = null;
         private AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl1;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;

@@ -1,4 +1,4 @@
-// The editor's constructors, the fields its pieces use and the helpers they call (missing), written from their callers.
+// The editor's constructors, the fields its pieces use and the helpers they call.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

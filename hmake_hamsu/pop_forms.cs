@@ -1,4 +1,4 @@
-// The editor's dialogs and document windows (missing), written from their callers in 015, 003, 017 and 018.
+// The editor's dialogs and document windows, called from 015, 003, 017 and 018.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

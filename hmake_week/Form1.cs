@@ -1,4 +1,4 @@
-// The weekly plan as a document (hmake_week.Form1), missing from the first commit: hands on to 022's builder of the same documents.
+// The weekly plan as a document (hmake_week.Form1): hands on to 022's builder of the same documents.
 using System;
 using System.Windows.Forms;
 

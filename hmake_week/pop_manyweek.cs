@@ -1,4 +1,4 @@
-// Several weeks' plans at once (hmake_week.pop_manyweek), missing from the first commit: the semester's weeks to tick, one document each.
+// Several weeks' plans at once (hmake_week.pop_manyweek): the semester's weeks to tick, one document each.
 using System;
 using System.Data.OleDb;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The specialist-taught subjects whose lessons the weekly screen colours (smm.ini [jugan] jundam_color_nn), missing from the first commit.
+// The specialist-taught subjects whose lessons the weekly screen colours (smm.ini [jugan] jundam_color_nn).
 using System;
 using System.Linq;
 using System.Windows.Forms;

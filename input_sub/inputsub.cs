@@ -1,4 +1,4 @@
-// The homeroom comment writer (input_sub.inputsub, missing): only the members the specialist's version (016) calls, fetching my edited examples from the web and printing the example list.
+// The homeroom comment writer (input_sub.inputsub): only the members the specialist's version (016) calls, fetching my edited examples from the web and printing the example list.
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -1,4 +1,4 @@
-// 016's missing pieces: constructor, state, Load/Closing, the class, student and example loaders, the comment save, and the phrase-stack helpers.
+// 016's pieces: constructor, state, Load/Closing, the class, student and example loaders, the comment save, and the phrase-stack helpers.
 using System;
 using System.Collections.Generic;
 using System.Data;

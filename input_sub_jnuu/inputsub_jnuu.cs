@@ -1,4 +1,4 @@
-// input_sub_jnuu.inputsub_jnuu (missing): 027's phrase window; lists the stock sentences (suh_s.mdb d«levels»«n») of a subject's items in a term; a double-click sends one, closing sends "レ".
+// input_sub_jnuu.inputsub_jnuu: 027's phrase window; lists the stock sentences (suh_s.mdb d«levels»«n») of a subject's items in a term; a double-click sends one, closing sends "レ".
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// input_sub_suh.inputsub (missing): 027's sentence helper; turns sentence endings into the noun endings of school records ("잘한다." -> "잘함.").
+// input_sub_suh.inputsub: 027's sentence helper; turns sentence endings into the noun endings of school records ("잘한다." -> "잘함.").
 namespace dravalio.schoolmaster.input_sub_suh
 {
     public class inputsub

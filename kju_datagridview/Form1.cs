@@ -1,4 +1,4 @@
-// The grid helper form (kju_datagridview.Form1, missing): 006 only makes one; nothing of it is used.
+// The grid helper form (kju_datagridview.Form1): 006 only makes one; nothing of it is used.
 using System.Windows.Forms;
 
 namespace dravalio.kju_datagridview

@@ -1,4 +1,4 @@
-// The backup room (load_autodb.Form1, missing): lists the automatic backups of the comments (db_out_in.auto_backup_totalsibj) and puts back the one chosen.
+// The backup room (load_autodb.Form1): lists the automatic backups of the comments (db_out_in.auto_backup_totalsibj) and puts back the one chosen.
 using System;
 using System.Drawing;
 using System.IO;

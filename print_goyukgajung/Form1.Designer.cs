@@ -1,4 +1,4 @@
-// Layout of the teacher's curriculum-print window (the first commit lacks it): the controls its code uses, after 018's groups.
+// Layout of the teacher's curriculum-print window: the controls its code uses, after 018's groups.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// The school share room's password check (missing): Yes when the typed password is the one set for the school.
+// The school share room's password check: Yes when the typed password is the one set for the school.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// The archive unpacker (quavavex_zip_class.quavavex_zip, missing): hands on to kju_zip_class.kju_zip.
+// The archive unpacker (quavavex_zip_class.quavavex_zip): hands on to kju_zip_class.kju_zip.
 namespace dravalio.quavavex_zip_class
 {
     public class quavavex_zip

@@ -1,4 +1,4 @@
-// Placeholders for the undo/redo arrow images the first commit lacks (_b7 disabled, _m hovered, _c pressed).
+// Placeholders for the undo/redo arrow images (_b7 disabled, _m hovered, _c pressed).
 using System.Drawing;
 
 namespace dravalio.schoolmaster.edjindo2_form.Properties

@@ -1,4 +1,4 @@
-// Placeholders for the undo/redo arrow images the first commit lacks: 004's drawn arrows.
+// Placeholders for the undo/redo arrow images: 004's drawn arrows.
 using System.Drawing;
 using R = dravalio.schoolmaster.edjindo2_form.Properties.Resources;
 

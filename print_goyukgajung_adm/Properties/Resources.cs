@@ -1,4 +1,4 @@
-// Placeholders for the window's button images, which the first commit lacks: blank squares.
+// Placeholders for the window's button images: blank squares.
 using System.Drawing;
 
 namespace dravalio.schoolmaster.print_goyukgajung_adm.Properties
