@@ -773,33 +773,33 @@ namespace dravalio.schoolmaster.edjindo2_form
             }            
             if(isjundam)
             {
-                pop_add_new_jindo_input _zvcxz2 = new pop_add_new_jindo_input();
+                pop_add_new_jindo_input _pop_add_jindo_input = new pop_add_new_jindo_input();
                 
-                if(_zvcxz2.ShowDialog() == DialogResult.OK)
+                if(_pop_add_jindo_input.ShowDialog() == DialogResult.OK)
                 {
                     load_data();
                     set_tonghap_sisu();
-                    bool xxxvc = false;
-                    List<string> _ccsgno = _zvcxz2.Ee_changed_sgno;
+                    bool current_cell_set = false;
+                    List<string> _ccsgno = _pop_add_jindo_input.Ee_changed_sgno;
                     // The added sgno values are sorted in descending string order. The first match
                     // becomes the current cell, which resets the selection. Later matches are then
                     // added to the selection.
                     _ccsgno.Sort();
                     _ccsgno.Reverse();
-                    foreach (string asdfsdaf in  _ccsgno)
+                    foreach (string sgno in  _ccsgno)
                     {                        
                         for (int i = 0; i < dataGridView1.Rows.Count; i++)
                         {
-                            if (dataGridView1["Column_sgno", i].FormattedValue.ToString() == asdfsdaf)
+                            if (dataGridView1["Column_sgno", i].FormattedValue.ToString() == sgno)
                             {
-                                if (xxxvc)
+                                if (current_cell_set)
                                 {
                                     dataGridView1["Column2",i].Selected = true;
                                 }
                                 else
                                 {
                                     dataGridView1.CurrentCell = dataGridView1["Column2", i];
-                                    xxxvc = true;
+                                    current_cell_set = true;
                                 }
                             }
                         }
@@ -818,35 +818,35 @@ namespace dravalio.schoolmaster.edjindo2_form
             }
             else
             {                
-                pop_add_new_jindo _zvcxz = new pop_add_new_jindo();
-                _zvcxz.Ee_hakja_sungchigijun_a = hakja_sungchigijun_a;
-                _zvcxz.Ee_hakja_sungchigijun_b = hakja_sungchigijun_b;
-                if (_zvcxz.ShowDialog() == DialogResult.OK)
+                pop_add_new_jindo _pop_add_jindo = new pop_add_new_jindo();
+                _pop_add_jindo.Ee_hakja_sungchigijun_a = hakja_sungchigijun_a;
+                _pop_add_jindo.Ee_hakja_sungchigijun_b = hakja_sungchigijun_b;
+                if (_pop_add_jindo.ShowDialog() == DialogResult.OK)
                 {
                     // An empty Ee_changed_jj means nothing was added, so the grid is not reloaded.
-                    if (_zvcxz.Ee_changed_jj != "")
+                    if (_pop_add_jindo.Ee_changed_jj != "")
                     {
                         load_data();
                         set_tonghap_sisu();
 
-                        bool xxxvc = false;
-                        List<string> _ccsgno = _zvcxz.Ee_changed_sgno;
+                        bool current_cell_set = false;
+                        List<string> _ccsgno = _pop_add_jindo.Ee_changed_sgno;
                         _ccsgno.Sort();
                         _ccsgno.Reverse();
-                        foreach (string asdfsdaf in _ccsgno)
+                        foreach (string sgno in _ccsgno)
                         {
                             for (int i = 0; i < dataGridView1.Rows.Count; i++)
                             {
-                                if (dataGridView1["Column_sgno", i].FormattedValue.ToString() == asdfsdaf)
+                                if (dataGridView1["Column_sgno", i].FormattedValue.ToString() == sgno)
                                 {
-                                    if (xxxvc)
+                                    if (current_cell_set)
                                     {
                                         dataGridView1["Column2", i].Selected = true;
                                     }
                                     else
                                     {
                                         dataGridView1.CurrentCell = dataGridView1["Column2", i];
-                                        xxxvc = true;
+                                        current_cell_set = true;
                                     }
                                 }
                             }
