@@ -1802,17 +1802,17 @@ namespace dravalio.schoolmaster.school_schedule
                         }
                         for (int i = 0; i < cellfile_list.Count; i++)
                         {
-                            string ccvc = conv_2num(i);
+                            string col_num = conv_2num(i);
                             int rowsp = onerow_num;
-                            string sadsddss = ajj.ToString() + "_" + i.ToString();
+                            string row_col_key = ajj.ToString() + "_" + i.ToString();
                             // Row and fragment indexes form the same "row_col" key as the merge
                             // pass, so this lookup takes the fragment index to be the column index
                             // used in hapcolum_idx_list. Cells covered by a span from above are
                             // not emitted at all, because the spanning cell already fills their
                             // place in the table grid.
-                            if (real_haps.IndexOf(sadsddss) == -1)
+                            if (real_haps.IndexOf(row_col_key) == -1)
                             {
-                                int iiiiii = hapsallst.IndexOf(sadsddss);
+                                int iiiiii = hapsallst.IndexOf(row_col_key);
                                 if (iiiiii != -1)
                                 {
                                     rowsp = hapscountlst[iiiiii];
@@ -1879,7 +1879,7 @@ namespace dravalio.schoolmaster.school_schedule
                                         {
                                             sb_row.Replace("<CELL BorderFill=\"2\"", "<CELL BorderFill=\"" + vv + "\"");
 
-                                            sb_row.Replace("コ" + ccvc, vv);
+                                            sb_row.Replace("コ" + col_num, vv);
                                         }
                                     }
                                     else
@@ -1887,7 +1887,7 @@ namespace dravalio.schoolmaster.school_schedule
                                         // An empty value puts back "2", the same value the
                                         // fixed-literal search looks for, so the cell keeps the
                                         // template's default border.
-                                        sb_row.Replace("コ" + ccvc, "2");
+                                        sb_row.Replace("コ" + col_num, "2");
                                     }
                                 }
 
@@ -1907,14 +1907,14 @@ namespace dravalio.schoolmaster.school_schedule
                                         else
                                         {
                                             sb_row.Replace("<TEXT CharShape=\"3\"", "<TEXT CharShape=\"" + vv + "\"");
-                                            sb_row.Replace("よ" + ccvc, vv);
+                                            sb_row.Replace("よ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
                                         // An empty value puts back "3", the char shape the
                                         // fixed-literal search looks for.
-                                        sb_row.Replace("よ" + ccvc, "3");
+                                        sb_row.Replace("よ" + col_num, "3");
                                     }
                                 }
 
@@ -1930,7 +1930,7 @@ namespace dravalio.schoolmaster.school_schedule
                                     }
                                     else
                                     {
-                                        sb_row.Replace("レ" + ccvc, get_text(namerr[i]).Replace("\r\n", linechange));
+                                        sb_row.Replace("レ" + col_num, get_text(namerr[i]).Replace("\r\n", linechange));
                                     }
                                 }
 
@@ -2585,7 +2585,7 @@ namespace dravalio.schoolmaster.school_schedule
             if (IniControl.getIni(".\\print_monp.ini", "set", "setting")[2].ToString() != "0")
             {
                 // The 'レ'-separated values fill "レg0", "レg1", … in the fragment.
-                string[] aaasdw = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
+                string[] guljae_list = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
                 string aabbb = IniControl.getIni(".\\print_monp.ini", "gyangsic", "gulnum");
                 // Only fragment files g2, g3 and g4 exist for this choice; any other count leaves
                 // the fragment empty.
@@ -2593,9 +2593,9 @@ namespace dravalio.schoolmaster.school_schedule
                 {
                     aabb = get_fromfile(mglss + "g" + aabbb);
 
-                    for (int i = 0; i < aaasdw.Length; i++)
+                    for (int i = 0; i < guljae_list.Length; i++)
                     {
-                        aabb = aabb.Replace("レg" + i.ToString(), aaasdw[i]);
+                        aabb = aabb.Replace("レg" + i.ToString(), guljae_list[i]);
                     }
                     // Clears "レg0" to "レg3" when fewer values were given.
                     for (int i = 0; i < 4; i++)
@@ -2889,13 +2889,13 @@ namespace dravalio.schoolmaster.school_schedule
                         }
                         for (int i = 0; i < cellfile_list.Count; i++)
                         {
-                            string ccvc = conv_2num(i);
+                            string col_num = conv_2num(i);
                             int rowsp = onerow_num;
-                            string sadsddss = ajj.ToString() + "_" + i.ToString();
+                            string row_col_key = ajj.ToString() + "_" + i.ToString();
                             // Cells covered by a span from above are not emitted.
-                            if (real_haps.IndexOf(sadsddss) == -1)
+                            if (real_haps.IndexOf(row_col_key) == -1)
                             {
-                                int iiiiii = hapsallst.IndexOf(sadsddss);
+                                int iiiiii = hapsallst.IndexOf(row_col_key);
                                 if (iiiiii != -1)
                                 {
                                     rowsp = hapscountlst[iiiiii];
@@ -2955,12 +2955,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         {
                                             sb_row.Replace("<CELL BorderFill=\"2\"", "<CELL BorderFill=\"" + vv + "\"");
 
-                                            sb_row.Replace("コ" + ccvc, vv);
+                                            sb_row.Replace("コ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("コ" + ccvc, "2");
+                                        sb_row.Replace("コ" + col_num, "2");
                                     }
                                 }
 
@@ -2980,12 +2980,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         else
                                         {
                                             sb_row.Replace("<TEXT CharShape=\"3\"", "<TEXT CharShape=\"" + vv + "\"");
-                                            sb_row.Replace("よ" + ccvc, vv);
+                                            sb_row.Replace("よ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("よ" + ccvc, "3");
+                                        sb_row.Replace("よ" + col_num, "3");
                                     }
                                 }
 
@@ -3008,7 +3008,7 @@ namespace dravalio.schoolmaster.school_schedule
                                     }
                                     else
                                     {
-                                        sb_row.Replace("レ" + ccvc, get_text(namerr[i]).Replace("\r\n", lchange));
+                                        sb_row.Replace("レ" + col_num, get_text(namerr[i]).Replace("\r\n", lchange));
                                     }
                                 }
 
@@ -3484,15 +3484,15 @@ namespace dravalio.schoolmaster.school_schedule
             // is loaded from this template folder.
             if (IniControl.getIni(".\\print_monp.ini", "set", "setting")[2].ToString() != "0")
             {
-                string[] aaasdw = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
+                string[] guljae_list = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
                 string aabbb = IniControl.getIni(".\\print_monp.ini", "gyangsic", "gulnum");
                 if (aabbb == "2" || aabbb == "3" || aabbb == "4")
                 {
                     aabb = get_fromfile(mglss + "g" + aabbb);
 
-                    for (int i = 0; i < aaasdw.Length; i++)
+                    for (int i = 0; i < guljae_list.Length; i++)
                     {
-                        aabb = aabb.Replace("レg" + i.ToString(), aaasdw[i]);
+                        aabb = aabb.Replace("レg" + i.ToString(), guljae_list[i]);
                     }
                     for (int i = 0; i < 4; i++)
                     {
@@ -3779,12 +3779,12 @@ namespace dravalio.schoolmaster.school_schedule
                         }
                         for (int i = 0; i < cellfile_list.Count; i++)
                         {
-                            string ccvc = conv_2num(i);
+                            string col_num = conv_2num(i);
                             int rowsp = onerow_num;
-                            string sadsddss = ajj.ToString() + "_" + i.ToString();
-                            if (real_haps.IndexOf(sadsddss) == -1)
+                            string row_col_key = ajj.ToString() + "_" + i.ToString();
+                            if (real_haps.IndexOf(row_col_key) == -1)
                             {
-                                int iiiiii = hapsallst.IndexOf(sadsddss);
+                                int iiiiii = hapsallst.IndexOf(row_col_key);
                                 if (iiiiii != -1)
                                 {
                                     rowsp = hapscountlst[iiiiii];
@@ -3844,12 +3844,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         {
                                             sb_row.Replace("<CELL BorderFill=\"2\"", "<CELL BorderFill=\"" + vv + "\"");
 
-                                            sb_row.Replace("コ" + ccvc, vv);
+                                            sb_row.Replace("コ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("コ" + ccvc, "2");
+                                        sb_row.Replace("コ" + col_num, "2");
                                     }
                                 }
 
@@ -3869,12 +3869,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         else
                                         {
                                             sb_row.Replace("<TEXT CharShape=\"3\"", "<TEXT CharShape=\"" + vv + "\"");
-                                            sb_row.Replace("よ" + ccvc, vv);
+                                            sb_row.Replace("よ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("よ" + ccvc, "3");
+                                        sb_row.Replace("よ" + col_num, "3");
                                     }
                                 }
 
@@ -3900,7 +3900,7 @@ namespace dravalio.schoolmaster.school_schedule
                                     }
                                     else
                                     {
-                                        sb_row.Replace("レ" + ccvc, get_text(namerr[i]).Replace("\r\n", lchange));
+                                        sb_row.Replace("レ" + col_num, get_text(namerr[i]).Replace("\r\n", lchange));
                                     }
                                 }
 
@@ -4414,7 +4414,7 @@ namespace dravalio.schoolmaster.school_schedule
             if (IniControl.getIni(".\\print_monp.ini", "set", "setting")[2].ToString() != "0")
             {
 
-                string[] aaasdw = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
+                string[] guljae_list = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
                 string aabbb = IniControl.getIni(".\\print_monp.ini", "gyangsic", "gulnum");
                 if (aabbb == "2" || aabbb == "3" || aabbb == "4")
                 {
@@ -4422,9 +4422,9 @@ namespace dravalio.schoolmaster.school_schedule
                     // the subfolder for the category count.
                     aabb = get_fromfile(dbpath + "sms_weekplan2\\g" + aabbb);
 
-                    for (int i = 0; i < aaasdw.Length; i++)
+                    for (int i = 0; i < guljae_list.Length; i++)
                     {
-                        aabb = aabb.Replace("レg" + i.ToString(), aaasdw[i]);
+                        aabb = aabb.Replace("レg" + i.ToString(), guljae_list[i]);
                     }
                     for (int i = 0; i < 4; i++)
                     {
@@ -4708,12 +4708,12 @@ namespace dravalio.schoolmaster.school_schedule
                         }
                         for (int i = 0; i < cellfile_list.Count; i++)
                         {
-                            string ccvc = conv_2num(i);
+                            string col_num = conv_2num(i);
                             int rowsp = onerow_num;
-                            string sadsddss = ajj.ToString() + "_" + i.ToString();
-                            if (real_haps.IndexOf(sadsddss) == -1)
+                            string row_col_key = ajj.ToString() + "_" + i.ToString();
+                            if (real_haps.IndexOf(row_col_key) == -1)
                             {
-                                int iiiiii = hapsallst.IndexOf(sadsddss);
+                                int iiiiii = hapsallst.IndexOf(row_col_key);
                                 if (iiiiii != -1)
                                 {
                                     rowsp = hapscountlst[iiiiii];
@@ -4773,12 +4773,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         {
                                             sb_row.Replace("<CELL BorderFill=\"2\"", "<CELL BorderFill=\"" + vv + "\"");
 
-                                            sb_row.Replace("コ" + ccvc, vv);
+                                            sb_row.Replace("コ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("コ" + ccvc, "2");
+                                        sb_row.Replace("コ" + col_num, "2");
                                     }
                                 }
 
@@ -4798,12 +4798,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         else
                                         {
                                             sb_row.Replace("<TEXT CharShape=\"3\"", "<TEXT CharShape=\"" + vv + "\"");
-                                            sb_row.Replace("よ" + ccvc, vv);
+                                            sb_row.Replace("よ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("よ" + ccvc, "3");
+                                        sb_row.Replace("よ" + col_num, "3");
                                     }
                                 }
 
@@ -4815,7 +4815,7 @@ namespace dravalio.schoolmaster.school_schedule
                                     }
                                     else
                                     {
-                                        sb_row.Replace("レ" + ccvc, get_text(namerr[i]).Replace("\r\n", linechange));
+                                        sb_row.Replace("レ" + col_num, get_text(namerr[i]).Replace("\r\n", linechange));
                                     }
                                 }
 
@@ -5318,13 +5318,13 @@ namespace dravalio.schoolmaster.school_schedule
                 // Row count per week comes from the first day's list.
                 for (int itt = 0; itt < cd_naearr[i][0].Count; itt++)
                 {
-                    string uiuio = "";
-                    for (int iettiop = mok; iettiop < mok2; iettiop++)
+                    string row_line = "";
+                    for (int day_idx = mok; day_idx < mok2; day_idx++)
                     {
-                        uiuio += cd_naearr[i][iettiop][itt] + "も";
+                        row_line += cd_naearr[i][day_idx][itt] + "も";
                     }
-                    uiuio = uiuio.Substring(0, uiuio.Length - 1);
-                    line1.Add(uiuio);
+                    row_line = row_line.Substring(0, row_line.Length - 1);
+                    line1.Add(row_line);
                     rw += 1;
                 }
 
@@ -5336,16 +5336,16 @@ namespace dravalio.schoolmaster.school_schedule
             temp2.Add(butitle);
             temp1.Add("レ주간계획");
             temp2.Add(file_title);
-            string[] asd1 = ymdd1.Split('も');
+            string[] ymdd_list = ymdd1.Split('も');
             // Day names left after removing hidden days line up with the collected dates.
-            string[] asd2 = title.Split('も');
-            for (int i = 0; i < asd1.Length; i++)
+            string[] yuil_list = title.Split('も');
+            for (int i = 0; i < ymdd_list.Length; i++)
             {
                 temp1.Add("レ" + i.ToString());
                 // Each column head "レ{i}" becomes the day name with its date in parentheses.
-                temp2.Add(asd2[i % asd2.Length] + " ( " + asd1[i] + " )");
+                temp2.Add(yuil_list[i % yuil_list.Length] + " ( " + ymdd_list[i] + " )");
             }
-            string dfgddgg = asd1[0] + "-" + asd1[asd1.Length - 1];
+            string ymdd_range = ymdd_list[0] + "-" + ymdd_list[ymdd_list.Length - 1];
             List<string> temp1kk = new List<string>();
             List<string> temp2kk = new List<string>();
             List<string> borderfills = new List<string>();
@@ -5393,10 +5393,10 @@ namespace dravalio.schoolmaster.school_schedule
             replace_tableteddd.Add(kk4);
 
 
-            string savefilename = "주간일정_" + fix_hwpfilename(dfgddgg.Replace(" ", ""));
+            string savefilename = "주간일정_" + fix_hwpfilename(ymdd_range.Replace(" ", ""));
             // A template set must exist for each visible day count, e.g. sms_week1\5 for a
             // Monday-to-Friday week.
-            string pjj = "sms_week1\\" + asd2.Length.ToString();
+            string pjj = "sms_week1\\" + yuil_list.Length.ToString();
 
             Cursor.Current = Cursors.Default;
             // Cells are built one by one with per-cell border ids and no merges.
@@ -5483,7 +5483,7 @@ namespace dravalio.schoolmaster.school_schedule
             if (IniControl.getIni(".\\print_monp.ini", "set", "setting")[2].ToString() != "0")
             {
 
-                string[] aaasdw = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
+                string[] guljae_list = IniControl.getIni(".\\print_monp.ini", "gyangsic", "guljae").Split('レ');
                 string aabbb = IniControl.getIni(".\\print_monp.ini", "gyangsic", "gulnum");
                 if (aabbb == "2" || aabbb == "3" || aabbb == "4")
                 {
@@ -5491,9 +5491,9 @@ namespace dravalio.schoolmaster.school_schedule
                     // day-count subfolder.
                     aabb = get_fromfile(dbpath + "sms_week1\\g" + aabbb);
 
-                    for (int i = 0; i < aaasdw.Length; i++)
+                    for (int i = 0; i < guljae_list.Length; i++)
                     {
-                        aabb = aabb.Replace("レg" + i.ToString(), aaasdw[i]);
+                        aabb = aabb.Replace("レg" + i.ToString(), guljae_list[i]);
                     }
                     for (int i = 0; i < 4; i++)
                     {
@@ -5777,12 +5777,12 @@ namespace dravalio.schoolmaster.school_schedule
                         }
                         for (int i = 0; i < cellfile_list.Count; i++)
                         {
-                            string ccvc = conv_2num(i);
+                            string col_num = conv_2num(i);
                             int rowsp = onerow_num;
-                            string sadsddss = ajj.ToString() + "_" + i.ToString();
-                            if (real_haps.IndexOf(sadsddss) == -1)
+                            string row_col_key = ajj.ToString() + "_" + i.ToString();
+                            if (real_haps.IndexOf(row_col_key) == -1)
                             {
-                                int iiiiii = hapsallst.IndexOf(sadsddss);
+                                int iiiiii = hapsallst.IndexOf(row_col_key);
                                 if (iiiiii != -1)
                                 {
                                     rowsp = hapscountlst[iiiiii];
@@ -5842,12 +5842,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         {
                                             sb_row.Replace("<CELL BorderFill=\"2\"", "<CELL BorderFill=\"" + vv + "\"");
 
-                                            sb_row.Replace("コ" + ccvc, vv);
+                                            sb_row.Replace("コ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("コ" + ccvc, "2");
+                                        sb_row.Replace("コ" + col_num, "2");
                                     }
                                 }
 
@@ -5867,12 +5867,12 @@ namespace dravalio.schoolmaster.school_schedule
                                         else
                                         {
                                             sb_row.Replace("<TEXT CharShape=\"3\"", "<TEXT CharShape=\"" + vv + "\"");
-                                            sb_row.Replace("よ" + ccvc, vv);
+                                            sb_row.Replace("よ" + col_num, vv);
                                         }
                                     }
                                     else
                                     {
-                                        sb_row.Replace("よ" + ccvc, "3");
+                                        sb_row.Replace("よ" + col_num, "3");
                                     }
                                 }
 
@@ -5884,7 +5884,7 @@ namespace dravalio.schoolmaster.school_schedule
                                     }
                                     else
                                     {
-                                        sb_row.Replace("レ" + ccvc, get_text(namerr[i]).Replace("\r\n", linechange));
+                                        sb_row.Replace("レ" + col_num, get_text(namerr[i]).Replace("\r\n", linechange));
                                     }
                                 }
 
