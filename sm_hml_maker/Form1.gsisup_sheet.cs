@@ -500,8 +500,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
             var wrr6 = new List<int>[] { p363, p373, p383, p393, p1c8, p403, p2c8, p182 };
             var wrr7 = new List<int>[][] { wrr, wrr2, wrr3, wrr4, wrr5, wrr6 };
 
-            var wreu = new List<string>(100);
-            var sdfa = new List<int>(100);
+            var sum_key_list = new List<string>(100);
+            var sum_list = new List<int>(100);
             var cde = new List<string>(12);
             var wa3a = new List<int>(12);
             // cde gets "レv{band}7" and "レv{band}8" for each band, to line up with the two wa3a
@@ -511,7 +511,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             {
                 for (var v3 = 0; v3 < ss[hf].Length; v3++)
                 {
-                    wreu.Add(ss[hf][v3]);
+                    sum_key_list.Add(ss[hf][v3]);
                 }
 
                 cde.Add("レv" + (hf + 1).ToString() + "7");
@@ -520,49 +520,49 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             for (var v2 = 0; v2 < bc1.Length; v2++)
             {
-                var dfjsck = 0;
+                var band_total = 0;
                 for (var v1 = 0; v1 < 4; v1++)
                 {
-                    var dfd = 0;
+                    var hakgi_sum = 0;
                     // Count - 3 leaves out the appended total and count and also the last row read
-                    // from the database. dfd is the sum of the remaining rows for one semester
+                    // from the database. hakgi_sum is the sum of the remaining rows for one semester
                     // slot.
                     for (var v = 0; v < bc1[v2][v1].Count - 3; v++)
                     {
-                        dfd += bc1[v2][v1][v];
+                        hakgi_sum += bc1[v2][v1][v];
                     }
 
-                    sdfa.Add(dfd);
+                    sum_list.Add(hakgi_sum);
 
-                    dfjsck += dfd;
+                    band_total += hakgi_sum;
                 }
 
                 // Index 4 of hakja_sisu is added to the band total here. It is not counted per
                 // semester.
-                dfjsck += hakja_sisu[v2][4][0] + hakja_sisu[v2][4][1];
+                band_total += hakja_sisu[v2][4][0] + hakja_sisu[v2][4][1];
 
-                // Per band, sdfa receives four semester sums, the band total, the standard total
-                // and the two combined-year sums, 8 values in all. wreu receives the 8 keys of one
+                // Per band, sum_list receives four semester sums, the band total, the standard total
+                // and the two combined-year sums, 8 values in all. sum_key_list receives the 8 keys of one
                 // ss entry per band. Both therefore reach 48, and the check before filling them
                 // depends on this.
-                sdfa.Add(dfjsck);
-                int dfdfd = 0;
+                sum_list.Add(band_total);
+                int gijun_total = 0;
 
                 for (var z = 4; z < 5; z++)
                 {
                     // Count - 2 leaves the last two standard-hour rows out of the standard total.
                     for (var q = 0; q < bc1[v2][z].Count - 2; q++)
                     {
-                        dfdfd += bc1[v2][z][q];
+                        gijun_total += bc1[v2][z][q];
                     }
 
-                    sdfa.Add(dfdfd);
+                    sum_list.Add(gijun_total);
                 }
 
                 // wa3a gets two values per band, difference then ratio, in the same order as the
                 // "7" and "8" keys added to cde.
-                wa3a.Add(set_chai(dfjsck - dfdfd));
-                wa3a.Add(set_biul(dfdfd, dfjsck, true));
+                wa3a.Add(set_chai(band_total - gijun_total));
+                wa3a.Add(set_biul(gijun_total, band_total, true));
 
                 var p63fd = new List<int>[] { p63, p73 };
                 var p133fd = new List<int>[] { p133, p143 };
@@ -581,14 +581,14 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         rk += xx[v2][hj][rj];
                     }
 
-                    sdfa.Add(rk);
+                    sum_list.Add(rk);
                 }
             }
 
             var gree = new List<string>();
-            var rwer = new List<int>();
+            var jayul_sisu_list = new List<int>();
 
-            // joung "8" reads school-chosen hours from sj.ini. gree and rwer hold key/value pairs
+            // joung "8" reads school-chosen hours from sj.ini. gree and jayul_sisu_list hold key/value pairs
             // that get_hakja_vv later looks up by key.
             if (joung == "8")
             {
@@ -613,17 +613,17 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         {
                             int vbi = conv_string_to_int(a110[u6]);
                             gree.Add(a13[u6]);
-                            rwer.Add(vbi);
+                            jayul_sisu_list.Add(vbi);
 
                             int vbi2 = conv_string_to_int(a111[u6]);
                             gree.Add(a14[u6]);
-                            rwer.Add(vbi2);
+                            jayul_sisu_list.Add(vbi2);
 
                             var vf4 = "";
 
                             var ikj = vbi + vbi2;
                             // A zero sum for the year is written as an empty string in the "ヲ"
-                            // cells. The number is still stored in rwer.
+                            // cells. The number is still stored in jayul_sisu_list.
                             if (ikj != 0)
                             {
                                 vf4 = "" + ikj;
@@ -632,29 +632,29 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r43[u6] + "1");
                             pp3.Add(vf4);
                             gree.Add(cx[u6]);
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
 
-                    var wrdg = inicls.IniControl.getIni(".\\sj.ini", "hj", "111h").Split(',');
+                    var hakgi1_changche_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "111h").Split(',');
                     var a112 = inicls.IniControl.getIni(".\\sj.ini", "hj", "112h").Split(',');
                     // The activity lists may be shorter than r62, but both semesters must have the
                     // same count.
-                    if (wrdg.Length == a112.Length && wrdg.Length <= r62.Length)
+                    if (hakgi1_changche_jayul.Length == a112.Length && hakgi1_changche_jayul.Length <= r62.Length)
                     {
-                        for (var u5 = 0; u5 < wrdg.Length; u5++)
+                        for (var u5 = 0; u5 < hakgi1_changche_jayul.Length; u5++)
                         {
-                            int vbi = conv_string_to_int(wrdg[u5]);
+                            int vbi = conv_string_to_int(hakgi1_changche_jayul[u5]);
                             int vbi2 = conv_string_to_int(a112[u5]);
 
                             // The suffix digits follow the key layout: grade, then semester 1..4
                             // within the band. Odd grades use 1/2 and g1, and even grades use 3/4
                             // and g2.
                             gree.Add(r62[u5] + "11");
-                            rwer.Add(vbi);
+                            jayul_sisu_list.Add(vbi);
 
                             gree.Add(r62[u5] + "12");
-                            rwer.Add(vbi2);
+                            jayul_sisu_list.Add(vbi2);
 
                             var vf4 = "";
 
@@ -668,25 +668,25 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp3.Add(vf4);
 
                             gree.Add(r62[u5] + "1g1");
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
                 }
                 if (ayear == "all" || ayear == "2")
                 {
-                    var wrdg = inicls.IniControl.getIni(".\\sj.ini", "hj", "221").Split(',');
-                    var werd = inicls.IniControl.getIni(".\\sj.ini", "hj", "222").Split(',');
-                    if (wrdg.Length == a24.Length - 1 && werd.Length == wrdg.Length)
+                    var hakgi1_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "221").Split(',');
+                    var hakgi2_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "222").Split(',');
+                    if (hakgi1_jayul.Length == a24.Length - 1 && hakgi2_jayul.Length == hakgi1_jayul.Length)
                     {
                         for (var u4 = 0; u4 < a24.Length - 1; u4++)
                         {
-                            int vbi = conv_string_to_int(wrdg[u4]);
+                            int vbi = conv_string_to_int(hakgi1_jayul[u4]);
                             gree.Add(a24[u4]);
-                            rwer.Add(vbi);
+                            jayul_sisu_list.Add(vbi);
 
-                            int vbi2 = conv_string_to_int(werd[u4]);
+                            int vbi2 = conv_string_to_int(hakgi2_jayul[u4]);
                             gree.Add(a25[u4]);
-                            rwer.Add(vbi2);
+                            jayul_sisu_list.Add(vbi2);
 
                             var vf4 = "";
 
@@ -699,24 +699,24 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r43[u4] + "2");
                             pp3.Add(vf4);
                             gree.Add(dy[u4]);
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
 
-                    var fddd = inicls.IniControl.getIni(".\\sj.ini", "hj", "221h").Split(',');
+                    var hakgi1_changche_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "221h").Split(',');
                     var zsg7 = inicls.IniControl.getIni(".\\sj.ini", "hj", "222h").Split(',');
-                    if (fddd.Length == zsg7.Length && fddd.Length <= r62.Length)
+                    if (hakgi1_changche_jayul.Length == zsg7.Length && hakgi1_changche_jayul.Length <= r62.Length)
                     {
-                        for (var u3 = 0; u3 < fddd.Length; u3++)
+                        for (var u3 = 0; u3 < hakgi1_changche_jayul.Length; u3++)
                         {
-                            int vbi = conv_string_to_int(fddd[u3]);
+                            int vbi = conv_string_to_int(hakgi1_changche_jayul[u3]);
                             int vbi2 = conv_string_to_int(zsg7[u3]);
 
                             gree.Add(r62[u3] + "23");
-                            rwer.Add(vbi);
+                            jayul_sisu_list.Add(vbi);
 
                             gree.Add(r62[u3] + "24");
-                            rwer.Add(vbi2);
+                            jayul_sisu_list.Add(vbi2);
 
                             var vf4 = "";
 
@@ -729,25 +729,25 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r63[u3] + "2");
                             pp3.Add(vf4);
                             gree.Add(r62[u3] + "2g2");
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
                 }
                 if (ayear == "all" || ayear == "3")
                 {
-                    var dgh = inicls.IniControl.getIni(".\\sj.ini", "hj", "331").Split(',');
-                    var ipoi = inicls.IniControl.getIni(".\\sj.ini", "hj", "332").Split(',');
-                    if (dgh.Length == a31.Length - 1 && ipoi.Length == dgh.Length)
+                    var hakgi1_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "331").Split(',');
+                    var hakgi2_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "332").Split(',');
+                    if (hakgi1_jayul.Length == a31.Length - 1 && hakgi2_jayul.Length == hakgi1_jayul.Length)
                     {
                         for (var u2 = 0; u2 < a31.Length - 1; u2++)
                         {
-                            int vbi = conv_string_to_int(dgh[u2]);
+                            int vbi = conv_string_to_int(hakgi1_jayul[u2]);
                             gree.Add(a31[u2]);
-                            rwer.Add(vbi);
+                            jayul_sisu_list.Add(vbi);
 
-                            int vbi2 = conv_string_to_int(ipoi[u2]);
+                            int vbi2 = conv_string_to_int(hakgi2_jayul[u2]);
                             gree.Add(a32[u2]);
-                            rwer.Add(vbi2);
+                            jayul_sisu_list.Add(vbi2);
 
                             var vf4 = "";
 
@@ -760,24 +760,24 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r44[u2] + "3");
                             pp3.Add(vf4);
                             gree.Add(ir[u2]);
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
 
-                    var dfs = inicls.IniControl.getIni(".\\sj.ini", "hj", "331h").Split(',');
+                    var hakgi1_changche_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "331h").Split(',');
                     var ds3 = inicls.IniControl.getIni(".\\sj.ini", "hj", "332h").Split(',');
-                    if (dfs.Length == ds3.Length && dfs.Length <= r62.Length)
+                    if (hakgi1_changche_jayul.Length == ds3.Length && hakgi1_changche_jayul.Length <= r62.Length)
                     {
-                        for (var u = 0; u < dfs.Length; u++)
+                        for (var u = 0; u < hakgi1_changche_jayul.Length; u++)
                         {
-                            int vbi = conv_string_to_int(dfs[u]);
+                            int vbi = conv_string_to_int(hakgi1_changche_jayul[u]);
                             int vbi2 = conv_string_to_int(ds3[u]);
 
                             gree.Add(r62[u] + "31");
-                            rwer.Add(vbi);
+                            jayul_sisu_list.Add(vbi);
 
                             gree.Add(r62[u] + "32");
-                            rwer.Add(vbi2);
+                            jayul_sisu_list.Add(vbi2);
 
                             var vf4 = "";
 
@@ -791,25 +791,25 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp3.Add(vf4);
 
                             gree.Add(r62[u] + "3g1");
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
                 }
                 if (ayear == "all" || ayear == "4")
                 {
-                    var dggh = inicls.IniControl.getIni(".\\sj.ini", "hj", "441").Split(',');
-                    var jasd = inicls.IniControl.getIni(".\\sj.ini", "hj", "442").Split(',');
-                    if (dggh.Length == a42.Length - 1 && jasd.Length == dggh.Length)
+                    var hakgi1_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "441").Split(',');
+                    var hakgi2_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "442").Split(',');
+                    if (hakgi1_jayul.Length == a42.Length - 1 && hakgi2_jayul.Length == hakgi1_jayul.Length)
                     {
                         for (var k = 0; k < a42.Length - 1; k++)
                         {
-                            int hkk = conv_string_to_int(dggh[k]);
+                            int hkk = conv_string_to_int(hakgi1_jayul[k]);
                             gree.Add(a42[k]);
-                            rwer.Add(hkk);
+                            jayul_sisu_list.Add(hkk);
 
-                            int hkk2 = conv_string_to_int(jasd[k]);
+                            int hkk2 = conv_string_to_int(hakgi2_jayul[k]);
                             gree.Add(a43[k]);
-                            rwer.Add(hkk2);
+                            jayul_sisu_list.Add(hkk2);
 
                             var vf4 = "";
 
@@ -822,24 +822,24 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r44[k] + "4");
                             pp3.Add(vf4);
                             gree.Add(a49[k]);
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
 
-                    var jfj = inicls.IniControl.getIni(".\\sj.ini", "hj", "441h").Split(',');
+                    var hakgi1_changche_jayul = inicls.IniControl.getIni(".\\sj.ini", "hj", "441h").Split(',');
                     var fh1 = inicls.IniControl.getIni(".\\sj.ini", "hj", "442h").Split(',');
-                    if (jfj.Length == fh1.Length && jfj.Length <= r62.Length)
+                    if (hakgi1_changche_jayul.Length == fh1.Length && hakgi1_changche_jayul.Length <= r62.Length)
                     {
-                        for (var l = 0; l < jfj.Length; l++)
+                        for (var l = 0; l < hakgi1_changche_jayul.Length; l++)
                         {
-                            int hkk = conv_string_to_int(jfj[l]);
+                            int hkk = conv_string_to_int(hakgi1_changche_jayul[l]);
                             int hkk2 = conv_string_to_int(fh1[l]);
 
                             gree.Add(r62[l] + "43");
-                            rwer.Add(hkk);
+                            jayul_sisu_list.Add(hkk);
 
                             gree.Add(r62[l] + "44");
-                            rwer.Add(hkk2);
+                            jayul_sisu_list.Add(hkk2);
 
                             var vf4 = "";
 
@@ -852,7 +852,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r63[l] + "4");
                             pp3.Add(vf4);
                             gree.Add(r62[l] + "4g2");
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
                 }
@@ -866,11 +866,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         {
                             int s37 = conv_string_to_int(b11[m]);
                             gree.Add(a50[m]);
-                            rwer.Add(s37);
+                            jayul_sisu_list.Add(s37);
 
                             int s372 = conv_string_to_int(b12[m]);
                             gree.Add(a51[m]);
-                            rwer.Add(s372);
+                            jayul_sisu_list.Add(s372);
 
                             var vf4 = "";
 
@@ -883,7 +883,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp2.Add(r45[m] + "5");
                             pp3.Add(vf4);
                             gree.Add(a58[m]);
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
 
@@ -897,10 +897,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             int s372 = conv_string_to_int(b14[m]);
 
                             gree.Add(r62[m] + "51");
-                            rwer.Add(s37);
+                            jayul_sisu_list.Add(s37);
 
                             gree.Add(r62[m] + "52");
-                            rwer.Add(s372);
+                            jayul_sisu_list.Add(s372);
 
                             var vf4 = "";
 
@@ -914,7 +914,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp3.Add(vf4);
 
                             gree.Add(r62[m] + "5g1");
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
                 }
@@ -929,11 +929,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         {
                             int u11 = conv_string_to_int(b16[r16]);
                             gree.Add(a62[r16]);
-                            rwer.Add(u11);
+                            jayul_sisu_list.Add(u11);
 
                             int u112 = conv_string_to_int(b17[r16]);
                             gree.Add(a63[r16]);
-                            rwer.Add(u112);
+                            jayul_sisu_list.Add(u112);
 
                             var vf4 = "";
 
@@ -947,7 +947,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp3.Add(vf4);
 
                             gree.Add(a69[r16]);
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
 
@@ -961,10 +961,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             int str2 = conv_string_to_int(b19[in1]);
 
                             gree.Add(r62[in1] + "63");
-                            rwer.Add(str1);
+                            jayul_sisu_list.Add(str1);
 
                             gree.Add(r62[in1] + "64");
-                            rwer.Add(str2);
+                            jayul_sisu_list.Add(str2);
 
                             var vf4 = "";
 
@@ -978,7 +978,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             pp3.Add(vf4);
 
                             gree.Add(r62[in1] + "6g2");
-                            rwer.Add(ikj);
+                            jayul_sisu_list.Add(ikj);
                         }
                     }
                 }
@@ -991,30 +991,30 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 }
             }
 
-            var sdd2 = "⋅";
+            var dot_text = "⋅";
             for (var lo = 0; lo < dbhaksais.Length; lo++)
             {
-                for (var yui = 0; yui < abcdef[lo].Length; yui++)
+                for (var row_idx = 0; row_idx < abcdef[lo].Length; row_idx++)
                 {
-                    for (var zjh = 0; zjh < abcdef[lo][yui].Length; zjh++)
+                    for (var zjh = 0; zjh < abcdef[lo][row_idx].Length; zjh++)
                     {
-                        y1.Add(abcdef[lo][yui][zjh]);
+                        y1.Add(abcdef[lo][row_idx][zjh]);
                         // Rows 6 and 7 are the difference and ratio rows and are always passed
                         // through fix_plus. Rows 4 and 5 (sum and standard) are written as plain
                         // numbers even when joung is "8".
-                        if (yui == 6 || yui == 7)
+                        if (row_idx == 6 || row_idx == 7)
                         {
-                            cw1.Add(fix_plus(wrr7[lo][yui][zjh]));
+                            cw1.Add(fix_plus(wrr7[lo][row_idx][zjh]));
                         }
-                        else if (joung == "8" && yui != 4 && yui != 5)
+                        else if (joung == "8" && row_idx != 4 && row_idx != 5)
                         {
                             // lo is passed as the band index so that fix_hakja_sisu can relate the
                             // key to its grades.
-                            cw1.Add(fix_hakja_sisu(wrr7[lo][yui][zjh], get_hakja_vv(gree, rwer, abcdef[lo][yui][zjh]), lo));
+                            cw1.Add(fix_hakja_sisu(wrr7[lo][row_idx][zjh], get_hakja_vv(gree, jayul_sisu_list, abcdef[lo][row_idx][zjh]), lo));
                         }
                         else
                         {
-                            cw1.Add(wrr7[lo][yui][zjh] + "");
+                            cw1.Add(wrr7[lo][row_idx][zjh] + "");
                         }
                     }
                 }
@@ -1029,10 +1029,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         // The gi keys take wr6 values and the gj keys take wr7 values. Both lists
                         // must stay the same length as gi and gj of the same band.
                         y1.Add(gi[r1][res]);
-                        cw1.Add(fix_hakja_sisu(wr6[r1][res], get_hakja_vv(gree, rwer, gi[r1][res]), r1));
+                        cw1.Add(fix_hakja_sisu(wr6[r1][res], get_hakja_vv(gree, jayul_sisu_list, gi[r1][res]), r1));
 
                         y1.Add(gj[r1][res]);
-                        cw1.Add(fix_hakja_sisu(wr7[r1][res], get_hakja_vv(gree, rwer, gj[r1][res]), r1));
+                        cw1.Add(fix_hakja_sisu(wr7[r1][res], get_hakja_vv(gree, jayul_sisu_list, gj[r1][res]), r1));
                     }
                     else
                     {
@@ -1081,20 +1081,20 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 {
                     if (joung == "8")
                     {
-                        var dfdf = -1;
+                        var hakyun_idx = -1;
                         try
                         {
                             // The third character of keys such as "レq3g1" is the grade digit, so
-                            // n2 is the zero-based grade. If the character is not a digit, dfdf
+                            // n2 is the zero-based grade. If the character is not a digit, hakyun_idx
                             // stays -1.
                             int n2 = int.Parse(nhib[rt][2].ToString()) - 1;
-                            dfdf = n2;
+                            hakyun_idx = n2;
                         }
                         catch { }
 
 
                         y1.Add(nhib[rt]);
-                        cw1.Add(fix_hakja_sisu(ehuf[rt], get_hakja_vv(gree, rwer, nhib[rt]), dfdf));
+                        cw1.Add(fix_hakja_sisu(ehuf[rt], get_hakja_vv(gree, jayul_sisu_list, nhib[rt]), hakyun_idx));
                     }
                     else
                     {
@@ -1122,7 +1122,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 for (var r17 = 0; r17 < yj.Count; r17++)
                 {
                     y1.Add(yj[r17]);
-                    cw1.Add(sdd2);
+                    cw1.Add(dot_text);
                 }
             }
 
@@ -1172,7 +1172,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             if (joung == "8")
                             {
                                 y1.Add("レ" + zonf1[ef3] + wp + q1);
-                                cw1.Add(fix_hakja_sisu(heij[kj2], get_hakja_vv(gree, rwer, "レ" + zonf1[ef3] + wp + q1), wp - 1));
+                                cw1.Add(fix_hakja_sisu(heij[kj2], get_hakja_vv(gree, jayul_sisu_list, "レ" + zonf1[ef3] + wp + q1), wp - 1));
                             }
                             else
                             {
@@ -1194,7 +1194,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         for (var ef3 = 0; ef3 < zonf1.Length; ef3++)
                         {
                             y1.Add("レ" + zonf1[ef3] + wp + q1);
-                            cw1.Add(sdd2);
+                            cw1.Add(dot_text);
                         }
                     }
                 }
@@ -1202,30 +1202,30 @@ namespace dravalio.schoolmaster.sm_hml_maker
 
             // The cell is filled only when the sums and their keys have the same count, which is
             // 48 for six bands. Otherwise all of these keys are left unreplaced.
-            if (sdfa.Count == wreu.Count)
+            if (sum_list.Count == sum_key_list.Count)
             {
-                for (int efg = 0; efg < wreu.Count; efg++)
+                for (int efg = 0; efg < sum_key_list.Count; efg++)
                 {
                     if (joung == "8")
                     {
-                        var dfdf = -1;
+                        var hakyun_idx = -1;
                         try
                         {
-                            // The same rule applies to wreu keys such as "レv31", where the third
+                            // The same rule applies to sum_key_list keys such as "レv31", where the third
                             // character is the band digit.
-                            int n2 = int.Parse(wreu[efg][2].ToString()) - 1;
-                            dfdf = n2;
+                            int n2 = int.Parse(sum_key_list[efg][2].ToString()) - 1;
+                            hakyun_idx = n2;
                         }
                         catch { }
 
 
-                        y1.Add(wreu[efg]);
-                        cw1.Add(fix_hakja_sisu(sdfa[efg], get_hakja_vv(gree, rwer, wreu[efg]), dfdf));
+                        y1.Add(sum_key_list[efg]);
+                        cw1.Add(fix_hakja_sisu(sum_list[efg], get_hakja_vv(gree, jayul_sisu_list, sum_key_list[efg]), hakyun_idx));
                     }
                     else
                     {
-                        y1.Add(wreu[efg]);
-                        cw1.Add(sdfa[efg] + "");
+                        y1.Add(sum_key_list[efg]);
+                        cw1.Add(sum_list[efg] + "");
                     }
                 }
             }
@@ -1289,19 +1289,19 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 cw1.Add(fix_0_dit(hakja_sisu[r2 - 1][q - 1][1]));
                             }
 
-                            int wwe = hakja_sisu[r2 - 1][0][0] + hakja_sisu[r2 - 1][1][0];
+                            int g_sum = hakja_sisu[r2 - 1][0][0] + hakja_sisu[r2 - 1][1][0];
                             y1.Add("ロa" + r2 + "g1");
-                            cw1.Add(fix_0_dit(wwe));
-                            wwe = hakja_sisu[r2 - 1][2][0] + hakja_sisu[r2 - 1][3][0];
+                            cw1.Add(fix_0_dit(g_sum));
+                            g_sum = hakja_sisu[r2 - 1][2][0] + hakja_sisu[r2 - 1][3][0];
                             y1.Add("ロa" + r2 + "g2");
-                            cw1.Add(fix_0_dit(wwe));
+                            cw1.Add(fix_0_dit(g_sum));
 
-                            wwe = hakja_sisu[r2 - 1][0][1] + hakja_sisu[r2 - 1][1][1];
+                            g_sum = hakja_sisu[r2 - 1][0][1] + hakja_sisu[r2 - 1][1][1];
                             y1.Add("ロb" + r2 + "g1");
-                            cw1.Add(fix_0_dit(wwe));
-                            wwe = hakja_sisu[r2 - 1][2][1] + hakja_sisu[r2 - 1][3][1];
+                            cw1.Add(fix_0_dit(g_sum));
+                            g_sum = hakja_sisu[r2 - 1][2][1] + hakja_sisu[r2 - 1][3][1];
                             y1.Add("ロb" + r2 + "g2");
-                            cw1.Add(fix_0_dit(wwe));
+                            cw1.Add(fix_0_dit(g_sum));
                         }
                         else if (hakja_subjnamea[r] != "")
                         {
@@ -1312,12 +1312,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 cw1.Add(fix_0_dit(hakja_sisu[r2 - 1][q - 1][0]));
                             }
 
-                            int wwe = hakja_sisu[r2 - 1][0][0] + hakja_sisu[r2 - 1][1][0];
+                            int g_sum = hakja_sisu[r2 - 1][0][0] + hakja_sisu[r2 - 1][1][0];
                             y1.Add("ロa" + r2 + "g1");
-                            cw1.Add(fix_0_dit(wwe));
-                            wwe = hakja_sisu[r2 - 1][2][0] + hakja_sisu[r2 - 1][3][0];
+                            cw1.Add(fix_0_dit(g_sum));
+                            g_sum = hakja_sisu[r2 - 1][2][0] + hakja_sisu[r2 - 1][3][0];
                             y1.Add("ロa" + r2 + "g2");
-                            cw1.Add(fix_0_dit(wwe));
+                            cw1.Add(fix_0_dit(g_sum));
                         }
                         else if (hakja_subjnameb[r] != "")
                         {
@@ -1328,12 +1328,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 cw1.Add(fix_0_dit(hakja_sisu[r2 - 1][q - 1][1]));
                             }
 
-                            int wwe = hakja_sisu[r2 - 1][0][1] + hakja_sisu[r2 - 1][1][1];
+                            int g_sum = hakja_sisu[r2 - 1][0][1] + hakja_sisu[r2 - 1][1][1];
                             y1.Add("ロa" + r2 + "g1");
-                            cw1.Add(fix_0_dit(wwe));
-                            wwe = hakja_sisu[r2 - 1][2][1] + hakja_sisu[r2 - 1][3][1];
+                            cw1.Add(fix_0_dit(g_sum));
+                            g_sum = hakja_sisu[r2 - 1][2][1] + hakja_sisu[r2 - 1][3][1];
                             y1.Add("ロa" + r2 + "g2");
-                            cw1.Add(fix_0_dit(wwe));
+                            cw1.Add(fix_0_dit(g_sum));
                         }
                     }
                 }
@@ -1355,19 +1355,19 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             cw1.Add(fix_0_dit(hakja_sisu[u - 1][q - 1][1]));
                         }
 
-                        int wwe = hakja_sisu[u - 1][0][0] + hakja_sisu[u - 1][1][0];
+                        int g_sum = hakja_sisu[u - 1][0][0] + hakja_sisu[u - 1][1][0];
                         y1.Add("ロa" + u + "g1");
-                        cw1.Add(fix_0_dit(wwe));
-                        wwe = hakja_sisu[u - 1][2][0] + hakja_sisu[u - 1][3][0];
+                        cw1.Add(fix_0_dit(g_sum));
+                        g_sum = hakja_sisu[u - 1][2][0] + hakja_sisu[u - 1][3][0];
                         y1.Add("ロa" + u + "g2");
-                        cw1.Add(fix_0_dit(wwe));
+                        cw1.Add(fix_0_dit(g_sum));
 
-                        wwe = hakja_sisu[u - 1][0][1] + hakja_sisu[u - 1][1][1];
+                        g_sum = hakja_sisu[u - 1][0][1] + hakja_sisu[u - 1][1][1];
                         y1.Add("ロb" + u + "g1");
-                        cw1.Add(fix_0_dit(wwe));
-                        wwe = hakja_sisu[u - 1][2][1] + hakja_sisu[u - 1][3][1];
+                        cw1.Add(fix_0_dit(g_sum));
+                        g_sum = hakja_sisu[u - 1][2][1] + hakja_sisu[u - 1][3][1];
                         y1.Add("ロb" + u + "g2");
-                        cw1.Add(fix_0_dit(wwe));
+                        cw1.Add(fix_0_dit(g_sum));
                     }
                 }
                 else if (hakjasisu_a)
@@ -1381,12 +1381,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             cw1.Add(fix_0_dit(hakja_sisu[u - 1][q - 1][0]));
                         }
 
-                        int wwe = hakja_sisu[u - 1][0][0] + hakja_sisu[u - 1][1][0];
+                        int g_sum = hakja_sisu[u - 1][0][0] + hakja_sisu[u - 1][1][0];
                         y1.Add("ロa" + u + "g1");
-                        cw1.Add(fix_0_dit(wwe));
-                        wwe = hakja_sisu[u - 1][2][0] + hakja_sisu[u - 1][3][0];
+                        cw1.Add(fix_0_dit(g_sum));
+                        g_sum = hakja_sisu[u - 1][2][0] + hakja_sisu[u - 1][3][0];
                         y1.Add("ロa" + u + "g2");
-                        cw1.Add(fix_0_dit(wwe));
+                        cw1.Add(fix_0_dit(g_sum));
                     }
                 }
                 else if (hakjasisu_b)
@@ -1400,12 +1400,12 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             cw1.Add(fix_0_dit(hakja_sisu[u - 1][q - 1][1]));
                         }
 
-                        int wwe = hakja_sisu[u - 1][0][1] + hakja_sisu[u - 1][1][1];
+                        int g_sum = hakja_sisu[u - 1][0][1] + hakja_sisu[u - 1][1][1];
                         y1.Add("ロa" + u + "g1");
-                        cw1.Add(fix_0_dit(wwe));
-                        wwe = hakja_sisu[u - 1][2][1] + hakja_sisu[u - 1][3][1];
+                        cw1.Add(fix_0_dit(g_sum));
+                        g_sum = hakja_sisu[u - 1][2][1] + hakja_sisu[u - 1][3][1];
                         y1.Add("ロa" + u + "g2");
-                        cw1.Add(fix_0_dit(wwe));
+                        cw1.Add(fix_0_dit(g_sum));
                     }
                 }
             }
@@ -1413,11 +1413,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
             // "+9988%" has to stay ahead of "9988%" in the key list for the reason given at the
             // replace loop below. All three markers are filled with the "⋅" placeholder.
             y1.Add("9989");
-            cw1.Add(sdd2);
+            cw1.Add(dot_text);
             y1.Add("+9988%");
-            cw1.Add(sdd2);
+            cw1.Add(dot_text);
             y1.Add("9988%");
-            cw1.Add(sdd2);
+            cw1.Add(dot_text);
 
             // For all grades only the short names are shown. For one grade the full names are
             // used, labelled with the short name when both subjects exist.
