@@ -313,10 +313,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     for (int t = 0; t < hapcolum_idx_list.Count; t++)
                     {
                         int wq = -1;
-                        int tqwe = onerow_num;
+                        int span_num = onerow_num;
                         // Sentinel meaning that no value has been seen yet, so the first row
                         // always starts a new run.
-                        string qwre = "はzzz";
+                        string prev_value = "はzzz";
                         int dddd = hapcolum_idx_list[t];
                         for (int ff = 0; ff < gag.Count; ff++)
                         {
@@ -326,28 +326,28 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             // throws.
                             string tttt = gag[ff].Split('も')[dddd];
 
-                            if (qwre == tttt)
+                            if (prev_value == tttt)
                             {
-                                tqwe += onerow_num;
+                                span_num += onerow_num;
                                 doit.Add(ff.ToString() + "_" + dddd.ToString());
                             }
                             else
                             {
-                                if (qwre != "はzzz" && tqwe != onerow_num)
+                                if (prev_value != "はzzz" && span_num != onerow_num)
                                 {
                                     skip2str.Add(wq.ToString() + "_" + dddd.ToString());
-                                    skip2num.Add(tqwe);
+                                    skip2num.Add(span_num);
                                 }
                                 wq = ff;
-                                tqwe = onerow_num;
-                                qwre = tttt;
+                                span_num = onerow_num;
+                                prev_value = tttt;
                             }
                         }
                         // Closes the run still open at the last row.
-                        if (qwre != "はzzz" && tqwe != onerow_num)
+                        if (prev_value != "はzzz" && span_num != onerow_num)
                         {
                             skip2str.Add(wq.ToString() + "_" + dddd.ToString());
-                            skip2num.Add(tqwe);
+                            skip2num.Add(span_num);
                         }
                     }
                 }
@@ -511,10 +511,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                                     // appended.
                                                     if (doit.IndexOf(lp) == -1)
                                                     {
-                                                        int rtyi = skip2str.IndexOf(lp);
-                                                        if (rtyi != -1)
+                                                        int skip2_idx = skip2str.IndexOf(lp);
+                                                        if (skip2_idx != -1)
                                                         {
-                                                            ggg = skip2num[rtyi];
+                                                            ggg = skip2num[skip2_idx];
                                                         }
                                                         hangbuf2.Append(cellfile_mtextlist.Count > 0 ? cellfile_mtextlist[i3] : cellfile_list[i3]);
 
@@ -782,11 +782,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                                         // from rowidx. If the number cannot be parsed, only
                                                         // the one found attribute is rewritten and rowidx
                                                         // moves by one.
-                                                        int wtyw = int.Parse(patt.Replace('"', 'レ').Split('レ')[1]);
+                                                        int old_rowaddr = int.Parse(patt.Replace('"', 'レ').Split('レ')[1]);
                                                         for (int i3 = 0; i3 < onerow_num; i3++)
                                                         {
-                                                            hangbuf.Replace("RowAddr=\"" + wtyw.ToString() + "\"", "RowAddr=\"" + rowidx.ToString() + "\"");
-                                                            wtyw++;
+                                                            hangbuf.Replace("RowAddr=\"" + old_rowaddr.ToString() + "\"", "RowAddr=\"" + rowidx.ToString() + "\"");
+                                                            old_rowaddr++;
                                                             rowidx++;
                                                         }
 
@@ -874,8 +874,8 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                                 {
                                                     try
                                                     {
-                                                        List<string> rtyui = new List<string>();
-                                                        int xcvbn = int.Parse(patt.Replace('"', 'レ').Split('レ')[1]);
+                                                        List<string> temp_mark_list = new List<string>();
+                                                        int old_rowaddr = int.Parse(patt.Replace('"', 'レ').Split('レ')[1]);
                                                         for (int i3 = 0; i3 < table_tail_linenum[i]; i3++)
                                                         {
                                                             // Two passes through temporary "へ" markers.
@@ -883,14 +883,14 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                                             // value into an old address that is still waiting to
                                                             // be replaced, which would then be renumbered a
                                                             // second time.
-                                                            string zxcp = "へ" + conv_2num(i3);
-                                                            hangbuf.Replace("RowAddr=\"" + xcvbn.ToString() + "\"", zxcp);
-                                                            rtyui.Add(zxcp);
-                                                            xcvbn++;
+                                                            string temp_mark = "へ" + conv_2num(i3);
+                                                            hangbuf.Replace("RowAddr=\"" + old_rowaddr.ToString() + "\"", temp_mark);
+                                                            temp_mark_list.Add(temp_mark);
+                                                            old_rowaddr++;
                                                         }
                                                         for (int i3 = 0; i3 < table_tail_linenum[i]; i3++)
                                                         {
-                                                            hangbuf.Replace(rtyui[i3], "RowAddr=\"" + rowidx.ToString() + "\"");
+                                                            hangbuf.Replace(temp_mark_list[i3], "RowAddr=\"" + rowidx.ToString() + "\"");
                                                             rowidx++;
                                                         }
                                                     }
