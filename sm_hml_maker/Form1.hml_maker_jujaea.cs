@@ -74,10 +74,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
             }
 
 
-            string asd = "\r\n";
+            string linechange = "\r\n";
 
-            string dkdk1 = "</CHAR></TEXT></P><P ParaShape=\"6\" Style=\"0\"><TEXT CharShape=\"2\"><CHAR>"; // 개행 치환시 글자모양 2, 문단모양 6
-            string dkdk2 = "</CHAR></TEXT></P><P ParaShape=\"2\" Style=\"0\"><TEXT CharShape=\"2\"><CHAR>"; // 개행 치환시 글자모양 2, 문단모양 2
+            string linechange_para6 = "</CHAR></TEXT></P><P ParaShape=\"6\" Style=\"0\"><TEXT CharShape=\"2\"><CHAR>"; // 개행 치환시 글자모양 2, 문단모양 6
+            string linechange_para2 = "</CHAR></TEXT></P><P ParaShape=\"2\" Style=\"0\"><TEXT CharShape=\"2\"><CHAR>"; // 개행 치환시 글자모양 2, 문단모양 2
 
             StringBuilder total = new StringBuilder(1000000);
             StringBuilder table0 = new StringBuilder(100000);
@@ -130,38 +130,38 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     string[] toks = ss.Split('ヲ');
                     if (toks.Length >= 2)
                     {
-                        total.Replace(toks[0], get_text(toks[1]).Replace(asd, dkdk1));
+                        total.Replace(toks[0], get_text(toks[1]).Replace(linechange, linechange_para6));
                     }
                 }
             }
 
             if (apply_userfont)
             {
-                string asdf0 = "";
+                string gfont = "";
                 if (dataload_path == "")
                 {
-                    asdf0 = IniControl.getIni(@".\printhml.ini", "gyangsic", "gfont");
+                    gfont = IniControl.getIni(@".\printhml.ini", "gyangsic", "gfont");
                 }
                 else
                 {
-                    asdf0 = IniControl.getIni(@".\" + dataload_path + @"\printhml.ini", "gyangsic", "gfont");
+                    gfont = IniControl.getIni(@".\" + dataload_path + @"\printhml.ini", "gyangsic", "gfont");
                 }
-                string[] asdfa = asdf0.Split('ロ');
+                string[] gfonts = gfont.Split('ロ');
                 // User fonts are applied only when the setting has at least 7 "ロ"-separated
                 // fields. Field 4 is not used here.
-                if(asdfa.Length >= 7)
+                if(gfonts.Length >= 7)
                 {
-                    total.Replace(@"Id=""2"" Name=""맑은 고딕""", @"Id=""2"" Name=""" + asdfa[0] + @"""");
-                    total.Replace(@"Id=""1"" Name=""돋움""", @"Id=""1"" Name=""" + asdfa[1] + @"""");
-                    total.Replace(@"Id=""3"" Name=""바탕""", @"Id=""3"" Name=""" + asdfa[2] + @"""");
-                    total.Replace(@"Id=""0"" Name=""굴림""", @"Id=""0"" Name=""" + asdfa[3] + @"""");
+                    total.Replace(@"Id=""2"" Name=""맑은 고딕""", @"Id=""2"" Name=""" + gfonts[0] + @"""");
+                    total.Replace(@"Id=""1"" Name=""돋움""", @"Id=""1"" Name=""" + gfonts[1] + @"""");
+                    total.Replace(@"Id=""3"" Name=""바탕""", @"Id=""3"" Name=""" + gfonts[2] + @"""");
+                    total.Replace(@"Id=""0"" Name=""굴림""", @"Id=""0"" Name=""" + gfonts[3] + @"""");
                     // Colours are swapped in two passes through temporary markers. If the new
                     // first colour happened to equal the second original value, a direct replace
                     // would recolour it again on the next line.
                     total.Replace(@"FaceColor=""15198183""", "レf배경색1レ");
                     total.Replace(@"FaceColor=""15987699""", "レf배경색2レ");
-                    total.Replace("レf배경색1レ", @"FaceColor=""" + asdfa[5] + @"""");
-                    total.Replace("レf배경색2レ", @"FaceColor=""" + asdfa[6] + @"""");
+                    total.Replace("レf배경색1レ", @"FaceColor=""" + gfonts[5] + @"""");
+                    total.Replace("レf배경색2レ", @"FaceColor=""" + gfonts[6] + @"""");
                 }
             }
 
@@ -323,7 +323,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             string[] toks = dd.Split('ヲ');
                             if (toks.Length >= 2)
                             {
-                                table0.Replace(get_text(toks[0]), get_text(toks[1]).Replace(asd, dkdk1));
+                                table0.Replace(get_text(toks[0]), get_text(toks[1]).Replace(linechange, linechange_para6));
 
                             }
                         }
@@ -401,7 +401,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                         {
                             // Replaces exactly the one character at j, leaving later markers for
                             // later iterations.
-                            table0.Replace("レ", get_text(nae_tablehead[i][count]).Replace(asd, dkdk1), j, 1);
+                            table0.Replace("レ", get_text(nae_tablehead[i][count]).Replace(linechange, linechange_para6), j, 1);
                             count++;
                         }
                     }
@@ -417,7 +417,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             // on.
                             for (int j = nae_tablehead[i].Count - 1; j >= 0; j--)
                             {
-                                table0.Replace("レ" + j.ToString(), get_text(nae_tablehead[i][j]).Replace(asd, dkdk1));
+                                table0.Replace("レ" + j.ToString(), get_text(nae_tablehead[i][j]).Replace(linechange, linechange_para6));
                             }
 
                         }
@@ -649,22 +649,22 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                         // shape 2 instead of 6.
                                         if (k == 5)
                                         {
-                                            rows.Replace("レ", get_text(tokens[k]).Replace(asd, dkdk2));
+                                            rows.Replace("レ", get_text(tokens[k]).Replace(linechange, linechange_para2));
                                         }
                                         else
                                         {
-                                            rows.Replace("レ", get_text(tokens[k]).Replace(asd, dkdk1));
+                                            rows.Replace("レ", get_text(tokens[k]).Replace(linechange, linechange_para6));
                                         }
                                     }
                                     else
                                     {
-                                        rows.Replace("レ" + kok, get_text(tokens[k]).Replace(asd, dkdk1));
+                                        rows.Replace("レ" + kok, get_text(tokens[k]).Replace(linechange, linechange_para6));
                                         // With fewer than 10 cells the templates may also use
                                         // single-digit markers, which only stay unambiguous below
                                         // 10.
                                         if (cellfile_list.Count < 10)
                                         {
-                                            rows.Replace("レ" + k.ToString(), get_text(tokens[k]).Replace(asd, dkdk1));
+                                            rows.Replace("レ" + k.ToString(), get_text(tokens[k]).Replace(linechange, linechange_para6));
                                         }
                                     }
                                 }
@@ -733,7 +733,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             mkmk = nonumber[1];
                             if (mkmk.ToString() != "1")
                             {
-                                table0.Replace("レ" + kok, get_text(tokens[k]).Replace(asd, dkdk1));
+                                table0.Replace("レ" + kok, get_text(tokens[k]).Replace(linechange, linechange_para6));
                             }
                         }
                         mkmk = nonumber[1];
@@ -745,7 +745,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 mkmk = table0[k];
                                 if (mkmk.ToString() == "レ")
                                 {
-                                    table0.Replace("レ", get_text(tokens[count]).Replace(asd, dkdk1), k, 1);
+                                    table0.Replace("レ", get_text(tokens[count]).Replace(linechange, linechange_para6), k, 1);
                                     count++;
                                 }
                             }
@@ -799,7 +799,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 string[] toks = dd.Split('ヲ');
                                 if (toks.Length >= 2)
                                 {
-                                    table0.Replace(toks[0], get_text(toks[1]).Replace(asd, dkdk1));
+                                    table0.Replace(toks[0], get_text(toks[1]).Replace(linechange, linechange_para6));
 
                                 }
                             }
@@ -832,7 +832,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             string[] toks = dd.Split('ヲ');
                             if (toks.Length >= 2)
                             {
-                                rowsb.Replace(get_text(toks[0]).Replace(asd, dkdk1), get_text(toks[1]).Replace(asd, dkdk1));
+                                rowsb.Replace(get_text(toks[0]).Replace(linechange, linechange_para6), get_text(toks[1]).Replace(linechange, linechange_para6));
 
                             }
                         }
@@ -907,7 +907,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                                 string[] toks = dd.Split('ヲ');
                                 if (toks.Length >= 2)
                                 {
-                                    table0.Replace(get_text(toks[0]), get_text(toks[1]).Replace(asd, dkdk1));
+                                    table0.Replace(get_text(toks[0]), get_text(toks[1]).Replace(linechange, linechange_para6));
 
                                 }
                             }
@@ -924,7 +924,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             mkmk = table0[j];
                             if (mkmk.ToString() == "レ")
                             {
-                                table0.Replace("レ", get_text(nae_tabletail[i][count]).Replace(asd, dkdk1), j, 1);
+                                table0.Replace("レ", get_text(nae_tabletail[i][count]).Replace(linechange, linechange_para6), j, 1);
                                 count++;
                             }
                         }
@@ -938,7 +938,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                             {
                                 for (int j = nae_tabletail[i].Count - 1; j >= 0; j--)
                                 {
-                                    table0.Replace("レ" + j.ToString(), get_text(nae_tabletail[i][j]).Replace(asd, dkdk1));
+                                    table0.Replace("レ" + j.ToString(), get_text(nae_tabletail[i][j]).Replace(linechange, linechange_para6));
                                 }
 
                             }
