@@ -794,13 +794,13 @@ namespace dravalio.schoolmaster.sm_hml_maker
             for (int hang = 0; hang < ygsisu[0].Count; hang += 2)
             {
                 cnn++;
-                string asdf = cnn.ToString() + "학년" + "も";
+                string hang_line = cnn.ToString() + "학년" + "も";
                 for (int yoil = 0; yoil < ygsisu.Length; yoil++)
-                    asdf += ygsisu[yoil][hang].ToString() + " / " + ygsisu[yoil][hang + 1].ToString() + "も";
+                    hang_line += ygsisu[yoil][hang].ToString() + " / " + ygsisu[yoil][hang + 1].ToString() + "も";
                 // The last column is the per-grade standard, taken from the two rows of
                 // day_sisu_gijun.
-                asdf += day_sisu_gijun[0][cnn - 1].ToString() + " / " + day_sisu_gijun[1][cnn - 1].ToString();
-                ygsisu_hang.Add(asdf);
+                hang_line += day_sisu_gijun[0][cnn - 1].ToString() + " / " + day_sisu_gijun[1][cnn - 1].ToString();
+                ygsisu_hang.Add(hang_line);
             }
 
             System.Windows.Forms.Cursor.Current = Cursors.Default;
