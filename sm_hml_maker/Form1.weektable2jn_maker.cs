@@ -222,14 +222,14 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                     // The later rows of the run go into the used list, so their cells are not
                     // emitted. For example, with onerow_num 1 and values A, A, B, the result is
                     // "0_col" with span 2, and "1_col" is marked used.
-                    for (int asdf = 0; asdf < hapcolum_idx_list.Count; asdf++)
+                    for (int hap_idx = 0; hap_idx < hapcolum_idx_list.Count; hap_idx++)
                     {
                         int old = -1;
                         int old_val = onerow_num;
                         // This sentinel means no value has been seen yet. Its first comparison
                         // therefore always starts a new run and never closes one.
                         string compare = "はzzz";
-                        int colum = hapcolum_idx_list[asdf];
+                        int colum = hapcolum_idx_list[hap_idx];
                         for (int ham = 0; ham < subj_a.Count; ham++)
                         {
                             string old2 = subj_a[ham].Split('も')[colum];
@@ -344,11 +344,11 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                     // (BorderFill 16) and 5 (BorderFill 37, the last group).
                     int ztemp2 = rowaddr_st_idx - 1;
                     int ztemp3 = rowaddr_st_idx - 1;
-                    for (int fgh = 0; fgh < subj_numlist.Count; fgh++)
+                    for (int group_idx = 0; group_idx < subj_numlist.Count; group_idx++)
                     {
-                        ztemp3 += subj_numlist[fgh];
+                        ztemp3 += subj_numlist[group_idx];
                         ztemp2 += 1;
-                        if (fgh == (subj_numlist.Count - 1))
+                        if (group_idx == (subj_numlist.Count - 1))
                         {
                             ztemp += @"<CELLZONE BorderFill=""37"" EndColAddr=""7"" EndRowAddr=""" + ztemp2 + @""" StartColAddr=""0"" StartRowAddr=""" + ztemp2 + @""" />";
                         }
@@ -415,10 +415,10 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                 int row = rowaddr_st_idx;
                 List<int> old_onerow = new List<int>();
                 List<int> new_onerow = new List<int>();
-                for (int hgf = 0; hgf < onerow_num; hgf++)
+                for (int onerow_idx = 0; onerow_idx < onerow_num; onerow_idx++)
                 {
-                    old_onerow.Add(hgf + rowaddr_st_idx);
-                    new_onerow.Add((hgf + rowaddr_st_idx + onerow_num));
+                    old_onerow.Add(onerow_idx + rowaddr_st_idx);
+                    new_onerow.Add((onerow_idx + rowaddr_st_idx + onerow_num));
                  }
 
 
@@ -477,13 +477,13 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                             string j2 = conv_2num(j);
                             int onerow_num2 = onerow_num;
 
-                            string sdfa = i + "_" + j;
+                            string row_col_key = i + "_" + j;
                             // Cells covered by a merge above them are skipped. The first cell of a
                             // run gets the run's span instead of onerow_num.
-                            if (hapcolum_idx_used.IndexOf(sdfa) == -1)
+                            if (hapcolum_idx_used.IndexOf(row_col_key) == -1)
                             {
 
-                                int search_indexect = hapcolum_idx_hj.IndexOf(sdfa);
+                                int search_indexect = hapcolum_idx_hj.IndexOf(row_col_key);
                                 if (search_indexect != -1)
                                 {
                                     onerow_num2 = hapcolum_idx_hm[search_indexect];
@@ -956,11 +956,11 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                 // Logo 0 depends on viewmark, and logo 1 depends on bgidx, falling back to wbg0
                 // when the numbered file is absent. Any failure is swallowed, which leaves the
                 // logo placeholders in the output.
-                schoolmaster.g_siilsu_get.Form1 gasdf123 = new schoolmaster.g_siilsu_get.Form1(1);
+                schoolmaster.g_siilsu_get.Form1 siilsu_form = new schoolmaster.g_siilsu_get.Form1(1);
                 string os_width = "";
                 string getbg = "";
                 if (viewmark) { getbg = inicls.IniControl.getIni(".\\usd.ini", "login", "user")+"\\wbg"; } else { getbg = @"imag2\pgbg.gif"; }
-                sb.Replace("レ그림소스로고0", gasdf123.get_base64_from_image(getbg, ref os_width));
+                sb.Replace("レ그림소스로고0", siilsu_form.get_base64_from_image(getbg, ref os_width));
                 sb.Replace("レ그림로고크기0", os_width);
                 if (bgidx == "0")
                 {
@@ -974,7 +974,7 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                         getbg = @"imd\wbg0";
                     }
                 }
-                sb.Replace("レ그림소스로고1", gasdf123.get_base64_from_image(getbg, ref os_width));
+                sb.Replace("レ그림소스로고1", siilsu_form.get_base64_from_image(getbg, ref os_width));
                 sb.Replace("レ그림로고크기1", os_width);
 
             }
