@@ -365,11 +365,11 @@ namespace dravalio.schoolmaster.sm_hml_maker
             // For each weekday this keeps the first dated row in ano order and its ailsu code.
             // When no row matches, empty strings are added so the indexes stay aligned with
             // yolist.
-            foreach (string asd in yolist)
+            foreach (string yoil in yolist)
             {
                 OleDbCommand alpha0 = new OleDbCommand(@"Select adate, ailsu From year_table Where aweekt = ? and aday = ?" + hakgisum + " order by ano", Conny);
                 alpha0.Parameters.AddWithValue("?", weekt);
-                alpha0.Parameters.AddWithValue("?", asd);
+                alpha0.Parameters.AddWithValue("?", yoil);
                 if (hakgisum != "") alpha0.Parameters.AddWithValue("?", last_k_num);
                 OleDbDataReader alpha = alpha0.ExecuteReader();
 
@@ -1328,20 +1328,20 @@ namespace dravalio.schoolmaster.sm_hml_maker
             }
             if (mdban[2].ToString() == "1")
             {
-                int zxw = get_boxlines_array(list_junbi3, 109.0F, sgg1);
-                int tyu = get_line_anurri_height(zxw, 2082, far_hei, far_hei);
-                alarm_h = alarm_h + tyu;
+                int box_lines = get_boxlines_array(list_junbi3, 109.0F, sgg1);
+                int box_h = get_line_anurri_height(box_lines, 2082, far_hei, far_hei);
+                alarm_h = alarm_h + box_h;
             }
             if (mdban[3].ToString() == "1")
             {
-                int zxw = get_boxlines(gajungtongsin, 619.0F, sgg2);
-                int tyu = get_line_anurri_height(zxw, 2176, far_hei2 - 650, far_hei2 + 160);
-                alarm_h = alarm_h + tyu;
+                int box_lines = get_boxlines(gajungtongsin, 619.0F, sgg2);
+                int box_h = get_line_anurri_height(box_lines, 2176, far_hei2 - 650, far_hei2 + 160);
+                alarm_h = alarm_h + box_h;
             }
             if (mdban[4].ToString() == "1")
             {
-                int tyu = get_line_anurri_height(suhnae_cnt, 1466, far_hei + 60, far_hei + 160);
-                alarm_h = alarm_h + tyu;
+                int box_h = get_line_anurri_height(suhnae_cnt, 1466, far_hei + 60, far_hei + 160);
+                alarm_h = alarm_h + box_h;
             }
             if (mdban[5].ToString() == "1")
             {
