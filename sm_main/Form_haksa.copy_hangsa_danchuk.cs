@@ -168,11 +168,11 @@ namespace sm_main
             List<string> rslt = new List<string>();
             List<string> ccilsu = new List<string>("0,1,2,3,4,5,6,7,8,9".Split(','));
 
-            List<string> qwer = new List<string>(cc.Split(','));
+            List<string> cc_list = new List<string>(cc.Split(','));
 
             foreach (string s in ccilsu)
             {
-                if (!qwer.Contains(s))
+                if (!cc_list.Contains(s))
                 {
                     rslt.Add(s);
                 }
@@ -413,12 +413,12 @@ namespace sm_main
                 // spt, ayoung, exx.
                 string ano = set_ano(to_mmdd, reader[0].ToString());
 
-                string ghjj = reader[5].ToString();
+                string subj_spi = reader[5].ToString();
                 List<object> values = new List<object> { to_mmdd, reader[0].ToString(), reader[1].ToString(), reader[2].ToString(), reader[3].ToString(),
                     y1, y2, y3, y4, y5, y6, huchasi, huyear, int.Parse(huno_huweek_yuil[0]), reader[4].ToString() };
                 string strc = "insert into hangsasubj (ahmd, ahchasi, ahsubj, ahsubjcon, ahname, y1, y2, y3, y4, y5, y6, huchasi, huyear, ano, mdno, sp_t, spt, ayoung, exx) "
                 + "values(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, " + ano + ", ?, ?, ?, ?, ?)";
-                if (ghjj != "")
+                if (subj_spi != "")
                 {
                     strc = "insert into hangsasubj (ahmd, ahchasi, ahsubj, ahsubjcon, ahname, y1, y2, y3, y4, y5, y6, huchasi, huyear, ano, mdno, sp_t, spi, spt, ayoung, exx) "
                 + "values(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, " + ano + ", ?, ?, ?, ?, ?, ?)";
@@ -598,15 +598,15 @@ namespace sm_main
 
             foreach (string ss in jungbok_arr)
             {
-                string[] hhj = ss.Split('_');
+                string[] md_y0_chasi = ss.Split('_');
 
-                OleDbCommand tOleCmd = create_command("Select chasi From dan where md = ? and y0 = ?", Conn_t, hhj[0], hhj[1]);
+                OleDbCommand tOleCmd = create_command("Select chasi From dan where md = ? and y0 = ?", Conn_t, md_y0_chasi[0], md_y0_chasi[1]);
                 OleDbDataReader reader = tOleCmd.ExecuteReader();
 
                 while (reader.Read())
                 {
                     string old_chasi = reader[0].ToString();
-                    create_command("update dan set chasi = ? where md = ? and y0 = ?", Conn_t, old_chasi + "," + hhj[2], hhj[0], hhj[1]).ExecuteNonQuery();
+                    create_command("update dan set chasi = ? where md = ? and y0 = ?", Conn_t, old_chasi + "," + md_y0_chasi[2], md_y0_chasi[0], md_y0_chasi[1]).ExecuteNonQuery();
                 }
                 reader.Close();
             }
