@@ -351,9 +351,9 @@ namespace sm_main
         /// </summary>
         private void set_sobanggigan(string ast)
         {
-            string[] asa = ast.Split(new char[] { '.' });
-            int p1 = int.Parse(asa[0]);
-            int p2 = int.Parse(asa[1]);
+            string[] start_end = ast.Split(new char[] { '.' });
+            int p1 = int.Parse(start_end[0]);
+            int p2 = int.Parse(start_end[1]);
             OleDbConnection Conn = new OleDbConnection(ConStr);
             Conn.Open();
             for (int P1 = p1 + 1; P1 < p2; P1++)
@@ -411,9 +411,9 @@ namespace sm_main
         /// </summary>
         private void set_wobanggigan(string ast)
         {
-            string[] asa = ast.Split(new char[] { '.' });
-            int p1 = int.Parse(asa[0]);
-            int p2 = int.Parse(asa[1]);
+            string[] start_end = ast.Split(new char[] { '.' });
+            int p1 = int.Parse(start_end[0]);
+            int p2 = int.Parse(start_end[1]);
             OleDbConnection Conn = new OleDbConnection(ConStr);
             Conn.Open();
             for (int P1 = p1 + 1; P1 < p2; P1++)
@@ -881,8 +881,8 @@ namespace sm_main
                 return "";
             }
             string aa2 = "";
-            string[] asa = cc.Split(new char[] { ',' });
-            foreach (string ss in asa)
+            string[] cc_list = cc.Split(new char[] { ',' });
+            foreach (string ss in cc_list)
             {
                 int p1 = int.Parse(ss) + 1;
                 aa2 = aa2 + p1.ToString() + ",";
@@ -900,8 +900,8 @@ namespace sm_main
                 return "";
             }
             string aa2 = "";
-            string[] asa = cc.Split(new char[] { ',' });
-            foreach (string ss in asa)
+            string[] cc_list = cc.Split(new char[] { ',' });
+            foreach (string ss in cc_list)
             {
                 int p1 = int.Parse(ss) - 1;
                 aa2 = aa2 + p1.ToString() + ",";
@@ -918,9 +918,9 @@ namespace sm_main
         {
             int aa = listView2.SelectedItems[0].Index;
             string[] jjd = listView2.SelectedItems[0].Text.Split(new char[] { '.' });
-            string qwe1 = jjd[0] + "월 " + jjd[1] + "일 《 " + listView2.SelectedItems[0].SubItems[1].Text + " 》을 정말로 삭제하시겠습니까?";
+            string confirm_msg = jjd[0] + "월 " + jjd[1] + "일 《 " + listView2.SelectedItems[0].SubItems[1].Text + " 》을 정말로 삭제하시겠습니까?";
 
-            dravalio.schoolmaster.kjuclass.Form1 sisufm = new dravalio.schoolmaster.kjuclass.Form1(2, true, qwe1, "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.가운데);
+            dravalio.schoolmaster.kjuclass.Form1 sisufm = new dravalio.schoolmaster.kjuclass.Form1(2, true, confirm_msg, "예", "아니오", "취소", dravalio.schoolmaster.kjuclass.Form1.poptext_aligion.가운데);
             sisufm.quavavex_margin_x = 20;
             sisufm.quavavex_image_view = true;
             sisufm.quavavex_image_size = new Size(40, 40);
