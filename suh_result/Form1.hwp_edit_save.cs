@@ -37,19 +37,19 @@ namespace dravalio.schoolmaster.suh_result
                     if (sca != "")
                     {                        
                         // A non-empty column 4 must hold at least three 'レ'-separated parts, or
-                        // ascs[1] or ascs[2] is out of range. When column 4 is empty, all three
+                        // slot_list[1] or slot_list[2] is out of range. When column 4 is empty, all three
                         // slots stay empty.
-                        string[] ascs = sca.Split('レ');
+                        string[] slot_list = sca.Split('レ');
                         int idx = get_idx_from_apht(bbb.Name);
                         // A WhiteSmoke button counts as unselected, so clicking it clears that
                         // slot.
                         if (bbb.BackColor == Color.WhiteSmoke)
-                            ascs[idx] = "";
+                            slot_list[idx] = "";
                         else
-                            ascs[idx] = bbb.Tag.ToString() + bbb.Text;
-                        ss[0] = ascs[0];
-                        ss[1] = ascs[1];
-                        ss[2] = ascs[2];
+                            slot_list[idx] = bbb.Tag.ToString() + bbb.Text;
+                        ss[0] = slot_list[0];
+                        ss[1] = slot_list[1];
+                        ss[2] = slot_list[2];
 
                     }
                     // Column 4 holds three slots joined by 'レ', each a grade digit followed by the
@@ -59,31 +59,31 @@ namespace dravalio.schoolmaster.suh_result
                     int minn = 100;
                     string minstr = "";
 
-                    string nasc = "";
-                    foreach (string sasdc in ss)
+                    string slots_text = "";
+                    foreach (string slot in ss)
                     {
-                        nasc += sasdc + "レ";
+                        slots_text += slot + "レ";
                         try
                         {
-                            if (sasdc != "")
+                            if (slot != "")
                             {
                                 // Only the first character is parsed as the grade. A slot whose
                                 // first character is not a digit is still saved but never ranked.
                                 // minn starts at 100 so any digit wins.
-                                int aa = int.Parse(sasdc[0].ToString());
+                                int aa = int.Parse(slot[0].ToString());
                                 if (aa < minn)
                                 {
-                                    minstr = sasdc;
+                                    minstr = slot;
                                     minn = aa;
                                 }
                             }
                         }
                         catch { }
                     }
-                    // Drops the trailing separator. nasc always has at least three characters
+                    // Drops the trailing separator. slots_text always has at least three characters
                     // here.
-                    nasc = nasc.Substring(0, nasc.Length - 1);
-                    lv.SubItems[4].Text = nasc;
+                    slots_text = slots_text.Substring(0, slots_text.Length - 1);
+                    lv.SubItems[4].Text = slots_text;
                     if (minstr == "")
                     {
                         lv.SubItems[1].Text = "";
@@ -127,10 +127,10 @@ namespace dravalio.schoolmaster.suh_result
                         }
                     }
                 }
-                string nasc = "";
-                foreach (string sasdc in ss)
-                    nasc += sasdc + "レ";
-                nasc = nasc.Substring(0, nasc.Length - 1);
+                string slots_text = "";
+                foreach (string slot in ss)
+                    slots_text += slot + "レ";
+                slots_text = slots_text.Substring(0, slots_text.Length - 1);
                 int idx = -1;
                 // With no selection, the previously selected row is reselected, so
                 // pre_listView1_idx must be a valid row index here.
@@ -143,7 +143,7 @@ namespace dravalio.schoolmaster.suh_result
                     idx = listView1.SelectedItems[0].Index;
                 if (idx >= 0)
                 {
-                    listView1.Items[idx].SubItems[4].Text = nasc;
+                    listView1.Items[idx].SubItems[4].Text = slots_text;
                     if (minstr == "")
                     {
                         listView1.Items[idx].SubItems[1].Text = "";
@@ -225,10 +225,10 @@ namespace dravalio.schoolmaster.suh_result
             // still get two empty parts.
             if (dataGridView1.SelectedCells.Count == 0)
                 return "レ";
-            int sasdq = dataGridView1.SelectedCells[0].RowIndex;
-            if (sasdq < 0)
+            int row_idx = dataGridView1.SelectedCells[0].RowIndex;
+            if (row_idx < 0)
                 return "レ";
-            return dataGridView1["Column1", sasdq].FormattedValue.ToString() + "レ" + dataGridView1["Column2", sasdq].FormattedValue.ToString();
+            return dataGridView1["Column1", row_idx].FormattedValue.ToString() + "レ" + dataGridView1["Column2", row_idx].FormattedValue.ToString();
         }
 
 
@@ -244,15 +244,15 @@ namespace dravalio.schoolmaster.suh_result
                 dataGridView1.Focus();
                 return;
             }
-            int asd = dataGridView1.SelectedCells[0].RowIndex;
-            if (asd < 0)
+            int row_idx = dataGridView1.SelectedCells[0].RowIndex;
+            if (row_idx < 0)
             {
                 show_popup_message("수행평가 내용을 선택하세요.", kjuclass.Form1.image_selection.물음표);
                 dataGridView1.Focus();
                 return;
             }
             Cursor.Current = Cursors.WaitCursor;
-            string title = dataGridView1["Column1", asd].FormattedValue.ToString() + "レ" + dataGridView1["Column2", asd].FormattedValue.ToString();
+            string title = dataGridView1["Column1", row_idx].FormattedValue.ToString() + "レ" + dataGridView1["Column2", row_idx].FormattedValue.ToString();
             string nn = bname_tt + "レ" + bname_ex1 + "a";
             string hakban = hak_ban;
             if (isjundam)
@@ -266,7 +266,7 @@ namespace dravalio.schoolmaster.suh_result
                 return;
             string[] hsc = hakban.Split('レ');
             string hwp_title = title + "レ" + get_hakgi() + "학기 - " + bname_tt.Split('_')[0] + "レ" + hsc[0] + "학년 " + hsc[1] + "반レ";
-            string gij = get_hakgi() + "학기_" + bname_tt.Split('_')[0] + "_" + hsc[0] + "학년_" + hsc[1] + "반_" + dataGridView1["Column1", asd].FormattedValue.ToString() + "_" + dataGridView1["Column2", asd].FormattedValue.ToString();
+            string gij = get_hakgi() + "학기_" + bname_tt.Split('_')[0] + "_" + hsc[0] + "학년_" + hsc[1] + "반_" + dataGridView1["Column1", row_idx].FormattedValue.ToString() + "_" + dataGridView1["Column2", row_idx].FormattedValue.ToString();
             gij = gij.Replace(" ", "");
             // Names longer than 200 characters are cut to 190.
             if (gij.Length > 200)
@@ -338,15 +338,15 @@ namespace dravalio.schoolmaster.suh_result
                 dataGridView1.Focus();
                 return;
             }
-            int asd = dataGridView1.SelectedCells[0].RowIndex;
-            if (asd < 0)
+            int row_idx = dataGridView1.SelectedCells[0].RowIndex;
+            if (row_idx < 0)
             {
                 show_popup_message("수행평가 내용을 선택하세요.", kjuclass.Form1.image_selection.물음표);
                 dataGridView1.Focus();
                 return;
             }
             
-            string title = dataGridView1["Column1", asd].FormattedValue.ToString() + "レ" + dataGridView1["Column2", asd].FormattedValue.ToString();
+            string title = dataGridView1["Column1", row_idx].FormattedValue.ToString() + "レ" + dataGridView1["Column2", row_idx].FormattedValue.ToString();
             string nn = bname_tt + "レ" + bname_ex1 + "a";
             string hakban = hak_ban;
             if (isjundam)
@@ -702,15 +702,15 @@ namespace dravalio.schoolmaster.suh_result
                 dataGridView1.Focus();
                 return;
             }
-            int asd = dataGridView1.SelectedCells[0].RowIndex;
-            if (asd < 0)
+            int row_idx = dataGridView1.SelectedCells[0].RowIndex;
+            if (row_idx < 0)
             {
                 show_popup_message("수행평가 내용을 선택하세요.", kjuclass.Form1.image_selection.물음표);
                 dataGridView1.Focus();
                 return;
             }
             string hakgi = get_hakgi();
-            string dn = dataGridView1["Column1", asd].FormattedValue.ToString() + "レ" + dataGridView1["Column2", asd].FormattedValue.ToString();
+            string dn = dataGridView1["Column1", row_idx].FormattedValue.ToString() + "レ" + dataGridView1["Column2", row_idx].FormattedValue.ToString();
             string sc = bname_tt + "レ" + bname_ex1 + "a";
             string hb = hak_ban;
             if (isjundam)
@@ -740,7 +740,7 @@ namespace dravalio.schoolmaster.suh_result
             Conn.Open();
             if (isjundam)
             {
-                foreach (string asd in ar_jlist)
+                foreach (string name_hak_ban in ar_jlist)
                 {
                     string ssa = "";
                     string gaa = "";
@@ -749,7 +749,7 @@ namespace dravalio.schoolmaster.suh_result
                         // Each ar_jlist entry is read as "name_grade_class". The table is grade
                         // then name, for example "X_3_2" gives table "3X", and the result is
                         // stored under grade "3レ2".
-                        string[] ss = asd.Split('_');
+                        string[] ss = name_hak_ban.Split('_');
                         string tabb = ss[1] + ss[0];
                         OleDbCommand Commm = new OleDbCommand("Select sdan, anae, prim, ayung From " + tabb + " Where ahak = '" + hakgi + "'", Conn);
                         OleDbDataReader reader_PPP = Commm.ExecuteReader();
@@ -759,7 +759,7 @@ namespace dravalio.schoolmaster.suh_result
                             // prim + "a".
                             ssa = "【" + reader_PPP[3].ToString() + "】" + reader_PPP[0].ToString() + "レ" + reader_PPP[1].ToString();
                             string prim = "r" + reader_PPP[2].ToString() + "a";
-                            gaa = asd + "レ" + prim;
+                            gaa = name_hak_ban + "レ" + prim;
                             k1.Add(ssa);
                             gk.Add(gaa);
                             hb.Add(ss[1] + "レ" + ss[2]);
@@ -838,19 +838,19 @@ namespace dravalio.schoolmaster.suh_result
 
             }
             //열 이름 추가
-            string rcsdf = ss[1].TrimEnd('a');
+            string col_name = ss[1].TrimEnd('a');
             bool nn_exist = false;
 
             DataView sd = new DataView(Conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, ss[0], null }));
             sd.Sort = "ORDINAL_POSITION";
             for (int i = 0; i < sd.Count; i++)
             {
-                if (sd[i].Row.ItemArray[3].ToString() == rcsdf)
+                if (sd[i].Row.ItemArray[3].ToString() == col_name)
                     nn_exist = true;
             }
             if (!nn_exist)
             {
-                OleDbCommand Commm = new OleDbCommand("alter table " + QuoteName(ss[0]) + " add column " + QuoteName(rcsdf) + " memo", Conn);
+                OleDbCommand Commm = new OleDbCommand("alter table " + QuoteName(ss[0]) + " add column " + QuoteName(col_name) + " memo", Conn);
                 Commm.ExecuteNonQuery();
                 OleDbCommand Commm2 = new OleDbCommand("alter table " + QuoteName(ss[0]) + " add column " + QuoteName(ss[1]) + " memo", Conn);
                 Commm2.ExecuteNonQuery();
