@@ -158,9 +158,9 @@ namespace weekmain_com
 			Cursor.Current = Cursors.WaitCursor;
 			backup_db_undoredo();
 
-			dravalio.schoolmaster.edjindo2_form.edjindo asdf = new dravalio.schoolmaster.edjindo2_form.edjindo(1, hakgi, newsub2, is_week, this.Location, this.Size);
+			dravalio.schoolmaster.edjindo2_form.edjindo edjindo_form = new dravalio.schoolmaster.edjindo2_form.edjindo(1, hakgi, newsub2, is_week, this.Location, this.Size);
 
-			string retvaaa = asdf.twomake_selected_jindo(newsub2, 0, true, hakgi, select_c_arr, select_sno, selected_sno2);
+			string retvaaa = edjindo_form.twomake_selected_jindo(newsub2, 0, true, hakgi, select_c_arr, select_sno, selected_sno2);
 
 			// The week is rebuilt only when the editor reports "1". On any other result the undo
 			// backup has already been taken, but nothing is reloaded.
@@ -274,9 +274,9 @@ namespace weekmain_com
 			Cursor.Current = Cursors.WaitCursor;
 			backup_db_undoredo();
 
-			dravalio.schoolmaster.edjindo2_form.edjindo asdf = new dravalio.schoolmaster.edjindo2_form.edjindo(1, hakgi, newsub, is_week, this.Location, this.Size);
+			dravalio.schoolmaster.edjindo2_form.edjindo edjindo_form = new dravalio.schoolmaster.edjindo2_form.edjindo(1, hakgi, newsub, is_week, this.Location, this.Size);
 
-			string retvaaa = asdf.hapchigi_selected_jindo(newsub, 0, 0, true, 200, hakgi, select_c_arr, select_c_arr2, int.Parse(selected_sno), selected_sno2, selected_sno22, is_chang);
+			string retvaaa = edjindo_form.hapchigi_selected_jindo(newsub, 0, 0, true, 200, hakgi, select_c_arr, select_c_arr2, int.Parse(selected_sno), selected_sno2, selected_sno22, is_chang);
 			if (retvaaa == "1")
 			{
 				ConStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj" + hakgi + ".mdb";
@@ -742,10 +742,10 @@ namespace weekmain_com
 				}
 			}
 
-			string[] ereraq = dell.Split('レ');
+			string[] dell_parts = dell.Split('レ');
 			// Field 5 (stjun) is blanked in the duplicate, so the copy keeps the unit, title and
 			// other fields but starts with an empty stjun.
-			dell = ereraq[0] + "レ" + ereraq[1] + "レ" + ereraq[2] + "レ" + ereraq[3] + "レ" + ereraq[4] + "レレ" + ereraq[6] + "レ" + ereraq[7] + "レ" + ereraq[8] + "レ" + ereraq[9] + "レ" + ereraq[10] + "レ" + ereraq[11];
+			dell = dell_parts[0] + "レ" + dell_parts[1] + "レ" + dell_parts[2] + "レ" + dell_parts[3] + "レ" + dell_parts[4] + "レレ" + dell_parts[6] + "レ" + dell_parts[7] + "レ" + dell_parts[8] + "レ" + dell_parts[9] + "レ" + dell_parts[10] + "レ" + dell_parts[11];
 
 			// The duplicate is placed in front of the period it copies, so every later normal
 			// period shifts one slot down the table.
@@ -766,9 +766,9 @@ namespace weekmain_com
 			int j9 = 1;
 			while (i9 < arr1.Count - 1)
 			{
-				string[] ar_ityrutyu = arr1[i9].Split('レ');
+				string[] row_fields = arr1[i9].Split('レ');
 
-				System.Data.OleDb.OleDbCommand custCmd = new System.Data.OleDb.OleDbCommand("update " + subjj + " set sdan = '" + ar_ityrutyu[0].Replace("'", "''") + "', ssub = '" + ar_ityrutyu[1].Replace("'", "''") + "', sgs = '" + ar_ityrutyu[2].Replace("'", "''") + "', sgt = '" + ar_ityrutyu[3].Replace("'", "''") + "', sjun = '" + ar_ityrutyu[4].Replace("'", "''") + "', stjun = '" + ar_ityrutyu[5].Replace("'", "''") + "', sil = '" + ar_ityrutyu[6].Replace("'", "''") + "', ayoung = '" + ar_ityrutyu[8].Replace("'", "''") + "', sp_t = '" + ar_ityrutyu[9].Replace("'", "''") + "', sp_i = " + ar_ityrutyu[10] + ", sp3 = '" + ar_ityrutyu[11].Replace("'", "''") + "' where sno = " + j9.ToString(), Connsj);
+				System.Data.OleDb.OleDbCommand custCmd = new System.Data.OleDb.OleDbCommand("update " + subjj + " set sdan = '" + row_fields[0].Replace("'", "''") + "', ssub = '" + row_fields[1].Replace("'", "''") + "', sgs = '" + row_fields[2].Replace("'", "''") + "', sgt = '" + row_fields[3].Replace("'", "''") + "', sjun = '" + row_fields[4].Replace("'", "''") + "', stjun = '" + row_fields[5].Replace("'", "''") + "', sil = '" + row_fields[6].Replace("'", "''") + "', ayoung = '" + row_fields[8].Replace("'", "''") + "', sp_t = '" + row_fields[9].Replace("'", "''") + "', sp_i = " + row_fields[10] + ", sp3 = '" + row_fields[11].Replace("'", "''") + "' where sno = " + j9.ToString(), Connsj);
 				custCmd.ExecuteNonQuery();
 				i9++;
 				j9++;
@@ -895,22 +895,22 @@ namespace weekmain_com
 				System.Data.OleDb.OleDbDataReader masterReader = oosai.ExecuteReader();
 				while (masterReader.Read())
 				{
-					string ewe = masterReader[0].ToString();
+					string row_sdan = masterReader[0].ToString();
 					string eas = masterReader[1].ToString();
 					string etu = dravalio.schoolmaster.smhamsu.SmHelper.get_continue_nae_chasi(eas);//ssub저장되지 않도록
 					string sdans = etu.Split('ロ')[0];
 
-					string wewe = "";
+					string group_key = "";
 					if (etu == "0")
 					{
-						wewe = ewe + "ロ" + eas;
+						group_key = row_sdan + "ロ" + eas;
 					}
 					else
 					{
 						// A title that already carries a continuation suffix is first cut back to
 						// its base. That way a reshuffled group is counted again from 1 and does
 						// not keep its old numbers.
-						wewe = ewe + "ロ" + sdans;
+						group_key = row_sdan + "ロ" + sdans;
 						//여기서 실제 바꿔 저장
 						System.Data.OleDb.OleDbCommand chg2 = new System.Data.OleDb.OleDbCommand("update " + onesub + " set ssub = '" + sdans.Replace("'", "''") + "' where sno = " + masterReader[2].ToString(), ConnSj);
 						chg2.ExecuteNonQuery();
@@ -919,17 +919,17 @@ namespace weekmain_com
 					// Every row with the same unit and base title forms one group. A key seen a
 					// second time is recorded in arr2 so the whole group can be renumbered. The
 					// "담임 재량" and "학기말 총정리" rows are never grouped.
-					if (ewe != "담임 재량" && ewe != "학기말 총정리")
+					if (row_sdan != "담임 재량" && row_sdan != "학기말 총정리")
 					{
-						if (!arr.Contains(wewe))
+						if (!arr.Contains(group_key))
 						{
-							arr.Add(wewe);
+							arr.Add(group_key);
 						}
 						else//arr에 포함되어진 것제목
 						{
-							if (!arr2.Contains(wewe))
+							if (!arr2.Contains(group_key))
 							{
-								arr2.Add(wewe);
+								arr2.Add(group_key);
 							}
 						}
 					}
@@ -941,7 +941,7 @@ namespace weekmain_com
 					string[] rwwwr = rrrrr.Split('ロ');
 					string punw = rwwwr[0];
 					string noname = rwwwr[1];
-					int sdff = 1;
+					int seq_num = 1;
 					aa = "Select sno From " + onesub + " where sdan = '" + punw.Replace("'", "''") + "' and ssub = '" + noname.Replace("'", "''") + "' order by sno";
 
 					System.Data.OleDb.OleDbCommand oosai2 = new System.Data.OleDb.OleDbCommand(aa, ConnSj);
@@ -951,10 +951,10 @@ namespace weekmain_com
 					{
 						// Each row in a group is given a sequence suffix in sno order. For
 						// example, three rows titled T become "T -1-", "T -2-" and "T -3-".
-						string wwwww = noname + " -" + sdff.ToString() + "-";
+						string wwwww = noname + " -" + seq_num.ToString() + "-";
 						System.Data.OleDb.OleDbCommand chg2 = new System.Data.OleDb.OleDbCommand("update " + onesub + " set ssub = '" + wwwww.Replace("'", "''") + "' where sno = " + masterReader[0].ToString(), ConnSj);
 						chg2.ExecuteNonQuery();
-						sdff++;
+						seq_num++;
 					}
 					masterReader.Close();
 				}
