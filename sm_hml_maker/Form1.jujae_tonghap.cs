@@ -230,7 +230,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
         /// <summary>
         /// Gathers "sgno레mmdd" pairs from both tongnae and tong_h and sorts them by sgno, so the
         /// first and last entries give the span. Example: "3.2" and "4.15" become "3월 2일 ~ 4월 15일".
-        /// The sort orders shorter sgno values first, so lesson numbers keep numeric order.
+        /// The sort compares the digits of sgno as numbers, so lesson numbers keep numeric order.
         /// </summary>
         private string get_jujaetong_sigi(string ano ,OleDbConnection Connsj)
         {
@@ -252,11 +252,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
             { ret.Add(myReader[0].ToString() + "レ" + myReader[1].ToString()); }
             myReader.Close();
 
-            ret.Sort((a, b) =>
-            {
-                int c = a.Split('レ')[0].Length.CompareTo(b.Split('レ')[0].Length);
-                return c != 0 ? c : string.CompareOrdinal(a, b);
-            });
+            ret.Sort(new StringAsNumericComparer());
             // No rows gives an empty period, and one row gives a single date with no range.
             if (ret.Count == 0) { return "";  }
             else if (ret.Count == 1) { return get_mmddsigi(ret[0].Split('レ')[1]); }
