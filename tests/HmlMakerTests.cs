@@ -55,7 +55,7 @@ namespace ssmain.Tests
                 TestData.Exec("sj1.mdb", "insert into 행 (sno, sgno, subj, sub, nae) values (1, 9001, '국', '현장체험', '현장체험학습 다녀오기')");
                 Ui.CloseAll(() => h.sj(new List<string> { "3レ1レ국어レ" })); // the error box of a dropped event
             }, "국어_연간지도계획.hwp");
-            var c = Regex.Matches(s, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            var c = WriterTests.Cells(s);
             Assert.Equal(new[] { "차시 1", "한 학기 동안 배운 내용 총정리하기", "현장체험학습 다녀오기" }, c.Where(x => x == "차시 1" || x.StartsWith("한 학기") || x.StartsWith("현장체험학습")));
         }
 
@@ -64,7 +64,7 @@ namespace ssmain.Tests
         public void HoursSheetOfEveryGradeYearRowIsTheTwoTermRowsAdded()
         {
             string s = Write(h => h.hml_sisucheck_all_hak("0", "0", "3y", ""), "0학년_연간수업일수및시수책정표.hwp");
-            var c = Regex.Matches(s, "<CHAR>([^<]*)</CHAR>").Cast<Match>().Select(m => m.Groups[1].Value).Where(x => x != "").ToList();
+            var c = WriterTests.Cells(s).Where(x => x != "").ToList();
             int[] Row(string head, int from = 0) => c.Skip(c.IndexOf(head, from) + 1).Take(12).Select(int.Parse).ToArray();
             Assert.Equal(Row("연간 계"), Row("1학기 계", c.IndexOf("2학기 계")).Zip(Row("2학기 계"), (a, b) => a + b));
             Assert.Equal(200, Row("연간 계")[6]);

@@ -278,7 +278,7 @@ namespace ssmain.Tests
                 Exec("sj1.mdb", "insert into 창 (sno, sgs, sdan, ssub, stjun, ayoung, sgno) values (2, '자율⋅자치활동', '적응', '첫째 시간', '모둠별', '적응활동', '9')");
                 using (Settings f = Open())
                     Get<Button>(f, "button_print").PerformClick();
-                var cells = System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine("hwp", "창의적체험활동_활동별_지도계획.hwp")), "<CHAR>([^<]*)</CHAR>").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                var cells = WriterTests.Cells(File.ReadAllText(Path.Combine("hwp", "창의적체험활동_활동별_지도계획.hwp")));
                 int first = cells.IndexOf("첫째 시간"), second = cells.IndexOf("둘째 시간");
                 Assert.True(first >= 0 && first < second);
                 Assert.Equal("1/2", cells[first + 2]);
