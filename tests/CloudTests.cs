@@ -132,11 +132,8 @@ namespace ssmain.Tests
                 Sql("sj1.mdb", "update 국 set ssub = ?", "시 쓰기");
                 using (Form2 f = Open())
                 {
-                    var t = new System.Windows.Forms.Timer { Interval = 150 };
-                    t.Tick += (a, b) => { foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible).ToList()) d.DialogResult = DialogResult.Cancel; };
-                    t.Start();
-                    try { typeof(Form2).GetMethod("button_md1_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty }); }
-                    finally { t.Dispose(); }
+                    using (new SmMainTests.Dialogs(d => { d.DialogResult = DialogResult.Cancel; return true; }))
+                        typeof(Form2).GetMethod("button_md1_Click", Own).Invoke(f, new object[] { null, EventArgs.Empty });
                     Assert.True(f.Visible);
                 }
                 Assert.Equal("시 쓰기", Sql("sj1.mdb", "select ssub from 국"));
