@@ -333,8 +333,9 @@ namespace dravalio.schoolmaster.edjindo2_form
         {
             
             
-            // The loading window runs on a thread-pool thread with its own modal loop, so it shows
-            // while the constructor below does the database and file work on the UI thread.
+            // The loading window waits on a thread-pool thread while the constructor below does the
+            // database and file work; it is made here, as no window may be made off the UI thread.
+            loadform = new dravalio.schoolmaster.loading_form.Form1();
             ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(view_startpage));
             
             
@@ -540,9 +541,7 @@ namespace dravalio.schoolmaster.edjindo2_form
 
         private void view_startpage(object state)
         {
-            // The loading form is created and shown on this worker thread, so any code that closes
-            // it must marshal to this thread rather than the UI thread.
-            loadform = new dravalio.schoolmaster.loading_form.Form1();
+            // The loading form is shown on this worker thread and waits there until it is closed.
             loadform.ShowDialog();
         }
 

@@ -260,14 +260,14 @@ namespace dravalio.schoolmaster.edjindo2_form2
 
         private void view_startpage(object state)
         {
-            loadform = new loading_form.Form1();
             loadform.ShowDialog();
         }
 
         public edjindo()
         {
-            // The loading dialog is shown modally on a pool thread while the form is built on the
-            // UI thread; loadform is assigned on that thread.
+            // The loading dialog is made here and shown modally on a pool thread while the form is
+            // built on the UI thread.
+            loadform = new loading_form.Form1();
             System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(view_startpage));
             InitializeComponent();
             // ismain is true only for the main constructor. When it is true,

@@ -224,6 +224,7 @@ namespace dravalio.schoolmaster.edjindo2_form3
         public edjindo() {
 
                 //로딩폼...
+                loadform = new loading_form.Form1();
                 ThreadPool.QueueUserWorkItem(new WaitCallback(view_startpage));
 
                 InitializeComponent();
@@ -253,7 +254,6 @@ namespace dravalio.schoolmaster.edjindo2_form3
         }
 
         private void view_startpage(Object state) {
-            loadform = new loading_form.Form1();
             loadform.ShowDialog();    // 2009년 9월 10일 목요일 loadform이 닫혀야 다음이 실행이 된다....
         }
 
