@@ -35,5 +35,12 @@ namespace dravalio.schoolmaster.loading_form
             if (InvokeRequired) BeginInvoke(new Action(base.Close));
             else base.Close();
         }
+
+        /// <summary>A Close through the Form type disposes the window never shown; that ends the wait as well.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) closed.Set();
+            base.Dispose(disposing);
+        }
     }
 }
