@@ -14,7 +14,6 @@ namespace ssmain.Tests
         {
             PrintTests.Print("button20_Click", "월별 수업일수_시수 통계표.hwp", f =>
             {
-                if (f is dravalio.schoolmaster.simple_hy.Form1) return; // the document window, shown while its document is made
                 if (!(f is dravalio.schoolmaster.edit_smyangsic.Form3_main)) { f.Close(); return; }
                 PrintTests.All(f).OfType<ComboBox>().Single().SelectedIndex = 1;
                 PrintTests.Press(f, "확 인");

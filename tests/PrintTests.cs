@@ -24,7 +24,7 @@ namespace ssmain.Tests
             P.Form1 form = null;
             t.Tick += (s, e) => {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f != form && f.Visible) { t.Stop(); if (answer != null) answer(f); else f.Close(); t.Start(); }
+                    if (f != form && f.Visible && !(f is dravalio.schoolmaster.simple_hy.Form1)) { t.Stop(); if (answer != null) answer(f); else f.Close(); t.Start(); }   // the document window is the caller's to read and close
             };
             using (form = new P.Form1())
             {

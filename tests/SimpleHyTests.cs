@@ -12,7 +12,7 @@ namespace ssmain.Tests
         [Fact]
         public void With_hml_print_off_017_shows_the_monthly_school_days_in_the_document_window()
         {
-            PrintTests.Print("button20_Click", "월별 수업일수_시수 통계표.hwp", f => { if (!(f is S)) f.Close(); }, () => File.WriteAllText("syss.ini", "[set]\r\nhmlp=0\r\n"));
+            PrintTests.Print("button20_Click", "월별 수업일수_시수 통계표.hwp", null, () => File.WriteAllText("syss.ini", "[set]\r\nhmlp=0\r\n"));
             var win = Application.OpenForms.OfType<S>().Single(); // shown beside 017, not as a dialog
             string shown = PrintTests.All(win).OfType<TextBox>().First().Text;
             win.Close();
