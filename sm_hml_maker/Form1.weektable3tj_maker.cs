@@ -229,7 +229,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                     string ttt1 = find_xmlxx_stringbuilder(temp_sb, "EndRowAddr=\"");
                     if (ttt1 != "") { temp_sb.Replace(ttt1, "EndRowAddr=\"" + endrowaddr.ToString() + "\""); }
                 }
-                else { temp_sb.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + endrowaddr.ToString() + "\""); temp_sb.Replace("ム셀존로", endrowaddr.ToString()); }
+                else { temp_sb.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + endrowaddr.ToString() + "\""); if (subj_numlist.Count <= 1) temp_sb.Replace("ム셀존로", endrowaddr.ToString()); }
                 if ((table_tail_linenum[nai] == 0) && (endCol_Addr != null))
                 {
                     if (auto_search[3] == '1')
