@@ -310,7 +310,10 @@ List<string> endCol_Addr, string hjj, List<int> subj_numlist, bool viewmark, str
                 else
                 {
                     sb.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + subj_end2.ToString() + "\"");
-                    sb.Replace("ム셀존로", subj_end2.ToString());
+                    if (subj_numlist.Count <= 1)
+                    {
+                        sb.Replace("ム셀존로", subj_end2.ToString());
+                    }
                 }
 
                 // The end column is set only for tables without tail rows.
