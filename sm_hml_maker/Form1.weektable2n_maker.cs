@@ -379,7 +379,10 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 else
                 {
                     sbb.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + row_row_addr + "\"");
-                    sbb.Replace("ム셀존로", row_row_addr.ToString());
+                    if (subj_numlist.Count <= 1)
+                    {
+                        sbb.Replace("ム셀존로", row_row_addr.ToString());
+                    }
                 }
 
                 //세로레코드길이
