@@ -302,7 +302,7 @@ namespace dravalio.schoolmaster.sm_hml_maker
                 }
                 else {
                     sb.Replace("EndRowAddr=\"5\"", "EndRowAddr=\"" + ee + "\"");
-                    sb.Replace("ム셀존로", ee.ToString());
+                    if (subj_numlist.Count <= 1) sb.Replace("ム셀존로", ee.ToString());
                 }
                 //2020.03.12 사진을 넣기의 첫번째는 하고
                 if (table_tail_linenum[ii] == 0 && endCol_Addr != null)
