@@ -169,7 +169,9 @@ namespace dravalio.schoolmaster.sm_hml_maker
         {
             float gs = gsisu;
             float ps = psisu;
-            if (gs == ps)
+            // If gsisu is 0 and psisu is not, there is no base for a percentage, so no ratio is
+            // given, as for no change.
+            if (gs == ps || gs == 0)
             {
                 return "0%";
             }
