@@ -1205,9 +1205,10 @@ namespace sisucom
 
             if (fg.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                // Refreshes only the given-hour counts. Targets, differences and year rows are
-                // derived in load_gijunsisu.
+                // Reloads the given-hour counts, then load_gijun recomputes the differences and
+                // year rows from them, as the load path does.
                 loadsisu();
+                load_gijun();
             }
 
             fg.Dispose();

@@ -360,5 +360,17 @@ namespace ssmain.Tests
             Assert.Equal(1, ((int[])Get(s, "z4"))[10]);
             Assert.Equal(3, ((int[])Get(s, "z7"))[10]);
         }
+
+        // 기준 시수 closed with OK reloads the counts; the year row follows them.
+        [Fact]
+        public void TheTargetDialogsOkRecomputesTheYearRowFromTheReloadedCounts()
+        {
+            NewYear();
+            var s = new sisucom.sisu();
+            Y("update year_table set asubj = '국' where ano = 1");
+            Answer(() => Click(s, "button1_Click"), Ok);
+            Assert.Equal(1, ((int[])Get(s, "z1"))[0]);
+            Assert.Equal(1, ((int[])Get(s, "z7"))[0]);
+        }
     }
 }
