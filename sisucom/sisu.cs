@@ -830,8 +830,9 @@ namespace sisucom
 
         private void load_gijunsisu()
         {
-            // Targets are read from the database only on the first call, before stok is set. After
-            // that, only the activity differences are recomputed from the targets already held.
+            // Targets are read from the database only while stok is false: on the first call and
+            // after 기준 시수 is saved. Otherwise only the activity differences are recomputed
+            // from the targets already held.
             if (!stok)
             {
                 OleDbConnection Conn = new OleDbConnection(ConStr2);
@@ -1205,10 +1206,12 @@ namespace sisucom
 
             if (fg.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                // Reloads the given-hour counts, then load_gijun recomputes the differences and
-                // year rows from them, as the load path does.
+                // Reloads the given-hour counts, then load_gijun rereads the saved targets and
+                // recomputes the differences and year rows from them, as the load path does.
                 loadsisu();
+                stok = false;
                 load_gijun();
+                stok = true;
             }
 
             fg.Dispose();

@@ -361,14 +361,20 @@ namespace ssmain.Tests
             Assert.Equal(3, ((int[])Get(s, "z7"))[10]);
         }
 
-        // 기준 시수 closed with OK reloads the counts; the year row follows them.
+        // 기준 시수 saved with OK shows the saved target and reloads the counts; the year row follows them.
         [Fact]
-        public void TheTargetDialogsOkRecomputesTheYearRowFromTheReloadedCounts()
+        public void TheTargetDialogsOkShowsTheSavedTargetAndRecomputesTheYearRow()
         {
             NewYear();
             var s = new sisucom.sisu();
             Y("update year_table set asubj = '국' where ano = 1");
-            Answer(() => Click(s, "button1_Click"), Ok);
+            Answer(() => Click(s, "button1_Click"), m =>
+            {
+                m.Controls.OfType<DataGridView>().First().Rows[0].Cells[1].Value = "5";
+                m.Controls.OfType<Button>().First().PerformClick();
+                return DialogResult.OK;
+            });
+            Assert.Equal(5, ((int[])Get(s, "z2"))[0]);
             Assert.Equal(1, ((int[])Get(s, "z1"))[0]);
             Assert.Equal(1, ((int[])Get(s, "z7"))[0]);
         }
