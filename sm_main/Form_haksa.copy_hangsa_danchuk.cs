@@ -946,7 +946,7 @@ namespace sm_main
             while (reader.Read())
             {
                 // Every target row must equal the source row at the same position. A target with
-                // more rows than the source is unequal.
+                // more or fewer rows than the source is unequal.
                 if (i >= amd.Count || reader[0].ToString() != amd[i] || reader[1].ToString() != bcolor[i])
                 {
                     return false;
@@ -954,7 +954,7 @@ namespace sm_main
                 i++;
             }
             reader.Close();
-            return true;
+            return i == amd.Count;
         }
     }
 }

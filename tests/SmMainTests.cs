@@ -327,6 +327,19 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void ACloudCalendarWhoseVacationRunsToTheLastDayIsNotTheSame()
+        {
+            TestData.NewFolder();
+            using (var f = Open())
+            {
+                string cloud = System.IO.Path.Combine("bin", "sm_md.mdb");
+                System.IO.File.Copy("sm_md.mdb", cloud);
+                Exec(cloud, "update sm_md_haksa set bcolor = '13' where amd = '2.28'");
+                Assert.Equal(new[] { "ロ" }, (System.Collections.Generic.List<string>)Call(f, "edit_year_hangsa_sm_md", new System.Collections.Generic.List<string> { "3" }, false, "bin"));
+            }
+        }
+
+        [Fact]
         public void TheAdminMergesTheSameEventOfTwoGradesIntoOne()
         {
             TestData.NewFolder();
