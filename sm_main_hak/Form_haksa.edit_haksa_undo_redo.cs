@@ -461,14 +461,14 @@ namespace sm_main_hak
         {
            
             // A restart from FormClosed stores ldb as "1"; it is reset here to "0", and a new
-            // snapshot is taken before the saved stacks are put back.
+            // snapshot is taken after the saved stacks are put back.
             if (restart_form) //logdb(?) 불안정할 시.
             {
                 IniControl.setIni(".\\setm.ini", "set", "ldb", "0");
                 restart_form = false;
                 bang_changed = true; //이전상태 저장 
-                backup_db();
                 set_restart_stack();
+                backup_db();
             }
 
             padan_imsihuupil();

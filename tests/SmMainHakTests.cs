@@ -163,6 +163,26 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void AfterARestartUndoStepsBackThroughTheSavedHistory()
+        {
+            TestData.NewFolder();
+            using (var f = WithClosure("5.6"))
+            {
+                CellMenu(Cell(f, "5.7"), "재량휴업일 지정");
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\setm.ini", "set", "ldb", "1");
+                dravalio.schoolmaster.inicls.IniControl.setIni(".\\setm.ini", "set", "ldbnum", "3-0");
+                Call(f, "save_undoredo_db");
+                using (var g = Open())
+                {
+                    var up = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+                    Call(g, "pictureBox29_MouseUp", g, up);
+                    Call(g, "pictureBox29_MouseUp", g, up);
+                    Assert.Equal(1L, Count("select count(*) from huhangsa where huha = '3'"));
+                }
+            }
+        }
+
+        [Fact]
         public void ClosingAfterSavingReappliesTheCalendarToTheProgress()
         {
             TestData.NewFolder();
