@@ -529,10 +529,11 @@ namespace sm_main
         }
         private void fix_danchukchasi2(OleDbConnection Conn_t, OleDbConnection Conn_f, List<string> jungbok_arr, string ayearr)
         {
-            // Only the first entry of jungbok_arr is used. Its first '_' field is the date.
+            // Only the first entry of jungbok_arr is used. Its first '_' field is the date, its
+            // second the grades ("1,3") that are fixed one by one.
             string mmdd = jungbok_arr[0].Split('_')[0];
 
-            string[] thei = jungbok_arr[0].Split('_');
+            string[] thei = jungbok_arr[0].Split('_')[1].Split(',');
 
             foreach (string s in thei)
             {
