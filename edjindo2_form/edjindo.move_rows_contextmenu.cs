@@ -277,11 +277,8 @@ namespace dravalio.schoolmaster.edjindo2_form
                         no_exceptnotpop = iy;
                         break;
                     }
-                    else
-                    {
-                        ixup--;
-                    }
                 }
+                ixup--;
             }
             if (no_exceptnotpop < 0)
             {
@@ -425,11 +422,8 @@ namespace dravalio.schoolmaster.edjindo2_form
                         no_exceptnotpop = iy;
                         break;
                     }
-                    else
-                    {
-                        ixup++;
-                    }
                 }
+                ixup++;
             }
             if (no_exceptnotpop < 0)
             {

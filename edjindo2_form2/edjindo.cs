@@ -1043,11 +1043,8 @@ namespace dravalio.schoolmaster.edjindo2_form2
                         to_address = findn;
                         break;
                     }
-                    else
-                    {
-                        findnum--;
-                    }
                 }
+                findnum--;
             }
             if (to_address < 0)
             {

@@ -50,8 +50,7 @@ namespace dravalio.schoolmaster.edjindo2_form2
             // This walks upward from up_ano looking for the first ano that is both unselected and
             // movable. The loop bound of count + 1 caps the search, so it cannot spin forever when
             // none exists. Example: with up_ano 4, where 4 is selected and 5 is free, the loop
-            // picks 5. A selected number is skipped without advancing there_ano, so hitting a
-            // selected ano only uses up iterations.
+            // picks 5. A selected number is skipped by advancing there_ano past it.
             for (int i = 0; i < count + 1; i++)
             {
                 if (!selectrows_ano.Contains(there_ano.ToString()))
@@ -62,8 +61,8 @@ namespace dravalio.schoolmaster.edjindo2_form2
                         movehere_idx = ff;
                         break;
                     }
-                    there_ano++;
                 }
+                there_ano++;
             }
             if (movehere_idx < 0)
             {
