@@ -156,7 +156,7 @@ namespace weekmain_com
                 yaju = "7";
             }
             // Index 0 gives the same 4 as the modulo branch would, so both paths agree. In general
-            // linesu = 4 + 3 × (idx % 8), plus 1 when checkBox7 is checked. Example: idx 13 gives
+            // linesu = 4 + 3 × (idx % 10), plus 1 when checkBox7 is checked. Example: idx 15 gives
             // gosi 5, so 19, and day code "2". With checkBox7 it gives 20.
             if (idx == 0)
             {
@@ -164,7 +164,7 @@ namespace weekmain_com
             }
             else
             {
-                int gosi = idx % 8;
+                int gosi = idx % 10;
                 if (gosi == 0) linesu += 4;
                 else if (gosi == 1) linesu += 7;
                 else if (gosi == 2) linesu += 10;
@@ -173,14 +173,16 @@ namespace weekmain_com
                 else if (gosi == 5) linesu += 19;
                 else if (gosi == 6) linesu += 22;
                 else if (gosi == 7) linesu += 25;
+                else if (gosi == 8) linesu += 28;
+                else if (gosi == 9) linesu += 31;
             }
             string[] rets = { linesu.ToString(), yaju };
             return rets;
         }
         /// <summary>
         /// Returns two parallel lists: target row numbers for Gold-highlighted cells, and a count
-        /// value for each (30, 31 or 32). WeekTables2 is read in six blocks of eight cells, so it
-        /// needs at least 48 entries. yuil_maxgosi needs at least six entries.
+        /// value for each (30, 31 or 32). WeekTables2 is read in six blocks of ten cells, so it
+        /// needs at least 60 entries. yuil_maxgosi needs at least six entries.
         /// </summary>
         private List<int>[] get_jujae_y2_rowaddridx(int[] yuil_maxgosi, bool addmorning)
         {
@@ -188,9 +190,9 @@ namespace weekmain_com
             List<int> retrows = new List<int>();
             List<int> retrowcnts = new List<int>();
             int bgx = 0; int bgszsum = 0;
-            // Each day's block ends at the next multiple of 8. bgx carries the previous block's
+            // Each day's block ends at the next multiple of 10. bgx carries the previous block's
             // end into the next pass of the outer loop.
-            int[] whichx = { 8, 16, 24, 32, 40, 48 };
+            int[] whichx = { 10, 20, 30, 40, 50, 60 };
             for (int xxx = 0; xxx < whichx.Length; xxx++)
             {
                 int yy = bgx;
