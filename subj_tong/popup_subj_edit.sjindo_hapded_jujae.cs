@@ -705,9 +705,9 @@ namespace dravalio.schoolmaster.subj_tong
             int rowidx2 = dataGridView2.SelectedCells[0].RowIndex;
             int colidx2 = dataGridView2.SelectedCells[0].ColumnIndex;
 
-            // This reads dataGridView2 with the row index of dataGridView1, so both grids are
-            // assumed to have matching rows.
-            string sgno = dataGridView2[4, rowidx].FormattedValue.ToString(); //행사번호
+            // The event's number and date are read from dataGridView2's selected row, which a
+            // click in either grid keeps on the same event as dataGridView1's.
+            string sgno = dataGridView2[4, rowidx2].FormattedValue.ToString(); //행사번호
 
             backup_bin_temp();
 
@@ -715,7 +715,7 @@ namespace dravalio.schoolmaster.subj_tong
             po_nae = new pop_edit_nae();
             po_nae.Is_junil_hangsa = ret;
             po_nae.Hakgi = hakgi;
-            po_nae.Sno = sgno; po_nae.Subj = subj; po_nae.Mmdd = dataGridView2[0, rowidx].FormattedValue.ToString() + "교시"; po_nae.Clickindex = conv_jujae_gridview_click_select(colidx);
+            po_nae.Sno = sgno; po_nae.Subj = subj; po_nae.Mmdd = dataGridView2[0, rowidx2].FormattedValue.ToString() + "교시"; po_nae.Clickindex = conv_jujae_gridview_click_select(colidx);
             po_nae.Sgno = spi;
             po_nae.Ee_sojujae_list = list;
             po_nae.Ee_sojujae = sojujae;

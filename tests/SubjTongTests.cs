@@ -265,6 +265,27 @@ namespace ssmain.Tests
         }
 
         [Fact]
+        public void AThemesEventOpensInTheEditorWithItsOwnDate()
+        {
+            Theme((p, g) =>
+            {
+                Select(g, 12);
+                ProgressEditorTests.Call(p, "주제통합으로선택ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Exec("year_table.mdb", "update year_table set ailsu = '4' where anow = '101'");
+                using (When<dravalio.schoolmaster.subj_tong.pop_addHangsail>(f => f.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<ListBox>().Concat(new[] { c as ListBox })).First(x => x != null).SelectedIndex = 0))
+                    ProgressEditorTests.Call(p, "button7_Click", null, EventArgs.Empty);
+                var g1 = Get<DataGridView>(p, "dataGridView1");
+                int row = g1.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Column9"].Value.ToString() == "101").Index;
+                g1.CurrentCell = g1[2, row];
+                ProgressEditorTests.Call(p, "dataGridView1_CellMouseClick", g1, new DataGridViewCellMouseEventArgs(2, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                string mmdd = null;
+                using (When<dravalio.schoolmaster.edjindo2_form.pop_edit_nae>(f => mmdd = f.Mmdd))
+                    ProgressEditorTests.Call(p, "진도표수정ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(g1[0, row].FormattedValue + "교시", mmdd);
+            });
+        }
+
+        [Fact]
         public void DraggingALessonToAnotherSlotMovesItThere()
         {
             Theme((p, g) =>
