@@ -31,9 +31,12 @@ namespace dravalio.schoolmaster.input_sub_jd
                 conpath4 = ConStr3 + ".\\ssi\\" + "ctotal.dll";
             }
 
+            // My sentences keep a table for each subject name as chosen, not the 창체 it folds into.
+            var text = checked_sub1;
             if (mysample)
             {
                 conpath4 = ConStr2;
+                text = checked_sub;
             }
 
             var oleDbConnection = new OleDbConnection(conpath4);
@@ -42,7 +45,7 @@ namespace dravalio.schoolmaster.input_sub_jd
             {
                 // Resets sco for every listed student and mirrors it in click_cellnum.
                 // click_cellnum must hold at least sno_db.Count entries.
-                var cmdText  = "update " + checked_sub1 + " set sco = 0 where sno = " + sno_db[i];
+                var cmdText  = "update " + text + " set sco = 0 where sno = " + sno_db[i];
                 var oleDbCommand = new OleDbCommand(cmdText, oleDbConnection);
                 oleDbCommand.ExecuteNonQuery();
                 click_cellnum[i] = 0;

@@ -331,6 +331,24 @@ namespace ssmain.Tests
             Assert.Equal(6L, Convert.ToInt64(Sql("ssi/3/subsam1.dll", "select sum(sco) from 국어")));
         }
 
+        // My sentences of 자율 are kept under 자율, though the shared examples fold it into 창체.
+        [Fact]
+        public void ResettingMyAutonomySentencesResetsTheirOwnTable()
+        {
+            Example();
+            Sql("jundam.mdb", "update jundam set jsubj = '자율'");
+            File.WriteAllBytes("ssi/ctotal.dll", new byte[0]);
+            Sql("ssi/ctotal.dll", "create table 창체 (sno integer primary key, sco number, syoung text, sdan text, snae text, snaea text, snaeb text, snaec text)");
+            Sql("subsammy.mdb", "select * into 자율 from ex");
+            Sql("subsammy.mdb", "insert into 자율(sno, sco, syoung, sdan, snae, snaea) values(?, ?, ?, ?, ?, ?)", 1, 4, "자치", "학급 회의", "회의에 참여한다", "의견을 또렷이 말함");
+            using (inputsub f = Open())
+            {
+                Call(f, "dataGridView1_CellContentClick", null, new DataGridViewCellEventArgs(2, -1));
+                Button(f, "button11_Click");
+            }
+            Assert.Equal(0L, Convert.ToInt64(Sql("subsammy.mdb", "select sco from 자율")));
+        }
+
         // Mono's file dialog gets the name typed and its Save/Open pressed; a message box is closed.
         internal static void FileDialog(Form d, string path)
         {
