@@ -55,6 +55,8 @@ namespace ssmain.Tests
                 var drop = new DragEventArgs(new DataObject(DataFormats.StringFormat, "수학"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
                 typeof(time_table.time_table).GetMethod("time_label_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, new object[] { label, drop });
                 Assert.Equal("수", Stored("a1", "1"));
+                // Mono reads the clipboard back through the X server, which under load can answer late.
+                for (int t = 0; t < 100 && Clipboard.GetText() != "국어"; t++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.Equal("국어", Clipboard.GetText());
             }
         }
