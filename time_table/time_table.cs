@@ -836,8 +836,8 @@ toolStripSeparator2,
                 Clipboard.Clear();
                 if ( DoDragDrop( (Object) ( time_label.Text ), DragDropEffects.Move ) == DragDropEffects.Move )
                 {
-                    for ( int i = 0; i < 100 && !Clipboard.ContainsText(); i++ ) { Application.DoEvents(); System.Threading.Thread.Sleep( 10 ); }
                     string st2 = Clipboard.GetText();
+                    for ( int i = 0; i < 100 && st2 == ""; i++ ) { Application.DoEvents(); System.Threading.Thread.Sleep( 10 ); st2 = Clipboard.GetText(); }
                     if ( st2 != "빈것" )
                     {
                         time_label.Text = st2;
