@@ -1,6 +1,7 @@
 extern alias program;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using program::System.Data.OleDb;
 using Xunit;
@@ -82,6 +83,37 @@ namespace ssmain.Tests
                     Assert.Equal(a0, Stored("a0", "1"));
                     Assert.Equal(i % 2 == 0 ? "국" : "수", Stored("a1", "1"));
                 }
+            }
+        }
+            // A drag onto a window outside these cells that accepts the move hands nothing back: the cell keeps its subject.
+        [Fact]
+        public void DroppingACellOnAnotherWindowLeavesItAsItWas()
+        {
+            TestData.NewFolder();
+            using (var form = new time_table.time_table_form())
+            using (var other = new Form { AllowDrop = true, StartPosition = FormStartPosition.Manual, Location = new System.Drawing.Point(800, 500) })
+            {
+                var cell = form.Controls.OfType<time_table.time_table>().First(c => c.Hakgi == '1' && c.Ttime == "a0");
+                Click(cell, "국어ToolStripMenuItem");
+                bool dropped = false;
+                System.Exception thrown = null;
+                other.DragEnter += (o, e) => e.Effect = DragDropEffects.Move;
+                other.DragDrop += (o, e) => dropped = true;
+                ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
+                Application.ThreadException += caught;
+                try
+                {
+                    form.Show();
+                    other.Show();
+                    Application.DoEvents();
+                    System.Drawing.Point a = cell.PointToScreen(new System.Drawing.Point(20, 10)), b = other.PointToScreen(new System.Drawing.Point(50, 50));
+                    var p = System.Diagnostics.Process.Start("xdotool", $"mousemove {a.X} {a.Y} mousedown 1 sleep 0.2 mousemove {a.X} {a.Y + 8} sleep 0.2 mousemove {b.X} {b.Y} sleep 0.2 mousemove {b.X + 10} {b.Y + 10} sleep 0.2 mouseup 1");
+                    for (int t = 0; t < 250 && (!p.HasExited || !dropped); t++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                }
+                finally { Application.ThreadException -= caught; }
+                Assert.True(dropped);
+                Assert.Null(thrown);
+                Assert.Equal("국", Stored("a0", "1"));
             }
         }
     }

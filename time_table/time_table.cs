@@ -831,14 +831,18 @@ toolStripSeparator2,
                 // Windows' DoDragDrop returns after the target's DragDrop, Mono's before it (the loop
                 // below waits for it). A target that received the text puts its own old
                 // text on the clipboard, or "빈것" if it was empty. This cell then takes that text,
-                // so a drag swaps two cells. Any other drop target must follow the same clipboard
-                // protocol.
+                // so a drag swaps two cells. A target outside these cells hands nothing back, and
+                // this cell then stays as it was.
                 Clipboard.Clear();
                 if ( DoDragDrop( (Object) ( time_label.Text ), DragDropEffects.Move ) == DragDropEffects.Move )
                 {
                     string st2 = Clipboard.GetText();
                     for ( int i = 0; i < 100 && st2 == ""; i++ ) { Application.DoEvents(); System.Threading.Thread.Sleep( 10 ); st2 = Clipboard.GetText(); }
-                    if ( st2 != "빈것" )
+                    if ( st2 == "" )
+                    {
+                        time_label.BackColor = Color.White;
+                    }
+                    else if ( st2 != "빈것" )
                     {
                         time_label.Text = st2;
                         time_label.BackColor = Color.White;
