@@ -112,6 +112,20 @@ namespace sm_main
 			}
 			oleDbDataReader.Close();
 			oleDbConnection2.Close();
+			OleDbConnection oleDbConnection4 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb");
+			oleDbConnection4.Open();
+			Int32 num3 = (Int32)new OleDbCommand("Select count(sno) From 행", oleDbConnection4).ExecuteScalar();
+			OleDbConnection oleDbConnection5 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj2.mdb");
+			oleDbConnection5.Open();
+			Int32 num4 = (Int32)new OleDbCommand("Select count(sno) From 행", oleDbConnection5).ExecuteScalar();
+			// Both term files are counted before sm_md or either of them is written, so a mismatch leaves all three as they were.
+			if (num3 != list2.Count || num4 != list3.Count)
+			{
+				MessageBox.Show(num3 != list2.Count ? "1행사개수불일치" : "2행사개수불일치");
+				oleDbConnection4.Close();
+				oleDbConnection5.Close();
+				return false;
+			}
 			Int32 num2 = 0;
 			OleDbConnection oleDbConnection3 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sm_md.mdb");
 			oleDbConnection3.Open();
@@ -127,9 +141,6 @@ namespace sm_main
 			}
 			oleDbConnection3.Close();
 			num2 = 0;
-			OleDbConnection oleDbConnection4 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb");
-			oleDbConnection4.Open();
-			Int32 num3 = (Int32)new OleDbCommand("Select count(sno) From 행", oleDbConnection4).ExecuteScalar();
 			if (num3 == list2.Count)
 			{
 				OleDbCommand oleDbCommand4 = new OleDbCommand("Select nae, sno From 행 order by sno", oleDbConnection4);
@@ -151,9 +162,6 @@ namespace sm_main
 				return false;
 			}
 			num2 = 0;
-			OleDbConnection oleDbConnection5 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj2.mdb");
-			oleDbConnection5.Open();
-			Int32 num4 = (Int32)new OleDbCommand("Select count(sno) From 행", oleDbConnection5).ExecuteScalar();
 			if (num4 == list3.Count)
 			{
 				OleDbCommand oleDbCommand5 = new OleDbCommand("Select nae, sno From 행 order by sno", oleDbConnection5);
