@@ -1,7 +1,6 @@
 extern alias program;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using program::System.Data.OleDb;
 using Xunit;
@@ -85,7 +84,8 @@ namespace ssmain.Tests
                 }
             }
         }
-            // A drag onto a window outside these cells that accepts the move hands nothing back: the cell keeps its subject.
+
+        // A drag onto a window outside these cells that accepts the move hands nothing back: the cell keeps its subject.
         [Fact]
         public void DroppingACellOnAnotherWindowLeavesItAsItWas()
         {
@@ -99,7 +99,7 @@ namespace ssmain.Tests
                 System.Exception thrown = null;
                 other.DragEnter += (o, e) => e.Effect = DragDropEffects.Move;
                 other.DragDrop += (o, e) => dropped = true;
-                ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
+                System.Threading.ThreadExceptionEventHandler caught = (o, e) => thrown = e.Exception;
                 Application.ThreadException += caught;
                 try
                 {
