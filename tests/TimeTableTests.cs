@@ -107,8 +107,12 @@ namespace ssmain.Tests
                     other.Show();
                     Application.DoEvents();
                     System.Drawing.Point a = cell.PointToScreen(new System.Drawing.Point(20, 10)), b = other.PointToScreen(new System.Drawing.Point(50, 50));
-                    var p = System.Diagnostics.Process.Start("xdotool", $"mousemove {a.X} {a.Y} mousedown 1 sleep 0.2 mousemove {a.X} {a.Y + 8} sleep 0.2 mousemove {b.X} {b.Y} sleep 0.2 mousemove {b.X + 10} {b.Y + 10} sleep 0.2 mouseup 1");
-                    for (int t = 0; t < 250 && (!p.HasExited || !dropped); t++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    // In a full run the first drag of the process once came to nothing: a drag that reached no window is tried again.
+                    for (int i = 0; i < 3 && !dropped; i++)
+                    {
+                        var p = System.Diagnostics.Process.Start("xdotool", $"mousemove {a.X} {a.Y} mousedown 1 sleep 0.2 mousemove {a.X} {a.Y + 8} sleep 0.2 mousemove {b.X} {b.Y} sleep 0.2 mousemove {b.X + 10} {b.Y + 10} sleep 0.2 mouseup 1");
+                        for (int t = 0; t < 250 && (!p.HasExited || !dropped); t++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    }
                 }
                 finally { Application.ThreadException -= caught; }
                 Assert.True(dropped);
