@@ -66,16 +66,11 @@ namespace ssmain.Tests
             Exec("sm_md.mdb", "insert into huhangsa (huno, shmd, nayoung, huha, husubj, huchasi, huyear, y1, y2, y3, y4, y5, y6) values (7, '5.8', '운동회', '4', '체,체', '3,4', '3', '0', '0', '1', '0', '0', '0')");
             Exec("sm_md.mdb", "insert into hangsasubj (ahmd, ahchasi, ahsubj, ahname, huchasi, mdno, huyear, y3) values ('4.1', '2', '국어', '옛행사', '2', 99, '3', '1')");
             Exec("sm_md.mdb", "insert into banh (ayear, mdno, ban, mmdd, chasi, hname) values ('3', 98, '1', '6.1', '1', '없는행사')");
-            // the 510 re-apply that a clean-up starts reads its settings beside the program (Application.StartupPath), a program run's folder;
-            // without them it throws, and Mono ends an unhandled event error with Application.Exit, whose quit message a later test's loop takes.
-            var beside = new[] { "usd.ini", "orid.ini" }.Select(n => Path.Combine(Application.StartupPath, n)).ToList();
+            // the 510 re-apply that a clean-up starts reads its settings beside the program; without them it throws, and Mono ends an
+            // unhandled event error with Application.Exit, whose quit message a later test's loop takes.
             var t = Answer();
-            try
-            {
-                foreach (string b in beside) File.Copy(Path.GetFileName(b), b, true);
-                using (var f = new dravalio.schoolmaster.print_goyukgajung.Form1()) { f.Show(); Application.DoEvents(); }
-            }
-            finally { t.Stop(); foreach (string b in beside) File.Delete(b); }
+            try { using (new ProgressEditorTests.Beside()) using (var f = new dravalio.schoolmaster.print_goyukgajung.Form1()) { f.Show(); Application.DoEvents(); } }
+            finally { t.Stop(); }
             Assert.Equal(new List<string> { "3체육", "4체육" }, Rows("sm_md.mdb", "select ahchasi || ahsubj from hangsasubj order by ahchasi"));
             Assert.Equal("운동회", Rows("sm_md.mdb", "select ahname from hangsasubj").Distinct().Single());
             Assert.Empty(Rows("sm_md.mdb", "select sno from banh"));
